@@ -4,7 +4,6 @@ using System.Xml;
 using WivF1;
 using mutKernel;
 using System.Xml.Serialization;
-using mutWindowControls;
 using System.ComponentModel.Design;
 
 namespace ivF1

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 using WivF1;
 using mutKernel;
-using mutWindowControls;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using System.ComponentModel.Design;

@@ -55,7 +55,7 @@ namespace ivF1
 				dirtyFlag = false;
 			}
 
-			FWVersion = new ivF1Version(minor, patch, builtAutomatically, major, dirtyFlag);
+			FWVersion = new ivF1Version(major, minor, patch, builtAutomatically, dirtyFlag);
 		}
 
 		public ivF1CompatibilityLevel GetGlobalCompatibilityLevel()

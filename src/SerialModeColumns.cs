@@ -1,4 +1,6 @@
 namespace ivF1 {
+    public partial class ivF1GeneralControl
+    {
     /// <summary>
     /// Column order of the serial mode grid; the values serve as column indices, so keep the order.
     /// </summary>
@@ -14,4 +16,5 @@ namespace ivF1 {
         COL_RAW,
         COL_MONITOR
     }
+}
 }

@@ -1,21 +1,10 @@
 namespace ivF1
 {
 	using ivCommands;
-	using global::ivF1.LogicalSignals.Enumerations;
 	using global::ivF1.LogicalSignals.Interfaces;
-	using global::ivF1.LogicalSignals.Structures;
-	using global::ivF1.LowlevelSignalsControl;
-	using global::ivF1.LowlevelSignalsControl.Structures;
-	using global::ivF1.OptionsManagement;
 	using ivKernel;
 	using mutApplication;
-	using mutCommands;
 	using mutKernel;
-	using mutKernel.Filters;
-	using mutKernel.Reconstruction;
-	using mutKernel.Settings;
-	using mutReporter;
-	using mutSetting;
 	using NationalInstruments.Analysis.SpectralMeasurements;
 	using System;
 	using System.Windows.Forms;
@@ -817,7 +806,7 @@ namespace ivF1
 				return;
 			}
 
-			ivFPA128MFocalLaw focalLaw = channel.ActiveFocalLaw as ivFPA128MFocalLaw;
+			ivFPA128MFocalLaw focalLaw = channel.ActiveFocalLaw.FocalLaw;
 
 			ivSettingFPA128M setting_rx = (ivSettingFPA128M)channel.SettingRX;
 

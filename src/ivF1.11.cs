@@ -6,7 +6,6 @@ using mutApplication;
 using ivF1;
 using WivF1;
 using ivF1Commands;
-using ivF1.LogicalSignals.Enums;
 using ivF1.LogicalSignals.Interfaces;
 using NationalInstruments.UI;
 using System.Windows.Forms;
@@ -40,9 +39,9 @@ namespace ivF1
 
             focal_law.ProgramPostTrigger(focal_law.PostTrigger);
 
-            rx_focal_law.ChannelFW.UpateFieldFromSetting();
+            rx_focal_law.ChannelFW.UpateFieldFromSetting(true);
             rx_focal_law.ChannelFW.UpdateDAC();
-            rx_focal_law.ChannelAT.UpateFieldFromSetting();
+            rx_focal_law.ChannelAT.UpateFieldFromSetting(true);
             rx_focal_law.ChannelAT.UpdateDAC();
 
             rx_focal_law.ProjectFW.ReconstructerManager.SetMetaChannel(rx_focal_law.ProjectFW.MetaChannel);
@@ -50,10 +49,10 @@ namespace ivF1
 
             // A longer post-trigger lengthens the acquisition, so the time slot durations are
             // recomputed before frames are released.
-            AutoAdjustTimeSlotsDuration();
+            AutoAdjustTimeSlotsDuration(true);
             ReleaseWriteFrames(rx_focal_law.ProjectAT.ReconstructerManager);
             ReleaseWriteFrames(rx_focal_law.ProjectFW.ReconstructerManager);
-            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ChangesF1.Changes.NO_CHANGE, shot_id); // provider event so active chart gets updated
+            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ivPhysicalChannel.Changes.NO_CHANGE, shot_id); // provider event so active chart gets updated
         }
 
         /// <summary>
@@ -98,8 +97,8 @@ namespace ivF1
             // Other shots are programmed in a second pass, so each one sees final values.
             focal_law.Program(focal_law.AcqASCAN);
 
-            focal_law.ChannelFW.UpateFieldFromSetting();
-            focal_law.ChannelAT.UpateFieldFromSetting();
+            ((ivF1Channel)focal_law.ChannelFW).UpateFieldFromSetting(true);
+            ((ivF1Channel)focal_law.ChannelAT).UpateFieldFromSetting(true);
             
             if (m_acquisition_manager.ApplyToAllShots)
             {
@@ -109,8 +108,8 @@ namespace ivF1
                     if (_FocalLaw != focal_law)
                     {
                         _FocalLaw.Program(_FocalLaw.AcqASCAN);
-                        _FocalLaw.ChannelFW.UpateFieldFromSetting();
-                        _FocalLaw.ChannelAT.UpateFieldFromSetting();
+                        ((ivF1Channel)_FocalLaw.ChannelFW).UpateFieldFromSetting(true);
+                        ((ivF1Channel)_FocalLaw.ChannelAT).UpateFieldFromSetting(true);
                     }
                 }
             }
@@ -125,7 +124,7 @@ namespace ivF1
 
             // The reference system is rebuilt only after frames are released, and only for FW.
             rx_focal_law.ProjectFW.InitializeReferenceSystem();
-            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ChangesF1.Changes.NO_CHANGE, shot_id); // provider event so active chart gets updated
+            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ivPhysicalChannel.Changes.NO_CHANGE, shot_id); // provider event so active chart gets updated
 
 
 
@@ -176,14 +175,14 @@ namespace ivF1
             // The AT channel is not refreshed here, matching the FW-only frame blocking above.
             focal_law.Program(focal_law.AcqASCAN);
 
-            focal_law.ChannelFW.UpateFieldFromSetting();
+            ((ivF1Channel)focal_law.ChannelFW).UpateFieldFromSetting(true);
             foreach (mutShot shot in channel.Scan.Shots)
             {
                 ivFPA128MFocalLaw _FocalLaw = (shot.FocalLawRX as ivF1FocalLaw).FocalLaw as ivFPA128MFocalLaw;
                 if (_FocalLaw != focal_law)
                 {
                     _FocalLaw.Program(_FocalLaw.AcqASCAN);
-                    _FocalLaw.ChannelFW.UpateFieldFromSetting();
+                    ((ivF1Channel)_FocalLaw.ChannelFW).UpateFieldFromSetting(true);
                 }
             }
 
@@ -191,7 +190,7 @@ namespace ivF1
             rx_focal_law.ProjectFW.ReconstructerManager.SetMetaChannel(rx_focal_law.ProjectFW.MetaChannel);
             rx_focal_law.ProjectFW.InitializeReferenceSystem();
             ReleaseWriteFrames(rx_focal_law.ProjectFW.ReconstructerManager);
-            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ChangesF1.Changes.NO_CHANGE, shot_id); // provider event so active chart gets updated
+            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ivPhysicalChannel.Changes.NO_CHANGE, shot_id); // provider event so active chart gets updated
 
         
         }
@@ -240,14 +239,14 @@ namespace ivF1
             }
             focal_law.Program(focal_law.AcqASCAN);
              
-            focal_law.ChannelFW.UpateFieldFromSetting();
-            focal_law.ChannelRAW.UpateFieldFromSetting();
-            focal_law.ChannelAT.UpateFieldFromSetting();
+            ((ivF1Channel)focal_law.ChannelFW).UpateFieldFromSetting(true);
+            ((ivF1Channel)focal_law.ChannelRAW).UpateFieldFromSetting(true);
+            ((ivF1Channel)focal_law.ChannelAT).UpateFieldFromSetting(true);
             
             // A prescaler change moves the sample timing, so the DAC curves of FW and AT are
             // refreshed against the new timing.
-            focal_law.ChannelFW.UpdateDAC();
-            focal_law.ChannelAT.UpdateDAC();
+            ((ivF1Channel)focal_law.ChannelFW).UpdateDAC();
+            ((ivF1Channel)focal_law.ChannelAT).UpdateDAC();
 
             if (m_acquisition_manager.ApplyToAllShots)
             {
@@ -257,11 +256,11 @@ namespace ivF1
                     if (_FocalLaw != focal_law)
                     {
                         _FocalLaw.Program(_FocalLaw.AcqASCAN);
-                        _FocalLaw.ChannelRAW.UpateFieldFromSetting();
-                        _FocalLaw.ChannelFW.UpateFieldFromSetting();
-                        _FocalLaw.ChannelFW.UpdateDAC();
-                        _FocalLaw.ChannelAT.UpateFieldFromSetting();
-                        _FocalLaw.ChannelAT.UpdateDAC();
+                        ((ivF1Channel)_FocalLaw.ChannelRAW).UpateFieldFromSetting(true);
+                        ((ivF1Channel)_FocalLaw.ChannelFW).UpateFieldFromSetting(true);
+                        ((ivF1Channel)_FocalLaw.ChannelFW).UpdateDAC();
+                        ((ivF1Channel)_FocalLaw.ChannelAT).UpateFieldFromSetting(true);
+                        ((ivF1Channel)_FocalLaw.ChannelAT).UpdateDAC();
                     }
                 }
             }
@@ -270,11 +269,11 @@ namespace ivF1
             
             // The time slot durations follow the new acquisition length before any of the three
             // reconstructers resume writing.
-            AutoAdjustTimeSlotsDuration();
+            AutoAdjustTimeSlotsDuration(true);
             ReleaseWriteFrames(rx_focal_law.ProjectRAW.ReconstructerManager);
             ReleaseWriteFrames(rx_focal_law.ProjectFW.ReconstructerManager);
             ReleaseWriteFrames(rx_focal_law.ProjectAT.ReconstructerManager);
-            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ChangesF1.Changes.NO_CHANGE, shot_id); // provider event so active chart gets updated
+            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ivPhysicalChannel.Changes.NO_CHANGE, shot_id); // provider event so active chart gets updated
 
         
         }
@@ -310,10 +309,10 @@ namespace ivF1
             focal_law_st.ProjectAT.ReconstructerManager.SetMetaChannel(focal_law_st.ProjectAT.MetaChannel);
             focal_law_st.ProjectFW.ReconstructerManager.SetMetaChannel(focal_law_st.ProjectFW.MetaChannel);
 
-            AutoAdjustTimeSlotsDuration();
+            AutoAdjustTimeSlotsDuration(true);
             ReleaseWriteFrames(focal_law_st.ProjectFW.ReconstructerManager);
             ReleaseWriteFrames(focal_law_st.ProjectAT.ReconstructerManager);
-            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ChangesF1.Changes.GATE_OR_MARKER_MODIFIED, 0); // provider event so active chart gets updated
+            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ivPhysicalChannel.Changes.GATE_OR_MARKER_MODIFIED, 0); // provider event so active chart gets updated
         }
 
         /// <summary>
@@ -513,10 +512,10 @@ namespace ivF1
         
             if (refreshAllShots)
             {
-                AutoAdjustTimeSlotsDuration();
+                AutoAdjustTimeSlotsDuration(true);
                 ReleaseWriteFrames(rx_focal_law.ProjectFW.ReconstructerManager);
                 ReleaseWriteFrames(rx_focal_law.ProjectAT.ReconstructerManager);
-                OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ChangesF1.Changes.GATE_OR_MARKER_MODIFIED, shot_id); // provider event so active chart gets updated
+                OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ivPhysicalChannel.Changes.GATE_OR_MARKER_MODIFIED, shot_id); // provider event so active chart gets updated
             }
         }
 
@@ -588,11 +587,11 @@ namespace ivF1
                 setting.TimeSlot.Repetitions = (int)max_order;
 
 
-            AutoAdjustTimeSlotsDuration();
+            AutoAdjustTimeSlotsDuration(true);
             
             ReleaseWriteFrames(focal_law.ProjectAT.ReconstructerManager);
             ReleaseWriteFrames(focal_law.ProjectFW.ReconstructerManager);
-            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ChangesF1.Changes.ITERATIVE_FILTER_CHANGED, channel.ActiveShot); // provider event so active chart gets updated
+            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ivPhysicalChannel.Changes.ITERATIVE_FILTER_CHANGED, channel.ActiveShot); // provider event so active chart gets updated
         }
 
         /// <summary>
@@ -609,7 +608,7 @@ namespace ivF1
             iir.Compute();
             setting.Program(iir);
             
-            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ChangesF1.Changes.IIR_FILTER_CHANGED, channel.ActiveShot); // provider event so active chart gets updated
+            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ivPhysicalChannel.Changes.IIR_FILTER_CHANGED, channel.ActiveShot); // provider event so active chart gets updated
         }
         #endregion
 
@@ -635,7 +634,7 @@ namespace ivF1
                     focal_law.ChannelAT.UpdateDAC();
             }
 
-            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ChangesF1.Changes.DAC_CHANGED, channel.ActiveShot); // provider event so active chart gets updated
+            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ivPhysicalChannel.Changes.DAC_CHANGED, channel.ActiveShot); // provider event so active chart gets updated
         }
 
         /// <summary>
@@ -678,7 +677,7 @@ namespace ivF1
                     focal_law.ChannelAT.UpdateDAC();
             }
 
-            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ChangesF1.Changes.DAC_CHANGED, channel.ActiveShot); // provider event so active chart gets updated
+            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ivPhysicalChannel.Changes.DAC_CHANGED, channel.ActiveShot); // provider event so active chart gets updated
         }
 
         /// <summary>
@@ -700,7 +699,7 @@ namespace ivF1
                     if (focal_law.ChannelAT != null)
                         focal_law.ChannelAT.UpdateDAC();
                 }
-                OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ChangesF1.Changes.DAC_CHANGED, 0); // provider event so active chart gets updated
+                OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ivPhysicalChannel.Changes.DAC_CHANGED, 0); // provider event so active chart gets updated
                 return false;
             }
 
@@ -716,7 +715,7 @@ namespace ivF1
                     focal_law.ChannelAT.UpdateDAC();
             }
 
-            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ChangesF1.Changes.DAC_CHANGED, channel.ActiveShot); // provider event so active chart gets updated
+            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ivPhysicalChannel.Changes.DAC_CHANGED, channel.ActiveShot); // provider event so active chart gets updated
             
             return true;
         }
@@ -735,15 +734,15 @@ namespace ivF1
                 ivF1FocalLaw focal_law = (shot.FocalLawRX as ivF1FocalLaw);
                 // These assignments dereference both channels before the null checks below, so
                 // each shot must have FW and AT channels.
-                focal_law.ChannelFW.DACHW.Mode = setting.DAC.Mode;
-                focal_law.ChannelAT.DACHW.Mode = setting.DAC.Mode;
+                focal_law.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode;
+                focal_law.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode;
                 if (focal_law.ChannelFW != null)
                     focal_law.ChannelFW.UpdateDAC();
                 if (focal_law.ChannelAT != null)
                     focal_law.ChannelAT.UpdateDAC();
             }
 
-            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ChangesF1.Changes.DAC_CHANGED, channel.ActiveShot); // provider event so active chart gets updated
+            OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ivPhysicalChannel.Changes.DAC_CHANGED, channel.ActiveShot); // provider event so active chart gets updated
             return true;
         }
         

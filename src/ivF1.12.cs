@@ -1,29 +1,17 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using mutFunc;
 using WivF1;
-using mutValues;
 using mutApplication;
 using mutKernel;
-using mutGUIApplication;
 using mutGUIKernel;
-using mutGUIFunc;
 using ivKernel;
 using ivGUIKernel;
-using ivGUIFunc;
-using ivUTFrame;
-using ivF1.ivGUIF1;
 using ivF1Commands;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
-using ivGUIKernel.WaterfallNationalInstruments;
-using mutPlugInsKernel;
-using ivF1.LogicalSignals;
 using ivF1.LogicalSignals.Interfaces;
 using ivF1.LogicalSignals.Implementations;
-using ivF1.LogicalSignals.Utils;
-using ivF1.LogicalSignals.Excepctions;
 
 namespace ivF1
 {
@@ -46,8 +34,8 @@ namespace ivF1
                 ivF1FocalLaw shot_focallaw = shot.FocalLawRX as ivF1FocalLaw;
                 // ChannelFW and ChannelAT are dereferenced here before the null checks below.
                 // These lines therefore require both channels to exist on every shot.
-                shot_focallaw.ChannelFW.DACHW.Mode = setting.DAC.Mode;
-                shot_focallaw.ChannelAT.DACHW.Mode = setting.DAC.Mode;
+                shot_focallaw.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode;
+                shot_focallaw.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode;
                 if (shot_focallaw.ChannelFW!=null)
                     shot_focallaw.ChannelFW.UpdateDAC();
                 if (shot_focallaw.ChannelAT!=null)

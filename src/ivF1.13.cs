@@ -3,22 +3,14 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using NationalInstruments.Analysis.Math;
 using NationalInstruments.UI;
-using NationalInstruments.Analysis.Conversion;
 using System.Drawing.Text;
 using ivF1.LogicalSignals.Interfaces;
 using ivKernel;
-using ivUTCommon;
-using ivUTFrame;
-using ivUTReconstructer;
 using ivCommands;
 using ivF1Commands;
-using ivGUIForms.Design;
 using mutApplication; 
 using mutKernel;
-using mutKernel.Trace;
 using mutGUIKernel;
-using ivF1.Core.AppSettings;
-using ivGUIForms;
 using WivF1;
 using F1Information;
 using ivGUIKernel;
@@ -184,9 +176,9 @@ namespace ivF1
                 ivF1MetaChannel focal_law_meta_channel_at = RegisterNewMetachannel(TechniqueType.AT, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, val);
                 ivF1MetaChannel focal_law_meta_channel_raw = RegisterNewMetachannel(TechniqueType.RAW, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, val);
 
-                focal_law.ProjectFW = focal_law_meta_channel_fw.Project;
-                focal_law.ProjectAT = focal_law_meta_channel_at.Project;
-                focal_law.ProjectRAW = focal_law_meta_channel_raw.Project;
+                focal_law.ProjectFW = (mutAppProject)focal_law_meta_channel_fw.Project;
+                focal_law.ProjectAT = (mutAppProject)focal_law_meta_channel_at.Project;
+                focal_law.ProjectRAW = (mutAppProject)focal_law_meta_channel_raw.Project;
 
                 // This runs after the projects are reassigned and before the channels are added,
                 // so the channels already refer to their new projects.
@@ -890,8 +882,8 @@ namespace ivF1
 
             // The DAC mode is copied into the FW and AT high-level DAC so they redraw with the
             // mode just programmed.
-            focal_law.ChannelFW.DACHW.Mode = setting_FTT2.DAC.Mode;
-            focal_law.ChannelAT.DACHW.Mode = setting_FTT2.DAC.Mode;
+            focal_law.ChannelFW.DACHW.Mode = (uint)setting_FTT2.DAC.Mode;
+            focal_law.ChannelAT.DACHW.Mode = (uint)setting_FTT2.DAC.Mode;
 
             if (focal_law.ChannelFW != null)
             {

@@ -1,11 +1,9 @@
 using NationalInstruments.UI;
 using NationalInstruments.Analysis.Math;
-using NationalInstruments.Analysis.Dsp.Filters;
 
 using mut = mutKernel;
 using iv = ivKernel;
 
-using ivF1.LogicalSignals;
 using ivF1.LogicalSignals.Interfaces;
 
 namespace ivF1
@@ -26,8 +24,8 @@ namespace ivF1
 
             // After a point is removed, both channels take the DAC mode from the setting and
             // rebuild their curves so the display matches the hardware.
-            focallaw.ChannelFW.DACHW.Mode = setting.DAC.Mode;
-            focallaw.ChannelAT.DACHW.Mode = setting.DAC.Mode;
+            focallaw.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode;
+            focallaw.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode;
             focallaw.ChannelFW.UpdateDAC();
             focallaw.ChannelAT.UpdateDAC();
             OnActivePhysicalChannelPropertiesChanged(channel, iv.ivPhysicalChannel.Changes.ChannelDAC, 0);

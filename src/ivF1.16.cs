@@ -4,11 +4,8 @@ using System.ComponentModel;
 using System.Diagnostics;
 
 using mutKernel;
-using mutAgent;
 using mutApplication;
 
-using ivUTFrame = WivF1.WUTFrame;
-using ivChannelProcessing=WivF1.WChannelProcessing;
 using ivKernel;
 
 namespace ivF1
@@ -107,7 +104,7 @@ namespace ivF1
 
                 if ( AcquisitionManager.CalibrationMode || AcquisitionManager.TestAdquisitionMode )
                 {
-                    F1.ivF1ElectronicConfiguration cfg = ( ( ivF1Configuration ) Configuration ).ElectronicConfiguration;
+                    ivFSC cfg = ( ( ivF1Configuration ) Configuration ).ElectronicConfiguration;
 
                     cfg.DisableTimeSlotsSyncOut ( );
                     // This indexes with m_active_physical_channel after the base setter, so it

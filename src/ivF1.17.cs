@@ -10,19 +10,13 @@ using System.Windows;
 using System.Windows.Media.Media3D;
 
 using ivF1.LogicalSignals.Interfaces;
-using ivF1.LogicalSignals;
 using F1Information;
 using System.Windows.Forms;
 using mutGUIKernel;
-using ivUTFrame;
-using mutControls;
-using ivF1.Tablero2DSignal;
+using static ivF1.ivUTFrame;
 using ivKernel;
 using mutKernel;
-using UtilesCfg;
-using mutUtils;
 using System.Collections.Concurrent;
-using System.Windows.Threading;
 using mutKernel;
 using System.Net.NetworkInformation;
 
@@ -523,7 +517,7 @@ namespace ivF1
 
                     // If the configuration is the same we should create only one setting that assume the RX and TX module behavior.
                     // If the configuration is not the same we should create two settings. One for RX and other for TX
-                    CreateSettingMode creation_settings = (m_rx_tx[(int)channel.RX].Board != m_rx_tx[(int)channel.TX].Board) ? CreateSettingMode.RX : CreateSettingMode.MOD_UNITARY;
+                    CreateSettingMode creation_settings = (m_rx_tx[(int)channel.RX].Board != m_rx_tx[(int)channel.TX].Board) ? CreateSettingMode.RX : CreateSettingMode.TX_AND_RX;
 
                     // An unknown module type creates no setting, and the channel is still assigned
                     // below.

@@ -1,28 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using mutMessages;
 using System.Windows.Media.Media3D;
 using System.Threading;
 using mutKernel;
-using mutKernel.Graph;
-using ivDataPipeline;
-using ivDataPipeline.MessagesRepeater;
-using ivUTFrame;
-using ivUTFrame.RTDComponent;
-using ivDataPipeline.UTComponent;
-using ivGeometricInspectionPipeline;
-using ivDataPipeline.Messages;
+using static ivF1.ivUTFrame;
 using ivKernel;
-using ivKernel.Setup;
-using ivKernel.Plot;
-using ivF1.FocalLawRestrictions;
-using ivDataPipeline.UTComponent.FilterPipeline;
 using ivF1.LogicalSignals.Interfaces;
-using ivF1.LogicalSignals;
 using System.Diagnostics;
-using mutKernel.TextAlgorithm;
-using mutKernel.XMLWization;
 using WivF1;
 
 namespace ivF1
@@ -39,7 +24,7 @@ namespace ivF1
         {
             // DDR TX sharing is undone before settings are rebuilt, because settings created below
             // would otherwise be compared against settings borrowed from another channel.
-            base.StartCreateSettings();
+            StartCreateSettings();
             DeAssignDDRTxSettings(channel_list);
 
             ivF1Configuration cfg = (ivF1Configuration)m_configuration;
@@ -66,7 +51,7 @@ namespace ivF1
                 else
                     phys_channel.ActiveShot = 0;
                 
-                switch (this.m_rx_tx[channel.RX].Board.ModuleType)
+                switch (this.m_rx_tx[(int)channel.RX].Board.ModuleType)
                 {
                     case WF1_MODULE_TYPE.MODULE_WF1_FPR8:
                         phys_channel.IsArray = false;
@@ -170,7 +155,7 @@ namespace ivF1
                         // Assumes every RX focal law is an ivF1FocalLaw. Any other type yields
                         // null and throws on the next line.
                         ivF1FocalLaw pfl = pshot.FocalLawRX as ivF1FocalLaw;
-                        pfl.ProjectFW = metachannel_fw.Project;
+                        pfl.ProjectFW = (mutApplication.mutAppProject)metachannel_fw.Project;
                     }
                 }
                 else if (channel.Monitor && !m_acquisition_manager.CalibrationMode)
@@ -182,7 +167,7 @@ namespace ivF1
                     foreach (mutShot pshot in phys_channel.Scan.Shots)
                     {
                         ivF1FocalLaw pfl = pshot.FocalLawRX as ivF1FocalLaw;
-                        pfl.ProjectFW = metachannel_fw.Project;
+                        pfl.ProjectFW = (mutApplication.mutAppProject)metachannel_fw.Project;
                     }
                 }
 
@@ -193,7 +178,7 @@ namespace ivF1
                     foreach (mutShot pshot in phys_channel.Scan.Shots)
                     {
                         ivF1FocalLaw pfl = pshot.FocalLawRX as ivF1FocalLaw;
-                        pfl.ProjectAT = metachannel_at.Project;
+                        pfl.ProjectAT = (mutApplication.mutAppProject)metachannel_at.Project;
                     }
                 }
 
@@ -213,7 +198,7 @@ namespace ivF1
                     foreach (mutShot pshot in phys_channel.Scan.Shots)
                     {
                         ivF1FocalLaw pfl = pshot.FocalLawRX as ivF1FocalLaw;
-                        pfl.ProjectRAW = metachannel_ra.Project;
+                        pfl.ProjectRAW = (mutApplication.mutAppProject)metachannel_ra.Project;
                     }
                 }
 
@@ -227,7 +212,7 @@ namespace ivF1
                 {
                     if (channel.Channel.SettingRX != null)
                     {
-                        if (m_rx_tx[channel.RX].Board.ModuleType != channel.Channel.SettingRX.ModuleType)
+                        if (m_rx_tx[(int)channel.RX].Board.ModuleType != channel.Channel.SettingRX.ModuleType)
                         {
                             cfg.ElectronicConfiguration.RemoveSetting(channel.Channel.SettingRX);
                         }
@@ -236,7 +221,7 @@ namespace ivF1
                     {
                         if (!ReferenceEquals(channel.Channel.SettingRX, channel.Channel.SettingTX))
                         {
-                            if (m_rx_tx[channel.TX].Board.ModuleType != channel.Channel.SettingTX.ModuleType)
+                            if (m_rx_tx[(int)channel.TX].Board.ModuleType != channel.Channel.SettingTX.ModuleType)
                             {
                                 cfg.ElectronicConfiguration.RemoveSetting(channel.Channel.SettingTX);
                             }
@@ -244,8 +229,8 @@ namespace ivF1
                     }
                 }
                 // If there is only one board for rx and tx use a unique setting
-                CreateSettingMode mode = (ReferenceEquals(m_rx_tx[channel.RX].Board, m_rx_tx[channel.TX].Board) ? CreateSettingMode.TXRX : CreateSettingMode.RX);
-                switch (this.m_rx_tx[channel.RX].Board.ModuleType)
+                CreateSettingMode mode = (ReferenceEquals(m_rx_tx[(int)channel.RX].Board, m_rx_tx[(int)channel.TX].Board) ? CreateSettingMode.TX_AND_RX : CreateSettingMode.RX);
+                switch (this.m_rx_tx[(int)channel.RX].Board.ModuleType)
                 {
                     case WF1_MODULE_TYPE.MODULE_WF1_FPR8:
                         CreateFPR8Setting(channel, m_trigger_source, timeslot, phys_channel, cfg.ElectronicConfiguration, metachannel_fw, metachannel_at, metachannel_ra, cfg, mode);
@@ -270,7 +255,7 @@ namespace ivF1
                 // If mode is RX-Only, create also a TX setting by the moment
                 if (mode == CreateSettingMode.RX && cfg.TimeslotsAssociation.Channels[i].TxOn)
                 {
-                    switch (this.m_rx_tx[channel.TX].Board.ModuleType)
+                    switch (this.m_rx_tx[(int)channel.TX].Board.ModuleType)
                     {
                         case WF1_MODULE_TYPE.MODULE_WF1_FPR8:
                             CreateFPR8Setting(channel, m_trigger_source, timeslot, phys_channel, cfg.ElectronicConfiguration, metachannel_fw, metachannel_at, metachannel_ra, cfg, CreateSettingMode.TX);
@@ -291,7 +276,7 @@ namespace ivF1
                 }
 
                 // mutPhysicalChannel reads this property
-                if (m_rx_tx[channel.RX].Board.ModuleType == WF1_MODULE_TYPE.MODULE_WF1_FPA128M)
+                if (m_rx_tx[(int)channel.RX].Board.ModuleType == WF1_MODULE_TYPE.MODULE_WF1_FPA128M)
                 {
                     // Program scan in WF1
                     this.ProgramScan(phys_channel, channel, metachannel_fw, metachannel_at, metachannel_ra);
@@ -308,7 +293,7 @@ namespace ivF1
             // first.
             AssignDDRTxSettings(channel_list, cfg.TimeslotsAssociation);
 
-            base.EndCreateSetting(channel_list);
+            EndCreateSetting(channel_list);
         }
 
 
@@ -428,7 +413,7 @@ namespace ivF1
                 {
                     // A timeslot is skipped if it already holds any setting on the RX board
                     // (matched by MAC). If no slot qualifies, a new one is appended.
-                    if (se.F1Module.InfoModule.MAC == m_rx_tx[channel.RX].Board.InfoModule.MAC)
+                    if (se.F1Module.InfoModule.MAC == m_rx_tx[(int)channel.RX].Board.InfoModule.MAC)
                         b = false;
                 }
                 if (b)

@@ -1,5 +1,4 @@
 using ivKernel;
-using ivACQSystem;
 using C1.Win.C1TrueDBGrid;
 using mutKernel;
 using mutApplication;
@@ -16,8 +15,6 @@ using CustomControls;
 using ivF1.CommandServer;
 using System.Xml.XPath;
 using System.Xml.Schema;
-using ivBindings;
-using GlassButton;
 namespace ivF1
 {
     public partial class ivF1 : ivAcquisitionSystem, LogicalSignals.Interfaces.IivF1PhysicalSignalHighLevelStatusProvider
@@ -815,7 +812,7 @@ namespace ivF1
                                     f1ch.AddDigitalInput(input);
                                 // Properties are derived last, once settings, encoders and inputs
                                 // are all in place.
-                                f1ch.UpatePropertiesFromSettings(m_factory_object, m_acquisition_manager.CalibrationMode);
+                                f1ch.UpatePropertiesFromSettings(m_factory_object, m_acquisition_manager.CalibrationMode, false);
                             }
                         }
                     }

@@ -22,7 +22,7 @@ namespace ivF1
         {
             ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)channel;
             ivF1FocalLaw focal_law_rx = channel.Scan.Shots[shot_id].FocalLawRX as ivF1FocalLaw;
-            ivChannel channel_at = focal_law_rx.ChannelAT;
+            ivF1Channel channel_at = focal_law_rx.ChannelAT;
             
             // Without an AT channel or a receive setting there is nothing to convert the sound
             // path against or to program, so the method returns before any frames are blocked.

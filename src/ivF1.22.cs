@@ -6,7 +6,7 @@ using System.IO;
 using mutKernel;
 using ivKernel;
 using WivF1;
-using ivUTFrame;
+using static ivF1.ivUTFrame;
 
 namespace ivF1
 {
@@ -118,7 +118,7 @@ namespace ivF1
         {
             ivF1PhysicalChannel pch = (ivF1PhysicalChannel)channel;
             ivF1FocalLaw focal_law = channel.Scan.Shots[shot_id].FocalLawRX as ivF1FocalLaw;
-            string axis_u = focal_law.ProjectFW.ReferenceSystem.Axes[5].Unit;
+            mutUnit axis_u = focal_law.ProjectFW.ReferenceSystem.Axes[5].Unit;
             WDACFPR8_POINT dp = new WDACFPR8_POINT();
 
             switch (pch.SettingRX.ModuleType)
@@ -127,7 +127,7 @@ namespace ivF1
                     {
                         ivSettingFPR8 s = (ivSettingFPR8)pch.SettingRX;
 
-                        if (s.DAC.Mode == ivDAC.DisplayModes.RefL)
+                        if (s.DAC.Mode == ivF1DAC.MODE.DAC_GAIN)
                             dp.Gain = (int)(amp * 10);
                         else
                             dp.Gain = (int)(200 * Math.Log10(s.DAC.ReferenceLevel / amp));
@@ -151,7 +151,7 @@ namespace ivF1
                     {
                         ivSettingFPR8A s = (ivSettingFPR8A)pch.SettingRX;
 
-                        if (s.DAC.Mode == ivDAC.DisplayModes.RefL)
+                        if (s.DAC.Mode == ivF1DAC.MODE.DAC_GAIN)
                             dp.Gain = (int)(amp * 10);
                         else
                             dp.Gain = (int)(200 * Math.Log10(s.DAC.ReferenceLevel / amp));
@@ -170,7 +170,7 @@ namespace ivF1
                     {
                         ivSettingFTT2 s = (ivSettingFTT2)pch.SettingRX;
 
-                        if (s.DAC.Mode == ivDAC.DisplayModes.RefL)
+                        if (s.DAC.Mode == ivF1DAC.MODE.DAC_GAIN)
                             dp.Gain = (int)(amp * 10);
                         else
                             dp.Gain = (int)(200 * Math.Log10(s.DAC.ReferenceLevel / amp));
@@ -193,7 +193,7 @@ namespace ivF1
                         ivFPA128MFocalLaw fpa = focal_law.FocalLaw;
                         ivSettingFPA128M s = (ivSettingFPA128M)pch.SettingRX;
 
-                        if (s.DAC.Mode == ivDAC.DisplayModes.RefL)
+                        if (s.DAC.Mode == ivF1DAC.MODE.DAC_GAIN)
                             dp.Gain = (int)(amp * 10);
                         else
                             dp.Gain = (int)(200 * Math.Log10(s.DAC.ReferenceLevel / amp));
@@ -219,7 +219,7 @@ namespace ivF1
         {
             ivF1PhysicalChannel pch = (ivF1PhysicalChannel)channel;
             ivF1FocalLaw focal_law = channel.Scan.Shots[shot_id].FocalLawRX as ivF1FocalLaw;
-            string axis_u = focal_law.ProjectFW.ReferenceSystem.Axes[5].Unit;
+            mutUnit axis_u = focal_law.ProjectFW.ReferenceSystem.Axes[5].Unit;
             WDACFPR8_POINT dp = new WDACFPR8_POINT();
 
             switch (pch.SettingRX.ModuleType)
@@ -228,7 +228,7 @@ namespace ivF1
                     {
                         ivSettingFPR8 s = (ivSettingFPR8)pch.SettingRX;
 
-                        if (s.DAC.Mode == ivDAC.DisplayModes.RefL)
+                        if (s.DAC.Mode == ivF1DAC.MODE.DAC_GAIN)
                             dp.Gain = (int)(amp * 10);
                         else
                             dp.Gain = (int)(200 * Math.Log10(s.DAC.ReferenceLevel / amp));
@@ -247,7 +247,7 @@ namespace ivF1
                     {
                         ivSettingFPR8A s = (ivSettingFPR8A)pch.SettingRX;
 
-                        if (s.DAC.Mode == ivDAC.DisplayModes.RefL)
+                        if (s.DAC.Mode == ivF1DAC.MODE.DAC_GAIN)
                             dp.Gain = (int)(amp * 10);
                         else
                             dp.Gain = (int)(200 * Math.Log10(s.DAC.ReferenceLevel / amp));
@@ -266,7 +266,7 @@ namespace ivF1
                     {
                         ivSettingFTT2 s = (ivSettingFTT2)pch.SettingRX;
 
-                        if (s.DAC.Mode == ivDAC.DisplayModes.RefL)
+                        if (s.DAC.Mode == ivF1DAC.MODE.DAC_GAIN)
                             dp.Gain = (int)(amp * 10);
                         else
                             dp.Gain = (int)(200 * Math.Log10(s.DAC.ReferenceLevel / amp));
@@ -286,7 +286,7 @@ namespace ivF1
                         ivFPA128MFocalLaw fpa = focal_law.FocalLaw;
                         ivSettingFPA128M s = (ivSettingFPA128M)pch.SettingRX;
 
-                        if (s.DAC.Mode == ivDAC.DisplayModes.RefL)
+                        if (s.DAC.Mode == ivF1DAC.MODE.DAC_GAIN)
                             dp.Gain = (int)(amp * 10);
                         else
                             dp.Gain = (int)(200 * Math.Log10(s.DAC.ReferenceLevel / amp));
@@ -805,8 +805,8 @@ namespace ivF1
         #region Other functions
 
         /// <summary>
-        /// Sets trigger flags only on enabled encoders on FSC or FMI12 boards. The IRT flag is
-        /// always added to the chosen trigger source. Always returns true.
+        /// Sets the chosen trigger source as trigger flags only on enabled encoders on FSC or
+        /// FMI12 boards. Always returns true.
         /// </summary>
         public override bool AdapToAcquisition()
         {
@@ -818,11 +818,11 @@ namespace ivF1
                     {
                         case WF1_MODULE_TYPE.WF1MT_FSC:
                             ivFSC fsc = (ivFSC)encoder_board.Board;
-                            fsc.MachineFrame.TriggerFlags = (uint)this.TriggerSource | (uint)ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_IRT_FLAG;
+                            fsc.MachineFrame.TriggerFlags = (uint)this.TriggerSource;
                             break;
                         case WF1_MODULE_TYPE.WF1MT_FMI12:
                             ivFMI12 fmi12 = (ivFMI12)encoder_board.Board;
-                            fmi12.MachineFrame.TriggerFlags = (uint)this.TriggerSource | (uint)ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_IRT_FLAG;
+                            fmi12.MachineFrame.TriggerFlags = (uint)this.TriggerSource;
                             break;
                     }
                 }

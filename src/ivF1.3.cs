@@ -139,8 +139,8 @@ namespace ivF1
 
             setting.Program(setting.DAC);
             // The FW and AT channels always get the same DAC mode.
-            law.ChannelFW.DACHW.Mode = setting.DAC.Mode;
-            law.ChannelAT.DACHW.Mode = setting.DAC.Mode;
+            law.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode;
+            law.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode;
             if (law.ChannelFW != null) law.ChannelFW.UpdateDAC();
             if (law.ChannelAT != null) law.ChannelAT.UpdateDAC();
 
@@ -165,8 +165,8 @@ namespace ivF1
             setting.Program(setting.DAC);
             // After a point is removed, only the mode is recopied to the hardware objects before
             // UpdateDAC.
-            law.ChannelFW.DACHW.Mode = setting.DAC.Mode;
-            law.ChannelAT.DACHW.Mode = setting.DAC.Mode;
+            law.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode;
+            law.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode;
             if (law.ChannelFW != null) law.ChannelFW.UpdateDAC();
             if (law.ChannelAT != null) law.ChannelAT.UpdateDAC();
 

@@ -1,21 +1,11 @@
-using ivF1.LogicalSignals.Commands;
 using ivF1.LogicalSignals.Interfaces;
 using ivKernel;
-using ivUTFrame;
-using ivMutUtilities;
 using mutKernel;
 using WivF1;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ivF1.LogicalSignals;
-using mutKernel.Exceptions;
-using mutAcquisitionSystemsUtilities;
 using mutApplication;
-using ivApplication;
-using mutKernel.Errors;
-using ivF1.Monitoring;
-using mutL10N;
 
 namespace ivF1
 {

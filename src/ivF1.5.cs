@@ -1,56 +1,29 @@
-using ivF1.ComponentPhysical.Setting;
 using System.Windows.Forms;
 
-using Quarelor.ivUtils;
 using mutKernel;
 using ivKernel;
 using ivCommands;
 using WivF1;
 using F1Information;
-using WivFPR8;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
 using System.Drawing.Imaging;
-using ivKernel.ComponentMessage;
-using mutApplication.StaticResourcesPaths;
 
 
-using mutKernel.ComponentConstants;
-using mutKernel.ComponentResources;
 
 using mutGUIKernel;
 
-using ivGUIKernel.ComponentCommands;
 
-using ivKernel.ComponentVariable;
 
-using mutKernel.ComponentDebug;
-using mutKernel.Variant.ComponentMethod;
-using ivKernel.ComponentActivityInformer;
 
-using mutCommands;
-using mutKernel.ComponentActivityInformer.Application;
-using ivKernel.ComponentEvents;
 
-using ivCommands.ComponentCommands;
 
-using mutKernel.Variant.ComponentBasic.Platform;
 
-using ivF1Commands.Command;
 
-using ivF1.Controller.Acquisition;
-using mutKernel.Variant.ComponentBasic;
 
-using ivSignals.ComponentSignals;
-using ivF1.ComponentPhysical;
-using ivF1.ControlGUI.Controllers.SchematicBarsController.Manager;
 using ivF1.LogicalSignals.Interfaces;
-using ivF1.ControlGUI.Views.MainWindowView.Docking.Forms.CustomForms;
-using F1Information.Settings;
-using F1Information.Parameters;
 using System.ComponentModel.Design;
 using System.Windows;
-using static mutKernel.ivSettingFPR8;
 using System.Runtime.CompilerServices;
 
 
@@ -75,8 +48,8 @@ namespace ivF1
 
             setting.Program(setting.DAC);
 
-            focalLaw.ChannelFW.DACHW.Mode = setting.DAC.Mode;
-            focalLaw.ChannelAT.DACHW.Mode = setting.DAC.Mode;
+            focalLaw.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode;
+            focalLaw.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode;
 
             if (focalLaw.ChannelFW != null) { focalLaw.ChannelFW.UpdateDAC(); }
             if (focalLaw.ChannelAT != null) { focalLaw.ChannelAT.UpdateDAC(); }
@@ -101,8 +74,8 @@ namespace ivF1
             setting.DAC.RemovePoint(p);
             setting.Program(setting.DAC);
 
-            focalLaw.ChannelFW.DACHW.Mode = setting.DAC.Mode;
-            focalLaw.ChannelAT.DACHW.Mode = setting.DAC.Mode;
+            focalLaw.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode;
+            focalLaw.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode;
 
             if (focalLaw.ChannelFW != null) { focalLaw.ChannelFW.UpdateDAC(); }
             if (focalLaw.ChannelAT != null) { focalLaw.ChannelAT.UpdateDAC(); }
@@ -213,11 +186,11 @@ namespace ivF1
 
             // Channel fields are refreshed from the setting before the DAC is updated, so the DAC
             // follows the new post-trigger.
-            setting.ChannelFW.UpateFieldFromSetting();
-            setting.ChannelFW.UpdateDAC();
+            ((ivF1Channel)setting.ChannelFW).UpateFieldFromSetting(true);
+            ((ivF1Channel)setting.ChannelFW).UpdateDAC();
 
-            setting.ChannelAT.UpateFieldFromSetting();
-            setting.ChannelAT.UpdateDAC();
+            ((ivF1Channel)setting.ChannelAT).UpateFieldFromSetting(true);
+            ((ivF1Channel)setting.ChannelAT).UpdateDAC();
 
             // The reconstructers receive the meta channels only after the channels have been
             // refreshed.
@@ -225,7 +198,7 @@ namespace ivF1
             focalLaw.ProjectAT.ReconstructerManager.SetMetaChannel(focalLaw.ProjectAT.MetaChannel);
             // Time slots are adjusted while writing is still blocked, so that it resumes with the
             // final durations.
-            AutoAdjustTimeSlotsDuration();
+            AutoAdjustTimeSlotsDuration(true);
             ReleaseWriteFrames(focalLaw.ProjectAT.ReconstructerManager);
             ReleaseWriteFrames(focalLaw.ProjectFW.ReconstructerManager);
 
@@ -264,15 +237,15 @@ namespace ivF1
             // The window is programmed first, then the channel fields are refreshed from it and
             // the DAC is recalculated against it.
             setting.Program(setting.AcqASCAN);
-            setting.ChannelFW.UpateFieldFromSetting();
-            setting.ChannelAT.UpateFieldFromSetting();
-            setting.ChannelFW.UpdateDAC();
-            setting.ChannelAT.UpdateDAC();
+            ((ivF1Channel)setting.ChannelFW).UpateFieldFromSetting(true);
+            ((ivF1Channel)setting.ChannelAT).UpateFieldFromSetting(true);
+            ((ivF1Channel)setting.ChannelFW).UpdateDAC();
+            ((ivF1Channel)setting.ChannelAT).UpdateDAC();
             // The frame definition is rebuilt in the current calibration mode before it is handed
             // to the FW reconstructer.
             focalLaw.ProjectFW.MetaChannel.UpdateFrameDefinition(m_acquisition_manager.CalibrationMode);
             focalLaw.ProjectFW.ReconstructerManager.SetMetaChannel(focalLaw.ProjectFW.MetaChannel);
-            AutoAdjustTimeSlotsDuration();
+            AutoAdjustTimeSlotsDuration(true);
             ReleaseWriteFrames(focalLaw.ProjectAT.ReconstructerManager);
             ReleaseWriteFrames(focalLaw.ProjectFW.ReconstructerManager);
 
@@ -319,7 +292,7 @@ namespace ivF1
             // channel.
             BlockWriteFrames(focalLaw.ProjectRAW.ReconstructerManager);
 
-            setting.ChannelRAW.UpateFieldFromSetting();
+            ((ivF1Channel)setting.ChannelRAW).UpateFieldFromSetting(true);
 
             // The RAW frame definition is rebuilt and passed to its reconstructer before the
             // window is programmed.
@@ -328,7 +301,7 @@ namespace ivF1
 
             setting.Program(setting.RawSCAN);
 
-            AutoAdjustTimeSlotsDuration();
+            AutoAdjustTimeSlotsDuration(true);
             ReleaseWriteFrames(focalLaw.ProjectRAW.ReconstructerManager);
 
             OnActivePhysicalChannelPropertiesChanged(channel, ivPhysicalChannel.Changes.Shutter, 0);
@@ -353,7 +326,7 @@ namespace ivF1
             // The RAW channel's Active state mirrors the raw enable flag once it has been
             // programmed.
             focalLaw.ChannelRAW.Active = setting.RawSCAN.Enable;
-            AutoAdjustTimeSlotsDuration();
+            AutoAdjustTimeSlotsDuration(true);
             if (focalLaw.ProjectRAW != null)
             {
                 ReleaseWriteFrames(focalLaw.ProjectRAW.ReconstructerManager);
@@ -384,7 +357,7 @@ namespace ivF1
             // properties are updated from the FW channel's current frequency, so they are sent
             // with the new prescaler in effect.
             setting.ProgramFrequencyPreescaler(setting.FrequencyPreescaler);
-            setting.UpdateFrequencyProperties(setting.ChannelFW.CurrentFrequency);
+            setting.UpdateFrequencyProperties(((ivF1Channel)setting.ChannelFW).CurrentFrequency);
             setting.Program(setting.AcqASCAN);
             setting.Program(setting.DAC);
             for (int i = 0; i < setting.Gates.Count; i++)
@@ -392,14 +365,14 @@ namespace ivF1
                 setting.Program(setting.Gates[i]);
             }
 
-            setting.ChannelFW.UpateFieldFromSetting();
-            setting.ChannelAT.UpateFieldFromSetting();
+            ((ivF1Channel)setting.ChannelFW).UpateFieldFromSetting(true);
+            ((ivF1Channel)setting.ChannelAT).UpateFieldFromSetting(true);
 
             focalLaw.ProjectFW.MetaChannel.UpdateFrameDefinition(m_acquisition_manager.CalibrationMode);
             focalLaw.ProjectAT.MetaChannel.UpdateFrameDefinition(m_acquisition_manager.CalibrationMode);
             focalLaw.ProjectFW.ReconstructerManager.SetMetaChannel(focalLaw.ProjectFW.MetaChannel);
             focalLaw.ProjectAT.ReconstructerManager.SetMetaChannel(focalLaw.ProjectAT.MetaChannel);
-            AutoAdjustTimeSlotsDuration();
+            AutoAdjustTimeSlotsDuration(true);
             // Writing is released only after the time slots have been adjusted to the new frame
             // definitions.
             ReleaseWriteFrames(focalLaw.ProjectFW.ReconstructerManager);

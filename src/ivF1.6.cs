@@ -1,22 +1,15 @@
 using System;
-using WivATTool;
 using mutKernel;
 using mutApplication;
-using ivTOFS;
 using WutKernel;
-using ivUTFrame;
+using static ivF1.ivUTFrame;
 using WivF1;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
 using System.Windows.Forms;
-using ivBase;
 using ivF1Commands;
 using ivKernel;
-using ivGUICommandsAS;
-using mutCalibration;
 using ivF1.LogicalSignals.Interfaces;
-using ivF1.LogicalSignals.Providers;
-using ivF1.LogicalSignals;
 
 namespace ivF1
 {
@@ -75,18 +68,18 @@ namespace ivF1
             setting_p.TimeSlot = time_slot;
             if ((mode & CreateSettingMode.RX) == CreateSettingMode.RX)
             {
-                setting_p.F1Module = m_rx_tx[channel.RX].Board;
-                setting_p.ModuleId = m_rx_tx[channel.RX].Board.Id;
+                setting_p.F1Module = m_rx_tx[(int)channel.RX].Board;
+                setting_p.ModuleId = m_rx_tx[(int)channel.RX].Board.Id;
             }
             else
             {
-                setting_p.F1Module = m_rx_tx[channel.TX].Board;
-                setting_p.ModuleId = m_rx_tx[channel.TX].Board.Id;
+                setting_p.F1Module = m_rx_tx[(int)channel.TX].Board;
+                setting_p.ModuleId = m_rx_tx[(int)channel.TX].Board.Id;
             }
 
             physical_channel.Name = channel.Label;
-            setting_p.RX = m_rx_tx[channel.RX].Channel;
-            setting_p.TX = m_rx_tx[channel.TX].Channel;
+            setting_p.RX = (uint)m_rx_tx[(int)channel.RX].Channel;
+            setting_p.TX = (uint)m_rx_tx[(int)channel.TX].Channel;
             setting_p.SignalMode = channel.SignalMode;
             setting_p.Gain = channel.Gain;
             setting_p.PulseWidth = channel.PulseWidth;

@@ -1,22 +1,8 @@
-using F1Information.Acquisition;
-using F1Information.Acquisition.PhysicalLayer;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using ivCommands;
-using ivF1.Commands;
-using ivF1.Commands.Configuration;
-using ivF1.F1;
-using ivF1.F1Information.Calibration;
-using ivF1.F1Information.General;
-using ivF1.F1Information.Setting;
-using ivF1.LogicalSignals;
 using ivF1.LogicalSignals.Interfaces;
-using ivF1MainApplication;
-using ivF1MainApplication.Forms;
-using ivF1MainApplication.Forms.ScanChannels;
-using ivF1MainApplication.Forms.Setting.RTD;
-using ivF1MainApplication.Forms.Setting.SharedControls;
 using ivGUIKernel;
 using ivKernel;
 using mutApplication;
@@ -300,9 +286,9 @@ namespace ivF1
 				// New meta channels are registered for the new signal mode, and the focal law,
 				// setting and channels are moved onto them. CommitNewMetachannels must come after
 				// every channel is added and every definition is updated.
-				ivF1MetaChannel mcFW = RegisterNewMetachannel(TechniqueType.eScan, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, setting.SignalMode);
-				ivF1MetaChannel mcAT = RegisterNewMetachannel(TechniqueType.eTOFDParallelToWeld, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, setting.SignalMode);
-				ivF1MetaChannel mcRAW = RegisterNewMetachannel(TechniqueType.eTOFDPerpendicularParallelWeld, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, setting.SignalMode);
+				ivF1MetaChannel mcFW = RegisterNewMetachannel(TechniqueType.eScan, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, (WF1_FPR8_SIGNAL_MODE)setting.SignalMode);
+				ivF1MetaChannel mcAT = RegisterNewMetachannel(TechniqueType.eTOFDParallelToWeld, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, (WF1_FPR8_SIGNAL_MODE)setting.SignalMode);
+				ivF1MetaChannel mcRAW = RegisterNewMetachannel(TechniqueType.eTOFDPerpendicularParallelWeld, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, (WF1_FPR8_SIGNAL_MODE)setting.SignalMode);
 				activeFocalLaw.ProjectFW = (mutAppProject)mcFW.Project;
 				activeFocalLaw.ProjectAT = (mutAppProject)mcAT.Project;
 				activeFocalLaw.ProjectRAW = (mutAppProject)mcRAW.Project;

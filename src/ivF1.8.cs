@@ -8,13 +8,10 @@ using ivF1;
 using mutGUIKernel;
 using ivGUIKernel;
 using mutApplication;
-using ivF1.PhysicalSignals.Interfaces;
-using ivF1.PhysicalSignals;
 using ivF1.LogicalSignals.Interfaces;
 using System.Drawing.Drawing2D;
-using ivUTFrame;
+using static ivF1.ivUTFrame;
 using NationalInstruments.UI;
-using ivF1.GUI;
 
 namespace ivF1
 {

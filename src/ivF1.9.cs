@@ -5,7 +5,7 @@ using mutApplication;
 using mutKernel;
 
 using ivKernel;
-using ivUTFrame;
+using static ivF1.ivUTFrame;
 using WivF1;
 
 using System.Windows.Forms;
@@ -14,13 +14,11 @@ using System.Windows.Forms;
 #if !CALFUS
 using ivGUIKernel;
 using mutGUIKernel;
-using ivF1GUI;
 #else
 #endif
 
 using System.Threading;
 
-using F1Information.Common.Enums;
 
 namespace ivF1
 {

@@ -6,10 +6,6 @@ using ivKernel;
 using WutKernel;
 using WivF1;
 using ivF1.LogicalSignals.Interfaces;
-using ivF1.Domain.SupportEntities;
-using ivF1DomainServices;
-using ivF1.DomainServices;
-using ivF1.Domain.Entities.Signals.FPR;
 
 namespace ivF1
 {
@@ -718,8 +714,8 @@ namespace ivF1
 
         //-----------------------------------------------------------
 
-        setting.ChannelFW.UpateFieldFromSetting(true);
-        setting.ChannelAT.UpateFieldFromSetting(true);
+        ((ivF1Channel)setting.ChannelFW).UpateFieldFromSetting(true);
+        ((ivF1Channel)setting.ChannelAT).UpateFieldFromSetting(true);
 
         ((mutProject)focal.ProjectFW).MetaChannel.UpdateFrameDefinition(m_acquisition_manager.CalibrationMode);
         ((mutProject)focal.ProjectFW).ReconstructerManager.SetMetaChannel(((mutProject)focal.ProjectFW).MetaChannel);
@@ -771,8 +767,8 @@ namespace ivF1
 
       setting.Program(setting.AcqASCAN);
       //-----------------------------------------------------------
-      setting.ChannelFW.UpateFieldFromSetting(true);
-      setting.ChannelAT.UpateFieldFromSetting(true);
+      ((ivF1Channel)setting.ChannelFW).UpateFieldFromSetting(true);
+      ((ivF1Channel)setting.ChannelAT).UpateFieldFromSetting(true);
 
       ((mutProject)focal.ProjectFW).MetaChannel.UpdateFrameDefinition(m_acquisition_manager.CalibrationMode);
       ((mutProject)focal.ProjectFW).ReconstructerManager.SetMetaChannel(((mutProject)focal.ProjectFW).MetaChannel);
@@ -809,18 +805,18 @@ namespace ivF1
         }
         //-----------------------------------------------------------
 
-        setting.ChannelFW.UpateFieldFromSetting(true);
+        ((ivF1Channel)setting.ChannelFW).UpateFieldFromSetting(true);
 
         ((mutProject)focal.ProjectFW).ReconstructerManager.SetMetaChannel(((mutProject)focal.ProjectFW).MetaChannel);
 
 
         //-----------------------------------------------------------
-        setting.ChannelRAW.UpateFieldFromSetting(true);
-        setting.ChannelAT.UpateFieldFromSetting(true);
+        ((ivF1Channel)setting.ChannelRAW).UpateFieldFromSetting(true);
+        ((ivF1Channel)setting.ChannelAT).UpateFieldFromSetting(true);
 
         //-----------------------------------------------------------
-        setting.ChannelFW.UpdateDAC();
-        setting.ChannelAT.UpdateDAC();
+        ((ivF1Channel)setting.ChannelFW).UpdateDAC();
+        ((ivF1Channel)setting.ChannelAT).UpdateDAC();
 
         //-----------------------------------------------------------
         setting.Program(setting.AcqASCAN);

@@ -9,8 +9,6 @@ using mutKernel;
 using ivGUIKernel;
 using ivF1Commands;
 
-using F1Enums = WivF1.F1Enums;
-using F1Structs = WivF1.F1Structs;
 using WivF1;
 using ivF1.ActiveChannelCondition.Interfaces;
 using ivF1.MachineTool.Implementations;
@@ -24,7 +22,6 @@ using ivF1.Messages.Implementations;
 
 namespace ivF1
 {
-    [NameAcquisitionSystem("Quarelor F1", "1.0")]
     public partial class ivF1 : ivAcquisitionSystem,
     IivF1PhysicalSignalHighLevelStatusProvider
     {

@@ -4,7 +4,6 @@ namespace ivF1
     using mutKernel;
     using ivKernel;
     using ivCommands;
-    using ivF1;
 
 
 

@@ -18,7 +18,7 @@ namespace ivF1
         /// New setups start with PRF triggering, both repetition rates at 25 and serial
         /// programming.
         /// </summary>
-        public ivF1Configuration(ivF1.ivF1Driver driver)
+        public ivF1Configuration(ivF1Driver driver)
         {
             OneFilePerChannel = false;
             Equipment = "F1";
@@ -386,7 +386,7 @@ namespace ivF1
             TRIGGER_EXTERNAL
         }
 
-        protected ivF1.ivF1Driver m_driver;
+        protected ivF1Driver m_driver;
         private F1_SOURCE_TRIGGER m_acquisition_trigger;
         private int m_acquisition_prf;
         protected ivFSC m_electronic_configuration;

@@ -324,8 +324,8 @@ namespace ivF1
                 // index 0 and locked.
                 switch (law.ChannelFW.CalibrationTechnique)
                 {
-                    case ivF1ACQChannel.CALIBRATION_TECHNIQUE.TOFD_BACKWALL:
-                    case ivF1ACQChannel.CALIBRATION_TECHNIQUE.TOFD_LATWAVE:
+                    case ivF1Channel.CALIBRATION_TECHNIQUE.TOFD_BACKWALL:
+                    case ivF1Channel.CALIBRATION_TECHNIQUE.TOFD_LATWAVE:
                         CalibrationModeComboBox.SelectedIndex = 0;
                         CalibrationModeComboBox.Enabled = false;
                         break;
@@ -388,10 +388,10 @@ namespace ivF1
                     {
                         // For TOFD the known echo position is the TOFD distance in base units, not
                         // the value typed into echo 1.
-                        case ivF1ACQChannel.CALIBRATION_TECHNIQUE.TOFD_BACKWALL:
+                        case ivF1Channel.CALIBRATION_TECHNIQUE.TOFD_BACKWALL:
                             positionEcho1 = law.ChannelFW.TOFDParameters.Distance;
                             break;
-                        case ivF1ACQChannel.CALIBRATION_TECHNIQUE.TOFD_LATWAVE:
+                        case ivF1Channel.CALIBRATION_TECHNIQUE.TOFD_LATWAVE:
                             positionEcho1 = law.ChannelFW.TOFDParameters.Distance;
                             break;
                         default:
@@ -716,8 +716,8 @@ namespace ivF1
 
                 switch (this.m_physical_channel.CalibrationTechnique)
                 {
-                    case ivF1ACQChannel.CALIBRATION_TECHNIQUE.TOFD_BACKWALL:
-                    case ivF1ACQChannel.CALIBRATION_TECHNIQUE.TOFD_LATWAVE:
+                    case ivF1Channel.CALIBRATION_TECHNIQUE.TOFD_BACKWALL:
+                    case ivF1Channel.CALIBRATION_TECHNIQUE.TOFD_LATWAVE:
                         if (m_tofd == null)
                         {
                             m_tofd = new ivTOFDParametersControl();
@@ -802,7 +802,7 @@ namespace ivF1
 
             // The sample is passed to ConvertUnitToSample as a value in the path unit. The raw
             // sample is then stored separately in SoundPathCursor2Sample.
-            law.ChannelFW.SoundPathCursor2 = law.ChannelFW.ConvertUnitToSample(newValue, pathUnit);
+            law.ChannelFW.SoundPathCursor2 = law.ChannelFW.ConvertUnitToSample(newValue, pathUnit, null);
             law.ChannelFW.SoundPathCursor2Sample = newValue;
 
         
@@ -816,7 +816,7 @@ namespace ivF1
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
             ivF1FocalLaw law            = channel.ActiveFocalLaw;
 
-            law.ChannelFW.SoundPathCursor1 = law.ChannelFW.ConvertUnitToSample(newValue, pathUnit);
+            law.ChannelFW.SoundPathCursor1 = law.ChannelFW.ConvertUnitToSample(newValue, pathUnit, null);
             law.ChannelFW.SoundPathCursor1Sample = newValue;
             m_electronic_system.OnActivePhysicalChannelPropertiesChanged(this.m_physical_channel, ivPhysicalChannel.Changes.Method, this.m_physical_channel.ActiveShot);
         }
@@ -834,8 +834,8 @@ namespace ivF1
 
             switch (this.m_physical_channel.CalibrationTechnique)
             {
-                case ivF1ACQChannel.CALIBRATION_TECHNIQUE.TOFD_BACKWALL:
-                case ivF1ACQChannel.CALIBRATION_TECHNIQUE.TOFD_LATWAVE:
+                case ivF1Channel.CALIBRATION_TECHNIQUE.TOFD_BACKWALL:
+                case ivF1Channel.CALIBRATION_TECHNIQUE.TOFD_LATWAVE:
                     m_echo1.PositionEcho = pathUnit.FromBaseToStringNoLabel(this.m_physical_channel.ActiveFocalLaw.ChannelFW.TOFDParameters.Distance);
 
                     if (this.m_physical_channel.ActiveFocalLaw.ChannelRAW != null)
@@ -859,14 +859,14 @@ namespace ivF1
         {
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
             ivF1FocalLaw law   = channel.ActiveFocalLaw;
-            ivF1ACQChannel.CALIBRATION_TECHNIQUE technique = (ivF1ACQChannel.CALIBRATION_TECHNIQUE)this.TechniqueComboBox.SelectedIndex;
+            ivF1Channel.CALIBRATION_TECHNIQUE technique = (ivF1Channel.CALIBRATION_TECHNIQUE)this.TechniqueComboBox.SelectedIndex;
 
             channel.CalibrationTechnique = technique;
 
             switch (technique)
             {
-                case ivF1ACQChannel.CALIBRATION_TECHNIQUE.TOFD_BACKWALL:
-                case ivF1ACQChannel.CALIBRATION_TECHNIQUE.TOFD_LATWAVE:
+                case ivF1Channel.CALIBRATION_TECHNIQUE.TOFD_BACKWALL:
+                case ivF1Channel.CALIBRATION_TECHNIQUE.TOFD_LATWAVE:
                     // TOFD forces one echo plus speed on the physical channel and on the target's
                     // channels. The IG target is left out of this switch.
                     channel.CalibrationMode = ivF1Channel.CALIBRATION_MODE.CAL_ONE_ECHO;

@@ -11,7 +11,6 @@ using CustomControls;
 
 using MutGUIKernel;
 using mutKernel;
-using ivF1CommandsKernel;
 using ivF1.FPA128M;
 using ivKernel;
 

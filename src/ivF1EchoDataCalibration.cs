@@ -9,7 +9,6 @@ using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
 using mutKernel;
 using MutGUIKernel;
-using MutApplication;
 using WutKernel;
 using WivF1;
 using ivCommands;

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using mutKernel;
 using ivKernel;
 using WeifenLuo.WinFormsUI.Docking;
-using ivKernel.ivFocalLaw;
+using static ivKernel.ivFocalLaw;
 
 namespace ivF1
 {

@@ -7,9 +7,7 @@ using mutKernel;
 using mutApplication;
 using WivF1;
 using ivKernel;
-using ivUTFrame;
 using F1Information;
-using ivF1.LogicalSignals;
 using ivF1.LogicalSignals.Interfaces;
 
 namespace ivF1

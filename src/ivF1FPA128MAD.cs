@@ -99,18 +99,18 @@ namespace ivF1
 
 			if (setting_rx.FocalLawsRX.Count > 0)
 			{
-				StartACQEdit.Value = midle_focal_law.ChannelFW.ConvertSampleToUnit(fpa128mfocal_law.AcqASCAN.Start, sound_path_unit);
+				StartACQEdit.Value = midle_focal_law.ChannelFW.ConvertSampleToUnit(fpa128mfocal_law.AcqASCAN.Start, sound_path_unit, null);
 				// End is inclusive for the acquisition window, so the field is End - Start + 1
 				// samples. The interface gate below uses End - Start without the +1.
-				FieldACQEdit.Value = midle_focal_law.ChannelFW.ConvertSampleToUnit(fpa128mfocal_law.AcqASCAN.End - fpa128mfocal_law.AcqASCAN.Start + 1, sound_path_unit);
+				FieldACQEdit.Value = midle_focal_law.ChannelFW.ConvertSampleToUnit(fpa128mfocal_law.AcqASCAN.End - fpa128mfocal_law.AcqASCAN.Start + 1, sound_path_unit, null);
 			}
 			
 			InterfaceGateEnableSwitch.Value = setting_rx.InterfaceGate.Enable;
 			// The gate uses ChannelRAW while the acquisition window uses ChannelFW. The two can
 			// differ in sampling frequency, which is why the unit labels below are built
 			// separately for each.
-			InterfaceGateDelayEdit.Value = midle_focal_law.ChannelRAW.ConvertSampleToUnit(setting_rx.InterfaceGate.Start, sound_path_unit);
-			InterfaceGateFieldEdit.Value = midle_focal_law.ChannelRAW.ConvertSampleToUnit(setting_rx.InterfaceGate.End - setting_rx.InterfaceGate.Start, sound_path_unit);
+			InterfaceGateDelayEdit.Value = midle_focal_law.ChannelRAW.ConvertSampleToUnit(setting_rx.InterfaceGate.Start, sound_path_unit, null);
+			InterfaceGateFieldEdit.Value = midle_focal_law.ChannelRAW.ConvertSampleToUnit(setting_rx.InterfaceGate.End - setting_rx.InterfaceGate.Start, sound_path_unit, null);
 			// The polarity enum value is used directly as the combo index, so its order must match
 			// Positive, Negative, Bipolar.
 			InterfaceGatePolarityComboBox.SelectedIndex = (int)setting_rx.InterfaceGate.Polarity;

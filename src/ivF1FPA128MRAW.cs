@@ -68,9 +68,9 @@ namespace ivF1
 
             double start = (double)settings.RawSCAN.Start;
             double end = (double)settings.RawSCAN.End;
-            RawStartEdit.Value = focallaw.ChannelRAW.ConvertSampleToUnit(start, unit);
+            RawStartEdit.Value = focallaw.ChannelRAW.ConvertSampleToUnit(start, unit, null);
             // Field is shown as the span End - Start, not as the end position.
-            RawFieldEdit.Value = focallaw.ChannelRAW.ConvertSampleToUnit(end - start, unit);
+            RawFieldEdit.Value = focallaw.ChannelRAW.ConvertSampleToUnit(end - start, unit, null);
             SamplesEdit.Value = settings.RawSCAN.LengthAfterCompression;
             // The compression ratio counts both ends of the window. For example, Start 100 and End
             // 1099 give 1000 samples; with LengthAfterCompression 250 the ratio is 4.0.

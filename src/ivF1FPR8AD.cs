@@ -107,24 +107,24 @@ namespace ivF1
 			// range), so the list index is the prescaler minus one. For example, prescaler 2
 			// selects index 1, the "62.5" entry.
 			FrequencyComboBox.SelectedIndex = (Int32)settings.FrequencyPreescaler-1;
-			PostTriggerEdit.Value = focalLaw.ChannelRAW.ConvertSampleToUnit(settings.PostTrigger, signalPathUnit);
+			PostTriggerEdit.Value = focalLaw.ChannelRAW.ConvertSampleToUnit(settings.PostTrigger, signalPathUnit, null);
 
 			// The post trigger controls are shown only while the interface gate is off.
 			RefreshPostTriggerVisibility( !settings.InterfaceGate.Enable );
 			
-			StartACQEdit.Value = focalLaw.ChannelFW.ConvertSampleToUnit(settings.AcqASCAN.Start, signalPathUnit);
+			StartACQEdit.Value = focalLaw.ChannelFW.ConvertSampleToUnit(settings.AcqASCAN.Start, signalPathUnit, null);
 			// The field counts both end samples. For example, Start 100 and End 199 give a field
 			// of 100 samples.
-			FieldACQEdit.Value = focalLaw.ChannelFW.ConvertSampleToUnit(settings.AcqASCAN.End-settings.AcqASCAN.Start+1, signalPathUnit);
+			FieldACQEdit.Value = focalLaw.ChannelFW.ConvertSampleToUnit(settings.AcqASCAN.End-settings.AcqASCAN.Start+1, signalPathUnit, null);
 			
 			if ( signalPathUnit.SubType == mutUnit.SubTypeUnit.eSample )
 				PostTriggerEdit.Value = PostTriggerEdit.Value / focalLaw.ChannelRAW.CurrentFactorCompression;
 
 			InterfaceGateEnableSwitch.Value = settings.InterfaceGate.Enable;
-			InterfaceGateDelayEdit.Value = focalLaw.ChannelRAW.ConvertSampleToUnit(settings.InterfaceGate.Start, signalPathUnit);
+			InterfaceGateDelayEdit.Value = focalLaw.ChannelRAW.ConvertSampleToUnit(settings.InterfaceGate.Start, signalPathUnit, null);
 			// The gate width is End minus Start with no added sample, unlike the acquisition field
 			// above.
-			InterfaceGateFieldEdit.Value = focalLaw.ChannelRAW.ConvertSampleToUnit(settings.InterfaceGate.End-settings.InterfaceGate.Start, signalPathUnit);
+			InterfaceGateFieldEdit.Value = focalLaw.ChannelRAW.ConvertSampleToUnit(settings.InterfaceGate.End-settings.InterfaceGate.Start, signalPathUnit, null);
 			InterfaceGatePolarityComboBox.SelectedIndex = (Int32)settings.InterfaceGate.Polarity;
 
 			// The stored threshold is a percentage. Each branch below may replace it with a dB

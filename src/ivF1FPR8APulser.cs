@@ -5,7 +5,6 @@ using System.Drawing;
 
 using ivF1Commands.Entities;
 using NationalInstruments.UI;
-using MutApplication.Servers.Exceptions;
 
 namespace ivF1
 {

@@ -83,10 +83,10 @@ namespace ivF1
 
             // Start and End are held in samples; they are converted to the channel's sound path
             // unit only for display.
-            RawStartEdit.Value = focal_law.ChannelRAW.ConvertSampleToUnit(start, unit);
+            RawStartEdit.Value = focal_law.ChannelRAW.ConvertSampleToUnit(start, unit, null);
             // Field is shown as End - Start, one less than the inclusive count used for the
             // compression ratio below.
-            RawFieldEdit.Value = focal_law.ChannelRAW.ConvertSampleToUnit(end - start, unit);
+            RawFieldEdit.Value = focal_law.ChannelRAW.ConvertSampleToUnit(end - start, unit, null);
             SamplesEdit.Value = (double)setting_rx.RawSCAN.LengthAfterCompression;
             // Ratio of acquired samples (End - Start + 1, inclusive) to samples kept after
             // compression, e.g. Start 100, End 1123, LengthAfterCompression 256 gives 1024 / 256 =

@@ -59,7 +59,7 @@ namespace ivF1
       // and this list must stay the same length.
       FrequencyComboBox.SelectedIndex = (int)fprhf1_setting_rx.FrequencyPreescaler - 1;
 
-      PostTriggerEdit.Value = focal_law.ChannelRAW.ConvertSampleToUnit(fprhf1_setting_rx.PostTrigger, unit);
+      PostTriggerEdit.Value = focal_law.ChannelRAW.ConvertSampleToUnit(fprhf1_setting_rx.PostTrigger, unit, null);
       // The raw converter's result is divided by 2000 / DigitalizationFrequency, the same base
       // rate as the top entry of the frequency list. At a DigitalizationFrequency of 500 the value
       // is divided by 4.
@@ -72,15 +72,15 @@ namespace ivF1
       if (unit.SubType == mutUnit.SubTypeUnit.TIME)
         PostTriggerEdit.Value /= focal_law.ChannelRAW.CurrentFactorCompression;
 
-      StartACQEdit.Value = focal_law.ChannelFW.ConvertSampleToUnit(fprhf1_setting_rx.AcqASCAN.Start, unit);
+      StartACQEdit.Value = focal_law.ChannelFW.ConvertSampleToUnit(fprhf1_setting_rx.AcqASCAN.Start, unit, null);
       // The acquisition end is inclusive, so the length is End - Start + 1. Start 100 and End 199
       // give 100 samples.
-      FieldACQEdit.Value = focal_law.ChannelFW.ConvertSampleToUnit((fprhf1_setting_rx.AcqASCAN.End - fprhf1_setting_rx.AcqASCAN.Start + 1), unit);
+      FieldACQEdit.Value = focal_law.ChannelFW.ConvertSampleToUnit((fprhf1_setting_rx.AcqASCAN.End - fprhf1_setting_rx.AcqASCAN.Start + 1), unit, null);
 
       InterfaceGateEnableSwitch.Value = fprhf1_setting_rx.InterfaceGate.Enable;
-      InterfaceGateDelayEdit.Value = focal_law.ChannelRAW.ConvertSampleToUnit(fprhf1_setting_rx.InterfaceGate.Start, unit);
+      InterfaceGateDelayEdit.Value = focal_law.ChannelRAW.ConvertSampleToUnit(fprhf1_setting_rx.InterfaceGate.Start, unit, null);
       // The gate width is taken as End - Start, with no +1 here.
-      InterfaceGateFieldEdit.Value = focal_law.ChannelRAW.ConvertSampleToUnit(fprhf1_setting_rx.InterfaceGate.End - fprhf1_setting_rx.InterfaceGate.Start, unit);
+      InterfaceGateFieldEdit.Value = focal_law.ChannelRAW.ConvertSampleToUnit(fprhf1_setting_rx.InterfaceGate.End - fprhf1_setting_rx.InterfaceGate.Start, unit, null);
       InterfaceGateDelayEdit.Value /= (2000.0 / focal_law.ChannelRAW.DigitalizationFrequency);
       InterfaceGateFieldEdit.Value /= (2000.0 / focal_law.ChannelRAW.DigitalizationFrequency);
 

@@ -79,15 +79,15 @@ namespace ivF1
             // applies the reverse, index + 1.
             FrequencyComboBox.SelectedIndex = (int)setting_r_d.FrequencyPreescaler - 1;
 
-            PostTriggerEdit.Value = focal_law.ChannelRAW.ConvertSampleToUnit(setting_r_d.PostTrigger, path_uni);
+            PostTriggerEdit.Value = focal_law.ChannelRAW.ConvertSampleToUnit(setting_r_d.PostTrigger, path_uni, null);
             // Post trigger is shown only while the interface gate is disabled.
             RefreshPostTriggerVisibility(!setting_r_d.InterfaceGate.Enable);
 
-            StartACQEdit.Value = focal_law.ChannelFW.ConvertSampleToUnit(setting_r_d.AcqASCAN.Start, path_uni);
+            StartACQEdit.Value = focal_law.ChannelFW.ConvertSampleToUnit(setting_r_d.AcqASCAN.Start, path_uni, null);
             // End is inclusive, so the field is End - Start + 1. For example, Start 100 and End
             // 599 give 500 samples.
             FieldACQEdit.Value = focal_law.ChannelFW.ConvertSampleToUnit(setting_r_d.AcqASCAN.End - setting_r_d.AcqASCAN.Start + 1,
-                                                        path_uni);
+                                                        path_uni, null);
 
             // In time units, RAW-channel values are divided by the compression factor. For
             // example, a factor of 4 turns 200 into 50. This divides the value already in the
@@ -96,11 +96,11 @@ namespace ivF1
                 PostTriggerEdit.Value /= focal_law.ChannelRAW.CurrentFactorCompression;
 
             InterfaceGateEnableSwitch.Value = setting_r_d.InterfaceGate.Enable;
-            InterfaceGateDelayEdit.Value = focal_law.ChannelRAW.ConvertSampleToUnit(setting_r_d.InterfaceGate.Start, path_uni);
+            InterfaceGateDelayEdit.Value = focal_law.ChannelRAW.ConvertSampleToUnit(setting_r_d.InterfaceGate.Start, path_uni, null);
             // The gate width is End - Start with no +1. For example, Start 100 and End 150 give
             // 50.
             InterfaceGateFieldEdit.Value = focal_law.ChannelRAW.ConvertSampleToUnit((setting_r_d.InterfaceGate.End - setting_r_d.InterfaceGate.Start),
-                                                                  path_uni);
+                                                                  path_uni, null);
             // The polarity enum order must match the combo items: Positive, Negative, Bipolar. The
             // polarity handler sends SelectedIndex back by the same rule.
             InterfaceGatePolarityComboBox.SelectedIndex = (int)setting_r_d.InterfaceGate.Polarity;

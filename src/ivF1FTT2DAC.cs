@@ -2,8 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using dorvalorKernel;
-using DorvalorGUIKernel;
+using mutKernel;
+using MutGUIKernel;
 
 using ivF1Commands.Entities;
 using ivF1.CommandServer;
@@ -89,7 +89,7 @@ namespace ivF1
 			
 			// affichage dans la grille
 
-			dorvalorUnit unit = channel.SoundPathUnit;
+			mutUnit unit = channel.SoundPathUnit;
 			ivF1Channel chan = law.ChannelFW;
 			if (chan == null)
 				chan = law.ChannelAT;
@@ -131,7 +131,7 @@ namespace ivF1
 					return;
 
 				ivSettingFTT2 setting = (ivSettingFTT2)channel.SettingRX;
-				dorvalorUnit unit = channel.SoundPathUnit;
+				mutUnit unit = channel.SoundPathUnit;
 				
 				WDACFPR8_POINT dac_point = new WDACFPR8_POINT();
 				m_electronic_system.ProgramSettingFTT2NewDACPoint(channel, ref dac_point);

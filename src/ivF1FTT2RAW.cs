@@ -89,7 +89,7 @@ namespace ivF1
       ivF1PhysicalChannel ch = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
       // Raw settings exist only on FTT2 modules; other module types are ignored so no command goes
       // to hardware that cannot apply it.
-      if (ch.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
+      if (ch.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
         return;
       ivF1FocalLaw focal_law = ch.ActiveFocalLaw;
       if (focal_law.ChannelRAW == null)
@@ -114,7 +114,7 @@ namespace ivF1
       if ((m_electronic_system.ActivePhysicalChannel < 0) || (m_electronic_system.ActivePhysicalChannel >= m_electronic_system.PhysicalChannels.Count))
         return;
       ivF1PhysicalChannel ch = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-      if (ch.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
+      if (ch.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
         return;
       ivF1FocalLaw focal_law = ch.ActiveFocalLaw;
 
@@ -134,7 +134,7 @@ namespace ivF1
       if ((m_electronic_system.ActivePhysicalChannel < 0) || (m_electronic_system.ActivePhysicalChannel >= m_electronic_system.PhysicalChannels.Count))
         return;
       ivF1PhysicalChannel ch = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-      if (ch.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
+      if (ch.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
         return;
 
       UseWaitCursor = true;

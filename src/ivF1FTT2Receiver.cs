@@ -59,7 +59,6 @@ namespace ivF1
             // controls coerce to 0.1 steps within 0 to 120.
             KnobDigitalDB.Value = settingRX.DigitalGain / 10.0;
             NumericEditDigitalDB.Value = settingRX.DigitalGain / 10.0;
-            double re = channel.SoundPathUnit;
         }
         public void EnableUI(bool enable)
         {

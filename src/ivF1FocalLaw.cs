@@ -2022,7 +2022,7 @@ namespace ivF1
             double end_aux = 0;
             double difference = 0;
 
-            WF1_MODULE_TYPE moduleType = base.SettingRX.F1Module.ModuleType;
+            WF1_MODULE_TYPE moduleType = SettingRX.F1Module.ModuleType;
 
             switch (moduleType)
             {

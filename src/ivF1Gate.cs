@@ -18,7 +18,7 @@ namespace ivF1
                                      object value,
                                      Type destinationType)
       {
-         if (destinationType == typeof(string) && value is ivF1.ivF1Gate)
+         if (destinationType == typeof(string) && value is ivF1Gate)
          {
             ivF1Gate gate = (ivF1Gate)value;
                 return "Gate Enable: " + gate.Enable;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Linq;
 using CustomControls;
 using ivF1Commands.Entities;
-using static WivF1;
+using WivF1;
 
 namespace ivF1
 {
@@ -79,7 +79,7 @@ namespace ivF1
                             // The matching entry is the one with the same board Id, module type
                             // and board-local channel. If nothing matches, RX keeps the value set
                             // when electronic_channel was created.
-                            foreach (KeyValuePair<int, BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
+                            foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
                                 if (keyValuePair.Value.Board.Id == castSettings.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.F1_FPR8 && keyValuePair.Value.Channel == (long)castSettings.RX)
                                 {
@@ -112,7 +112,7 @@ namespace ivF1
 
                         case WF1_MODULE_TYPE.F1_FPR8A: // FPR8A
                             var castSettingsFPR8A = (ivSettingFPR8A)channel.SettingRX;
-                            foreach (KeyValuePair<int, BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
+                            foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
                                 if (keyValuePair.Value.Board.Id == castSettingsFPR8A.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.F1_FPR8A && keyValuePair.Value.Channel == (long)castSettingsFPR8A.RX)
                                 {
@@ -172,7 +172,7 @@ namespace ivF1
                         case WF1_MODULE_TYPE.F1_FTT2: // FTT2
                             var castSettingsFTT2 = (ivSettingFTT2)channel.SettingRX;
 
-                            foreach (KeyValuePair<int, BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
+                            foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
                                 var candidateBoard = keyValuePair.Value.Board;
                                 if (candidateBoard.Id == castSettingsFTT2.F1Module.Id &&
@@ -225,7 +225,7 @@ namespace ivF1
                         case WF1_MODULE_TYPE.F1_FPRHF1: // FPRHF1
                             var castSettingsFPRHF1 = (ivSettingFPRHF1)channel.SettingRX;
 
-                            foreach (KeyValuePair<int, BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
+                            foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
 
                                 if (keyValuePair.Value.Board.Id == castSettingsFPRHF1.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.F1_FPRHF1 && keyValuePair.Value.Channel == (long)castSettingsFPRHF1.RX)
@@ -273,7 +273,7 @@ namespace ivF1
                         case WF1_MODULE_TYPE.F1_FPA128M: // FPA128M
                             var castSettingsFPA128M = (ivSettingFPA128M)channel.SettingRX;
 
-                            foreach (KeyValuePair<int, BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
+                            foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
                                 if (keyValuePair.Value.Board.Id == castSettingsFPA128M.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.F1_FPA128M && keyValuePair.Value.Channel == (long)castSettingsFPA128M.RX)
                                 {
@@ -328,7 +328,7 @@ namespace ivF1
                     {
                         case WF1_MODULE_TYPE.F1_FPR8: // FPR8
                             var castSettings = (ivSettingFPR8)channel.SettingTX;
-                            foreach (KeyValuePair<int, BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
+                            foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
                                 if (keyValuePair.Value.Board.Id == castSettings.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.F1_FPR8 && keyValuePair.Value.Channel == (long)castSettings.TX)
                                 {
@@ -341,7 +341,7 @@ namespace ivF1
                         case WF1_MODULE_TYPE.F1_FPR8A: // FPR8A
                             var castSettingsFPR8A = (ivSettingFPR8A)channel.SettingTX;
 
-                            foreach (KeyValuePair<int, BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
+                            foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
                                 if (keyValuePair.Value.Board.Id == castSettingsFPR8A.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.F1_FPR8A && keyValuePair.Value.Channel == (long)castSettingsFPR8A.TX)
                                 {
@@ -354,7 +354,7 @@ namespace ivF1
                         case WF1_MODULE_TYPE.F1_FTT2: // FTT2
                             var castSettingsFTT2 = (ivSettingFTT2)channel.SettingTX;
 
-                            foreach (KeyValuePair<int, BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
+                            foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
                                 if (keyValuePair.Value.Board.Id == castSettingsFTT2.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.F1_FTT2 && keyValuePair.Value.Channel == (long)castSettingsFTT2.TX)
                                 {
@@ -367,7 +367,7 @@ namespace ivF1
                         case WF1_MODULE_TYPE.F1_FPRHF1: // FPRHF1
                             var castSettingsFPRHF1 = (ivSettingFPRHF1)channel.SettingTX;
 
-                            foreach (KeyValuePair<int, BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
+                            foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
                                 if (keyValuePair.Value.Board.Id == castSettingsFPRHF1.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.F1_FPRHF1 && keyValuePair.Value.Channel == (long)castSettingsFPRHF1.RX)
                                 {
@@ -381,7 +381,7 @@ namespace ivF1
                         case WF1_MODULE_TYPE.F1_FPA128M: // FPA128M
                             var castSettingsFPA128M = (ivSettingFPA128M)channel.SettingTX;
 
-                            foreach (KeyValuePair<int, BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
+                            foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
                                 if (keyValuePair.Value.Board.Id == castSettingsFPA128M.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.F1_FPA128M && keyValuePair.Value.Channel == (long)castSettingsFPA128M.RX)
                                 {

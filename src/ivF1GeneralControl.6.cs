@@ -14,7 +14,6 @@ using WivF1;
 using ivF1;
 using ivF1.CommandServer;
 
-using ivF1Commands.Logic;
 
 using Glass;
 using CustomControls;
@@ -22,13 +21,6 @@ using C1.Win.C1TrueDBGrid;
 
 using ivF1Commands.Entities;
 using ivCommands.Logic.Utils;
-using ivFPR8;
-using ivFPRHF1;
-using ivFPA128M;
-using ivFPR8A;
-using ivFTT2;
-using ivFSC;
-using ivFFBS;
 using mutApplication;
 using System.Linq;
 
@@ -303,7 +295,7 @@ namespace ivF1
                 GatesSWGrid[i, 10] = sound_path_unit.FromBaseToString(sw_gate.MSE, true);
                 GatesSWGrid[i, 6] = sw_gate.Color.ToArgb();
                 GatesSWGrid[i, 9] = sw_gate.DetectionType.ToString().Replace("_", " ");
-                if (sw_gate.SynchronizationType != mutSWGate.SynchronizationTypeOfGate.NONE)
+                if (sw_gate.SynchronizationType != mutSWGate.SynchronizationOfGates.NONE)
                 {
                     GatesSWGrid[i, 11] = sw_gate.SynchronizationType.ToString().Replace("_", " ");
                 }
@@ -642,7 +634,7 @@ namespace ivF1
             ChannelsGrid.Columns[3].ValueItems.Presentation = PresentationEnum.ComboBox;
             ChannelsGrid.Columns[3].ValueItems.Translate = true;
 
-            foreach (KeyValuePair<int, BoardChannelRXTX> board_channel_item in m_electronic_system.RXTX)
+            foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> board_channel_item in m_electronic_system.RXTX)
             {
                 switch (board_channel_item.Value.Board.ModuleType)
                 {
@@ -850,7 +842,7 @@ namespace ivF1
                 {
                     return;
                 }
-                uint channel_id = m_electronic_system.RXTX[(int)board_id].Channel;
+                uint channel_id = (uint)m_electronic_system.RXTX[(int)board_id].Channel;
                 switch (m_electronic_system.RXTX[(int)board_id].Board.ModuleType)
                 {
                     case WF1_MODULE_TYPE.FPR8:

@@ -734,7 +734,7 @@ namespace ivF1
                     // written without whitespace-only nodes.
                     doc.PreserveWhitespace = false;
                     doc.Save(SaveFileDialog.FileName);
-                    CustomControls.MessageForm.ShowMessageForm(this.TopLevelControl, ivF1.Properties.Resources.ivF1GeneralControlSaveSWGatesSuccessMessage);
+                    CustomControls.MessageForm.ShowMessageForm(this.TopLevelControl, Properties.Resources.ivF1GeneralControlSaveSWGatesSuccessMessage);
                 }
             }
         }

@@ -8,7 +8,6 @@ using WeifenLuo.WinFormsUI.Docking;
 using C1.Win.C1TrueDBGrid;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
-using NationalInstruments.Analysis.Enterprise;
 
 using ivKernel;
 using ivF1Commands;
@@ -19,7 +18,6 @@ using ivF1;
 using mutKernel;
 using mutGUIKernel;
 using mutApplication;
-using GlassButton;
 using WutKernel;
 
 namespace ivF1

@@ -87,7 +87,7 @@ namespace ivF1
 			this.toolStrip1 = new System.Windows.Forms.ToolStrip();
 			this.ApplyBttn = new System.Windows.Forms.ToolStripButton();
 			this.TabPageSettings = new System.Windows.Forms.TabPage();
-			this.ivF1SettingTimeSlotsControl = new ivF1.ivF1SettingTimeSlotsControl();
+			this.ivF1SettingTimeSlotsControl = new ivF1SettingTimeSlotsControl();
 			this.TabPageScanManager = new System.Windows.Forms.TabPage();
 			this.m_panel_scan_manager = new System.Windows.Forms.Panel();
 			this.TabPageSNS = new System.Windows.Forms.TabPage();

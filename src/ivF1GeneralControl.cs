@@ -8,15 +8,10 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using C1.Win.C1TrueDBGrid;
 using WeifenLuo.WinFormsUI.Docking;
-using FPAOptions = ivF1.ivF1Configuration.F1_FPA_OPTIONS;
 using Glass;
-using Event = mutKernel.Event;
 using ivCommands;
 using ivF1.FPA128M;
-using ivF1.FPR8;
-using ivF1.FPR8A;
 using ivF1.FTT2;
-using ivF1.FPRHF1;
 using System.Drawing;
 
 namespace ivF1

@@ -1,7 +1,7 @@
 using System;
 using mutKernel;
 using System.Xml;
-using ivF1Channel;
+using static ivF1.ivF1Channel;
 using ivKernel;
 
 namespace ivF1
@@ -81,7 +81,7 @@ namespace ivF1
     public XmlNode DeSerialize(XmlNode parent)
     {
       XmlNode node = null;
-      int ret = mutXMLTools.VerifyNode(parent, "InterfaceGate", out node);
+      int ret = mutXMLTools.VerifyNode(parent, "InterfaceGate", ref node);
 
       if (ret == 1)
       {

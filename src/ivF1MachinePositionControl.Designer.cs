@@ -27,7 +27,7 @@ namespace ivF1
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.WCPCylindricalMachinePositionControl = new ivF1.ivF1WCPCylindricalMachinePositionControl();
+			this.WCPCylindricalMachinePositionControl = new ivF1WCPCylindricalMachinePositionControl();
 			this.MainPanel = new System.Windows.Forms.Panel();
 			this.MainPanel.SuspendLayout();
 			this.SuspendLayout();

@@ -317,7 +317,7 @@ namespace ivF1
 
                         // A user unit is only attached when the axis maps to a reference-system
                         // axis. Otherwise UserUnit stays null.
-                        if (axis.ReferenceAxis != (int)AxesReferenceSys.NONE)
+                        if (axis.ReferenceAxis != mutReferenceAxis.Disabled)
                         {
                             machen_conv.UserUnit = referenceSystem.Axes[(int)axis.ReferenceAxis].Unit;
                         }

@@ -5,7 +5,7 @@ using ivKernel;
 using System.Windows.Forms;
 using WutKernel;
 using WivF1;
-using ivUTFrame;
+using static ivF1.ivUTFrame;
 
 
 namespace ivF1

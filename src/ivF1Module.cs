@@ -390,7 +390,7 @@ namespace ivF1
                                 phasedArrayModule.Probes.Add(new ivF1ArrayProbe()
                                 {
                                     Probe = probe,
-                                    PinRange = new ivDataPhasedArrayChannelRange(0, phasedArrayModule.NumberOfChannels -1)
+                                    PinRange = new ivDataScan.ivDataPhasedArrayChannelRange(0, phasedArrayModule.NumberOfChannels -1)
                                 });
                             }
                         }

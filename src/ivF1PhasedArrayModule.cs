@@ -2,7 +2,6 @@ using mutKernel;
 using System.Collections.Generic;
 using System;
 using ivKernel;
-using ivF1Channel;
 
 namespace ivF1
 {

@@ -287,7 +287,7 @@ namespace ivF1
         {
             m_equipment = equipment;
 
-			m_wrapper = new WivF1.WivF1PhysicalChannel();
+			m_wrapper = new WivF1PhysicalChannel();
             m_probe_rx_id = -1;
             m_probe_rx = null;
             m_probe_tx_id = -1;

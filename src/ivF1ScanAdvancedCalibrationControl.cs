@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using ivKernel;
 using ivGUIKernel;
-using ivGUIKernel.F1;
 using MutGUIKernel;
 using CustomControls;
 using ivF1.FPA128M;
@@ -15,7 +14,7 @@ namespace ivF1
     {        
         private ivF1 m_electronic_system = null;        
         private ivF1ScanCalibration m_calibration = null;
-        private ivFPACalibrationChannel m_calibration_channel = null;
+        private ivFPACalibrationChannel m_calibration_channel;
 
         public ivF1ScanAdvancedCalibrationControl()
             : base()

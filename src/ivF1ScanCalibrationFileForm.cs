@@ -5,7 +5,7 @@ namespace ivF1
     using System.Windows.Forms;
     using CustomControls;
 
-    using ivF1.FPA128M;
+    using global::ivF1.FPA128M;
 
     public class ivF1ScanCalibrationFileForm : Form
     {

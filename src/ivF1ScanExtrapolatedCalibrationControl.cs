@@ -15,7 +15,7 @@ namespace ivF1
         #region Members
         private ivF1 m_electronic_system;
         private ivF1ScanCalibration m_calibration = null;
-        private ivFPACalibrationChannel m_calibration_channel = null;
+        private ivFPACalibrationChannel m_calibration_channel;
         private ivF1ShotCalibration m_current_reference_shot = null;
         #endregion
 

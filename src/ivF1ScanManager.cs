@@ -1144,11 +1144,11 @@ namespace ivF1
 
             // RX is programmed before TX because TX indexes channel.Scan.Shots, and the RX step
             // sizes that collection.
-            if (channel.SettingRX is ivF1.ivSettingFPA128M)
+            if (channel.SettingRX is ivSettingFPA128M)
             {
                 ProgrammScanRXFPA128M(channel, scan);
             }
-            if (channel.SettingTX is ivF1.ivSettingFPA128M)
+            if (channel.SettingTX is ivSettingFPA128M)
             {
                 ProgrammScanTXFPA128M(channel, scan);
             }
@@ -1535,9 +1535,9 @@ namespace ivF1
                     tx.Focusing.DynamicFocusingTOF[i] = 16;
                 }
                 if (scan.Swept.Emission.Step != null)
-                    rx.Scan.Scan = WivF1.WF1_FPA128M_SCAN_TYPE.WF1_FPA128M_LINEAR_SCAN;
+                    tx.Scan.Scan = WivF1.WF1_FPA128M_SCAN_TYPE.WF1_FPA128M_LINEAR_SCAN;
                 else
-                    rx.Scan.Scan = WivF1.WF1_FPA128M_SCAN_TYPE.WF1_FPA128M_STATIC_SWEPT;
+                    tx.Scan.Scan = WivF1.WF1_FPA128M_SCAN_TYPE.WF1_FPA128M_STATIC_SWEPT;
                 tx.Scan.EnableTX = true;
                 tx.Scan.Shots = (uint)scan.Swept.Emission.Shots.Count;
                 tx.Scan.FirstTXChannel = (uint)scan.Swept.Emission.GetShotChannelRange(0, scan.EmittingArray.ElementChannelCorrespondance, moduleTx.ApertureSize).FirstElement;

@@ -285,7 +285,7 @@ namespace ivF1
                 // Moves the next slot's start by the whole span of this one. The cast is to UInt64
                 // before multiplying, so Duration × (Repetitions + 1) does not overflow 32 bits.
                 // The result is truncated, not rounded like the per-repetition length.
-                start_time += (UInt32)(((UInt64)timeSlot.Duration * (timeSlot.Repetitions + 1)) * factor);
+                start_time += (UInt32)(((UInt64)timeSlot.Duration * (UInt64)(timeSlot.Repetitions + 1)) * factor);
             }
 
             // The array is filled in the same order as the plots were added, so waveform j is

@@ -1,7 +1,7 @@
 using System;
 using System.Xml;
 using ivKernel;
-using ivKernel.ivDataScan;
+using static ivKernel.ivDataScan;
 using mutKernel;
 using System.ComponentModel;
 
@@ -182,6 +182,8 @@ namespace ivF1
         public ivFPA128MFocalLaw(WivF1.WivFPA128MFocalLaw wrapper)
         {
             m_index_id = -1;
+            m_wrapper = wrapper;
+            CreateConfiguration();
         }
         /// <summary>
         /// Copy objects.

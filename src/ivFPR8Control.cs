@@ -434,7 +434,7 @@ namespace ivF1
                 // 0 and the grid shows 1.
                 for (int k = 0; k < m_electronic_system.RXTX.Count; k++)
                 {
-                    ivRXTX rxtx = m_electronic_system.RXTX[k];
+                    ivF1.BoardChannelRXTX rxtx = m_electronic_system.RXTX[k];
                     if (rxtx.Channel == i && rxtx.Board == m_board)
                     {
                         id_ch = k;

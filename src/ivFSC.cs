@@ -1012,7 +1012,7 @@ namespace ivF1
         {           
             XmlNode node_fsc=null;
 
-            int res = mutKernel.mutXMLTools.VerifyNode(parent, NodeName, out node_fsc);
+            int res = mutKernel.mutXMLTools.VerifyNode(parent, NodeName, ref node_fsc);
             // Members are only assigned when the FSC node is found; the base still deserializes
             // from node_fsc either way.
             if (res == 1)
@@ -1342,7 +1342,7 @@ namespace ivF1
       {
           XmlNode node_fsc = null;
 
-          int res = mutKernel.mutXMLTools.VerifyNode(parent, NodeName, out node_fsc);
+          int res = mutKernel.mutXMLTools.VerifyNode(parent, NodeName, ref node_fsc);
           if (res == 1)
           {
               AssignMembersSettingsUp(node_fsc);

@@ -132,7 +132,7 @@ namespace ivF1 {
                     uint[] focdata = DynamicFocusingTOF;
                     string[] ss = focus_tof_string.Split(',');
                     for (int i = 0; i < ss.Length; i++)
-                        focdata[i] = System.Convert.ToUInt16(ss[i]);
+                        focdata[i] = System.Convert.ToUInt32(ss[i]);
                     m_wrapper.DynamicFocusingTOF = focdata;
                 }
             }

@@ -52,10 +52,10 @@ namespace ivF1
                     return;
                 }
 
-                // The cast throws InvalidCastException for any system that is not ivKernel.ivF1.
+                // The cast throws InvalidCastException for any system that is not ivF1.
                 // Assigning a new system without first assigning null leaves the old system's
                 // handlers attached.
-                m_electronic_system = (ivKernel.ivF1)value;
+                m_electronic_system = (ivF1)value;
 
                 m_electronic_system.Connected += OnElectronicSystemConnected;
                 m_electronic_system.BeforeProgram += OnBeforeElectronicSystemProgrammed;

@@ -136,11 +136,11 @@ namespace ivF1 {
 		}
         public int FirstRXFocalLawId {
 			get {
-				return m_wrapper.FirstTXFocalLawId;
+				return m_wrapper.FirstRXFocalLawId;
 			}
 
 			set {
-				m_wrapper.FirstTXFocalLawId = value;
+				m_wrapper.FirstRXFocalLawId = value;
 			}
 		}
 		#endregion

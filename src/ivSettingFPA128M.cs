@@ -926,7 +926,7 @@ public class ivSettingFPA128M : ivSetting
 
     public ivKernel.ivDataScan.ivDataPhasedArrayChannelRange GetRangeOfPinsUsedInRx()
     {
-        ivModule m = this.F1Module;
+        ivF1Module m = this.F1Module;
         ivKernel.ivDataScan.ivDataPhasedArrayChannelRange chr = ivKernel.ivDataScan.ivDataPhasedArrayChannelRange.Empty;
         ivKernel.ivDataScan.ivDataPhasedArrayChannelRange chr2 = ivKernel.ivDataScan.ivDataPhasedArrayChannelRange.Empty;
         // The window is built shot by shot. Each shot's pin range is shifted by shot_index times

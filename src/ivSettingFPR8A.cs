@@ -990,7 +990,7 @@ namespace ivF1
                     {
                         AcqASCAN.Enable = false;
                         UTFrame.EnableUT = ATEnable;
-                        UTFrame.AcqAscanTriggerFlags = ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_NONE;
+                        UTFrame.AcqAscanTriggerFlags = 0;
                         return false;
                     }
                     else if (ACQEnable && !MonitorEnable)
@@ -1018,7 +1018,7 @@ namespace ivF1
                                 Gates[gate].Enable = false;
                             }
                         }
-                        UTFrame.ATTriggerFlags = ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_NONE;
+                        UTFrame.ATTriggerFlags = 0;
 
                         return false;
                     }
@@ -1032,7 +1032,7 @@ namespace ivF1
                     {
                         RawSCAN.Enable = false;
                         UTFrame.EnableRAW = false;
-                        UTFrame.RawAscanTriggerFlags = ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_NONE;
+                        UTFrame.RawAscanTriggerFlags = 0;
                         return false;
                     }
                     else

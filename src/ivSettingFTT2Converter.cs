@@ -364,7 +364,7 @@ namespace ivF1
             int ret_value;
 
             //Verify that we are deserializing the node we expect
-            ret_value = mutKernel.mutXMLTools.VerifyNode(parent, "Setting", out node);
+            ret_value = mutKernel.mutXMLTools.VerifyNode(parent, "Setting", ref node);
 
             //Continue if the node is what is expected
             if (ret_value == 1)

@@ -44,6 +44,10 @@ namespace ivF1 {
         /// To become back to compatible level, there is an LOW level version update must be done to put both
         /// modules at InterControl at same release level...
         /// </summary>
-        MustHupdateLowLevel
+        MustHupdateLowLevel,
+        /// <summary>
+        /// To become back to compatible level, the driver version must be updated.
+        /// </summary>
+        MustHDriverVersion
     }
 }

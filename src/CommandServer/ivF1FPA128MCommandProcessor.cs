@@ -1434,16 +1434,16 @@ namespace ivF1.CommandServer
 
             if (focal_law.ChannelAT != null)
             {
-                // Reverses the setter's path: samples times resolution, then conversion through
-                // ConvertSoundPathToBase.
+                // Reverses the setter's path: samples times resolution, then conversion to the
+                // caller's unit.
                 mse_f1 = f1_gate.MSE;
                 mse_f1 *= focal_law.ChannelAT.SoundPathResolution;
-                mse = focal_law.ChannelAT.ConvertSoundPathToBase(mse_f1, mu);
+                mse = focal_law.ChannelAT.ConvertSoundPathToUnit(mse_f1, mu);
             }
             else
             {
                 mse = f1_gate.MSE;
-                mse = mu.ConvertToBase(mse);
+                mse = mu.ConvertFromBase(mse);
             }
             
             return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.Ok, mse);
@@ -2222,7 +2222,7 @@ namespace ivF1.CommandServer
             if (channel.Value < 0 || channel.Value >= m_electronic_system.PhysicalChannels.Count)
                 return new ivCommandResult<ivF1CommandError>(ivF1CommandError.InvalidChannel);
 
-            ivF1PhysicalChannel phys_ch = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
+            ivF1PhysicalChannel phys_ch = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[channel.Value];
             ivF1FocalLaw focal_law = phys_ch.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
             ivSettingFPA128M setting = (ivSettingFPA128M)phys_ch.SettingRX;
 
@@ -2275,7 +2275,7 @@ namespace ivF1.CommandServer
             if (channel.Value < 0 || channel.Value >= m_electronic_system.PhysicalChannels.Count)
                 return new ivCommandValueResult<ivF1CommandError, ivF1ResponseObjectTCGPointValue>(ivF1CommandError.InvalidChannel, new ivF1ResponseObjectTCGPointValue());
 
-            ivF1PhysicalChannel phys_ch = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
+            ivF1PhysicalChannel phys_ch = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[channel.Value];
             ivF1FocalLaw focal_law = phys_ch.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
             ivSettingFPA128M setting = (ivSettingFPA128M)phys_ch.SettingRX;
             
@@ -2314,7 +2314,7 @@ namespace ivF1.CommandServer
             if (channel.Value < 0 || channel.Value >= m_electronic_system.PhysicalChannels.Count)
                 return new ivCommandValueResult<ivF1CommandError, int>(ivF1CommandError.InvalidChannel, 0);
 
-            ivF1PhysicalChannel phys_ch = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
+            ivF1PhysicalChannel phys_ch = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[channel.Value];
             ivF1FocalLaw default_focal_law = phys_ch.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
             ivSettingFPA128M setting = (ivSettingFPA128M)phys_ch.SettingRX;
 

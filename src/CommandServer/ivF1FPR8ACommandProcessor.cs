@@ -3,10 +3,8 @@ using System.Linq;
 using ivF1.CommandServer;
 using ivCommands.Logic.Utils;
 using mutKernel;
-using ivCommands.Logic.Contracts;
 using ivF1Commands.Entities;
 using ivCommands.Logic.Entities;
-using ivF1Commands.Logic.Utils;
 
 using ivF1Commands;
 
@@ -17,7 +15,7 @@ namespace ivF1.CommandServer
     /// <summary>
     /// Clase que implementa la capa de comandos del equipo FPR8
     /// </summary>
-    internal class ivF1FPR8ACommandProcessor : ivF1.CommandServer.ivF1AbstractCommandProcessor
+    internal class ivF1FPR8ACommandProcessor : ivF1AbstractCommandProcessor
     {
         /// <summary>
         /// IIR filter order accepted by the high-pass, low-pass and band-pass setters; anything
@@ -1222,7 +1220,7 @@ namespace ivF1.CommandServer
             // Getting hardware gate
             ivF1Gate hw_gate = rx.Gates[gate];
             // Current Gate Position
-            double value = hw_gate.Start + (rx.PostTrigger * (2.0 / rx.FrequencyPreescaler));
+            double value = hw_gate.Start + ((rx.InterfaceGate.Enable ? 0u : rx.PostTrigger) * (2.0 / rx.FrequencyPreescaler));
             // Getting delay in mm.
             value *= focal_law.ChannelAT.SoundPathResolution;
             // Final value
@@ -1518,15 +1516,14 @@ namespace ivF1.CommandServer
             {
                 base_value = hw_gate.MSE;
                 base_value = base_value * focal_law.ChannelAT.SoundPathResolution;
-                // Converts samples back to sound path and then to the base unit, so the result is
-                // not in the caller's display unit.
-                base2km_value = focal_law.ChannelAT.ConvertSoundPathToBase(base_value, unit);
+                // Converts samples back to sound path and then to the caller's unit.
+                base2km_value = focal_law.ChannelAT.ConvertSoundPathToUnit(base_value, unit);
             }
             // Si RAW
             else
             {
                 base2km_value = hw_gate.MSE;
-                base2km_value = unit.ConvertToBase(base2km_value);
+                base2km_value = unit.ConvertFromBase(base2km_value);
             }
             // Final value
             return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.OK, base2km_value);
@@ -2559,9 +2556,7 @@ namespace ivF1.CommandServer
         {
             ivFPR8A module =
                 (ivFPR8A)m_electronic_system.F1Configuration.ElectronicConfiguration.GetModuleByMAC(mac);
-            // The upper bound uses > rather than >=, so an index equal to GetMaxPhysicalInputs()
-            // is accepted.
-            if (channelIndex < 0 || channelIndex > module.GetMaxPhysicalInputs())
+            if (channelIndex < 0 || channelIndex >= module.GetMaxPhysicalInputs())
             {
                 return new ivCommandValueResult<ivF1CommandError, bool>(ivF1CommandError.InvalidChannel, false);
             }
@@ -2585,7 +2580,7 @@ namespace ivF1.CommandServer
         {
             ivFPR8A module =
                 (ivFPR8A)m_electronic_system.F1Configuration.ElectronicConfiguration.GetModuleByMAC(mac);
-            if (channelIndex < 0 || channelIndex > module.GetMaxPhysicalInputs())
+            if (channelIndex < 0 || channelIndex >= module.GetMaxPhysicalInputs())
             {
                 return new ivCommandValueResult<ivF1CommandError, bool>(ivF1CommandError.InvalidChannel, false);
             }

@@ -891,10 +891,10 @@ namespace ivF1.CommandServer
 
             ivF1FocalLaw focal_law = (physical_channel.Scan.Shots[0].FocalLawRX) as ivF1FocalLaw;
             ivF1Gate gate_current = setting.Gates[gate];
-            // The read-back always adds the scaled post-trigger, whether or not the interface gate
-            // is enabled, and returns the result in sound-path resolution units rather than
-            // through the channel's unit conversion.
-            Double delay = (gate_current.Start + (setting.PostTrigger * (2.0 / setting.FrequencyPreescaler)));
+            // The read-back adds back the scaled post-trigger the setter took away (none when the
+            // interface gate is enabled), and returns the result in sound-path resolution units
+            // rather than through the channel's unit conversion.
+            Double delay = (gate_current.Start + ((setting.InterfaceGate.Enable ? 0 : setting.PostTrigger) * (2.0 / setting.FrequencyPreescaler)));
             delay *= focal_law.ChannelAT.SoundPathResolution;
             return new ivCommands.Logic.Utils.ivCommandValueResult<ivF1Commands.Entities.ivF1CommandError, Double>(ivF1Commands.Entities.ivF1CommandError.Ok, delay);
         }
@@ -1106,15 +1106,15 @@ namespace ivF1.CommandServer
             if (focal_law.ChannelAT != null)
             {
                 // Reverse order of the setter: samples times resolution gives sound path, which is
-                // then passed through ConvertSoundPathToBase.
+                // then converted to the caller's unit.
                 mse_samples = gate_current.MSE;
                 mse_samples *= focal_law.ChannelAT.SoundPathResolution;
-                mse_value = focal_law.ChannelAT.ConvertSoundPathToBase(mse_samples, unit);
+                mse_value = focal_law.ChannelAT.ConvertSoundPathToUnit(mse_samples, unit);
             }
             else
             {
                 mse_value = gate_current.MSE;
-                mse_value = unit.ConvertToBase(mse_value);
+                mse_value = unit.ConvertFromBase(mse_value);
             }
 
             return new ivCommands.Logic.Utils.ivCommandValueResult<ivF1Commands.Entities.ivF1CommandError, Double>(ivF1Commands.Entities.ivF1CommandError.Ok, mse_value);

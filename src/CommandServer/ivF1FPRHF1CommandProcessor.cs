@@ -1,7 +1,6 @@
 using System;
 using ivCommands.Logic.Utils;
 using ivF1Commands.Entities;
-using ivF1Commands.Logic;
 using mutKernel;
 using WivF1;
 
@@ -682,9 +681,10 @@ namespace ivF1.CommandServer
       ivF1FocalLaw focalLawRX = physical_channel.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
 
       ivF1Gate hwGate = setting.Gates[gate];
-      // The post-trigger offset is added back, divided by the prescaler. Multiplying by
-      // SoundPathResolution then turns the sample position into sound-path units.
-      double outSampleTime = (hwGate.Start + ((double)setting.PostTrigger / (double)setting.FrequencyPreescaler));
+      // The post-trigger offset the setter took away (none when the interface gate is enabled) is
+      // added back, divided by the prescaler. Multiplying by SoundPathResolution then turns the
+      // sample position into sound-path units.
+      double outSampleTime = (hwGate.Start + ((double)(setting.InterfaceGate.Enable ? 0 : setting.PostTrigger) / (double)setting.FrequencyPreescaler));
       double positionTime = outSampleTime * focalLawRX.ChannelAT.SoundPathResolution;
 
       return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.None, positionTime);
@@ -907,12 +907,12 @@ namespace ivF1.CommandServer
       {
         bMSE = hwGate.MSE;
         bMSE *= focalLawRX.ChannelAT.SoundPathResolution;
-        mse = focalLawRX.ChannelAT.ConvertSoundPathToBase(bMSE, soundPathUnit);
+        mse = focalLawRX.ChannelAT.ConvertSoundPathToUnit(bMSE, soundPathUnit);
       }
       else
       {
         mse = hwGate.MSE;
-        mse = soundPathUnit.ConvertToBase(mse);
+        mse = soundPathUnit.ConvertFromBase(mse);
       }
 
       return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.None, mse);

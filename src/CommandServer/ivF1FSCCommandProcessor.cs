@@ -1,7 +1,5 @@
 namespace ivF1.CommandServer
 {
-    using ivF1.Commands;
-
     /// <summary>
     /// Processes commands for the FSC subsystem of one ivF1 instrument.
     /// </summary>

@@ -5,19 +5,10 @@ using mutKernel;
 using ivKernel;
 using ivCommands;
 using ivCommands.Logic.Utils;
-using ivCommands.Logic.Commands.Schedulling;
-using ivCommands.Logic.Commands.Channel;
-using ivCommands.Logic.Commands.Calibration;
-using ivCommands.Logic.Commands.Focallaw;
-using ivCommands.Logic.Commands.Electronic.FTT2;
-using ivCommands.Logic.Commands.Inspection;
 using ivF1Commands.Entities;
 using WivF1;
 using ivF1;
 using ivF1.FTT2;
-using ivCommands.Logic.Io;
-using ivSNSIO;
-using SNSIConfigSchema;
 using F1Information;
 
 namespace ivF1.CommandServer
@@ -267,7 +258,7 @@ namespace ivF1.CommandServer
             ivF1FocalLaw focalLaw = physical_channel.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
 
             mutUnit unit = physical_channel.SoundPathUnit;
-            double sample = focalLaw.ChannelRAW.ConvertUnitToSample(postTrigger, unit);
+            double sample = focalLaw.ChannelRAW.ConvertUnitToSample(postTrigger, unit, null);
             if (sample < 0)
             {
                 sample = 0;
@@ -316,7 +307,7 @@ namespace ivF1.CommandServer
                 postTrigger /= focalLaw.ChannelRAW.CurrentFactorCompression;
             }
 
-            double value = focalLaw.ChannelRAW.ConvertSampleToUnit(postTrigger, unit);
+            double value = focalLaw.ChannelRAW.ConvertSampleToUnit(postTrigger, unit, null);
 
             // return the value
             return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.ERR_SUCCESS, value);
@@ -347,7 +338,7 @@ namespace ivF1.CommandServer
             mutUnit unit = physical_channel.SoundPathUnit;
             ivF1FocalLaw focalLaw = physical_channel.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
 
-            double sample = focalLaw.ChannelFW.ConvertUnitToSample(delay, unit);
+            double sample = focalLaw.ChannelFW.ConvertUnitToSample(delay, unit, null);
 
             if (sample < 0)
             {
@@ -419,7 +410,7 @@ namespace ivF1.CommandServer
             ivF1FocalLaw focalLaw = physical_channel.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
 
             // get the setting
-            double value = focalLaw.ChannelFW.ConvertSampleToUnit(setting.AcqASCAN.Start, unit);
+            double value = focalLaw.ChannelFW.ConvertSampleToUnit(setting.AcqASCAN.Start, unit, null);
 
             // return the value
             return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.ERR_SUCCESS, value);
@@ -456,7 +447,7 @@ namespace ivF1.CommandServer
             ivSettingFTT2 setting = (ivSettingFTT2)physical_channel.SettingRX;
             mutUnit unit = physical_channel.SoundPathUnit;
 
-            double samples = focalLaw.ChannelFW.ConvertUnitToSample(field, unit);
+            double samples = focalLaw.ChannelFW.ConvertUnitToSample(field, unit, null);
 
             uint newEnd = 0;
 
@@ -529,7 +520,7 @@ namespace ivF1.CommandServer
             value = setting.AcqASCAN.End - setting.AcqASCAN.Start;
             mutUnit unit = physical_channel.SoundPathUnit;
 
-            double user_field = focalLaw.ChannelFW.ConvertSampleToUnit(value, unit);
+            double user_field = focalLaw.ChannelFW.ConvertSampleToUnit(value, unit, null);
 
             // return the value
             return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.ERR_SUCCESS, user_field);
@@ -685,7 +676,7 @@ namespace ivF1.CommandServer
 
             mutUnit unit = physical_channel.SoundPathUnit;
 
-            double samples = focalLaw.ChannelRAW.ConvertUnitToSample(delay, unit);
+            double samples = focalLaw.ChannelRAW.ConvertUnitToSample(delay, unit, null);
             if (samples < 0)
             {
                 samples = 0;
@@ -748,7 +739,7 @@ namespace ivF1.CommandServer
                 start /= focalLaw.ChannelRAW.CurrentFactorCompression;
             }
 
-            double value = focalLaw.ChannelRAW.ConvertSampleToUnit(start, unit);
+            double value = focalLaw.ChannelRAW.ConvertSampleToUnit(start, unit, null);
 
             // return the value
             return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.ERR_SUCCESS, value);
@@ -773,7 +764,7 @@ namespace ivF1.CommandServer
             ivF1FocalLaw focalLaw = physical_channel.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
 
             mutUnit unit = physical_channel.SoundPathUnit;
-            double samples = focalLaw.ChannelRAW.ConvertUnitToSample(width, unit);
+            double samples = focalLaw.ChannelRAW.ConvertUnitToSample(width, unit, null);
             // The width is at least one sample before compression scaling, so End is always
             // greater than Start.
             if (samples < 1)
@@ -825,7 +816,7 @@ namespace ivF1.CommandServer
                 width /= focalLaw.ChannelRAW.CurrentFactorCompression;
             }
 
-            double value = focalLaw.ChannelRAW.ConvertSampleToUnit(width, unit);
+            double value = focalLaw.ChannelRAW.ConvertSampleToUnit(width, unit, null);
 
             // return the value
             return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.ERR_SUCCESS, value);
@@ -1276,9 +1267,10 @@ namespace ivF1.CommandServer
 
             ivF1FocalLaw focalLaw = physical_channel.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
             ivF1Gate localGate = setting.Gates[gate];
-            // The post-trigger term is added back with the same 2 / FrequencyPreescaler scaling,
-            // then multiplied by the sound path resolution to return user units.
-            double sample = localGate.Start + (setting.PostTrigger * (2.0 / setting.FrequencyPreescaler));
+            // The post-trigger term the setter took away (none when the interface gate is enabled)
+            // is added back with the same 2 / FrequencyPreescaler scaling, then multiplied by the
+            // sound path resolution to return user units.
+            double sample = localGate.Start + ((setting.InterfaceGate.Enable ? 0 : setting.PostTrigger) * (2.0 / setting.FrequencyPreescaler));
             sample *= focalLaw.ChannelAT.SoundPathResolution;
 
             // return the value
@@ -2239,9 +2231,7 @@ namespace ivF1.CommandServer
             {
                 return new ivCommandResult<ivF1CommandError>(ivF1CommandError.ERR_INVALID_PHYSICAL_CHANNEL);
             }
-            // TCG point operations act on the active physical channel. The requested channel index
-            // is only range-checked.
-            ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
+            ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[channel.Value];
             ivF1FocalLaw focalLaw = physical_channel.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
             ivSettingFTT2 setting = (ivSettingFTT2)physical_channel.SettingRX;
             if (point < 0 || point >= setting.DAC.PointsNumber)
@@ -2304,7 +2294,7 @@ namespace ivF1.CommandServer
             {
                 return new ivCommandValueResult<ivF1CommandError, ivF1ResponseObjectTCGPointValue>(ivF1CommandError.ERR_INVALID_PHYSICAL_CHANNEL, new ivF1ResponseObjectTCGPointValue());
             }
-            ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
+            ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[channel.Value];
             ivF1FocalLaw focalLaw = physical_channel.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
             ivSettingFTT2 setting = (ivSettingFTT2)physical_channel.SettingRX;
             if (point < 0 || point >= setting.DAC.PointsNumber)
@@ -2355,7 +2345,7 @@ namespace ivF1.CommandServer
             {
                 return new ivCommandValueResult<ivF1CommandError, int>(ivF1CommandError.ERR_INVALID_PHYSICAL_CHANNEL, 0);
             }
-            ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
+            ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[channel.Value];
             _ = physical_channel.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
             ivSettingFTT2 setting = (ivSettingFTT2)physical_channel.SettingRX;
 
@@ -2435,7 +2425,7 @@ namespace ivF1.CommandServer
             }
 
             mutUnit unit = physical_channel.SoundPathUnit;
-            double sample = focalLaw.ChannelRAW.ConvertUnitToSample(delay, unit);
+            double sample = focalLaw.ChannelRAW.ConvertUnitToSample(delay, unit, null);
 
             uint width = setting.RawSCAN.End - setting.RawSCAN.Start;
 
@@ -2477,7 +2467,7 @@ namespace ivF1.CommandServer
             // get the setting
             mutUnit unit = physical_channel.SoundPathUnit;
             double sample = setting.RawSCAN.Start;
-            double userTime = focalLaw.ChannelRAW.ConvertSampleToUnit(sample, unit);
+            double userTime = focalLaw.ChannelRAW.ConvertSampleToUnit(sample, unit, null);
 
             // return the value
             return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.ERR_SUCCESS, userTime);
@@ -2508,7 +2498,7 @@ namespace ivF1.CommandServer
                 field = 1;
             }
 
-            double samples = focalLaw.ChannelRAW.ConvertUnitToSample(field, unit);
+            double samples = focalLaw.ChannelRAW.ConvertUnitToSample(field, unit, null);
 
             // The field is at least 1 unit before conversion, and the end is rounded up to whole
             // samples.
@@ -2549,7 +2539,7 @@ namespace ivF1.CommandServer
 
             double samples = setting.RawSCAN.End - setting.RawSCAN.Start;
 
-            double userTime = focalLaw.ChannelRAW.ConvertSampleToUnit(samples, unit);
+            double userTime = focalLaw.ChannelRAW.ConvertSampleToUnit(samples, unit, null);
 
             // return the value
             return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.ERR_SUCCESS, userTime);

@@ -158,7 +158,7 @@ namespace ivF1.CommandServer
             int nonRequestParameterIndex = 0;
             for (int i = 0; i < mInfParams.Length; i++)
             {
-                if (request.InParameters[i] == null)
+                if (request.InParameters[nonRequestParameterIndex] == null)
                 {
                     return new ivCommandResponse<ivF1CommandError>(ivF1CommandError.InvalidCommandError);
                 }
@@ -196,7 +196,7 @@ namespace ivF1.CommandServer
                     continue;
                 }
 
-                parameters.Add(request.InParameters[i]);
+                parameters.Add(request.InParameters[nonRequestParameterIndex]);
                 nonRequestParameterIndex++;
             }
             object[] objParams = parameters.ToArray();

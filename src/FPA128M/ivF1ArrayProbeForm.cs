@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using ivF1.Properties;
 using System.Collections.Generic;
-using ivKernel.ivDataScan;
+using static ivKernel.ivDataScan;
 using mutKernel;
 
 namespace ivF1.FPA128M

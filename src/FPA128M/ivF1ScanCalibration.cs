@@ -1496,9 +1496,8 @@ namespace ivF1.FPA128M
             else
             {
                 // Fallback when both end shots have the same OrientationZ: interpolate linearly
-                // over ShotIndexBase1. The subtraction is of ints unless ShotIndexBase1 is
-                // floating point, and equal indices make the divisor zero.
-                double m = (shot2.DelayCorrection - shot1.DelayCorrection) / (shot2.ShotIndexBase1 - shot1.ShotIndexBase1);
+                // over ShotIndexBase1. Equal indices make the divisor zero.
+                double m = (double)(shot2.DelayCorrection - shot1.DelayCorrection) / (shot2.ShotIndexBase1 - shot1.ShotIndexBase1);
                 double b = shot1.DelayCorrection - m * shot1.ShotIndexBase1;
 
                 return delegate(ivF1ShotCalibration x)

@@ -71,7 +71,7 @@ namespace ivF1.FPA128M
                 shot = new ivF1ShotCalibrationFile();
                 try
                 {
-                    shot.GainCorrection = uint.Parse(node.SelectSingleNode("GainCorrection").InnerText);
+                    shot.GainCorrection = double.Parse(node.SelectSingleNode("GainCorrection").InnerText);
                     AvailableInformation |= ivF1ScanCalibrationFileOptions.GAIN_CORRECTION;
                 }
                 catch { }

@@ -10,10 +10,8 @@ using ivF1.CommandServer;
 using ivKernel;
 using mutKernel;
 using CustomControls;
-using ivF1Commands.Logic.Client;
-using ivF1Commands.Logic.Server;
 using ivF1Commands.Entities;
-using ivF1ScanManager;
+using static ivF1.ivF1ScanManager;
 using ivCommands.Logic.Utils;
 
 namespace ivF1.FPA128M

@@ -664,7 +664,7 @@ namespace ivF1.FPA128M
             // The origin is rescaled to the new speed, then the total delay expressed as a
             // distance at that speed is subtracted.
             double dMin1 = this.SoundPathOrigin * v2 / v1;
-            double dMin2 = -(1000000000.0 * this.GetTotalDelay()) * v2;
+            double dMin2 = -(this.GetTotalDelay() / 1000000000.0) * v2;
 
             return dMin1 + dMin2;
         }
@@ -1235,7 +1235,7 @@ namespace ivF1.FPA128M
                     return Convert.ToUInt32(Math.Round(amplitude * 10));
 
                 case mutKernel.mutUnit.SubTypeUnit.SUBTYPEUNIT_PERCENTAGE:
-                    return Convert.ToUInt32(Math.Round(-amplitude * 10));
+                    return Convert.ToUInt32(Math.Round(amplitude * 10));
 
                 default:
                     uint value;

@@ -1,6 +1,5 @@
 namespace ivF1.FTT2
 {
-    using ivF1.DriverApi;
     using WivF1;
 
     public class ivFTT2ConditioningFactorCalculator

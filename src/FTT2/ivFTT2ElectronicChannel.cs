@@ -1,9 +1,8 @@
-using F1 = DriverApi.Entities;
+using F1;
 using mutKernel;
 using System.Xml;
 using WivF1;
 using ivF1.DriverApi.Implementations;
-using DriverApi.Entities;
 
 namespace ivF1.FTT2
 {

@@ -1,6 +1,5 @@
 namespace ivF1.FTT2
 {
-    using ivF1.DriverApi;
 
     public class ivFTT2HrSignalSmoothStepCalculator
     {

@@ -84,13 +84,12 @@ namespace ivF1.LogicalSignals.Entities
             mutXMLTools.AttributeToString(attribute, ref aName);
             this.Name = aName;
 
-            Range = mutXMLTools.CreateObjectFromNode(node, "PhysicalSignalRange") as ivF1.LogicalSignals.Entities.ivF1PhysicalSignalRange;
+            Range = mutXMLTools.CreateObjectFromNode(node, "PhysicalSignalRange") as LogicalSignals.Entities.ivF1PhysicalSignalRange;
             Range.DeSerialize(node);
 
-            // Type is rebuilt from its UniqueId alone, so the restored type carries no Action,
-            // detection type or flags; AddLogicalSignal then sees AdmitsSeveralBits and Unique as
-            // false.
-            Type = mutXMLTools.CreateObjectFromNode(node, "LogicalSignalType") as ivF1.LogicalSignals.Entities.ivF1LogicalSignalType;
+            // Type is rebuilt from its UniqueId alone; the manager replaces it with the registered
+            // type of that id, which carries the Action, detection type and flags.
+            Type = mutXMLTools.CreateObjectFromNode(node, "LogicalSignalType") as LogicalSignals.Entities.ivF1LogicalSignalType;
             Type.DeSerialize(node);
         }
 

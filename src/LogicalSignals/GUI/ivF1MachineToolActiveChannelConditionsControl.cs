@@ -172,8 +172,8 @@ namespace ivF1.LogicalSignals.GUI
             {
                 if (tool != F1Enums.F1_MACHINE_TOOL_ENUM.F1_MT_UNKNOWN)
                 {
-                    ConditionMasterToolComboBox.Items.Add(ivF1.ActiveChannelCondition.Entities.ivF1MachineToolUtils.GetIndex(tool));
-                    ConditionSlaveToolComboBox.Items.Add(ivF1.ActiveChannelCondition.Entities.ivF1MachineToolUtils.GetIndex(tool));
+                    ConditionMasterToolComboBox.Items.Add(global::ivF1.ActiveChannelCondition.Entities.ivF1MachineToolUtils.GetIndex(tool));
+                    ConditionSlaveToolComboBox.Items.Add(global::ivF1.ActiveChannelCondition.Entities.ivF1MachineToolUtils.GetIndex(tool));
                 }
             }
         }

@@ -20,6 +20,7 @@ namespace ivF1.LogicalSignals.Implementations
         private IivF1PhysicalSignalHighLevelStatusProvider m_physicalSignalProvider;
         private List<ivF1LogicalSignalType> m_logicalSignalTypes;
         private List<ivF1LogicalSignal> m_logicalSignals;
+        private readonly object m_logicalSignalsLock = new object();
         
         private IivActionInvoker m_actionInvoker;
 
@@ -86,7 +87,7 @@ namespace ivF1.LogicalSignals.Implementations
                 throw new ivF1LogicalSignalRangeException(logicalSignal.Range, "The last range is out of bounds");
             }
             
-            m_logicalSignals.Add(logicalSignal);
+            lock (m_logicalSignalsLock) m_logicalSignals.Add(logicalSignal);
 
             if (LogicalSignalAdded != null)
             {
@@ -96,7 +97,7 @@ namespace ivF1.LogicalSignals.Implementations
 
         public void RemoveLogicalSignal(ivF1LogicalSignal logicalSignal)
         {
-            m_logicalSignals.Remove(logicalSignal);
+            lock (m_logicalSignalsLock) m_logicalSignals.Remove(logicalSignal);
             if (LogicalSignalRemoved != null)
             {
                 LogicalSignalRemoved(logicalSignal);
@@ -113,8 +114,11 @@ namespace ivF1.LogicalSignals.Implementations
         public IList<ivF1LogicalSignal> GetLogicalSignals()
         {
             //  no es referencia
-            List<ivF1LogicalSignal> list = new List<ivF1LogicalSignal>(m_logicalSignals);
-            return list;
+            lock (m_logicalSignalsLock)
+            {
+                List<ivF1LogicalSignal> list = new List<ivF1LogicalSignal>(m_logicalSignals);
+                return list;
+            }
         }
 
         public void RemoveAllLogicalSignals()
@@ -128,14 +132,15 @@ namespace ivF1.LogicalSignals.Implementations
 
         /// <summary>
         /// Reads the hardware once, then evaluates every signal against that one snapshot, so all
-        /// signals in a pass see a consistent state.
+        /// signals in a pass see a consistent state. It runs on the worker thread over a copy of
+        /// the list, so the UI thread may add, remove or clear signals meanwhile.
         /// </summary>
         public void RefreshStatus()
         {
             m_physicalSignalProvider.RefreshPhysicalSignalHighLevelStatus();
             var physicalStatus = m_physicalSignalProvider.GetPhysicalSignalHighLevelStatus();
             
-            foreach (var signal in m_logicalSignals)
+            foreach (var signal in GetLogicalSignals())
             {
                 bool anyActiveLogicalSignalAndAction = false;
                 switch (signal.Type.DetectionType)
@@ -186,7 +191,7 @@ namespace ivF1.LogicalSignals.Implementations
         public void ClearSignalsAndTypes()
         {
             m_logicalSignalTypes.Clear();
-            m_logicalSignals.Clear();
+            lock (m_logicalSignalsLock) m_logicalSignals.Clear();
         }
 
         /// <summary>
@@ -245,7 +250,7 @@ namespace ivF1.LogicalSignals.Implementations
         {
             // Replaces the list without raising LogicalSignalRemoved for the signals already
             // loaded.
-            m_logicalSignals = new List<ivF1LogicalSignal>();
+            lock (m_logicalSignalsLock) m_logicalSignals = new List<ivF1LogicalSignal>();
 
             ivF1LogicalSignal ls = null;
             foreach (XmlNode childNode in node.ChildNodes)
@@ -254,6 +259,8 @@ namespace ivF1.LogicalSignals.Implementations
                 // next line throws.
                 ls = mutXMLTools.CreateObjectFromNode(childNode) as ivF1LogicalSignal;
                 ls.DeSerialize(childNode);
+                // The saved type holds only its id: take the registered type, with its detection and action.
+                ls.Type = m_logicalSignalTypes.Find(t => t.UniqueId == ls.Type.UniqueId) ?? ls.Type;
                 try
                 {
                     // Only range errors are logged and skipped; a duplicate name or unique type

@@ -22,16 +22,13 @@ namespace ivF1.LogicalSignals.Implementations
         {
             // Searches the module reference in the fsc list, to obtain the index
             bool found = false;
-            // Declared outside the loop because its value after the loop is used to build the
-            // name.
+            // Declared outside the loop because its value after the loop (the module index) is used
+            // to build the name.
             uint i;
             // The bound is the count of all modules, and the same index is passed to whichever
             // per-type getter the switch picks.
             for (i = 0; i < fsc.GetAllModules().Count; i++)
             {
-                if (found)
-                    break;
-
                 // Each case compares by reference, so only this exact instance matches, not an
                 // equal copy.
                 switch (module.ModuleType)
@@ -81,6 +78,9 @@ namespace ivF1.LogicalSignals.Implementations
                     default:
                         break;
                 }
+
+                if (found)
+                    break;
             }
 
             // A module that is not found aborts construction with a plain Exception, and the
@@ -89,7 +89,7 @@ namespace ivF1.LogicalSignals.Implementations
                 throw new Exception(String.Format("Module {0} has not been found on the {1}", module.ToString(),fsc.ToString()));
 
 
-            m_name = String.Format("{0}#{1}",module.ModuleType.ToString().Split(new char[] { '_' })[1], i+1);
+            m_name = String.Format("{0}#{1}",module.ModuleType.ToString().Substring(module.ModuleType.ToString().LastIndexOf('_') + 1), i+1);
             m_number_of_inputs = module.GetNumberOfDigitalInputs();
         }
         #region IivF1PhysicalSignalModule

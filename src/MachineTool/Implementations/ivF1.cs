@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Xml;
 
-using DSPConfig;
-using ivF1Commands.Interfaces;
 using ivF1.ActiveChannelCondition.Interfaces;
 using ivF1.MachineTool.Interfaces;
 
@@ -502,23 +500,22 @@ namespace ivF1
                         dest_interface_gate.End = interface_gate.End;
 						dest_interface_gate.Polarity = interface_gate.Polarity;
 						dest_interface_gate.Threshold = interface_gate.Threshold;
-						bool result;
 						switch (channel.SettingRX.ModuleType)
 						{
 							case WivF1.WF1_MODULE_TYPE.WF1_FPR8_TYPE:
-								result = ProgramSettingFPR8InterfaceGate(physChannel);
+								ProgramSettingFPR8InterfaceGate(physChannel);
 								break;
 							case WivF1.WF1_MODULE_TYPE.WF1_FPR8A_TYPE:
-								result = ProgramSettingFPR8AInterfaceGate(physChannel);
+								ProgramSettingFPR8AInterfaceGate(physChannel);
 								break;
 							case WivF1.WF1_MODULE_TYPE.WF1_FTT2_TYPE:
-								result = ProgramSettingFTT2InterfaceGate(physChannel);
+								ProgramSettingFTT2InterfaceGate(physChannel);
 								break;
 							case WivF1.WF1_MODULE_TYPE.WF1_FPRHF1_TYPE:
-								result = ProgramSettingFPRHF1InterfaceGate(physChannel);
+								ProgramSettingFPRHF1InterfaceGate(physChannel);
 								break;
 							case WivF1.WF1_MODULE_TYPE.WF1_FPRA128_TYPE:
-								result = ProgramSettingFPA128MInterfaceGate(physChannel);
+								ProgramSettingFPA128MInterfaceGate(physChannel);
 								break;
 						}
 					}
@@ -586,23 +583,22 @@ namespace ivF1
 						dest_raw_scan.End = raw_scan.End;
 						dest_raw_scan.LengthAfterCompression = dest_raw_scan.LengthAfterCompression;
 
-						bool result;
 						switch (channel.SettingRX.ModuleType)
 						{
 							case WivF1.WF1_MODULE_TYPE.WF1_FPR8_TYPE:
-								result = ProgramSettingFPR8FieldRAW(physChannel);
+								ProgramSettingFPR8FieldRAW(physChannel);
 								break;
 							case WivF1.WF1_MODULE_TYPE.WF1_FPR8A_TYPE:
-								result = ProgramSettingFPR8AFieldRAW(physChannel);
+								ProgramSettingFPR8AFieldRAW(physChannel);
 								break;
 							case WivF1.WF1_MODULE_TYPE.WF1_FTT2_TYPE:
-								result = ProgramSettingFTT2FieldRAW(physChannel);
+								ProgramSettingFTT2FieldRAW(physChannel);
 								break;
 							case WivF1.WF1_MODULE_TYPE.WF1_FPRHF1_TYPE:
-								result = ProgramSettingFPRHF1FieldRAW(physChannel);
+								ProgramSettingFPRHF1FieldRAW(physChannel);
 								break;
 							case WivF1.WF1_MODULE_TYPE.WF1_FPRA128_TYPE:
-								result = ProgramSettingFPA128MFieldRAW(physChannel);
+								ProgramSettingFPA128MFieldRAW(physChannel);
 								break;
 						}
 
@@ -619,7 +615,7 @@ namespace ivF1
 		{
 			for (int i = 0; i < channel.Scan.Shots.Count; i++)
 			{
-				ivFocalLaw focal_law = channel.Scan.Shots[i].FocalLawRX;
+				ivKernel.ivFocalLaw focal_law = channel.Scan.Shots[i].FocalLawRX as ivKernel.ivFocalLaw;
 				ivF1ACQAscan acq_scan = null;
 				switch (channel.SettingRX.ModuleType)
 				{
@@ -684,23 +680,22 @@ namespace ivF1
 							dest_acq_scan.Mode8BitsOn = acq_scan.Mode8BitsOn;
 							dest_acq_scan.Preescaler = acq_scan.Preescaler;
 
-							bool result;
 							switch (channel.SettingRX.ModuleType)
 							{
 								case WivF1.WF1_MODULE_TYPE.WF1_FPR8_TYPE:
-									result = ProgramSettingFPR8FieldACQ(physChannel);
+									ProgramSettingFPR8FieldACQ(physChannel);
 									break;
 								case WivF1.WF1_MODULE_TYPE.WF1_FPR8A_TYPE:
-									result = ProgramSettingFPR8AFieldACQ(physChannel);
+									ProgramSettingFPR8AFieldACQ(physChannel);
 									break;
 								case WivF1.WF1_MODULE_TYPE.WF1_FTT2_TYPE:
-									result = ProgramSettingFTT2FieldACQ(physChannel);
+									ProgramSettingFTT2FieldACQ(physChannel);
 									break;
 								case WivF1.WF1_MODULE_TYPE.WF1_FPRHF1_TYPE:
-									result = ProgramSettingFPRHF1FieldACQ(physChannel);
+									ProgramSettingFPRHF1FieldACQ(physChannel);
 									break;
 								case WivF1.WF1_MODULE_TYPE.WF1_FPRA128_TYPE:
-									result = ProgramSettingFPA128MFieldACQ(physChannel, i);
+									ProgramSettingFPA128MFieldACQ(physChannel, i);
 									break;
 							}
 

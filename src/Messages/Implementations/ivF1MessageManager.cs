@@ -116,6 +116,7 @@ namespace ivF1.Messages.Implementations
             // after that.
             m_stop = true;
             m_thread.Join(1000);
+            m_thread = null;
 
             return true;
         }
@@ -124,8 +125,8 @@ namespace ivF1.Messages.Implementations
         {
             while (!m_stop)
             {
-                // An unexpected disconnection is reported once and ends the loop, but m_thread
-                // stays set, so StartReceivingMessages keeps returning false afterwards.
+                // An unexpected disconnection is reported once and ends the loop; reception starts
+                // again after StopReceivingMessages and StartReceivingMessages.
                 if (m_equipment.IsUnexpectedDisconnectionDetected())
                 {
                     AddReception(new ivF1UnexpectedDisconnectionNotification(DateTime.Now));

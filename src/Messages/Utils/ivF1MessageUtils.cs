@@ -1,9 +1,8 @@
 using System;
 using System.Text;
-using F1NativeAccess;
 using ivF1.Messages.Entities;
 using mutKernel;
-using static F1NativeAccess.F1;
+using F1;
 
 namespace ivF1.Messages.Utils
 {
@@ -24,7 +23,7 @@ namespace ivF1.Messages.Utils
         /// plus every integer field and the raw bits of each float. Returns null when it matches
         /// checkMsg.
         /// </summary>
-        public static ivF1ChecksumErrorMessage? VerifyChecksum(this F1NativeAccess.F1.F1_STANDARD_MESSAGE_S message)
+        public static ivF1ChecksumErrorMessage? VerifyChecksum(this F1.F1_STANDARD_MESSAGE_S message)
         {
             // source is the low byte and level the high byte of the low word, and type fills the
             // high 16 bits. For example source 1, level 2 and type 3 give 0x00030201.
@@ -49,7 +48,7 @@ namespace ivF1.Messages.Utils
                 return new ivF1ChecksumErrorMessage((F1_MESSAGE_SOURCE_T)message.source,
                     message.seq_index,
                     result & 0xFFFFFFFF,
-                    message.seq_index & 0xFFFFFFFF);
+                    message.checkMsg & 0xFFFFFFFF);
             }
             
             return null;

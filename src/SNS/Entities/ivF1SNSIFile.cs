@@ -48,7 +48,7 @@ namespace ivF1.SNS.Entities
 
             // The whole file is read in one call; the length is cast to int, so the file must be
             // under 2 GB.
-            using (BinaryReader reader = new BinaryReader(File.Open(path, FileMode.Open)))
+            using (BinaryReader reader = new BinaryReader(File.OpenRead(path)))
             {
                 var length = new FileInfo(path).Length;
                 Data = reader.ReadBytes((int)length);

@@ -38,7 +38,7 @@ namespace ivF1.SNS.Entities
             Path = path;
             Data = null;
 
-            using (BinaryReader reader = new BinaryReader(File.Open(path, FileMode.Open)))
+            using (BinaryReader reader = new BinaryReader(File.OpenRead(path)))
             {
                 var length = new FileInfo(path).Length;
                 Data = reader.ReadBytes((int)length);

@@ -1,6 +1,4 @@
-using F1NativeAccess;
 using ivF1.DriverApi.Implementations;
-using ivF1.Messages.Handlers;
 using ivF1.Messages.Interfaces;
 using ivF1.SNS.Entities;
 using ivF1.SNS.Interfaces;
