@@ -1,6 +1,7 @@
 // The start: a short example host. It does the host application's part and no more: creates the F1 plug-in on a
-// simulated F1, hands it the host objects it needs, connects, shows the Reduced panel set (no licence is held) as
-// tabs of one window, and passes each line typed on the console to the plug-in's command server, printing the reply.
+// simulated F1, hands it the host objects it needs, builds the Reduced panel set (no licence is held), connects, shows
+// the panels as tabs of one window, and passes each line typed on the console to the plug-in's command server,
+// printing the reply.
 using System;
 using System.Threading;
 using System.Windows.Forms;
@@ -15,26 +16,30 @@ namespace ivF1Example
         {
             ivF1.ivF1 system = new ivF1.ivF1(1, null);
             system.AcquisitionManager = new ivAcquisitionManager(system);
+            system.AcquisitionManager.Planning.DirectoryPaths.DataPath = System.IO.Path.Combine(Application.StartupPath, "Data");
+            system.CreateControlPanels(CONTROLS_PANELS_MODE.Reduced);
             system.Connect();
             system.PhysicalConnected();
-            system.CreateControlPanels(CONTROLS_PANELS_MODE.Reduced);
 
             Form form = new Form { Text = system.Name, Width = 1200, Height = 800 };
             TabControl tabs = new TabControl { Dock = DockStyle.Fill };
             foreach (UserControl panel in system.ControlPanelsVisuals)
             {
-                TabPage page = new TabPage(panel.Text.Length > 0 ? panel.Text : panel.GetType().Name);
+                TabPage page = new TabPage(((ivPanelControl)panel).Caption ?? panel.GetType().Name);
                 panel.Dock = DockStyle.Fill;
                 page.Controls.Add(panel);
                 tabs.TabPages.Add(page);
             }
             form.Controls.Add(tabs);
             form.Shown += delegate { new Thread(() => ReadCommands(form, system)) { IsBackground = true }.Start(); };
+            form.FormClosed += delegate
+            {
+                system.DestroyControlPanels();
+                system.Disconnect();
+                system.PhysicalDisconnected();
+                system.Dispose();
+            };
             Application.Run(form);
-            system.DestroyControlPanels();
-            system.Disconnect();
-            system.PhysicalDisconnected();
-            system.Dispose();
         }
 
         /// <summary>Each console line, split into words, goes to the command server on the window's thread.</summary>

@@ -232,18 +232,18 @@ namespace ivF1
             // one of these values before Compute runs.
             switch (ConditioningFactor)
             {
-                case WF1_FTT2_IIR_CONDITIONING_DHB_IHB_FACTOR.WF1_FTT2_IIR_CONDITIONING_DHB_IHB_FACTOR_1:
+                case WF1_FTT2_IIR_CONDITIONING_DHB_IHB_FACTOR.WF1_FTT2_IIRCDIF_NO_DIV:
                     break;
-                case WF1_FTT2_IIR_CONDITIONING_DHB_IHB_FACTOR.WF1_FTT2_IIR_CONDITIONING_DHB_IHB_FACTOR_2:
+                case WF1_FTT2_IIR_CONDITIONING_DHB_IHB_FACTOR.WF1_FTT2_IIRCDIF_DIV_BY_2:
                     m_filter_design.SamplingFrequency /= 2.0f;
                     break;
-                case WF1_FTT2_IIR_CONDITIONING_DHB_IHB_FACTOR.WF1_FTT2_IIR_CONDITIONING_DHB_IHB_FACTOR_4:
+                case WF1_FTT2_IIR_CONDITIONING_DHB_IHB_FACTOR.WF1_FTT2_IIRCDIF_DIV_BY_4:
                     m_filter_design.SamplingFrequency /= 4.0f;
                     break;
-                case WF1_FTT2_IIR_CONDITIONING_DHB_IHB_FACTOR.WF1_FTT2_IIR_CONDITIONING_DHB_IHB_FACTOR_8:
+                case WF1_FTT2_IIR_CONDITIONING_DHB_IHB_FACTOR.WF1_FTT2_IIRCDIF_DIV_BY_8:
                     m_filter_design.SamplingFrequency /= 8.0f;
                     break;
-                case WF1_FTT2_IIR_CONDITIONING_DHB_IHB_FACTOR.WF1_FTT2_IIR_CONDITIONING_DHB_IHB_FACTOR_16:
+                case WF1_FTT2_IIR_CONDITIONING_DHB_IHB_FACTOR.WF1_FTT2_IIRCDIF_DIV_BY_16:
                     m_filter_design.SamplingFrequency /= 16.0f;
                     break;
                 default:

@@ -24,7 +24,7 @@ namespace ivF1
 		{
 			//Salvar si es FPA128M
 
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPR128M_CW_COMMANDABLE)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
 			{
 				// Every FPA128M entry point returns at once for any other module type, so calls on
 				// other hardware change nothing.
@@ -74,15 +74,15 @@ namespace ivF1
 
 			switch (logicalGate.Polarity)
 			{
-				case WF1_FPR8_GATE_POLARITY_MODE.WF1_FG_GPM_THRESHOLD_POSITIVE:
+				case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
 					logicalGate.Threshold = (UInt32)(Math.Ceiling(g1.UpperThreshold));
 					break;
-				case WF1_FPR8_GATE_POLARITY_MODE.WF1_FG_GPM_THRESHOLD_NEGATIVE:
+				case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
 					// A negative gate stores the size of its lower threshold. For example, -37.2
 					// rounds up to -37 and is stored as 37.
 					logicalGate.Threshold = (UInt32)(Math.Abs(Math.Ceiling(g1.LowerThreshold)));
 					break;
-				case WF1_FPR8_GATE_POLARITY_MODE.WF1_FG_GPM_THRESHOLD_GLOBAL:
+				case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
 					logicalGate.Threshold = (UInt32)(Math.Ceiling(g1.UpperThreshold));
 					break;
 				default:
@@ -150,20 +150,20 @@ namespace ivF1
 
 			switch (logicalGate.Polarity)
 			{
-				case WF1_FPR8_GATE_POLARITY_MODE.WF1_FG_GPM_THRESHOLD_POSITIVE:
+				case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
 					g.UpperThreshold = logicalGate.Threshold;
 					g.LowerThreshold = -logicalGate.Threshold;
-					g.Polarity = mutGate.PolarityType.GP_POSITIV;
+					g.Polarity = mutGate.PolarityType.POSITIVE;
 					break;
-				case WF1_FPR8_GATE_POLARITY_MODE.WF1_FG_GPM_THRESHOLD_NEGATIVE:
+				case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
 					g.UpperThreshold = 0.0;
 					g.LowerThreshold = -logicalGate.Threshold;
-					g.Polarity = mutGate.PolarityType.GP_NEGATIV;
+					g.Polarity = mutGate.PolarityType.NEGATIVE;
 					break;
-				case WF1_FPR8_GATE_POLARITY_MODE.WF1_FG_GPM_THRESHOLD_GLOBAL:
+				case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
 					g.UpperThreshold = logicalGate.Threshold;
 					g.LowerThreshold = 0.0;
-					g.Polarity = mutGate.PolarityType.GP_GLOBAL;
+					g.Polarity = mutGate.PolarityType.BOTH;
 					break;
 			}
 
@@ -220,23 +220,23 @@ namespace ivF1
 						// just above, so both agree.
 						switch (logicalGate.Polarity)
 						{
-							case WF1_FPR8_GATE_POLARITY_MODE.WF1_FG_GPM_THRESHOLD_POSITIVE:
+							case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
 								g.UpperThreshold = logicalGateAux.Threshold;
 								g.LowerThreshold = -logicalGateAux.Threshold;
 
-								g.Polarity = mutGate.PolarityType.GP_POSITIV;
+								g.Polarity = mutGate.PolarityType.POSITIVE;
 								break;
-							case WF1_FPR8_GATE_POLARITY_MODE.WF1_FG_GPM_THRESHOLD_NEGATIVE:
+							case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
 								g.UpperThreshold = 0.0;
 								g.LowerThreshold = -logicalGateAux.Threshold;
 
-								g.Polarity = mutGate.PolarityType.GP_NEGATIV;
+								g.Polarity = mutGate.PolarityType.NEGATIVE;
 								break;
-							case WF1_FPR8_GATE_POLARITY_MODE.WF1_FG_GPM_THRESHOLD_GLOBAL:
+							case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
 								g.UpperThreshold = logicalGateAux.Threshold;
 								g.LowerThreshold = 0.0;
 
-								g.Polarity = mutGate.PolarityType.GP_GLOBAL;
+								g.Polarity = mutGate.PolarityType.BOTH;
 								break;
 						}
 
@@ -331,7 +331,7 @@ namespace ivF1
 			int focal_law_index)
 		{
 			//Salvar si es FPA128M
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPR128M_CW_COMMANDABLE)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
 			{
 				return;
 			}
@@ -404,7 +404,7 @@ namespace ivF1
 			int focal_law_index)
 		{
 			//Salvar si es FPA128M
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPR128M_CW_COMMANDABLE)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
 			{
 				return false;
 			}
@@ -522,7 +522,7 @@ namespace ivF1
 		public bool ProgramSettingFPA128MDACReference(ivF1PhysicalChannel channel, int shot_id)
 		{
 			//Salvar si es FPA128M
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPR128M_CW_COMMANDABLE)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
 			{
 				return false;
 			}
@@ -559,7 +559,7 @@ namespace ivF1
 		public void ProgramSettingFPA128MDACEnable(ivF1PhysicalChannel channel, int shot_id)
 		{
 			//Salvar si es FPA128M
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPR128M_CW_COMMANDABLE)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
 			{
 				return;
 			}
@@ -593,7 +593,7 @@ namespace ivF1
 		public void ProgramSettingFPA128MInterfaceGate(ivF1PhysicalChannel channel)
 		{
 			//Salvar si es FPA128M
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPR128M_CW_COMMANDABLE)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
 			{
 				return;
 			}
@@ -693,7 +693,7 @@ namespace ivF1
 		public void ProgramSettingFPA128MFieldRAW(ivF1PhysicalChannel channel)
 		{
 			//Salvar si es FPA128M
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPR128M_CW_COMMANDABLE)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
 			{
 				return;
 			}
@@ -762,7 +762,7 @@ namespace ivF1
 		public void ProgramSettingFPA128MEnableRaw(ivF1PhysicalChannel channel)
 		{
 			//Salvar si es FPA128M
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPR128M_CW_COMMANDABLE)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
 			{
 				return;
 			}
@@ -801,7 +801,7 @@ namespace ivF1
 		public void ProgramSettingFPA128MGain(ivF1PhysicalChannel channel)
 		{
 			//Salvar si es FPA128M
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPR128M_CW_COMMANDABLE)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
 			{
 				return;
 			}
@@ -835,7 +835,7 @@ namespace ivF1
 		public void ProgramSettingFPA128MDigitalGain(ivF1PhysicalChannel channel)
 		{
 			//Salvar si es FPA128M
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPR128M_CW_COMMANDABLE)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
 			{
 				return;
 			}
@@ -867,7 +867,7 @@ namespace ivF1
 		public void ProgramSettingFPA128MMute(ivF1PhysicalChannel channel)
 		{
 			//Salvar si es FPA128M
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPR128M_CW_COMMANDABLE)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
 			{
 				return;
 			}
@@ -901,7 +901,7 @@ namespace ivF1
 			int shot_id)
 		{
 			//Salvar si es FPA128M
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPR128M_CW_COMMANDABLE)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
 			{
 				return;
 			}
@@ -929,7 +929,7 @@ namespace ivF1
 		public void ProgramSettingFPA128MPulseWidth(ivF1PhysicalChannel channel)
 		{
 			//Salvar si es FPA128M
-			if (channel.SettingTX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPR128M_CW_COMMANDABLE)
+			if (channel.SettingTX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
 			{
 				return;
 			}
@@ -967,7 +967,7 @@ namespace ivF1
 		public void ProgramSettingFPA128MFrequencyPreescaler(ivF1PhysicalChannel channel)
 		{
 			//Salvar si es FPA128M
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPR128M_CW_COMMANDABLE)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
 			{
 				return;
 			}

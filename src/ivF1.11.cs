@@ -22,7 +22,7 @@ namespace ivF1
         /// </summary>
         public void ProgramFocalLawFPA128MPostTrigger(ivF1PhysicalChannel channel, int shot_id)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPA128M) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M) return;
             ivF1FocalLaw rx_focal_law = channel.Scan.Shots[shot_id].FocalLawRX as ivF1FocalLaw;
             ivFPA128MFocalLaw focal_law = rx_focal_law.FocalLaw as ivFPA128MFocalLaw;
             ivSettingFPA128M setting = channel.SettingRX as ivSettingFPA128M;
@@ -61,7 +61,7 @@ namespace ivF1
         /// </summary>
         public void ProgramFocalLawFPA128MACQ8BitsMode(ivF1PhysicalChannel channel, int shot_id)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPA128M) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M) return;
             ivF1FocalLaw rx_focal_law = channel.Scan.Shots[shot_id].FocalLawRX as ivF1FocalLaw;
             ivFPA128MFocalLaw focal_law = rx_focal_law.FocalLaw as ivFPA128MFocalLaw;
             ivSettingFPA128M setting = channel.SettingRX as ivSettingFPA128M;
@@ -137,7 +137,7 @@ namespace ivF1
         /// </summary>
         public void ProgramFocalLawFPA128MACQCompressMode(ivF1PhysicalChannel channel, int shot_id)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPA128M) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M) return;
             ivF1FocalLaw rx_focal_law = channel.Scan.Shots[shot_id].FocalLawRX as ivF1FocalLaw;
             ivFPA128MFocalLaw focal_law = rx_focal_law.FocalLaw as ivFPA128MFocalLaw;
             ivSettingFPA128M setting = channel.SettingRX as ivSettingFPA128M;
@@ -202,7 +202,7 @@ namespace ivF1
         /// </summary>
         public void ProgramFocalLawFPA128MPreescalerACQ(ivF1PhysicalChannel channel, int shot_id)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPA128M) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M) return;
             ivF1FocalLaw rx_focal_law = channel.Scan.Shots[shot_id].FocalLawRX as ivF1FocalLaw;
             ivFPA128MFocalLaw focal_law = rx_focal_law.FocalLaw as ivFPA128MFocalLaw;
             ivSettingFPA128M setting = channel.SettingRX as ivSettingFPA128M;
@@ -285,7 +285,7 @@ namespace ivF1
         /// </summary>
         public void ProgramFocalLawFPA128MGates(ivF1PhysicalChannel channel, int gate_index)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPA128M) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M) return;
             // Shot 0's projects stand in for the whole channel's reconstructers; this assumes
             // every shot shares them.
             ivF1FocalLaw focal_law_st = (channel.Scan.Shots[0].FocalLawRX as ivF1FocalLaw);
@@ -330,7 +330,7 @@ namespace ivF1
         /// </summary>
         public void ProgramFocalLawFPA128MGate(ivF1PhysicalChannel channel, int shot_id, ivF1Gate gate, int gate_index, bool refreshAllShots)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPA128M) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M) return;
             ivF1FocalLaw rx_focal_law = channel.Scan.Shots[shot_id].FocalLawRX as ivF1FocalLaw;
             ivFPA128MFocalLaw focal_law = rx_focal_law.FocalLaw as ivFPA128MFocalLaw;
             ivSettingFPA128M setting = channel.SettingRX as ivSettingFPA128M;
@@ -408,20 +408,20 @@ namespace ivF1
                 switch (gate.Polarity)
                 {
 
-                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GP_BOTH_ETERNAL:
+                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
                         gAT.UpperThreshold = gate.Threshold;
                         gAT.LowerThreshold = -gate.Threshold;
-                        gAT.Polarity = mutKernel.mutGate.PolarityType.MUT_GATE_POLARITY_BOTH_ETERNAL;
+                        gAT.Polarity = mutKernel.mutGate.PolarityType.BOTH;
                         break;
-                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GP_UNDER_ETERNAL:
+                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
                         gAT.UpperThreshold = 0;
                         gAT.LowerThreshold = -gate.Threshold;
-                        gAT.Polarity = mutKernel.mutGate.PolarityType.MUT_GATE_POLARITY_UNDER_ETERNAL;
+                        gAT.Polarity = mutKernel.mutGate.PolarityType.NEGATIVE;
                         break;
-                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GP_OVER_ETERNAL:
+                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
                         gAT.UpperThreshold = gate.Threshold;
                         gAT.LowerThreshold = 0;
-                        gAT.Polarity = mutKernel.mutGate.PolarityType.MUT_GATE_POLARITY_OVER_ETERNAL;
+                        gAT.Polarity = mutKernel.mutGate.PolarityType.POSITIVE;
                         break;
                 }
 
@@ -465,20 +465,20 @@ namespace ivF1
                                 switch (gate.Polarity)
                                 {
 
-                                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GP_BOTH_ETERNAL:
+                                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
                                         gAT.UpperThreshold = _Gate.Threshold;
                                         gAT.LowerThreshold = -_Gate.Threshold;
-                                        gAT.Polarity = mutKernel.mutGate.PolarityType.MUT_GATE_POLARITY_BOTH_ETERNAL;
+                                        gAT.Polarity = mutKernel.mutGate.PolarityType.BOTH;
                                         break;
-                                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GP_UNDER_ETERNAL:
+                                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
                                         gAT.UpperThreshold = 0;
                                         gAT.LowerThreshold = -_Gate.Threshold;
-                                        gAT.Polarity = mutKernel.mutGate.PolarityType.MUT_GATE_POLARITY_UNDER_ETERNAL;
+                                        gAT.Polarity = mutKernel.mutGate.PolarityType.NEGATIVE;
                                         break;
-                                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GP_OVER_ETERNAL:
+                                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
                                         gAT.UpperThreshold = _Gate.Threshold;
                                         gAT.LowerThreshold = 0;
-                                        gAT.Polarity = mutKernel.mutGate.PolarityType.MUT_GATE_POLARITY_OVER_ETERNAL;
+                                        gAT.Polarity = mutKernel.mutGate.PolarityType.POSITIVE;
                                         break;
                                 }
 
@@ -531,7 +531,7 @@ namespace ivF1
         public void ProgramSettingFPA128MIterativeFilter(ivF1PhysicalChannel channel)
         {
             // This check reads SettingTX, unlike the other methods, which read SettingRX.
-            if (channel.SettingTX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPA128M) return;
+            if (channel.SettingTX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M) return;
             ivF1FocalLaw focal_law = channel.ActiveFocalLaw;
             ivSettingFPA128M setting = channel.SettingRX as ivSettingFPA128M;
 
@@ -554,21 +554,21 @@ namespace ivF1
             {
                 switch (st.ModuleType)
                 {
-                    case WF1_MODULE_TYPE.WF1_MT_FPR8:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                         if (((ivSettingFPR8)st).IterativeFilter.Enable)
                         {
                             if (max_order < (((ivSettingFPR8)st).IterativeFilter.Order - 1))
                                 max_order = ((ivSettingFPR8)st).IterativeFilter.Order - 1;
                         }
                         break;
-                    case WF1_MODULE_TYPE.WF1_MT_FPR_HF1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                         if (((ivSettingFPRHF1)st).IterativeFilter.Enable)
                         {
                             if (max_order < (((ivSettingFPRHF1)st).IterativeFilter.Order - 1))
                                 max_order = ((ivSettingFPRHF1)st).IterativeFilter.Order - 1;
                         }
                         break;
-                    case WF1_MODULE_TYPE.WF1_MT_FPA128M:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                         if (((ivSettingFPA128M)st).IterativeFilter.Enable)
                         {
                             if (max_order < (((ivSettingFPA128M)st).IterativeFilter.Order - 1))
@@ -600,7 +600,7 @@ namespace ivF1
         /// </summary>
         public void ProgramSettingFPA128MIIRFilter(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPA128M) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M) return;
             ivSettingFPA128M setting = channel.SettingRX as ivSettingFPA128M;
 
             ivIIRFilterFPR8 iir = setting.IIRFilter;
@@ -620,7 +620,7 @@ namespace ivF1
         /// </summary>
         public void ProgramSettingFPA128MDACEnable(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPA128M) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M) return;
 
             ivSettingFPA128M setting = channel.SettingRX as ivSettingFPA128M;
 
@@ -642,7 +642,7 @@ namespace ivF1
         /// </summary>
         public void ProgramSettingFPA128MNewDACPoint(ivF1PhysicalChannel channel, ref WDACFPR8_POINT point)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPA128M) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M) return;
             ivSettingFPA128M setting = channel.SettingRX as ivSettingFPA128M;
 
             if (setting.DAC.PointsNumber == 16) return;
@@ -686,7 +686,7 @@ namespace ivF1
         /// </summary>
         public bool ProgramSettingFPA128MEditDACPoint(ivF1PhysicalChannel channel, uint point_index, ref WDACFPR8_POINT point)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPA128M) return false;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M) return false;
             ivSettingFPA128M setting = channel.SettingRX as ivSettingFPA128M;
 
             if (!VerifyDACPoint(point_index, point, setting))
@@ -726,7 +726,7 @@ namespace ivF1
         /// </summary>
         public bool ProgramSettingFPA128MDACMode(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPA128M) return false;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M) return false;
             ivSettingFPA128M setting = channel.SettingRX as ivSettingFPA128M;
             setting.Program(setting.DAC);
             foreach (mutShot shot in channel.Scan.Shots)

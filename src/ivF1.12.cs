@@ -23,7 +23,7 @@ namespace ivF1
         /// </summary>
         public bool ProgramSettingFPA128MDeleteDACPoint(ivF1PhysicalChannel channel, uint p)
         {
-            if (channel.SettingRX.ModuleType!=WivF1.WF1_MODULE_TYPE.HPR4_128)
+            if (channel.SettingRX.ModuleType!=WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 return false;
 
             ivSettingFPA128M setting = (ivSettingFPA128M)channel.SettingRX;
@@ -52,7 +52,7 @@ namespace ivF1
         /// </summary>
         public void ProgramSettingFPA128MSignalMode(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.HPR4_128)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 return;
 
             ivSettingFPA128M setting = (ivSettingFPA128M)channel.SettingRX;
@@ -60,31 +60,31 @@ namespace ivF1
             BlockWriteFrames();
 
             // calculate the signal mode for FPR8:
-            WF1_FPR8_SIGNAL_MODE sm = WF1_FPR8_SIGNAL_MODE.MODE_RAW;
+            WF1_FPR8_SIGNAL_MODE sm = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE;
             // Maps the module signal mode to the FPR8 signal mode used when registering the new
             // metachannels. A value not listed keeps MODE_RAW.
             switch (setting.SignalMode)
             {
-                case WF1_FPA128M_SIGNAL_MODE.COMPLETE_RF_DOUBLE_PRF:
-                    sm = WF1_FPR8_SIGNAL_MODE.COMPLEX_DOUBLE_PRF;
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                    sm = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE;
                     break;
-                case WF1_FPA128M_SIGNAL_MODE.COMPLETE_RF_SINGLE_PRF:
-                    sm = WF1_FPR8_SIGNAL_MODE.COMPLEX_SINGLE_PRF;
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+                    sm = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE;
                     break;
-                case WF1_FPA128M_SIGNAL_MODE.AMPLITUDE:
-                    sm = WF1_FPR8_SIGNAL_MODE.TOF_AND_AMPLITUDE;
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                    sm = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE;
                     break;
-                case WF1_FPA128M_SIGNAL_MODE.ENVELOPE_RAW:
-                    sm = WF1_FPR8_SIGNAL_MODE.ENVELOPE;
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_TRUE_ENVELOPE:
+                    sm = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE;
                     break;
-                case WF1_FPA128M_SIGNAL_MODE.EXTENDED_TOF_RECTIFIED:
-                    sm = WF1_FPR8_SIGNAL_MODE.CLIPPED_RF;
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                    sm = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE;
                     break;
-                case WF1_FPA128M_SIGNAL_MODE.RAW_SIGNAL:
-                    sm = WF1_FPR8_SIGNAL_MODE.MODE_RAW;
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+                    sm = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE;
                     break;
-                case WF1_FPA128M_SIGNAL_MODE.RF_SIGNAL:
-                    sm = WF1_FPR8_SIGNAL_MODE.MODE_RF;
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RF:
+                    sm = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF;
                     break;
             }
             
@@ -102,29 +102,29 @@ namespace ivF1
                     // unknown ones, uses forward polarity.
                     switch (setting.SignalMode)
                     {
-                        case WF1_FPA128M_SIGNAL_MODE.COMPLETE_RF_DOUBLE_PRF:
-                            focal_law.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.FORWARD_POLARITY;
+                        case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                            focal_law.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
-                        case WF1_FPA128M_SIGNAL_MODE.COMPLETE_RF_SINGLE_PRF:
-                            focal_law.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.FORWARD_POLARITY;
+                        case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+                            focal_law.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
-                        case WF1_FPA128M_SIGNAL_MODE.AMPLITUDE:
-                            focal_law.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.FORWARD_POLARITY;
+                        case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                            focal_law.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
-                        case WF1_FPA128M_SIGNAL_MODE.ENVELOPE_RAW:
-                            focal_law.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.FORWARD_POLARITY;
+                        case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_TRUE_ENVELOPE:
+                            focal_law.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
-                        case WF1_FPA128M_SIGNAL_MODE.EXTENDED_TOF_RECTIFIED:
-                            focal_law.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.FORWARD_POLARITY;
+                        case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                            focal_law.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
-                        case WF1_FPA128M_SIGNAL_MODE.RAW_SIGNAL:
-                            focal_law.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.BIPOLAR;
+                        case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+                            focal_law.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
                             break;
-                        case WF1_FPA128M_SIGNAL_MODE.RF_SIGNAL:
-                            focal_law.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.FORWARD_POLARITY;
+                        case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RF:
+                            focal_law.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
                         default:
-                            focal_law.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.FORWARD_POLARITY;
+                            focal_law.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
                     }
                     // Only enabled gates are sent to the module. Disabled gates keep the new
@@ -172,8 +172,8 @@ namespace ivF1
                 // All three metachannels use PRF1 as the validation source. Each shot is then
                 // pointed at the new projects before UpdateChannelsProjects adds the channels to
                 // them.
-                ivF1MetaChannel metachannel_fw = RegisterNewMetachannel(TechniqueType.FIRST_WALL, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, sm);
-                ivF1MetaChannel metachannel_at = RegisterNewMetachannel(TechniqueType.PIPE_PROFILE, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, sm);
+                ivF1MetaChannel metachannel_fw = RegisterNewMetachannel(TechniqueType.FW, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, sm);
+                ivF1MetaChannel metachannel_at = RegisterNewMetachannel(TechniqueType.AT, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, sm);
                 ivF1MetaChannel metachannel_raw = RegisterNewMetachannel(TechniqueType.RAW, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG,sm);
 
                 foreach (mutShot shot in channel.Scan.Shots)
@@ -266,8 +266,8 @@ namespace ivF1
             {
                 // Both complete RF modes use amplitude unit index 1, and every other mode uses
                 // index 2.
-                case WF1_FPA128M_SIGNAL_MODE.COMPLETE_RF_SINGLE_PRF:
-                case WF1_FPA128M_SIGNAL_MODE.COMPLETE_RF_DOUBLE_PRF:
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
                     channel.AmplitudeUnit = m_acquisition_manager.Planning.MeasureUnits.Amplitude[1];                    
                     break;
                 default:
@@ -284,7 +284,7 @@ namespace ivF1
 
         public void ProgramSettingFPA128MPostRectifiedSmoothing(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.HPR4_128)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 return;
 
             ivSettingFPA128M setting = (ivSettingFPA128M)channel.SettingRX;
@@ -306,13 +306,13 @@ namespace ivF1
 
         public void ProgramSettingFPA128MSignalInversion(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.HPR4_128)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 return;
 
             ivSettingFPA128M setting = (ivSettingFPA128M)channel.SettingRX;
             // Inversion only applies to raw signal. Any other mode forces it off before
             // programming.
-            if (setting.SignalMode != WF1_FPA128M_SIGNAL_MODE.RAW_SIGNAL)
+            if (setting.SignalMode != WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_NEGATIVE)
                 setting.SignalInversion = false;
             setting.ProgramSignalInversion(setting.SignalInversion);
             if (channel.SettingRX != channel.SettingTX)
@@ -330,7 +330,7 @@ namespace ivF1
 		/// <param name="channel">physical channel to be programmed</param>
         public void ProgramSettingFTT2ACQ8BitsMode(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.FTT2_32)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
             ivF1FocalLaw prev_focallaw = channel.ActiveFocalLaw;
             ivSettingFTT2 setting = (ivSettingFTT2)channel.SettingRX;
@@ -370,7 +370,7 @@ namespace ivF1
         /// </summary>
         public void ProgramSettingFTT2ACQCompressMode(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.FTT2_32)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
             ivF1FocalLaw prev_focallaw = channel.ActiveFocalLaw;
             ivSettingFTT2 setting = (ivSettingFTT2)channel.SettingRX;
@@ -404,7 +404,7 @@ namespace ivF1
 
 		public void ProgramSettingFTT2PreescalerACQ(ivF1PhysicalChannel channel)
 		{
-			if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.FTT2_32)
+			if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
             ivF1FocalLaw prev_focallaw = channel.ActiveFocalLaw;
             ivSettingFTT2 setting = (ivSettingFTT2)channel.SettingRX;
@@ -455,7 +455,7 @@ namespace ivF1
         /// </summary>
         public void ProgramSettingFTT2Gate(ivF1PhysicalChannel channel, ivF1Gate gate, int gate_index)
         {
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.FTT2_32)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
             ivF1FocalLaw prev_focallaw = channel.ActiveFocalLaw;
             ivSettingFTT2 setting = (ivSettingFTT2)channel.SettingRX;
@@ -514,22 +514,22 @@ namespace ivF1
                 // thresholds and polarity unchanged.
                 switch (gate.Polarity)
                 {
-                    case WF1_FPR8_GATE_POLARITY_MODE.BIPOLAR:
+                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
                         g.UpperThreshold = gate.Threshold;
                         g.LowerThreshold = -gate.Threshold;
-                        g.Polarity = mutGate.PolarityType.bipolar;
+                        g.Polarity = mutGate.PolarityType.BOTH;
                         break;
 
-                    case WF1_FPR8_GATE_POLARITY_MODE.NEGATIVE_POLARITY:
+                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
                         g.UpperThreshold = 0;
                         g.LowerThreshold = -gate.Threshold;
-                        g.Polarity = mutGate.PolarityType.negative;
+                        g.Polarity = mutGate.PolarityType.NEGATIVE;
                         break;
 
-                    case WF1_FPR8_GATE_POLARITY_MODE.FORWARD_POLARITY:
+                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
                         g.UpperThreshold = gate.Threshold;
                         g.LowerThreshold = 0;
-                        g.Polarity = mutGate.PolarityType.positive;
+                        g.Polarity = mutGate.PolarityType.POSITIVE;
                         break;
                 }
 

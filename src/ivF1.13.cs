@@ -21,7 +21,7 @@ namespace ivF1
 	{
         public void ProgramSettingFTT2SignalMode(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE._WF1_FTT2_MODULE)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
             {
                 return;
             }
@@ -46,36 +46,36 @@ namespace ivF1
                 // polarity.
                 switch (setting_FTT2.SignalMode)
                 {
-                    case WF1_FTT2_SIGNAL_MODE._WF1_FTT2_TOF_POSITIVE:
-                        setting_FTT2.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE._WF1_G_POLARITY_FULL_WAVE;
+                    case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                        setting_FTT2.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
                         break;
 
-                    case WF1_FTT2_SIGNAL_MODE._WF1_FTT2_TOF_POSITIVE_TOF_NEGATIVE_FULL:
-                        setting_FTT2.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE._WF1_G_POLARITY_FULL_WAVE;
+                    case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                        setting_FTT2.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
                         break;
 
-                    case WF1_FTT2_SIGNAL_MODE._WF1_FTT2_AMPLITUDE_POSITIVE:
-                        setting_FTT2.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE._WF1_G_POLARITY_FULL_WAVE;
+                    case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+                        setting_FTT2.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
                         break;
 
-                    case WF1_FTT2_SIGNAL_MODE._WF1_FTT2_AMPLITUDE_POSITIVE_AMPLITUDE_NEGATIVE_FULL:
-                        setting_FTT2.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE._WF1_G_POLARITY_HIGH;
+                    case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                        setting_FTT2.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                         break;
 
-                    case WF1_FTT2_SIGNAL_MODE._WF1_FTT2_ALL_POSITIVE:
-                        setting_FTT2.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE._WF1_G_POLARITY_FULL_WAVE;
+                    case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+                        setting_FTT2.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
                         break;
 
-                    case WF1_FTT2_SIGNAL_MODE._WF1_FTT2_INPUT_FILTERED_FULL:
-                        setting_FTT2.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE._WF1_G_POLARITY_FULL_WAVE;
+                    case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_TRUE_ENVELOPE:
+                        setting_FTT2.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
                         break;
 
-                    case WF1_FTT2_SIGNAL_MODE._WF1_FTT2_INPUT_FUILL:
-                        setting_FTT2.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE._WF1_G_POLARITY_FULL_WAVE;
+                    case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RF:
+                        setting_FTT2.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
                         break;
 
                     default:
-                        setting_FTT2.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE._WF1_G_POLARITY_FULL_WAVE;
+                        setting_FTT2.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
                         break;
 
                 }
@@ -137,36 +137,36 @@ namespace ivF1
 
                 switch (setting_FTT2.SignalMode)
                 {
-                    case WF1_FTT2_SIGNAL_MODE._WF1_FTT2_INPUT_FUILL:
-                        val = WF1_FPR8_SIGNAL_MODE._WF1_FPR8_INPUT_FULL_WAVE;
+                    case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RF:
+                        val = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE;
                         break;
 
-                    case WF1_FTT2_SIGNAL_MODE._WF1_FTT2_INPUT_FILTERED_FULL:
-                        val = WF1_FPR8_SIGNAL_MODE._WF1_FPR8_INPUT_FILTERED_FULL_WAVE;
+                    case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_TRUE_ENVELOPE:
+                        val = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE;
                         break;
 
-                    case WF1_FTT2_SIGNAL_MODE._WF1_FTT2_TOF_POSITIVE:
-                        val = WF1_FPR8_SIGNAL_MODE._WF1_FPR8_RF_ABS;
+                    case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                        val = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE;
                         break;
 
-                    case WF1_FTT2_SIGNAL_MODE._WF1_FTT2_TOF_POSITIVE_TOF_NEGATIVE_FULL:
-                        val = WF1_FPR8_SIGNAL_MODE._WF1_FPR8_RF;
+                    case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                        val = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE;
                         break;
 
-                    case WF1_FTT2_SIGNAL_MODE._WF1_FTT2_AMPLITUDE_POSITIVE:
-                        val = WF1_FPR8_SIGNAL_MODE._WF1_FPR8_AMPLITUDE_ABS;
+                    case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+                        val = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE;
                         break;
 
-                    case WF1_FTT2_SIGNAL_MODE._WF1_FTT2_AMPLITUDE_POSITIVE_AMPLITUDE_NEGATIVE_FULL:
-                        val = WF1_FPR8_SIGNAL_MODE._WF1_FPR8_AMPLITUDE;
+                    case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                        val = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE;
                         break;
 
-                    case WF1_FTT2_SIGNAL_MODE._WF1_FTT2_ALL_POSITIVE:
-                        val = WF1_FPR8_SIGNAL_MODE._WF1_FPR8_ALL_POSITIVE;
+                    case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+                        val = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE;
                         break;
 
                     default:
-                        val = WF1_FPR8_SIGNAL_MODE._WF1_FPR8_AMPLITUDE;
+                        val = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE;
                         break;
                 }
 
@@ -242,8 +242,8 @@ namespace ivF1
             // 2.
             switch (setting_FTT2.SignalMode)
             {
-                case WF1_FTT2_SIGNAL_MODE._WF1_FTT2_INPUT_FILTERED_FULL:
-                case WF1_FTT2_SIGNAL_MODE._WF1_FTT2_INPUT_FUILL:
+                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_TRUE_ENVELOPE:
+                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RF:
                     channel.AmplitudeUnit = m_acquisition_manager.Planning.MeasureUnits.Amplitude[1];
                     break;
 
@@ -265,7 +265,7 @@ namespace ivF1
 
         public void ProgramSettingFTT2InterfaceGate(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE._WF1_FTT2_MODULE)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
             {
                 return;
             }
@@ -332,7 +332,7 @@ namespace ivF1
 
         public void ProgramSettingFTT2PulseWidth(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingTX.ModuleType != WF1_MODULE_TYPE._WF1_FTT2_MODULE)
+            if (channel.SettingTX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
             {
                 return;
             }
@@ -370,7 +370,7 @@ namespace ivF1
 
         public void ProgramSettingFTT2NewDACPoint(ivF1PhysicalChannel channel, ref WDACFPR8_POINT point)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE._WF1_FTT2_MODULE)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
             {
                 return;
             }
@@ -428,7 +428,7 @@ namespace ivF1
 
         public bool ProgramSettingFTT2EditDACPoint(ivF1PhysicalChannel channel, uint point_index, ref WDACFPR8_POINT point)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE._WF1_FTT2_MODULE)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
             {
                 return false;
             }
@@ -532,7 +532,7 @@ namespace ivF1
 
         public void ProgramSettingFTT2DACEnable(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE._WF1_FTT2_MODULE)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
             {
                 return;
             }
@@ -599,7 +599,7 @@ namespace ivF1
 
             private void ProgramSettingFTT2Gate(int gate_programming, ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE._WF1_FTT2_MODULE)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
             {
                 return;
             }
@@ -638,17 +638,17 @@ namespace ivF1
 
             switch (at_gate.Polarity)
             {
-                case WF1_FPR8_GATE_POLARITY_MODE._WF1_G_POLARITY_HIGH:
+                case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
                     at_gate.Threshold = (uint)Math.Ceiling(AT_high_level_gate.UpperThreshold);
                     break;
 
-                case WF1_FPR8_GATE_POLARITY_MODE._WF1_G_POLARITY_LOW:
+                case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
                     // With LOW polarity the lower threshold is negative, so its magnitude is used
                     // as the module threshold.
                     at_gate.Threshold = (uint)Math.Abs(Math.Ceiling(AT_high_level_gate.LowerThreshold));
                     break;
 
-                case WF1_FPR8_GATE_POLARITY_MODE._WF1_G_POLARITY_FULL_WAVE:
+                case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
                     at_gate.Threshold = (uint)Math.Ceiling(AT_high_level_gate.UpperThreshold);
                     break;
 
@@ -714,22 +714,22 @@ namespace ivF1
             // only the negative band, and FULL keeps only the positive band.
             switch (at_gate.Polarity)
             {
-                case WF1_FPR8_GATE_POLARITY_MODE._WF1_G_POLARITY_HIGH:
+                case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
                     RAW_high_level_gate.UpperThreshold = at_gate.Threshold;
                     RAW_high_level_gate.LowerThreshold = (double)(-at_gate.Threshold);
-                    RAW_high_level_gate.Polarity = mutGate.PolarityType.HIGH;
+                    RAW_high_level_gate.Polarity = mutGate.PolarityType.POSITIVE;
                     break;
 
-                case WF1_FPR8_GATE_POLARITY_MODE._WF1_G_POLARITY_LOW:
+                case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
                     RAW_high_level_gate.UpperThreshold = 0;
                     RAW_high_level_gate.LowerThreshold = (double)(-at_gate.Threshold);
-                    RAW_high_level_gate.Polarity = mutGate.PolarityType.LOW;
+                    RAW_high_level_gate.Polarity = mutGate.PolarityType.NEGATIVE;
                     break;
 
-                case WF1_FPR8_GATE_POLARITY_MODE._WF1_G_POLARITY_FULL_WAVE:
+                case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
                     RAW_high_level_gate.UpperThreshold = at_gate.Threshold;
                     RAW_high_level_gate.LowerThreshold = 0;
-                    RAW_high_level_gate.Polarity = mutGate.PolarityType.FULL;
+                    RAW_high_level_gate.Polarity = mutGate.PolarityType.BOTH;
                     break;
             }
 
@@ -746,7 +746,7 @@ namespace ivF1
 
         public void ProgramSettingFTT2IterativeFilter(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE._WF1_FTT2_MODULE)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
             {
                 return;
             }
@@ -781,35 +781,35 @@ namespace ivF1
             {
                 switch (setting.ModuleType)
                 {
-                    case WF1_MODULE_TYPE._WF1_FPR8_MODULE:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                         if (((ivSettingFPR8)setting).IterativeFilter.Enable && max_line_iterative_filter_repetition < ((ivSettingFPR8)setting).IterativeFilter.Order - 1)
                         {
                             max_line_iterative_filter_repetition = ((ivSettingFPR8)setting).IterativeFilter.Order - 1;
                         }
                         break;
 
-                    case WF1_MODULE_TYPE._WF1_FPR8A_MODULE:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                         if (((ivSettingFPR8A)setting).IterativeFilter.Enable && max_line_iterative_filter_repetition < ((ivSettingFPR8A)setting).IterativeFilter.Order - 1)
                         {
                             max_line_iterative_filter_repetition = ((ivSettingFPR8A)setting).IterativeFilter.Order - 1;
                         }
                         break;
 
-                    case WF1_MODULE_TYPE._WF1_FTT2_MODULE:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                         if (((ivSettingFTT2)setting).IterativeFilter.Enable && max_line_iterative_filter_repetition < ((ivSettingFTT2)setting).IterativeFilter.Order - 1)
                         {
                             max_line_iterative_filter_repetition = ((ivSettingFTT2)setting).IterativeFilter.Order - 1;
                         }
                         break;
 
-                    case WF1_MODULE_TYPE._WF1_FPRHF1_MODULE:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                         if (((ivSettingFPRHF1)setting).IterativeFilter.Enable && max_line_iterative_filter_repetition < ((ivSettingFPRHF1)setting).IterativeFilter.Order - 1)
                         {
                             max_line_iterative_filter_repetition = ((ivSettingFPRHF1)setting).IterativeFilter.Order - 1;
                         }
                         break;
 
-                    case WF1_MODULE_TYPE._WF1_FPA128M_MODULE:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                         if (((ivSettingFPA128M)setting).IterativeFilter.Enable && max_line_iterative_filter_repetition < ((ivSettingFPA128M)setting).IterativeFilter.Order - 1)
                         {
                             max_line_iterative_filter_repetition = ((ivSettingFPA128M)setting).IterativeFilter.Order - 1;
@@ -840,7 +840,7 @@ namespace ivF1
 
         public bool ProgramSettingFTT2DACReference(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE._WF1_FTT2_MODULE)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
             {
                 return false;
             }
@@ -870,7 +870,7 @@ namespace ivF1
 
         public bool ProgramSettingFTT2DACMode(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE._WF1_FTT2_MODULE)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
             {
                 return false;
             }

@@ -14,7 +14,7 @@ namespace ivF1
         {
             // Only the TT2 module type is handled; any other module returns false and is left
             // unchanged.
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TT2)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return false;
 
             ivF1FocalLaw focallaw = channel.ActiveFocalLaw;
@@ -34,7 +34,7 @@ namespace ivF1
 
         public void ProgramSettingFTT2DigitalGain(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TT2)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
             ivSettingFTT2 setting = (ivSettingFTT2)channel.SettingRX;
             // Digital gain is kept within 0 to 1200 before it reaches the hardware.
@@ -48,7 +48,7 @@ namespace ivF1
 
         public void ProgramSettingFTT2PostRectifiedSmoothing(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TT2)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
             ivSettingFTT2 setting = (ivSettingFTT2)channel.SettingRX;
             // Smoothing is kept within 0 to 100.
@@ -62,12 +62,12 @@ namespace ivF1
 
         public void ProgramSettingFTT2SignalInversion(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TT2)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
             ivSettingFTT2 setting = (ivSettingFTT2)channel.SettingRX;
             // Inversion is only kept in the QWAVE signal mode; in any other mode it is forced off
             // before being programmed.
-            if (setting.SignalMode != WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_QWAVE)
+            if (setting.SignalMode != WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RF)
                 setting.SignalInversion = false;
             setting.ProgramSignalInversion(setting.SignalInversion);
             OnActivePhysicalChannelPropertiesChanged(channel, iv.ivPhysicalChannel.Changes.Setting, 0);
@@ -75,7 +75,7 @@ namespace ivF1
 
         public void ProgramSettingFTT2IIRFilter(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TT2)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
             ivSettingFTT2 setting = (ivSettingFTT2)channel.SettingRX;
             ivIIRFilterFTT2 iir_filter = setting.IIRFilter;
@@ -89,7 +89,7 @@ namespace ivF1
 
         public void ProgramSettingFTT2PostTrigger(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TT2)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             ivF1FocalLaw focallaw = channel.ActiveFocalLaw;
@@ -122,7 +122,7 @@ namespace ivF1
 
         public void ProgramSettingFTT2FieldACQ(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TT2)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
             ivF1FocalLaw focallaw = channel.ActiveFocalLaw;
             ivSettingFTT2 setting = (ivSettingFTT2)channel.SettingRX;
@@ -155,7 +155,7 @@ namespace ivF1
 
         public void ProgramSettingFTT2FieldRAW(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TT2)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
             ivF1FocalLaw focallaw = channel.ActiveFocalLaw;
             ivSettingFTT2 setting = (ivSettingFTT2)channel.SettingRX;
@@ -191,7 +191,7 @@ namespace ivF1
 
         public void ProgramSettingFTT2EnableRaw(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TT2)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
             ivF1FocalLaw focallaw = channel.ActiveFocalLaw;
             ivSettingFTT2 setting = (ivSettingFTT2)channel.SettingRX;
@@ -209,7 +209,7 @@ namespace ivF1
 
         public void ProgramSettingFTT2FrequencyPreescaler(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TT2)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
             ivF1FocalLaw focallaw = channel.ActiveFocalLaw;
             ivSettingFTT2 setting = (ivSettingFTT2)channel.SettingRX;

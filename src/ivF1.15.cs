@@ -49,6 +49,7 @@ namespace ivF1
             if (setting == null)
             {
                 setting = new ivSettingFTT2( m_driver );
+                setting.SNS = new SNS.Entities.ivF1SNS( new SNS.Implementations.ivF1SNSElectronicManager( m_message_manager ), setting );
                 fsc.AddSetting(setting);
                 load_from_calibration = true;
             }
@@ -91,34 +92,34 @@ namespace ivF1
 
             switch (channel.SignalMode)
             {
-                case WF1_FPR8_SIGNAL_MODE.PITCH_CATCH_RF:
-                    setting.SignalMode = WF1_FTT2_SIGNAL_MODE.PITCH_CATCH_RF;
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF:
+                    setting.SignalMode = WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RF;
                     break;
-                case WF1_FPR8_SIGNAL_MODE.TRANSMISSION_RF:
-                    setting.SignalMode = WF1_FTT2_SIGNAL_MODE.TRANSMISSION_RF;
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE:
+                    setting.SignalMode = WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_TRUE_ENVELOPE;
                     break;
-                case WF1_FPR8_SIGNAL_MODE.PITCH_CATCH_IQ:
-                    setting.SignalMode = WF1_FTT2_SIGNAL_MODE.PITCH_CATCH_IQ;
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                    setting.SignalMode = WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_FULL_WAVE;
                     break;
-                case WF1_FPR8_SIGNAL_MODE.PITCH_CATCH_IQ_CAVITATION:
-                    setting.SignalMode = WF1_FTT2_SIGNAL_MODE.PITCH_CATCH_IQ_CAVITATION;
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                    setting.SignalMode = WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_POSITIVE;
                     break;
-                case WF1_FPR8_SIGNAL_MODE.TRANSMISSION_IQ:
-                    setting.SignalMode = WF1_FTT2_SIGNAL_MODE.TRANSMISSION_IQ;
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+                    setting.SignalMode = WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_NEGATIVE;
                     break;
-                case WF1_FPR8_SIGNAL_MODE.PITCH_CATCH_HW:
-                    setting.SignalMode = WF1_FTT2_SIGNAL_MODE.PITCH_CATCH_HW;
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                    setting.SignalMode = WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE;
                     break;
-                case WF1_FPR8_SIGNAL_MODE.PITCH_CATCH_IQ_HW:
-                    setting.SignalMode = WF1_FTT2_SIGNAL_MODE.PITCH_CATCH_IQ_HW;
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+                    setting.SignalMode = WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE;
                     break;
                 // Hardware pulse-echo shares the hardware pitch-catch signal mode on the FTT2.
                 // Unknown modes fall back to RF pitch-catch.
-                case WF1_FPR8_SIGNAL_MODE.PULSE_ECHO_HW:
-                    setting.SignalMode = WF1_FTT2_SIGNAL_MODE.PITCH_CATCH_HW;
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
+                    setting.SignalMode = WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE;
                     break;
                 default:
-                    setting.SignalMode = WF1_FTT2_SIGNAL_MODE.PITCH_CATCH_RF;
+                    setting.SignalMode = WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RF;
                     break;
             }
 
@@ -149,9 +150,9 @@ namespace ivF1
             // planning unit list must hold at least three entries.
             switch (channel.SignalMode)
             {
-                case WF1_FPR8_SIGNAL_MODE.PULSE_ECHO_HW:
-                case WF1_FPR8_SIGNAL_MODE.PITCH_CATCH_HW:
-                case WF1_FPR8_SIGNAL_MODE.PITCH_CATCH_IQ_HW:
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                     physical_channel.AmplitudeUnit = this.m_acquisition_manager.Planning.MeasureUnits.Amplitude[1];
                     break;
                 default:
@@ -201,29 +202,29 @@ namespace ivF1
                     // including the fallback, uses positive polarity.
                     switch (setting.SignalMode)
                     {
-                        case WF1_FTT2_SIGNAL_MODE.TRANSMISSION_RF:
-                            setting.Gates[g].Polarity = WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                        case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_TRUE_ENVELOPE:
+                            setting.Gates[g].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
-                        case WF1_FTT2_SIGNAL_MODE.TRANSMISSION_IQ:
-                            setting.Gates[g].Polarity = WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                        case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+                            setting.Gates[g].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
-                        case WF1_FTT2_SIGNAL_MODE.PITCH_CATCH_IQ:
-                            setting.Gates[g].Polarity = WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                        case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                            setting.Gates[g].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
-                        case WF1_FTT2_SIGNAL_MODE.PITCH_CATCH_RF:
-                            setting.Gates[g].Polarity = WF1_FPR8_GATE_POLARITY_MODE.HALF_WAVE;
+                        case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RF:
+                            setting.Gates[g].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
                             break;
-                        case WF1_FTT2_SIGNAL_MODE.PITCH_CATCH_IQ_CAVITATION:
-                            setting.Gates[g].Polarity = WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                        case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                            setting.Gates[g].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
-                        case WF1_FTT2_SIGNAL_MODE.PITCH_CATCH_IQ_HW:
-                            setting.Gates[g].Polarity = WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                        case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+                            setting.Gates[g].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
-                        case WF1_FTT2_SIGNAL_MODE.PITCH_CATCH_HW:
-                            setting.Gates[g].Polarity = WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                        case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                            setting.Gates[g].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
                         default:
-                            setting.Gates[g].Polarity = WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                            setting.Gates[g].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
                     }
 
@@ -404,7 +405,7 @@ namespace ivF1
                     if( channel_FW == null )
                     {
                         channel_FW = RegisterChannel(setting.MetachannelFW, physical_channel.Name) as ivF1Channel;
-                        channel_FW.Technique = (TechniqueType)TechniqueType.US_SCAN;
+                        channel_FW.Technique = (TechniqueType)TechniqueType.FW;
                         new_metachannel_fw = true;
                     }
                     else
@@ -470,7 +471,7 @@ namespace ivF1
                     if( channel_AT == null )
                     {
                         channel_AT = RegisterChannel(setting.MetachannelAT, physical_channel.Name) as ivF1Channel;
-                        channel_AT.Technique = (TechniqueType)TechniqueType.ECHO_BOXES;
+                        channel_AT.Technique = (TechniqueType)TechniqueType.AT;
                         new_metachannel_at = true;
                     }
                     else
@@ -533,7 +534,7 @@ namespace ivF1
                     if( channel_RAW == null )
                     { 
                         channel_RAW = RegisterChannel(setting.MetachannelRAW, physical_channel.Name) as ivF1Channel;
-                        channel_RAW.Technique = (TechniqueType)TechniqueType.RAW_SCAN;
+                        channel_RAW.Technique = (TechniqueType)TechniqueType.RAW;
                         new_metachannel_raw = true;
                     }
                     else
@@ -719,7 +720,7 @@ namespace ivF1
 
             // Modules are selected by their reported type before casting, so the cast to ivFTT2
             // only sees FTT2 modules.
-            IEnumerable<ivFTT2> ftt2s = isc.GetAllModules().Where(m => m.ModuleType == WF1_MODULE_TYPE.FTT2).Cast<ivFTT2>();
+            IEnumerable<ivFTT2> ftt2s = isc.GetAllModules().Where(m => m.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FTT2).Cast<ivFTT2>();
             return ftt2s;
         }
 
@@ -812,6 +813,7 @@ namespace ivF1
             m_signal_manager.RegisterLogicalSignalType(stortOffType);
             m_signal_manager.RegisterLogicalSignalType(channelSelectorUpType);
             m_signal_manager.RegisterLogicalSignalType(channelSelectorDownType);
+            m_signal_manager.RegisterLogicalSignalType(gainControlUpDownType);
             m_signal_manager.RegisterLogicalSignalType(gainControl10dB);
             m_signal_manager.RegisterLogicalSignalType(gainControl1dB);
             m_signal_manager.RegisterLogicalSignalType(gainControl1cB);

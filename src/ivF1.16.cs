@@ -31,8 +31,8 @@ namespace ivF1
         }
 
         /// <summary>
-        /// Can be called more than once. After the first call the manager is null, and
-        /// InitializeMessageManager would then fail.
+        /// Can be called more than once. The manager is kept (the version manager listens to it),
+        /// so InitializeMessageManager starts it again on the next discovery.
         /// </summary>
         private void DestroyMessageManager ( )
         {
@@ -40,7 +40,6 @@ namespace ivF1
             {
                 m_message_manager.MessageReceived -= new Messages.Implementations.ivF1MessageManager.ivF1MessageReceptionDelegate ( MessageManager_MessageReceived );
                 m_message_manager.StopReceivingMessages ( );
-                m_message_manager = null;
             }
         }
 
@@ -283,6 +282,7 @@ namespace ivF1
         public ivF1 ( int simulation, mutWorldCoordinatesProvider wpc_provider )
             : base ( simulation, wpc_provider )
         {
+            DriverApi.Implementations.ivF1DriverApiFactory.Instance.CurrentConfiguration.Simulation = simulation == 1;
             Channels = new List<ivF1ChannelTable> ( );
             m_discovered = false;
             m_conected = false;
@@ -347,8 +347,6 @@ namespace ivF1
             // This replaces the command server created earlier, so the instance in use is the one
             // built after settings and configuration exist.
             CommandServer = new CommandServer.ivF1LogicCommandServer ( this );
-
-            DriverApi.Implementations.ivF1DriverApiFactory.Instance.CurrentConfiguration.Simulation = simulation == 1;
         }
         #endregion Constructor
 
@@ -416,9 +414,9 @@ namespace ivF1
             m_physical_channels.Clear ( );
             OnPhysicalChannelsCreated ( );
 
-            // Discovery and the setup below run only once per instance; m_discovered blocks later
-            // reconnects from rediscovering. If Discover fails, m_discovered stays false and the
-            // next call tries again.
+            // Discovery and the setup below run once per connection; Disconnect and
+            // PhysicalDisconnected clear m_discovered. If Discover fails, m_discovered stays false
+            // and the next call tries again.
             if ( !m_discovered && m_conected && m_wrapper.Discover ( ) )
             {
                 m_discovered_electronic.ElectronicConfiguration.Wrapper = m_wrapper.DiscoveredSystem;
@@ -444,6 +442,7 @@ namespace ivF1
                 // successful PhysicalConnected do not have them running.
                 InitializeSystemVersionManager ( ); // must be after OneFilePerChannel initialization
                 InitializeMessageManager ( );
+                InitializeCommandDescriptionManager ( );
                 InitializeSignalManager ( ); // System Signal Manager
                 InitializeRefreshStatusLogicalSignalWorker ( );
                 InitializeActiveChannelConditionManager ( );
@@ -462,10 +461,11 @@ namespace ivF1
         public override bool PhysicalDisconnected ( )
         {
             //Destruye al LogicalSignalManager
-            DestroySignalManager ( );
             DestroyRefreshStatusLogicalSignalWorker ( );
+            DestroySignalManager ( );
             DestroyActiveChannelConditionMananger ( );
             DestroyCurrentToolManager ( );
+            m_discovered = false;
             m_physical_channels.Clear ( );
             (m_configuration as ivF1Configuration).Clean();
             OnPhysicalChannelsCreated ( );
@@ -511,6 +511,7 @@ namespace ivF1
             // but the managers below are torn down either way.
             if ( result )
             {
+                m_conected = false;
                 m_physical_channels.Clear ( );
                 OnDisconnect ( );
             }
@@ -518,10 +519,11 @@ namespace ivF1
             DestroyFTT2SubmoduleDetector ( );
             DestroyMessageManager ( );
             DestroyCommandDescriptionManager ( );
-            DestroySignalManager ( ); //System Signal Manager
             DestroyRefreshStatusLogicalSignalWorker ( );
+            DestroySignalManager ( ); //System Signal Manager
             DestroyActiveChannelConditionMananger ( );
             DestroyCurrentToolManager ( );
+            m_discovered = false;
             return ( result );
         }
         #endregion
@@ -679,6 +681,10 @@ namespace ivF1
 
                         m_control_panels_forms.Add ( digio );
                         m_form_io_digital = digio;
+
+                        LogicalSignals.GUI.ivF1LogicalSignalsControl lsc = new LogicalSignals.GUI.ivF1LogicalSignalsControl ( );
+                        lsc.ElectronicSystem = this;
+                        m_control_panels_forms.Add ( lsc );
                                                 
                         ivInterfaceGateAlarmsControl iga = new ivInterfaceGateAlarmsControl ( );  
                         iga.ElectronicSystem = this;
@@ -739,6 +745,10 @@ namespace ivF1
                         m_control_panels_forms.Add ( digio );
                         m_form_io_digital = digio;
 
+                        LogicalSignals.GUI.ivF1LogicalSignalsControl lsc = new LogicalSignals.GUI.ivF1LogicalSignalsControl ( );
+                        lsc.ElectronicSystem = this;
+                        m_control_panels_forms.Add ( lsc );
+
                         ivInterfaceGateAlarmsControl iga = new ivInterfaceGateAlarmsControl ( );  
                         iga.ElectronicSystem = this;
 
@@ -776,7 +786,7 @@ namespace ivF1
 
         /// <summary>
         /// Panels are detached from this system before the list is cleared, so they stop referring
-        /// to it. The calibration and general controls are not reset here.
+        /// to it. The calibration and general controls are reset when they belong to this list.
         /// </summary>
         public override bool DestroyControlPanelsForms ( )
         {
@@ -790,6 +800,10 @@ namespace ivF1
 
             m_form_io_digital = null;
             m_form_cursor_measures = null;
+            if ( m_control_panels_forms.Contains ( m_general_control ) )
+                m_general_control = null;
+            if ( m_control_panels_forms.Contains ( m_calibration_control ) )
+                m_calibration_control = null;
 
             foreach ( ivKernel.ivPanelControl tab in m_control_panels_forms )      
             {
@@ -876,6 +890,10 @@ namespace ivF1
 
                         m_control_panels_visuals.Add ( digio );
                         m_panel_io_digital = digio;
+
+                        LogicalSignals.GUI.ivF1LogicalSignalsControl lsc = new LogicalSignals.GUI.ivF1LogicalSignalsControl ( );
+                        lsc.ElectronicSystem = this;
+                        m_control_panels_visuals.Add ( lsc );
                         
                         ivInterfaceGateAlarmsControl iga = new ivInterfaceGateAlarmsControl();         
                         iga.ElectronicSystem = this;
@@ -946,6 +964,10 @@ namespace ivF1
 
                         m_control_panels_visuals.Add ( digio );
                         m_panel_io_digital = digio;
+
+                        LogicalSignals.GUI.ivF1LogicalSignalsControl lsc = new LogicalSignals.GUI.ivF1LogicalSignalsControl ( );
+                        lsc.ElectronicSystem = this;
+                        m_control_panels_visuals.Add ( lsc );
                         
                         ivInterfaceGateAlarmsControl iga = new ivInterfaceGateAlarmsControl();
                         iga.ElectronicSystem = this;
@@ -996,6 +1018,10 @@ namespace ivF1
             m_panel_interface_gate_alarms = null;
             m_panel_thickness_control = null;
             m_panel_kuka_fsd = null;
+            if ( m_control_panels_visuals.Contains ( m_general_control ) )
+                m_general_control = null;
+            if ( m_control_panels_visuals.Contains ( m_calibration_control ) )
+                m_calibration_control = null;
 
             foreach ( ivKernel.ivPanelControl tab in m_control_panels_visuals )
             {

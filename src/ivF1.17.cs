@@ -236,7 +236,7 @@ namespace ivF1
                 switch (m_rx_tx[(int)channel.RX].Board.ModuleType)
                 {
                     #region fpr8 specific parameters
-                    case WF1_MODULE_TYPE.WF1_MT_FPR8:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 
                         // If the existing TX setting belongs to another module family, its shots
                         // are discarded so that shots suited to this module are rebuilt below.
@@ -276,7 +276,7 @@ namespace ivF1
                         break;
                     #endregion
                     #region fpr8A specific parameters
-                    case WF1_MODULE_TYPE.WF1_MT_FPR8A:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 
                         if (channel.Channel != null && channel.Channel.SettingTX != null &&
                             !(channel.Channel.SettingTX is ivSettingFPR8) &&
@@ -311,7 +311,7 @@ namespace ivF1
                         break;
                     #endregion
                     #region ftt2 specific parameters
-                    case WF1_MODULE_TYPE.WF1_MT_FTT2:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
 
                         if (channel.Channel != null && channel.Channel.SettingTX != null &&
                             !(channel.Channel.SettingTX is ivSettingFTT2)
@@ -345,7 +345,7 @@ namespace ivF1
                         break;
                     #endregion
                     #region fprhf1 specific parameters
-                    case WF1_MODULE_TYPE.WF1_MT_FPRHF1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
 
                         if (channel.Channel != null && channel.Channel.SettingTX != null &&
                             !(channel.Channel.SettingTX is ivSettingFPRHF1)
@@ -381,7 +381,7 @@ namespace ivF1
                     #region fpa128m specific parameters
                     // Array channels keep their shots here; ProgramScan fills them after the
                     // settings are created.
-                    case WF1_MODULE_TYPE.WF1_MT_FPA128M:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
 
                         if (channel.Channel != null && channel.Channel.SettingTX != null &&
                             !(channel.Channel.SettingTX is ivSettingFPA128M)
@@ -408,14 +408,14 @@ namespace ivF1
                 {
                     if (m_acquisition_manager.CalibrationMode)
                     {
-                        channel_ascan = RegisterMetachannel(channel, TechniqueType.TECHNIQUE_ASCAN, m_trigger_source, physical_channel.IsArray);
+                        channel_ascan = RegisterMetachannel(channel, TechniqueType.FW, m_trigger_source, physical_channel.IsArray);
                     }
                     else
                     {
-                        channel_ascan = RegisterMetachannel(channel, TechniqueType.TECHNIQUE_ASCAN, m_trigger_source, physical_channel.IsArray);
+                        channel_ascan = RegisterMetachannel(channel, TechniqueType.FW, m_trigger_source, physical_channel.IsArray);
                     }
                     
-                    channel_ascan.Technique = TechniqueType.TECHNIQUE_ASCAN;
+                    channel_ascan.Technique = TechniqueType.FW;
 
                     // Each shot's RX focal law is pointed at the project that receives its
                     // waveform data. This works on the shots as they exist now, so shots created
@@ -428,9 +428,9 @@ namespace ivF1
                 }
                 else if (channel.Monitor && !m_acquisition_manager.CalibrationMode)
                 {
-                    channel_ascan = RegisterMetachannel(channel, TechniqueType.TECHNIQUE_ASCAN, ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF2_FLAG, physical_channel.IsArray);
+                    channel_ascan = RegisterMetachannel(channel, TechniqueType.FW, ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF2_FLAG, physical_channel.IsArray);
 
-                    channel_ascan.Technique = TechniqueType.TECHNIQUE_ASCAN;
+                    channel_ascan.Technique = TechniqueType.FW;
 
                     foreach (mutShot shot in physical_channel.Scan.Shots)
                     {
@@ -442,8 +442,8 @@ namespace ivF1
                 // ATTENUATION
                 if (channel.AT || m_acquisition_manager.CalibrationMode) 
                 {
-                    channel_at = RegisterMetachannel(channel, TechniqueType.TECHNIQUE_ATTENUATION, m_trigger_source, physical_channel.IsArray);
-                    channel_at.Technique = TechniqueType.TECHNIQUE_ATTENUATION;
+                    channel_at = RegisterMetachannel(channel, TechniqueType.AT, m_trigger_source, physical_channel.IsArray);
+                    channel_at.Technique = TechniqueType.AT;
 
                     foreach (mutShot shot in physical_channel.Scan.Shots)
                     {
@@ -459,13 +459,13 @@ namespace ivF1
                     // configured trigger.
                     if (m_acquisition_manager.CalibrationMode)
                     {
-                        channel_raw = RegisterMetachannel(channel, TechniqueType.TECHNIQUE_ASCAN_RAW, ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, physical_channel.IsArray);
+                        channel_raw = RegisterMetachannel(channel, TechniqueType.RAW, ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, physical_channel.IsArray);
                     }
                     else
                     {
-                        channel_raw = RegisterMetachannel(channel, TechniqueType.TECHNIQUE_ASCAN_RAW, ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF2_FLAG, physical_channel.IsArray);
+                        channel_raw = RegisterMetachannel(channel, TechniqueType.RAW, ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF2_FLAG, physical_channel.IsArray);
                     }
-                    channel_raw.Technique = TechniqueType.TECHNIQUE_ASCAN_RAW;
+                    channel_raw.Technique = TechniqueType.RAW;
 
                     foreach (mutShot shot in physical_channel.Scan.Shots)
                     {
@@ -523,19 +523,19 @@ namespace ivF1
                     // below.
                     switch (m_rx_tx[(int)channel.RX].Board.ModuleType)
                     {
-                        case WF1_MODULE_TYPE.WF1_MT_FPR8:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                             CreateFPR8Setting(channel, m_trigger_source, time_slot, physical_channel, cfg_general.ElectronicConfiguration, channel_ascan, channel_at, channel_raw, cfg_general, creation_settings);
                             break;
-                        case WF1_MODULE_TYPE.WF1_MT_FPR8A:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                             CreateFPR8ASetting(channel, m_trigger_source, time_slot, physical_channel, cfg_general.ElectronicConfiguration, channel_ascan, channel_at, channel_raw, cfg_general, creation_settings);
                             break;
-                        case WF1_MODULE_TYPE.WF1_MT_FTT2:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                             CreateFTT2Setting(channel, m_trigger_source, time_slot, physical_channel, cfg_general.ElectronicConfiguration, channel_ascan, channel_at, channel_raw, cfg_general, creation_settings);
                             break;
-                        case WF1_MODULE_TYPE.WF1_MT_FPRHF1:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                             CreateFPRHF1Setting(channel, m_trigger_source, time_slot, physical_channel, cfg_general.ElectronicConfiguration, channel_ascan, channel_at, channel_raw, cfg_general, creation_settings);
                             break;
-                        case WF1_MODULE_TYPE.WF1_MT_FPA128M:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                             CreateFPA128MSetting(channel, m_trigger_source, time_slot, physical_channel, cfg_general.ElectronicConfiguration, channel_ascan, channel_at, channel_raw, cfg_general, creation_settings);
                             break;
                     }
@@ -548,23 +548,23 @@ namespace ivF1
                     {
                         switch (m_rx_tx[(int)channel.TX].Board.ModuleType)
                         {
-                            case WF1_MODULE_TYPE.WF1_MT_FPR8:
+                            case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                                 CreateFPR8Setting(channel, m_trigger_source, time_slot, physical_channel, cfg_general.ElectronicConfiguration, channel_ascan, channel_at, channel_raw, cfg_general, CreateSettingMode.TX);
                                 break;
 
-                            case WF1_MODULE_TYPE.WF1_MT_FPR8A:
+                            case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                                 CreateFPR8ASetting(channel, m_trigger_source, time_slot, physical_channel, cfg_general.ElectronicConfiguration, channel_ascan, channel_at, channel_raw, cfg_general, CreateSettingMode.TX);
                                 break;
 
-                            case WF1_MODULE_TYPE.WF1_MT_FTT2:
+                            case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                                 CreateFTT2Setting(channel, m_trigger_source, time_slot, physical_channel, cfg_general.ElectronicConfiguration, channel_ascan, channel_at, channel_raw, cfg_general, CreateSettingMode.TX);
                                 break;
 
-                            case WF1_MODULE_TYPE.WF1_MT_FPRHF1:
+                            case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                                 CreateFPRHF1Setting(channel, m_trigger_source, time_slot, physical_channel, cfg_general.ElectronicConfiguration, channel_ascan, channel_at, channel_raw, cfg_general, CreateSettingMode.TX);
                                 break;
 
-                            case WF1_MODULE_TYPE.WF1_MT_FPA128M:
+                            case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                                 CreateFPA128MSetting(channel, m_trigger_source, time_slot, physical_channel, cfg_general.ElectronicConfiguration, channel_ascan, channel_at, channel_raw, cfg_general, CreateSettingMode.TX);
                                 break;
 
@@ -573,7 +573,7 @@ namespace ivF1
 
                     // Only FPA128M receivers get a scan and probe IDs. RxProbe and TxProbe must be
                     // non-null for these channels.
-                    if (m_rx_tx[(int)channel.RX].Board.ModuleType == WF1_MODULE_TYPE.WF1_MT_FPA128M)
+                    if (m_rx_tx[(int)channel.RX].Board.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                     {
                         ProgramScan(physical_channel, channel, channel_ascan, channel_at, channel_raw);
                         physical_channel.RXProbeId = channel.RxProbe.ProbeId;

@@ -53,7 +53,7 @@ namespace ivF1
                 
                 switch (this.m_rx_tx[(int)channel.RX].Board.ModuleType)
                 {
-                    case WF1_MODULE_TYPE.MODULE_WF1_FPR8:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                         phys_channel.IsArray = false;
                         // Single-element boards get one default shot with an identity position, a
                         // zero delay and 3000 for both sound speeds, and only if the scan has no
@@ -74,7 +74,7 @@ namespace ivF1
                            
                         }
                         break;
-                    case WF1_MODULE_TYPE.MODULE_WF1_FPR8A:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                         phys_channel.IsArray = false;
                         if (phys_channel.Scan.Shots.Count == 0)
                         {
@@ -92,7 +92,7 @@ namespace ivF1
                            
                         }
                         break;
-                    case WF1_MODULE_TYPE.MODULE_WF1_FTT2:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                         phys_channel.IsArray = false;
                         if (phys_channel.Scan.Shots.Count == 0)
                         {
@@ -110,7 +110,7 @@ namespace ivF1
                            
                         }
                         break;
-                    case WF1_MODULE_TYPE.MODULE_WF1_FPRHF1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                         phys_channel.IsArray = false;
                         if (phys_channel.Scan.Shots.Count == 0)
                         {
@@ -128,7 +128,7 @@ namespace ivF1
                            
                         }
                         break;
-                    case WF1_MODULE_TYPE.MODULE_WF1_FPA128M:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                         phys_channel.IsArray = true;
                         break;
                 }
@@ -142,14 +142,14 @@ namespace ivF1
                 {
                     if (m_acquisition_manager.CalibrationMode)
                     {
-                        metachannel_fw = RegisterMetachannel(channel, TechniqueType.TechniqueAScan, m_trigger_source, phys_channel.IsArray);
+                        metachannel_fw = RegisterMetachannel(channel, TechniqueType.FW, m_trigger_source, phys_channel.IsArray);
                     }
                     else
                     {
-                        metachannel_fw = RegisterMetachannel(channel, TechniqueType.TechniqueAScan, m_trigger_source, phys_channel.IsArray);
+                        metachannel_fw = RegisterMetachannel(channel, TechniqueType.FW, m_trigger_source, phys_channel.IsArray);
                     }
 
-                    metachannel_fw.Technique = TechniqueType.TechniqueAScan;
+                    metachannel_fw.Technique = TechniqueType.FW;
                     foreach (mutShot pshot in phys_channel.Scan.Shots)
                     {
                         // Assumes every RX focal law is an ivF1FocalLaw. Any other type yields
@@ -162,8 +162,8 @@ namespace ivF1
                 {
                     // Monitor-only channels are registered on PRF2, not on the configured trigger
                     // source.
-                    metachannel_fw = RegisterMetachannel(channel, TechniqueType.TechniqueAScan, ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF2_FLAG, phys_channel.IsArray);
-                    metachannel_fw.Technique = TechniqueType.TechniqueAScan;
+                    metachannel_fw = RegisterMetachannel(channel, TechniqueType.FW, ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF2_FLAG, phys_channel.IsArray);
+                    metachannel_fw.Technique = TechniqueType.FW;
                     foreach (mutShot pshot in phys_channel.Scan.Shots)
                     {
                         ivF1FocalLaw pfl = pshot.FocalLawRX as ivF1FocalLaw;
@@ -173,8 +173,8 @@ namespace ivF1
 
                 if (channel.AT || base.m_acquisition_manager.CalibrationMode)
                 {
-                    metachannel_at = RegisterMetachannel(channel, TechniqueType.TechniqueAmplitudeHistory, m_trigger_source, phys_channel.IsArray);
-                    metachannel_at.Technique = TechniqueType.TechniqueAmplitudeHistory;
+                    metachannel_at = RegisterMetachannel(channel, TechniqueType.AT, m_trigger_source, phys_channel.IsArray);
+                    metachannel_at.Technique = TechniqueType.AT;
                     foreach (mutShot pshot in phys_channel.Scan.Shots)
                     {
                         ivF1FocalLaw pfl = pshot.FocalLawRX as ivF1FocalLaw;
@@ -188,13 +188,13 @@ namespace ivF1
                     {
                         // Raw A-scans use PRF1 in calibration and PRF2 in acquisition, independent
                         // of m_trigger_source.
-                        metachannel_ra = RegisterMetachannel(channel, TechniqueType.TechniqueAScanRaw, ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, phys_channel.IsArray);
+                        metachannel_ra = RegisterMetachannel(channel, TechniqueType.RAW, ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, phys_channel.IsArray);
                     }
                     else
                     {
-                        metachannel_ra = RegisterMetachannel(channel, TechniqueType.TechniqueAScanRaw, ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF2_FLAG, phys_channel.IsArray);
+                        metachannel_ra = RegisterMetachannel(channel, TechniqueType.RAW, ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF2_FLAG, phys_channel.IsArray);
                     }
-                    metachannel_ra.Technique = TechniqueType.TechniqueAScanRaw;
+                    metachannel_ra.Technique = TechniqueType.RAW;
                     foreach (mutShot pshot in phys_channel.Scan.Shots)
                     {
                         ivF1FocalLaw pfl = pshot.FocalLawRX as ivF1FocalLaw;
@@ -232,19 +232,19 @@ namespace ivF1
                 CreateSettingMode mode = (ReferenceEquals(m_rx_tx[(int)channel.RX].Board, m_rx_tx[(int)channel.TX].Board) ? CreateSettingMode.TX_AND_RX : CreateSettingMode.RX);
                 switch (this.m_rx_tx[(int)channel.RX].Board.ModuleType)
                 {
-                    case WF1_MODULE_TYPE.MODULE_WF1_FPR8:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                         CreateFPR8Setting(channel, m_trigger_source, timeslot, phys_channel, cfg.ElectronicConfiguration, metachannel_fw, metachannel_at, metachannel_ra, cfg, mode);
                         break;
-                    case WF1_MODULE_TYPE.MODULE_WF1_FPR8A:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                         CreateFPR8ASetting(channel, m_trigger_source, timeslot, phys_channel, cfg.ElectronicConfiguration, metachannel_fw, metachannel_at, metachannel_ra, cfg, mode);
                         break;
-                    case WF1_MODULE_TYPE.MODULE_WF1_FTT2:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                         CreateFTT2Setting(channel, m_trigger_source, timeslot, phys_channel, cfg.ElectronicConfiguration, metachannel_fw, metachannel_at, metachannel_ra, cfg, mode);
                         break;
-                    case WF1_MODULE_TYPE.MODULE_WF1_FPRHF1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                         CreateFPRHF1Setting(channel, m_trigger_source, timeslot, phys_channel, cfg.ElectronicConfiguration, metachannel_fw, metachannel_at, metachannel_ra, cfg, mode);
                         break;
-                    case WF1_MODULE_TYPE.MODULE_WF1_FPA128M:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                         CreateFPA128MSetting(channel, m_trigger_source, timeslot, phys_channel, cfg.ElectronicConfiguration, metachannel_fw, metachannel_at, metachannel_ra, cfg, mode);
                         break;
                 }
@@ -257,26 +257,26 @@ namespace ivF1
                 {
                     switch (this.m_rx_tx[(int)channel.TX].Board.ModuleType)
                     {
-                        case WF1_MODULE_TYPE.MODULE_WF1_FPR8:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                             CreateFPR8Setting(channel, m_trigger_source, timeslot, phys_channel, cfg.ElectronicConfiguration, metachannel_fw, metachannel_at, metachannel_ra, cfg, CreateSettingMode.TX);
                             break;
-                        case WF1_MODULE_TYPE.MODULE_WF1_FPR8A:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                             CreateFPR8ASetting(channel, m_trigger_source, timeslot, phys_channel, cfg.ElectronicConfiguration, metachannel_fw, metachannel_at, metachannel_ra, cfg, CreateSettingMode.TX);
                             break;
-                        case WF1_MODULE_TYPE.MODULE_WF1_FTT2:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                             CreateFTT2Setting(channel, m_trigger_source, timeslot, phys_channel, cfg.ElectronicConfiguration, metachannel_fw, metachannel_at, metachannel_ra, cfg, CreateSettingMode.TX);
                             break;
-                        case WF1_MODULE_TYPE.MODULE_WF1_FPRHF1:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                             CreateFPRHF1Setting(channel, m_trigger_source, timeslot, phys_channel, cfg.ElectronicConfiguration, metachannel_fw, metachannel_at, metachannel_ra, cfg, CreateSettingMode.TX);
                             break;
-                        case WF1_MODULE_TYPE.MODULE_WF1_FPA128M:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                             CreateFPA128MSetting(channel, m_trigger_source, timeslot, phys_channel, cfg.ElectronicConfiguration, metachannel_fw, metachannel_at, metachannel_ra, cfg, CreateSettingMode.TX);
                             break;
                     }
                 }
 
                 // mutPhysicalChannel reads this property
-                if (m_rx_tx[(int)channel.RX].Board.ModuleType == WF1_MODULE_TYPE.MODULE_WF1_FPA128M)
+                if (m_rx_tx[(int)channel.RX].Board.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 {
                     // Program scan in WF1
                     this.ProgramScan(phys_channel, channel, metachannel_fw, metachannel_at, metachannel_ra);
@@ -448,11 +448,11 @@ namespace ivF1
                     {
                         if (metachannel.AcquisitionSystem == this)
                         {
-                            if (metachannel.Technique == TechniqueType.TechniqueAScanRaw)
+                            if (metachannel.Technique == TechniqueType.RAW)
                             {
                                 metachannel.Store = false;
                             }
-                            else if (metachannel.Technique == TechniqueType.TechniqueAScan)
+                            else if (metachannel.Technique == TechniqueType.FW)
                             {
                                 int n = 0;
                                 for (int i = 0; i < metachannel.ChannelsCount(); i++)
@@ -532,9 +532,9 @@ namespace ivF1
 
         private void MakePhysicalChannelIdStartWithZero()
         {
-            // Min throws if no physical channels remain. IDs are shifted so the lowest becomes 0
-            // while the gaps between them are kept.
-            UInt32 minId = m_physical_channels.Min(ch => ch.ID);
+            // IDs are shifted so the lowest becomes 0 while the gaps between them are kept; with
+            // no physical channels left there is nothing to shift.
+            UInt32 minId = m_physical_channels.Select(ch => ch.ID).DefaultIfEmpty().Min();
             m_physical_channels.ForEach(ch => ch.ID -= minId);
         }
         /// <summary>
@@ -562,7 +562,7 @@ namespace ivF1
                 }
 
                 // Same in source and dest
-                cfg.ElectronicConfiguration.Trigger.Mode = WF1_TRIGGER_MODE.MODE_WF1_SINGLE;
+                cfg.ElectronicConfiguration.Trigger.Mode = WF1_TRIGGER_MODE.WF1_TRIGGER_MODE_FIRST_PERIOD;
                 // Converts the PRF into ticks of a 62.5 MHz clock, rounding up so the period never
                 // drops below 1/PRF; e.g. 1000 Hz gives 62500 ticks. A PRF of zero makes the
                 // division infinite and the uint cast undefined.
@@ -603,7 +603,7 @@ namespace ivF1
                 {
                     // Dual mode is only set for coordinate or external triggering; for PRF
                     // triggering the existing Mode value is left unchanged.
-                    cfg.ElectronicConfiguration.Trigger.Mode = WF1_TRIGGER_MODE.MODE_WF1_DUAL;
+                    cfg.ElectronicConfiguration.Trigger.Mode = WF1_TRIGGER_MODE.WF1_TRIGGER_MODE_BOTH_PERIODS;
                 }
                 if (programm)
                 {
@@ -611,7 +611,7 @@ namespace ivF1
                     // their scan tables when the new periods take effect.
                     foreach (ivSetting set in cfg.ElectronicConfiguration.Settings)
                     {
-                        if (set.ModuleType == WF1_MODULE_TYPE.MODULE_WF1_FPA128M)
+                        if (set.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                         {
                             ivSettingFPA128M fpa = (set as ivSettingFPA128M);
                             fpa.Program(fpa.Scan);
@@ -789,7 +789,7 @@ namespace ivF1
 
             switch (module.ModuleType)
             {
-                case WF1_MODULE_TYPE.MODULE_WF1_FSC:
+                case WF1_MODULE_TYPE.WF1_MODULE_FSC:
                     ivFSC fsc = ((ivFSC)module);
                     int nEnc = 0;
                     foreach (ivF1Encoder encoder in fsc.Encoders)
@@ -809,7 +809,7 @@ namespace ivF1
                     }
                     fsc.Program(fsc.MachineFrame);
                     break;
-                case WF1_MODULE_TYPE.MODULE_WF1_FMI12:
+                case WF1_MODULE_TYPE.WF1_MODULE_FMI12:
                     ivFMI12 fmi12 = ((ivFMI12)module);
                     int nEnc2 = 0;
                     foreach (ivF1Encoder encoder in fmi12.Encoders)

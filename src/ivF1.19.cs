@@ -31,7 +31,7 @@ namespace ivF1
             // visited.
             switch (module.ModuleType)
             {
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_SCAN:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FSC:
                     {
                         ivFSC scan = (ivFSC)module;
                         // When checking is on, a scan board with no trigger flags adds none of its
@@ -58,7 +58,7 @@ namespace ivF1
                         }
                         goto default;
                     }
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPR8AMI12:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FMI12:
                     {
                         ivFMI12 mi = (ivFMI12)module;
                         if (verify_active && mi.MachineFrame.TriggerFlags == 0)
@@ -94,7 +94,7 @@ namespace ivF1
             // only passes the search on to its children.
             switch (module.ModuleType)
             {
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_SCAN:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FSC:
                     {
                         ivFSC scan = (ivFSC)module;
                         foreach (ivF1DigitalInput inp in scan.DigitalInputs)
@@ -106,7 +106,7 @@ namespace ivF1
                         }
                         goto default;
                     }
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPR8:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     {
                         ivFPR8 scan = (ivFPR8)module;
                         foreach (ivF1DigitalInput inp in scan.DigitalInputs)
@@ -118,7 +118,7 @@ namespace ivF1
                         }
                         goto default;
                     }
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPR8A:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     {
                         ivFPR8A scan = (ivFPR8A)module;
                         foreach (ivF1DigitalInput inp in scan.DigitalInputs)
@@ -130,7 +130,7 @@ namespace ivF1
                         }
                         goto default;
                     }
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FTT2:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     {
                         ivFTT2 scan = (ivFTT2)module;
                         foreach (ivF1DigitalInput inp in scan.DigitalInputs)
@@ -142,7 +142,7 @@ namespace ivF1
                         }
                         goto default;
                     }
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPRHF1:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                     {
                         ivFPRHF1 scan = (ivFPRHF1)module;
                         foreach (ivF1DigitalInput inp in scan.DigitalInputs)
@@ -154,7 +154,7 @@ namespace ivF1
                         }
                         goto default;
                     }
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPA128M:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     {
                         ivFPA128M scan = (ivFPA128M)module;
                         foreach (ivF1DigitalInput inp in scan.DigitalInputs)
@@ -166,7 +166,7 @@ namespace ivF1
                         }
                         goto default;
                     }
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPR8AMI12:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FMI12:
                     {
                         ivFMI12 mi = (ivFMI12)module;
                         foreach (ivF1DigitalInput inp in mi.DigitalInputs)
@@ -192,7 +192,7 @@ namespace ivF1
             // tree.
             switch (module.ModuleType)
             {
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_SCAN:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FSC:
                     {
                         ivFSC scan = (ivFSC)module;
                         foreach (ivF1DigitalOutput outp in scan.DigitalOutputs)
@@ -204,7 +204,7 @@ namespace ivF1
                         }
                         goto default;
                     }
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPR8:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     {
                         ivFPR8 scan = (ivFPR8)module;
                         foreach (ivF1DigitalOutput outp in scan.DigitalOutputs)
@@ -216,7 +216,7 @@ namespace ivF1
                         }
                         goto default;
                     }
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPR8A:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     {
                         ivFPR8A scan = (ivFPR8A)module;
                         foreach (ivF1DigitalOutput outp in scan.DigitalOutputs)
@@ -228,7 +228,7 @@ namespace ivF1
                         }
                         goto default;
                     }
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FTT2:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     {
                         ivFTT2 scan = (ivFTT2)module;
                         foreach (ivF1DigitalOutput outp in scan.DigitalOutputs)
@@ -240,7 +240,7 @@ namespace ivF1
                         }
                         goto default;
                     }
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPRHF1:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                     {
                         ivFPRHF1 scan = (ivFPRHF1)module;
                         foreach (ivF1DigitalOutput outp in scan.DigitalOutputs)
@@ -252,7 +252,7 @@ namespace ivF1
                         }
                         goto default;
                     }
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPA128M:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     {
                         ivFPA128M scan = (ivFPA128M)module;
                         foreach (ivF1DigitalOutput outp in scan.DigitalOutputs)
@@ -264,7 +264,7 @@ namespace ivF1
                         }
                         goto default;
                     }
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPR8AMI12:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FMI12:
                     {
                         ivFMI12 mi = (ivFMI12)module;
                         foreach (ivF1DigitalOutput outp in mi.DigitalOutputs)
@@ -297,31 +297,31 @@ namespace ivF1
             // so matching boards nested under any other type are still reached.
             switch (module.ModuleType)
             {
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPR8:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     {
                         ivFPR8 fpr8 = (ivFPR8)module;
                         fpr8.InitializeDefaultsValues();
                     }
                     break;
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPR8A:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     {
                         ivFPR8A fpr8a = (ivFPR8A)module;
                         fpr8a.InitializeDefaultsValues();
                     }
                     break;
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FTT2:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     {
                         ivFTT2 fpr8 = (ivFTT2)module;
                         fpr8.InitializeDefaultsValues();
                     }
                     break;
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPRHF1:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                     {
                         ivFPRHF1 fprhf1 = (ivFPRHF1)module;
                         fprhf1.InitializeDefaultsValues();
                     }
                     break;
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPA128M:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     {
                         ivFPA128M fpa128m = (ivFPA128M)module;
                         fpa128m.InitializeDefaultsValues();
@@ -341,7 +341,7 @@ namespace ivF1
             // keys other than 0..Count-1 can make Add throw on a duplicate key.
             switch (module.ModuleType)
             {
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPR8:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     {
                         ivFPR8 fpr8 = (ivFPR8)module;
                         for (int n = 0; n < fpr8.GetMaxPhysicalInputs(); n++)
@@ -355,7 +355,7 @@ namespace ivF1
                         }
                         goto default;
                     }
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPR8A:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     {
                         ivFPR8A fpr8 = (ivFPR8A)module;
                         for (int n = 0; n < fpr8.GetMaxPhysicalInputs(); n++)
@@ -367,7 +367,7 @@ namespace ivF1
                         }
                         goto default;
                     }
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FTT2:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     {
                         ivFTT2 fpr8 = (ivFTT2)module;
                         for (int n = 0; n < fpr8.GetMaxPhysicalInputs(); n++)
@@ -379,7 +379,7 @@ namespace ivF1
                         }
                         goto default;
                     }
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPRHF1:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                     {
                         ivFPRHF1 fprhf1 = (ivFPRHF1)module;
                         for (int n = 0; n < fprhf1.GetMaxPhysicalInputs(); n++)
@@ -391,7 +391,7 @@ namespace ivF1
                         }
                         goto default;
                     }
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPA128M:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     {
                         ivFPA128M fpa128m = (ivFPA128M)module;
                         for (int n = 0; n < fpa128m.GetMaxPhysicalInputs(); n++)
@@ -441,6 +441,8 @@ namespace ivF1
                 m_panel_machine_position_control.UpdateLastFrame();
             if (m_panel_iir_filters_control != null)
                 m_panel_iir_filters_control.UpdateLastFrame();
+            if (m_panel_thickness_control != null)
+                m_panel_thickness_control.UpdateLastFrame();
             if (m_form_echoes_control != null)
                 m_form_echoes_control.UpdateLastFrame();
             if (m_form_encoders_control != null)
@@ -470,6 +472,8 @@ namespace ivF1
                 m_panel_machine_position_control.RefreshLastFrame();
             if (m_panel_iir_filters_control != null)
                 m_panel_iir_filters_control.RefreshLastFrame();
+            if (m_panel_thickness_control != null)
+                m_panel_thickness_control.RefreshLastFrame();
             if (m_form_echoes_control != null)
                 m_form_echoes_control.RefreshLastFrame();
             if (m_form_encoders_control != null)
@@ -561,14 +565,14 @@ namespace ivF1
             // is programmed and no change is raised.
             switch (encoder.Board.ModuleType)
             {
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPR8AMI12:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FMI12:
                     {
                         ivFMI12 mi = (ivFMI12)encoder.Board;
                         mi.Program((ivF1Encoder)encoder.Encoder);
                         OnActivePhysicalChannelPropertiesChanged(null, ivPhysicalChannel.Changes.Encoders);
                     }
                     break;
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_SCAN:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FSC:
                     {
                         ivFSC scan = (ivFSC)encoder.Board;
                         scan.Program((ivF1Encoder)encoder.Encoder);
@@ -652,27 +656,27 @@ namespace ivF1
                 {
                     // Single-setting boards program the gate on the receive setting. The FPA128M
                     // board programs it per focal law of the given shot.
-                    case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPR8:
+                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                         {
                             ProgramSettingFPR8Gate(gate_programming, pChannel);
                         }
                         break;
-                    case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPR8A:
+                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                         {
                             ProgramSettingFPR8AGate(gate_programming, pChannel);
                         }
                         break;
-                    case WivF1.WF1_MODULE_TYPE.F1_MODULE_FTT2:
+                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                         {
                             ProgramSettingFTT2Gate(gate_programming, pChannel);
                         }
                         break;
-                    case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPRHF1:
+                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                         {
                             ProgramSettingFPRHF1Gate(gate_programming, pChannel);
                         }
                         break;
-                    case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPA128M:
+                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                         {
                             //We are modifying the gates in the step
                             ProgramFocalLawFPA128MGate(gate_programming, pChannel, shot_id);
@@ -721,27 +725,27 @@ namespace ivF1
             // runs.
             switch (pChannel.SettingRX.ModuleType)
             {
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPR8:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     {
                         ProgramASCANSettingFPR8(pChannel);
                     }
                     break;
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPR8A:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     {
                         ProgramASCANSettingFPR8A(pChannel);
                     }
                     break;
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FTT2:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     {
                         ProgramASCANSettingFTT2(pChannel);
                     }
                     break;
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPRHF1:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                     {
                         ProgramASCANSettingFPRHF1(pChannel);
                     }
                     break;
-                case WivF1.WF1_MODULE_TYPE.F1_MODULE_FPA128M:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     {
                         ProgramASCANSettingFPA128M(pChannel, shot_id);
                     }

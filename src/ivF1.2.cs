@@ -22,7 +22,7 @@ namespace ivF1
 		/// <remarks></remarks>
 		public void ProgramSettingFPR8ASignalMode(ivF1PhysicalChannel channel)
 		{
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_EUT_FPR8A) return;
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
 
 			ivF1FocalLaw focalLaw = channel.ActiveFocalLaw as ivF1FocalLaw;
 			ivSettingFPR8A setting = channel.SettingRX as ivSettingFPR8A;
@@ -40,7 +40,7 @@ namespace ivF1
 
 				switch (setting.SignalMode)
 				{
-					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LP:
+					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
 
 						// LP mode turns the IIR filter off and reprograms it before the gates.
 						if (setting.IIRFilter.Enable == true)
@@ -53,39 +53,39 @@ namespace ivF1
 							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 						break;
 
-					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_UP:
+					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_POSITIVE:
 						for (i = 0; i < setting.Gates.Count; i++)
 							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 						break;
 
-					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_DOWN:
+					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_NEGATIVE:
 						for (i = 0; i < setting.Gates.Count; i++)
 							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 						break;
 
-					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF:
+					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF:
 						for (i = 0; i < setting.Gates.Count; i++)
 							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 						break;
 
 					// LP_ENVELOPE is the only mode whose gates become DUAL. Every other mode,
 					// including unknown ones, forces POSITIVE.
-					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LP_ENVELOPE:
+					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_TRUE_ENVELOPE:
 						for (i = 0; i < setting.Gates.Count; i++)
-							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_DUAL;
+							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
 						break;
 
-					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LP_ENVELOPE_PONDERADO:
-						for (i = 0; i < setting.Gates.Count; i++)
-							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
-						break;
-
-					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LP_ENVELOPE_PONDERADO_LOW_GAIN:
+					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
 						for (i = 0; i < setting.Gates.Count; i++)
 							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 						break;
 
-					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LP_LOW_GAIN:
+					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+						for (i = 0; i < setting.Gates.Count; i++)
+							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
+						break;
+
+					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC:
 						for (i = 0; i < setting.Gates.Count; i++)
 							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 						break;
@@ -145,39 +145,39 @@ namespace ivF1
 				}
 
 				// This defaults to LP_ENVELOPE if SignalMode matches none of the cases.
-				WF1_FPR8_SIGNAL_MODE programmedSigMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LP_ENVELOPE;
+				WF1_FPR8_SIGNAL_MODE programmedSigMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE;
 				switch (setting.SignalMode)
 				{
-					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LP:
-						programmedSigMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LP;
+					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+						programmedSigMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE;
 						break;
-					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_UP:
-						programmedSigMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_UP;
+					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_POSITIVE:
+						programmedSigMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE;
 						break;
-					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_DOWN:
-						programmedSigMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_DOWN;
+					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+						programmedSigMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE;
 						break;
-					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF:
+					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF:
 						programmedSigMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF;
 						break;
-					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LP_ENVELOPE:
-						programmedSigMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LP_ENVELOPE;
+					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_TRUE_ENVELOPE:
+						programmedSigMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE;
 						break;
-					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LP_ENVELOPE_PONDERADO:
-						programmedSigMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LP_ENVELOPE_PONDERADO;
+					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+						programmedSigMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE;
 						break;
-					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LP_ENVELOPE_PONDERADO_LOW_GAIN:
-						programmedSigMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LP_ENVELOPE_PONDERADO_LOW_GAIN;
+					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+						programmedSigMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE;
 						break;
-					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LP_LOW_GAIN:
-						programmedSigMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LP_LOW_GAIN;
+					case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC:
+						programmedSigMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC;
 						break;
 				}
 
 				// Metacanal 1
-				ivF1MetaChannel met1 = RegisterNewMetachannel(TechniqueType.PE, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, programmedSigMode);
+				ivF1MetaChannel met1 = RegisterNewMetachannel(TechniqueType.FW, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, programmedSigMode);
 				// Metacanal 2
-				ivF1MetaChannel met2 = RegisterNewMetachannel(TechniqueType.PET, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, programmedSigMode);
+				ivF1MetaChannel met2 = RegisterNewMetachannel(TechniqueType.AT, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, programmedSigMode);
 				// Metacanal 3
 				ivF1MetaChannel met3 = RegisterNewMetachannel(TechniqueType.RAW, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, programmedSigMode);
 
@@ -240,9 +240,9 @@ namespace ivF1
 			// millivolts.
 			switch (setting.SignalMode)
 			{
-				case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LP:
-				case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LP_LOW_GAIN:
-				case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LP_ENVELOPE_PONDERADO_LOW_GAIN:
+				case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+				case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC:
+				case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
 					channel.AmplitudeUnit = m_acquisition_manager.Planning.MeasureUnits.Amplitude[(int)AMPLITUDE_TYPE.AMPLITUDE_TYPE_VOLT];
 					break;
 				default:
@@ -265,7 +265,7 @@ namespace ivF1
 		/// <remarks></remarks>
 		public void ProgramSettingFPR8AInterfaceGate(ivF1PhysicalChannel channel)
 		{
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_EUT_FPR8A) return;
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
 
 			ivF1FocalLaw focalLaw = channel.ActiveFocalLaw as ivF1FocalLaw;
 			ivSettingFPR8A setting = channel.SettingRX as ivSettingFPR8A;
@@ -324,7 +324,7 @@ namespace ivF1
 		/// <remarks></remarks>
 		public void ProgramSettingFPR8AGain(ivF1PhysicalChannel channel)
 		{
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_EUT_FPR8A) return;
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
 
 			ivF1FocalLaw focalLaw = channel.ActiveFocalLaw as ivF1FocalLaw;
 			ivSettingFPR8A setting = channel.SettingRX as ivSettingFPR8A;
@@ -347,7 +347,7 @@ namespace ivF1
 		/// <remarks></remarks>
 		public void ProgramSettingFPR8APulseWidth(ivF1PhysicalChannel channel)
 		{
-			if (channel.SettingTX.ModuleType != WF1_MODULE_TYPE.WF1_EUT_FPR8A) return;
+			if (channel.SettingTX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
 
 			ivSettingFPR8A setting = channel.SettingTX as ivSettingFPR8A;
 
@@ -375,7 +375,7 @@ namespace ivF1
 		/// <remarks></remarks>
 		public void ProgramSettingFPR8AMute(ivF1PhysicalChannel channel)
 		{
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_EUT_FPR8A) return;
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
 
 			ivSettingFPR8A setting = channel.SettingRX as ivSettingFPR8A;
 
@@ -398,7 +398,7 @@ namespace ivF1
 		/// <remarks></remarks>
 		public void ProgramSettingFPR8ANewDACPoint(ivF1PhysicalChannel channel, ref WDACFPR8_POINT point)
 		{
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_EUT_FPR8A) return;
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
 
 			ivF1FocalLaw focalLaw = channel.ActiveFocalLaw as ivF1FocalLaw;
 			ivSettingFPR8A setting = channel.SettingRX as ivSettingFPR8A;
@@ -447,7 +447,7 @@ namespace ivF1
 		/// <returns></returns>
 		public bool ProgramSettingFPR8AEditDACPoint(ivF1PhysicalChannel channel, uint point_index, ref WDACFPR8_POINT point)
 		{
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_EUT_FPR8A) return false;
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return false;
 
 			ivF1FocalLaw focalLaw = channel.ActiveFocalLaw as ivF1FocalLaw;
 			ivSettingFPR8A setting = channel.SettingRX as ivSettingFPR8A;
@@ -511,7 +511,7 @@ namespace ivF1
 		/// <remarks></remarks>
 		public void ProgramSettingFPR8ADACEnable(ivF1PhysicalChannel channel)
 		{
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_EUT_FPR8A) return;
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
 
 			ivF1FocalLaw focalLaw = channel.ActiveFocalLaw as ivF1FocalLaw;
 			ivSettingFPR8A setting = channel.SettingRX as ivSettingFPR8A;
@@ -575,7 +575,7 @@ namespace ivF1
 		/// <param name="channel">Canal físico al que se le programa la puerta</param>
 		private void ProgramSettingFPR8AGate(int gate_programming, ivF1PhysicalChannel channel)
 		{
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_EUT_FPR8A) return;
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
 
 			ivF1FocalLaw focalLaw = channel.ActiveFocalLaw as ivF1FocalLaw;
 			ivSettingFPR8A setting = channel.SettingRX as ivSettingFPR8A;
@@ -632,7 +632,7 @@ namespace ivF1
 			gateHW.NumberOfEchoes = (uint)(gateFW.EchoesNumber - 1); // El hardware empieza la cuenta desde cero
 			switch (gateHW.Polarity)
 			{
-				case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_DUAL:
+				case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
 					gateHW.Threshold = (uint)Math.Ceiling(gateFW.UpperThreshold);
 					break;
 				case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
@@ -696,12 +696,12 @@ namespace ivF1
 			gateAT.End = end;
 			switch (gateHW.Polarity)
 			{
-				case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_DUAL:
+				case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
 					gateAT.UpperThreshold = gateHW.Threshold;
 					gateAT.LowerThreshold = -gateHW.Threshold;
 					// A DUAL gate is mirrored as a symmetric band. For example, a threshold of 30
 					// gives upper 30 and lower -30.
-					gateAT.Polarity = (mutGate.PolarityType)mutGate.PolarityType.DUAL;
+					gateAT.Polarity = (mutGate.PolarityType)mutGate.PolarityType.BOTH;
 					break;
 				case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
 					gateAT.UpperThreshold = 0;
@@ -735,7 +735,7 @@ namespace ivF1
 		/// <remarks></remarks>
 		public void ProgramSettingFPR8AExtendedRange(ivF1PhysicalChannel channel)
 		{
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_EUT_FPR8A) return;
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
 
 			ivSettingFPR8A setting = channel.SettingRX as ivSettingFPR8A;
 

@@ -37,7 +37,7 @@ namespace ivF1
                 {
                     // Each id is validated independently, so a setting may end up with only some
                     // of its waveform, amplitude/time and raw links resolved.
-                    case WF1_MODULE_TYPE.FPR8:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                         {
                             ivSettingFPR8 s = (ivSettingFPR8)setting;
                             // An out-of-range id leaves the existing reference untouched rather
@@ -73,7 +73,7 @@ namespace ivF1
                             }
                         }
                         break;
-                    case WF1_MODULE_TYPE.FPR8_Annular:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                         {
                             ivSettingFPR8A s = (ivSettingFPR8A)setting;
                             if (s.MetaChannelRFId < m_acquisition_manager.AcquisitionProjects.Count)
@@ -102,7 +102,7 @@ namespace ivF1
                             }
                         }
                         break;
-                    case WF1_MODULE_TYPE.FTT2:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                         {
                             ivSettingFTT2 s = (ivSettingFTT2)setting;
                             if (s.MetaChannelRFId < m_acquisition_manager.AcquisitionProjects.Count)
@@ -131,7 +131,7 @@ namespace ivF1
                             }
                         }
                         break;
-                    case WF1_MODULE_TYPE.FPRHF1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                         {
                             ivSettingFPRHF1 s = (ivSettingFPRHF1)setting;
                             if (s.MetaChannelRFId < m_acquisition_manager.AcquisitionProjects.Count)
@@ -163,7 +163,7 @@ namespace ivF1
                             }
                         }
                         break;
-                    case WF1_MODULE_TYPE.FPA128M:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                         {
                             ivSettingFPA128M s = (ivSettingFPA128M)setting;
                             // This type reads its waveform project index from MetaChannelFWId,

@@ -35,7 +35,7 @@ namespace ivF1
             // Find a gate to use
             switch (physical_channel.SettingRX.ModuleType)
             {
-                case WivF1.WF1_MODULE_TYPE.WF1_FPR8:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                 {
                     uint active_gates = 0;
                     // Counts enabled gates and records the index of the first disabled one.
@@ -55,7 +55,7 @@ namespace ivF1
                     else                   free_gate_exists = true;
                     break;
                 }
-                case WivF1.WF1_MODULE_TYPE.WF1_FPR8A:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                 {
     
                     uint active_gates = 0;
@@ -70,7 +70,7 @@ namespace ivF1
                     else                   free_gate_exists = true;
                     break;
                 }
-                case WivF1.WF1_MODULE_TYPE.WF1_FTT2:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                 {
                     uint active_gates = 0;
                     for (int i = 0; i < ((ivSettingFTT2)physical_channel.SettingRX).Gates.Count; i++)
@@ -84,7 +84,7 @@ namespace ivF1
                     else                   free_gate_exists = true;
                     break;
                 }
-                case WivF1.WF1_MODULE_TYPE.WF1_FPRHF1:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                 {
                     uint active_gates = 0;
                     for (int i = 0; i < ((ivSettingFPRHF1)physical_channel.SettingRX).Gates.Count; i++)
@@ -98,7 +98,7 @@ namespace ivF1
                     else                   free_gate_exists = true;
                     break;
                 }
-                case WivF1.WF1_MODULE_TYPE.WF1_FPA128M:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                 {
                     // On FPA128M the gates belong to the receive focal law of this shot, not to
                     // the module setting, so the search walks the focal law's list.
@@ -134,7 +134,7 @@ namespace ivF1
                 ivF1Gate gate = null;
                 switch (physical_channel.SettingRX.ModuleType)
                 {
-                    case WivF1.WF1_MODULE_TYPE.WF1_FPR8:
+                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     {
                         ivSettingFPR8 setting_fw = (ivSettingFPR8)physical_channel.SettingRX;
 
@@ -170,14 +170,14 @@ namespace ivF1
                         // mode not listed keeps whatever polarity the slot already had.
                         switch (setting_fw.SignalMode)
                         {
-                            case WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_POSITIVE_RF_SIGNAL: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_DUAL_RF_SIGNAL:     gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_NEGATIVE_RF_SIGNAL: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_NEGATIVE_MODE; break;
-                            case WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_POSITIVE_IF_SIGNAL: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_INTERFACE_RF_SIGNAL:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_BOTH_MODE;     break;
-                            case WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_DUAL_IF_SIGNAL:     gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_POSITIVE_RAW_SIGNAL:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_NEGATIVE_RAW_SIGNAL:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
+                            case WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:     gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE; break;
+                            case WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;     break;
+                            case WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE:     gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
                         }
                         // A fixed default threshold of 25. The display gate mirrors it as +25, -25
                         // or both, depending on polarity.
@@ -225,13 +225,13 @@ namespace ivF1
                         // 0), negative gives (0, -25), and both gives (25, -25).
                         switch(gate.Polarity)
                         {
-                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_BOTH_MODE:       gate_hw.UpperThreshold = gate.Threshold; gate_hw.LowerThreshold = -gate.Threshold; gate_hw.Polarity = mutGate.PolarityType.Both;        break;
-                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_NEGATIVE_MODE:   gate_hw.UpperThreshold = 0; gate_hw.LowerThreshold = -gate.Threshold;    gate_hw.Polarity = mutGate.PolarityType.Negative;    break;
-                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE:   gate_hw.UpperThreshold = gate.Threshold;  gate_hw.LowerThreshold = 0;          gate_hw.Polarity = mutGate.PolarityType.Positive;    break;
+                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:       gate_hw.UpperThreshold = gate.Threshold; gate_hw.LowerThreshold = -gate.Threshold; gate_hw.Polarity = mutGate.PolarityType.BOTH;        break;
+                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:   gate_hw.UpperThreshold = 0; gate_hw.LowerThreshold = -gate.Threshold;    gate_hw.Polarity = mutGate.PolarityType.NEGATIVE;    break;
+                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:   gate_hw.UpperThreshold = gate.Threshold;  gate_hw.LowerThreshold = 0;          gate_hw.Polarity = mutGate.PolarityType.POSITIVE;    break;
                         }
                         break;
                     }
-                    case WivF1.WF1_MODULE_TYPE.WF1_FPR8A:
+                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     {
                         ivSettingFPR8A setting_fw = (ivSettingFPR8A)physical_channel.SettingRX;
 
@@ -254,14 +254,14 @@ namespace ivF1
                         gate.NumberOfEchoes = 1;
                         switch (setting_fw.SignalMode)
                         {
-                            case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_POSITIVE_RF_SIGNAL: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_DUAL_RF_SIGNAL:     gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_NEGATIVE_RF_SIGNAL: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_NEGATIVE_MODE; break;
-                            case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_POSITIVE_IF_SIGNAL: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_INTERFACE_RF_SIGNAL:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_BOTH_MODE;     break;
-                            case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_DUAL_IF_SIGNAL:     gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_POSITIVE_RAW_SIGNAL:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8_NEGATIVE_RAW_SIGNAL:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
+                            case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_POSITIVE: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC:     gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_NEGATIVE: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE; break;
+                            case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_TRUE_ENVELOPE: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;     break;
+                            case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_FULL_WAVE:     gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
                         }
                         gate.Threshold = 25;
                         if (gate.Start < 0)            gate.Start = 0;
@@ -295,13 +295,13 @@ namespace ivF1
 
                         switch(gate.Polarity)
                         {
-                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_BOTH_MODE:       gate_hw.UpperThreshold = gate.Threshold; gate_hw.LowerThreshold = -gate.Threshold; gate_hw.Polarity = mutGate.PolarityType.Both;        break;
-                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_NEGATIVE_MODE:   gate_hw.UpperThreshold = 0; gate_hw.LowerThreshold = -gate.Threshold;    gate_hw.Polarity = mutGate.PolarityType.Negative;    break;
-                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE:   gate_hw.UpperThreshold = gate.Threshold;  gate_hw.LowerThreshold = 0;          gate_hw.Polarity = mutGate.PolarityType.Positive;    break;
+                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:       gate_hw.UpperThreshold = gate.Threshold; gate_hw.LowerThreshold = -gate.Threshold; gate_hw.Polarity = mutGate.PolarityType.BOTH;        break;
+                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:   gate_hw.UpperThreshold = 0; gate_hw.LowerThreshold = -gate.Threshold;    gate_hw.Polarity = mutGate.PolarityType.NEGATIVE;    break;
+                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:   gate_hw.UpperThreshold = gate.Threshold;  gate_hw.LowerThreshold = 0;          gate_hw.Polarity = mutGate.PolarityType.POSITIVE;    break;
                         }
                         break;
                     }
-                    case WivF1.WF1_MODULE_TYPE.WF1_FTT2:
+                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     {
                         ivSettingFTT2 setting_fw = (ivSettingFTT2)physical_channel.SettingRX;
 
@@ -324,13 +324,13 @@ namespace ivF1
                         gate.NumberOfEchoes = 1;
                         switch (setting_fw.SignalMode)
                         {
-                            case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_POSITIVE_RF_SIGNAL: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_NEGATIVE_RF_SIGNAL: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_NEGATIVE_MODE; break;
-                            case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_DUAL_RF_SIGNAL:     gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_BOTH_MODE;     break;
-                            case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_POSITIVE_IF_SIGNAL: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_DUAL_IF_SIGNAL:     gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_POSITIVE_RAW_SIGNAL:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_NEGATIVE_RAW_SIGNAL:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
+                            case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_POSITIVE: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_NEGATIVE: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE; break;
+                            case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RF:     gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;     break;
+                            case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_TRUE_ENVELOPE: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_FULL_WAVE:     gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
                         }
                         gate.Threshold = 25;
                         if (gate.Start < 0)            gate.Start = 0;
@@ -365,13 +365,13 @@ namespace ivF1
 
                         switch(gate.Polarity)
                         {
-                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_BOTH_MODE:       gate_hw.UpperThreshold = gate.Threshold; gate_hw.LowerThreshold = -gate.Threshold; gate_hw.Polarity = mutGate.PolarityType.Both;        break;
-                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_NEGATIVE_MODE:   gate_hw.UpperThreshold = 0; gate_hw.LowerThreshold = -gate.Threshold;    gate_hw.Polarity = mutGate.PolarityType.Negative;    break;
-                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE:   gate_hw.UpperThreshold = gate.Threshold;  gate_hw.LowerThreshold = 0;          gate_hw.Polarity = mutGate.PolarityType.Positive;    break;
+                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:       gate_hw.UpperThreshold = gate.Threshold; gate_hw.LowerThreshold = -gate.Threshold; gate_hw.Polarity = mutGate.PolarityType.BOTH;        break;
+                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:   gate_hw.UpperThreshold = 0; gate_hw.LowerThreshold = -gate.Threshold;    gate_hw.Polarity = mutGate.PolarityType.NEGATIVE;    break;
+                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:   gate_hw.UpperThreshold = gate.Threshold;  gate_hw.LowerThreshold = 0;          gate_hw.Polarity = mutGate.PolarityType.POSITIVE;    break;
                         }
                         break;
                     }
-                    case WivF1.WF1_MODULE_TYPE.WF1_FPRHF1:
+                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                     {
                         ivSettingFPRHF1 setting_fw = (ivSettingFPRHF1)physical_channel.SettingRX;
 
@@ -400,10 +400,10 @@ namespace ivF1
                         // previous polarity in place.
                         switch (setting_fw.SignalMode)
                         {
-                            case WivF1.WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_POSITIVE_IF_SIGNAL: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_NEGATIVE_IF_SIGNAL: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_NEGATIVE_MODE; break;
-                            case WivF1.WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_DUAL_IF_SIGNAL    : gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_DUAL_RF_SIGNAL    : gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_BOTH_MODE;     break;
+                            case WivF1.WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_POSITIVE: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_NEGATIVE: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE; break;
+                            case WivF1.WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_FULL_WAVE    : gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RF    : gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;     break;
                         }
                         gate.Threshold = 25;
                         if (gate.Start < 0)            gate.Start = 0;
@@ -438,13 +438,13 @@ namespace ivF1
 
                         switch(gate.Polarity)
                         {
-                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_BOTH_MODE:       gate_hw.UpperThreshold = gate.Threshold; gate_hw.LowerThreshold = -gate.Threshold; gate_hw.Polarity = mutGate.PolarityType.Both;        break;
-                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_NEGATIVE_MODE:   gate_hw.UpperThreshold = 0; gate_hw.LowerThreshold = -gate.Threshold;    gate_hw.Polarity = mutGate.PolarityType.Negative;    break;
-                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE:   gate_hw.UpperThreshold = gate.Threshold;  gate_hw.LowerThreshold = 0;          gate_hw.Polarity = mutGate.PolarityType.Positive;    break;
+                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:       gate_hw.UpperThreshold = gate.Threshold; gate_hw.LowerThreshold = -gate.Threshold; gate_hw.Polarity = mutGate.PolarityType.BOTH;        break;
+                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:   gate_hw.UpperThreshold = 0; gate_hw.LowerThreshold = -gate.Threshold;    gate_hw.Polarity = mutGate.PolarityType.NEGATIVE;    break;
+                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:   gate_hw.UpperThreshold = gate.Threshold;  gate_hw.LowerThreshold = 0;          gate_hw.Polarity = mutGate.PolarityType.POSITIVE;    break;
                         }
                         break;
                     }
-                    case WivF1.WF1_MODULE_TYPE.WF1_FPA128M:
+                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     {
                         ivFPA128MFocalLaw focal_law = (channel.Scan.Shots[shot_id].FocalLawRX as ivF1FocalLaw).FocalLaw;
                         ivSettingFPA128M setting_fw = (ivSettingFPA128M)physical_channel.SettingRX;
@@ -471,13 +471,13 @@ namespace ivF1
 
                         switch (setting_fw.SignalMode)
                         {
-                            case WivF1.WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_POSITIVE_RF_SIGNAL: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_NEGATIVE_RF_SIGNAL: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_NEGATIVE_MODE; break;
-                            case WivF1.WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_DUAL_RF_SIGNAL    : gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_BOTH_MODE;     break;
-                            case WivF1.WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_POSITIVE_IF_SIGNAL: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_DUAL_IF_SIGNAL    : gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_POSITIVE_RAW_SIGNAL:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
-                            case WivF1.WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_NEGATIVE_RAW_SIGNAL:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE; break;
+                            case WivF1.WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_POSITIVE: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_NEGATIVE: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE; break;
+                            case WivF1.WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RF    : gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;     break;
+                            case WivF1.WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_TRUE_ENVELOPE: gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_FULL_WAVE    : gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
+                            case WivF1.WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:gate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE; break;
                         }
                         gate.Threshold = 25;
                         if (gate.Start < 0)            gate.Start = 0;
@@ -500,9 +500,9 @@ namespace ivF1
 
                         switch(gate.Polarity)
                         {
-                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_BOTH_MODE:       gate_hw.UpperThreshold = gate.Threshold; gate_hw.LowerThreshold = -gate.Threshold; gate_hw.Polarity = mutGate.PolarityType.Both;        break;
-                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_NEGATIVE_MODE:   gate_hw.UpperThreshold = 0; gate_hw.LowerThreshold = -gate.Threshold;    gate_hw.Polarity = mutGate.PolarityType.Negative;    break;
-                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_POSITIVE_MODE:   gate_hw.UpperThreshold = gate.Threshold;  gate_hw.LowerThreshold = 0;          gate_hw.Polarity = mutGate.PolarityType.Positive;    break;
+                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:       gate_hw.UpperThreshold = gate.Threshold; gate_hw.LowerThreshold = -gate.Threshold; gate_hw.Polarity = mutGate.PolarityType.BOTH;        break;
+                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:   gate_hw.UpperThreshold = 0; gate_hw.LowerThreshold = -gate.Threshold;    gate_hw.Polarity = mutGate.PolarityType.NEGATIVE;    break;
+                            case WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:   gate_hw.UpperThreshold = gate.Threshold;  gate_hw.LowerThreshold = 0;          gate_hw.Polarity = mutGate.PolarityType.POSITIVE;    break;
                         }
                         break;
                     }

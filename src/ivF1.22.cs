@@ -41,7 +41,7 @@ namespace ivF1
             g.End = p_end;
             g.EchoesNumber = 1;
             // A bipolar channel needs a gate that sees both polarities.
-            g.Polarity = (mchannel.Bipolar ? mutGate.PolarityType.DUAL : mutGate.PolarityType.POSITIVE);
+            g.Polarity = (mchannel.Bipolar ? mutGate.PolarityType.BOTH : mutGate.PolarityType.POSITIVE);
             g.UpperThreshold = upper_threshold;
             g.LowerThreshold = lower_threshold;
             // The colour follows the number of gates already on the channel. From the last
@@ -76,7 +76,7 @@ namespace ivF1
                     g2.Start = p_start;
                     g2.End = p_end;
                     g2.EchoesNumber = 1;
-                    g2.Polarity = (mchannel.Bipolar ? mutGate.PolarityType.DUAL : mutGate.PolarityType.POSITIVE);
+                    g2.Polarity = (mchannel.Bipolar ? mutGate.PolarityType.BOTH : mutGate.PolarityType.POSITIVE);
                     g2.UpperThreshold = upper_threshold;
                     g2.LowerThreshold = lower_threshold;
                     color_index = mchannel.GatesSWCount;
@@ -123,7 +123,7 @@ namespace ivF1
 
             switch (pch.SettingRX.ModuleType)
             {
-                case WF1_MODULE_TYPE.WF1MT_FPR8:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     {
                         ivSettingFPR8 s = (ivSettingFPR8)pch.SettingRX;
 
@@ -147,7 +147,7 @@ namespace ivF1
 
                         break;
                     }
-                case WF1_MODULE_TYPE.WF1MT_FPR8A:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     {
                         ivSettingFPR8A s = (ivSettingFPR8A)pch.SettingRX;
 
@@ -166,7 +166,7 @@ namespace ivF1
 
                         break;
                     }
-                case WF1_MODULE_TYPE.WF1MT_FTT2:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     {
                         ivSettingFTT2 s = (ivSettingFTT2)pch.SettingRX;
 
@@ -185,7 +185,7 @@ namespace ivF1
 
                         break;
                     }
-                case WF1_MODULE_TYPE.WF1MT_FPA128M:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     {
                         // On FPA128M the A-scan start is taken from the focal law of this shot,
                         // not from the setting, and the shot id is passed on to programming. Other
@@ -224,7 +224,7 @@ namespace ivF1
 
             switch (pch.SettingRX.ModuleType)
             {
-                case WF1_MODULE_TYPE.WF1MT_FPR8:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     {
                         ivSettingFPR8 s = (ivSettingFPR8)pch.SettingRX;
 
@@ -243,7 +243,7 @@ namespace ivF1
 
                         break;
                     }
-                case WF1_MODULE_TYPE.WF1MT_FPR8A:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     {
                         ivSettingFPR8A s = (ivSettingFPR8A)pch.SettingRX;
 
@@ -262,7 +262,7 @@ namespace ivF1
 
                         break;
                     }
-                case WF1_MODULE_TYPE.WF1MT_FTT2:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     {
                         ivSettingFTT2 s = (ivSettingFTT2)pch.SettingRX;
 
@@ -281,7 +281,7 @@ namespace ivF1
 
                         break;
                     }
-                case WF1_MODULE_TYPE.WF1MT_FPA128M:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     {
                         ivFPA128MFocalLaw fpa = focal_law.FocalLaw;
                         ivSettingFPA128M s = (ivSettingFPA128M)pch.SettingRX;
@@ -318,7 +318,7 @@ namespace ivF1
             ivF1FocalLaw focal_law = (channel.Scan.Shots[shot_id].FocalLawRX) as ivF1FocalLaw;
             switch (pch.SettingRX.ModuleType)
             {
-                case WF1_MODULE_TYPE.WF1MT_FPR8:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     {
                         ivSettingFPR8 s = (ivSettingFPR8)pch.SettingRX;
 
@@ -358,7 +358,7 @@ namespace ivF1
 
                         break;
                     }
-                case WF1_MODULE_TYPE.WF1MT_FPR8A:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     {
                         ivSettingFPR8A s = (ivSettingFPR8A)pch.SettingRX;
 
@@ -386,7 +386,7 @@ namespace ivF1
 
                         break;
                     }
-                case WF1_MODULE_TYPE.WF1MT_FTT2:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     {
                         ivSettingFTT2 s = (ivSettingFTT2)pch.SettingRX;
 
@@ -414,7 +414,7 @@ namespace ivF1
 
                         break;
                     }
-                case WF1_MODULE_TYPE.WF1MT_FPA128M:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     {
                         ivSettingFPA128M s = (ivSettingFPA128M)pch.SettingRX;
 
@@ -453,13 +453,13 @@ namespace ivF1
             ivF1PhysicalChannel pch = (ivF1PhysicalChannel)channel;
             switch (pch.SettingRX.ModuleType)
             {
-                case WF1_MODULE_TYPE.WF1MT_FPR8:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     return ((ivSettingFPR8)pch.SettingRX).DAC.Enable;
-                case WF1_MODULE_TYPE.WF1MT_FPR8A:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     return ((ivSettingFPR8A)pch.SettingRX).DAC.Enable;
-                case WF1_MODULE_TYPE.WF1MT_FTT2:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     return ((ivSettingFTT2)pch.SettingRX).DAC.Enable;
-                case WF1_MODULE_TYPE.WF1MT_FPA128M:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     return ((ivSettingFPA128M)pch.SettingRX).DAC.Enable;
             }
             return false;
@@ -473,19 +473,19 @@ namespace ivF1
             ivF1PhysicalChannel pch = (ivF1PhysicalChannel)channel;
             switch (pch.SettingRX.ModuleType)
             {
-                case WF1_MODULE_TYPE.WF1MT_FPR8:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     ((ivSettingFPR8)pch.SettingRX).DAC.Enable = enable;
                     ProgramSettingFPR8DACEnable(pch);
                     break;
-                case WF1_MODULE_TYPE.WF1MT_FPR8A:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     ((ivSettingFPR8A)pch.SettingRX).DAC.Enable = enable;
                     ProgramSettingFPR8ADACEnable(pch);
                     break;
-                case WF1_MODULE_TYPE.WF1MT_FTT2:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     ((ivSettingFTT2)pch.SettingRX).DAC.Enable = enable;
                     ProgramSettingFTT2DACEnable(pch);
                     break;
-                case WF1_MODULE_TYPE.WF1MT_FPA128M:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     ((ivSettingFPA128M)pch.SettingRX).DAC.Enable = enable;
                     ProgramSettingFPA128MDACEnable(pch, shot_id);
                     break;
@@ -498,13 +498,13 @@ namespace ivF1
             ivF1PhysicalChannel pch = (ivF1PhysicalChannel)channel;
             switch (pch.SettingRX.ModuleType)
             {
-                case WF1_MODULE_TYPE.WF1MT_FPR8:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     return true;
-                case WF1_MODULE_TYPE.WF1MT_FPR8A:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     return true;
-                case WF1_MODULE_TYPE.WF1MT_FTT2:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     return true;
-                case WF1_MODULE_TYPE.WF1MT_FPA128M:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     return true;
             }
             return false;
@@ -576,19 +576,19 @@ namespace ivF1
                 {
                     switch (set.ModuleType)
                     {
-                        case WF1_MODULE_TYPE.WF1MT_FPR8:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                             ivSettingFPR8 fpr8= (ivSettingFPR8)set;
                             return fpr8.AdapToAcquisition(channel, this.TriggerSource);
-                        case WF1_MODULE_TYPE.WF1MT_FPR8A:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                             ivSettingFPR8A fpr8a = (ivSettingFPR8A)set;
                             return fpr8a.AdapToAcquisition(channel, this.TriggerSource);
-                        case WF1_MODULE_TYPE.WF1MT_FTT2:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                             ivSettingFTT2 ftt2 = (ivSettingFTT2)set;
                             return ftt2.AdapToAcquisition(channel, this.TriggerSource);
-                        case WF1_MODULE_TYPE.WF1MT_FPRHF1:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                             ivSettingFPRHF1 fprhf1 = (ivSettingFPRHF1)set;
                             return fprhf1.AdapToAcquisition(channel, this.TriggerSource);
-                        case WF1_MODULE_TYPE.WF1MT_FPA128M:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                             ivSettingFPA128M fpa128 = (ivSettingFPA128M)set;
                             return fpa128.AdapToAcquisition(channel, this.TriggerSource);
                     }
@@ -603,7 +603,7 @@ namespace ivF1
 
         /// <summary>
         /// Each optional manager writes under the node made by the base class, and only when it
-        /// exists. DeSerialize reads back from the same node, except for the signal manager.
+        /// exists. DeSerialize reads back from the same node.
         /// </summary>
         public override System.Xml.XmlNode Serialize(System.Xml.XmlNode parent, System.Xml.XmlDocument doc)
         {
@@ -711,9 +711,7 @@ namespace ivF1
 
                 try
                 {
-                    // Logical signals are read from the parent node, not from the node returned by
-                    // the base.
-                    m_signal_manager.DeSerialize(parent);
+                    m_signal_manager.DeSerialize(nd);
                 }
                 catch (mutXMLFileException)
                 {
@@ -816,11 +814,11 @@ namespace ivF1
                 {
                     switch (encoder_board.Board.ModuleType)
                     {
-                        case WF1_MODULE_TYPE.WF1MT_FSC:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FSC:
                             ivFSC fsc = (ivFSC)encoder_board.Board;
                             fsc.MachineFrame.TriggerFlags = (uint)this.TriggerSource;
                             break;
-                        case WF1_MODULE_TYPE.WF1MT_FMI12:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FMI12:
                             ivFMI12 fmi12 = (ivFMI12)encoder_board.Board;
                             fmi12.MachineFrame.TriggerFlags = (uint)this.TriggerSource;
                             break;

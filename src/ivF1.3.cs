@@ -24,7 +24,7 @@ namespace ivF1
         {
             // Only FPR8A receivers are handled here; any other module type returns without
             // touching hardware, frames or time slots.
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_TYPE_FPR8A) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
             ivF1FocalLaw law = channel.ActiveFocalLaw;
             ivSettingFPR8A setting = (ivSettingFPR8A)channel.SettingRX;
 
@@ -56,23 +56,23 @@ namespace ivF1
                 // Module types not listed here add nothing to maxOrder.
                 switch(set.ModuleType)
                 {
-                    case WF1_MODULE_TYPE.WF1_TYPE_FPR8:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                         if (((ivSettingFPR8)set).IterativeFilter.Enable == true && maxOrder < ((ivSettingFPR8)set).IterativeFilter.Order-1)
                             maxOrder = ((ivSettingFPR8)set).IterativeFilter.Order - 1;
                         break;
-                    case WF1_MODULE_TYPE.WF1_TYPE_FPR8A:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                         if (((ivSettingFPR8A)set).IterativeFilter.Enable == true && maxOrder < ((ivSettingFPR8A)set).IterativeFilter.Order-1)
                             maxOrder = ((ivSettingFPR8A)set).IterativeFilter.Order - 1;
                         break;
-                    case WF1_MODULE_TYPE.WF1_TYPE_FTT2:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                         if (((ivSettingFTT2)set).IterativeFilter.Enable == true && maxOrder < ((ivSettingFTT2)set).IterativeFilter.Order-1)
                             maxOrder = ((ivSettingFTT2)set).IterativeFilter.Order - 1;
                         break;
-                    case WF1_MODULE_TYPE.WF1_TYPE_FPRHF1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                         if (((ivSettingFPRHF1)set).IterativeFilter.Enable == true && maxOrder < ((ivSettingFPRHF1)set).IterativeFilter.Order-1)
                             maxOrder = ((ivSettingFPRHF1)set).IterativeFilter.Order - 1;
                         break;
-                    case WF1_MODULE_TYPE.WF1_TYPE_FPA128M:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                         if (((ivSettingFPA128M)set).IterativeFilter.Enable == true && maxOrder < ((ivSettingFPA128M)set).IterativeFilter.Order-1)
                             maxOrder = ((ivSettingFPA128M)set).IterativeFilter.Order - 1;
                         break;
@@ -110,7 +110,7 @@ namespace ivF1
         /// <param name="channel">Physical channel</param>
         public bool ProgramSettingFPR8ADACReference(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_TYPE_FPR8A) return false;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return false;
             ivF1FocalLaw law = channel.ActiveFocalLaw;
             ivSettingFPR8A setting = (ivSettingFPR8A)channel.SettingRX;
 
@@ -133,7 +133,7 @@ namespace ivF1
         /// <param name="channel">Physical channel</param>
         public bool ProgramSettingFPR8ADACMode(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_TYPE_FPR8A) return false;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return false;
             ivF1FocalLaw law = channel.ActiveFocalLaw;
             ivSettingFPR8A setting = (ivSettingFPR8A)channel.SettingRX;
 
@@ -155,7 +155,7 @@ namespace ivF1
         /// <param name="p">DAC point index - 1</param>
         public bool ProgramSettingFPR8ADeleteDACPoint(ivF1PhysicalChannel channel, uint p)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_TYPE_FPR8A) return false;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return false;
             ivF1FocalLaw law = channel.ActiveFocalLaw;
             ivSettingFPR8A setting = (ivSettingFPR8A)channel.SettingRX;
 
@@ -180,7 +180,7 @@ namespace ivF1
         /// <param name="channel">Physical channel</param>
         public void ProgramSettingFPR8ADigitalGain(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_TYPE_FPR8A) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
             ivSettingFPR8A setting = (ivSettingFPR8A)channel.SettingRX;
 
             // The digital gain is clamped to [0, 400] before programming. The clamped value is
@@ -198,7 +198,7 @@ namespace ivF1
         /// <param name="channel">Physical channel</param>
         public void ProgramSettingFPR8APostRectifiedSmoothing(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_TYPE_FPR8A) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
             ivSettingFPR8A setting = (ivSettingFPR8A)channel.SettingRX;
 
             // The post-rectified smoothing is clamped to [0, 100] and the clamped value is stored
@@ -216,12 +216,12 @@ namespace ivF1
         /// <param name="channel">Physical channel</param>
         public void ProgramSettingFPR8ASignalInversion(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_TYPE_FPR8A) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
             ivSettingFPR8A setting = (ivSettingFPR8A)channel.SettingRX;
 
             // Inversion is allowed only in FPR8_ASIGNAL_MODE. In any other mode it is forced off
             // and that off state is programmed.
-            if (setting.SignalMode != WF1_FPR8A_SIGNAL_MODE.FPR8_ASIGNAL_MODE) setting.SignalInversion = false;
+            if (setting.SignalMode != WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF) setting.SignalInversion = false;
             setting.ProgramSignalInversion(setting.SignalInversion);
 
             OnActivePhysicalChannelPropertiesChanged(channel, ivF1PhysicalChannel.Changes.Filter);
@@ -233,12 +233,12 @@ namespace ivF1
         /// <param name="channel">Physical channel</param>
         public void ProgramSettingFPR8ALogSmoothing(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_TYPE_FPR8A) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
             ivSettingFPR8A setting = (ivSettingFPR8A)channel.SettingRX;
 
             // Log smoothing is allowed only in FPR8_RAWSIGNAL_MODE. In any other mode it is forced
             // off before programming.
-            if (setting.SignalMode != WF1_FPR8A_SIGNAL_MODE.FPR8_RAWSIGNAL_MODE) setting.LogSmoothingOn = false;
+            if (setting.SignalMode != WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC) setting.LogSmoothingOn = false;
             setting.ProgramLogSmoothingOn(setting.LogSmoothingOn);
 
             OnActivePhysicalChannelPropertiesChanged(channel, ivF1PhysicalChannel.Changes.Filter);
@@ -254,7 +254,7 @@ namespace ivF1
         /// <param name="channel">Physical channel</param>
         public void ProgramSettingFPR8AIIRFilter(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_TYPE_FPR8A) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
             ivSettingFPR8A setting = (ivSettingFPR8A)channel.SettingRX;
 
             ivIIRFilterFPR8 filter = setting.IIRFilter;
@@ -275,7 +275,7 @@ namespace ivF1
         /// <param name="channel">Physical channel</param>
         public void ProgramSettingFPR8APostTrigger(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_TYPE_FPR8A) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
             ivF1FocalLaw law = channel.ActiveFocalLaw;
             ivSettingFPR8A setting = (ivSettingFPR8A)channel.SettingRX;
 
@@ -317,7 +317,7 @@ namespace ivF1
         /// <param name="channel">Physical channel</param>
         public void ProgramSettingFPR8AFieldACQ(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_TYPE_FPR8A) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
             ivF1FocalLaw law = channel.ActiveFocalLaw;
             ivSettingFPR8A setting = (ivSettingFPR8A)channel.SettingRX;
 
@@ -366,7 +366,7 @@ namespace ivF1
         /// <param name="channel">Physical channel</param>
         public void ProgramSettingFPR8AFieldRAW(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_TYPE_FPR8A) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
             ivF1FocalLaw law = channel.ActiveFocalLaw;
             ivSettingFPR8A setting = (ivSettingFPR8A)channel.SettingRX;
 
@@ -417,7 +417,7 @@ namespace ivF1
         /// <param name="channel">Physical channel</param>
         public void ProgramSettingFPR8AEnableRaw(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_TYPE_FPR8A) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
             ivF1FocalLaw law = channel.ActiveFocalLaw;
             ivSettingFPR8A setting = (ivSettingFPR8A)channel.SettingRX;
 
@@ -443,7 +443,7 @@ namespace ivF1
         /// </summary>
         public void ProgramSettingFPR8AFrequencyPreescaler(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_TYPE_FPR8A) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A) return;
             ivF1FocalLaw law = channel.ActiveFocalLaw;
             ivSettingFPR8A setting = (ivSettingFPR8A)channel.SettingRX;
 

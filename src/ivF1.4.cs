@@ -19,7 +19,7 @@ namespace ivF1
         /// <param name="channel"></param>
         public void ProgramSettingFPR8SignalMode(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return;
 
             ivF1FocalLaw focal_law = channel.ActiveFocalLaw;
             ivSettingFPR8 setting_rx = (ivSettingFPR8)channel.SettingRX;
@@ -38,7 +38,7 @@ namespace ivF1
             // reprogrammed before the gates are set up.
             switch (setting_rx.SignalMode)
             {
-                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_REAL:
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
                     // Force IIR filter to OFF
                     if (setting_rx.IIRFilter.Enable == true)
                     {
@@ -56,28 +56,28 @@ namespace ivF1
                 // the setting but are not sent to the hardware until they are enabled.
                 switch (setting_rx.SignalMode)
                 {
-                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_REAL:
+                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
                         setting_rx.Gates[gate].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                         break;
-                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RFI2:
+                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE:
                         setting_rx.Gates[gate].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                         break;
                     case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF:
                         setting_rx.Gates[gate].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                         break;
-                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RFI2SIGN:
+                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
                         setting_rx.Gates[gate].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                         break;
-                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RFI2SIGN_NEG:
+                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE:
                         setting_rx.Gates[gate].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE;
                         break;
-                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RFI2SIGN_PLUS:
+                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE:
                         setting_rx.Gates[gate].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                         break;
-                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RFI2BL:
+                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
                         setting_rx.Gates[gate].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;;
                         break;
-                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RFI2BLF:
+                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                         setting_rx.Gates[gate].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;;
                         break;
                     default:
@@ -125,9 +125,9 @@ namespace ivF1
                     ((mutKernel.mutProject)focal_law.ProjectRAW).ReconstructerManager.SetMetaChannel(((mutKernel.mutProject)focal_law.ProjectRAW).MetaChannel);
                 }
                 // =======> Crear nuevas señales virtuales	
-                ivF1MetaChannel metachannel_new_fw = RegisterNewMetachannel(TechniqueType.TECHNIQUE_TYPE_PULSE_ECHO_SIGNAL_FW, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, setting_rx.SignalMode);
-                ivF1MetaChannel metachannel_new_at = RegisterNewMetachannel(TechniqueType.TECHNIQUE_TYPE_PULSE_ECHO_SIGNAL_AT, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, setting_rx.SignalMode);
-                ivF1MetaChannel metachannel_new_raw = RegisterNewMetachannel(TechniqueType.TECHNIQUE_TYPE_PULSE_ECHO_SIGNAL_RAW, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, setting_rx.SignalMode);
+                ivF1MetaChannel metachannel_new_fw = RegisterNewMetachannel(TechniqueType.FW, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, setting_rx.SignalMode);
+                ivF1MetaChannel metachannel_new_at = RegisterNewMetachannel(TechniqueType.AT, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, setting_rx.SignalMode);
+                ivF1MetaChannel metachannel_new_raw = RegisterNewMetachannel(TechniqueType.RAW, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, setting_rx.SignalMode);
                 focal_law.ProjectFW = (mutApplication.mutAppProject)((mutKernel.mutMetaChannel)metachannel_new_fw).Project;
                 focal_law.ProjectAT = (mutApplication.mutAppProject)((mutKernel.mutMetaChannel)metachannel_new_at).Project;
                 focal_law.ProjectRAW = (mutApplication.mutAppProject)((mutKernel.mutMetaChannel)metachannel_new_raw).Project;
@@ -189,9 +189,9 @@ namespace ivF1
 
             // REAL, RFI2BL and RFI2BLF use amplitude unit 1 of the planning. All other modes use
             // unit 2.
-            if (setting_rx.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_REAL ||
-               setting_rx.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RFI2BL ||
-               setting_rx.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RFI2BLF)
+            if (setting_rx.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC ||
+               setting_rx.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE ||
+               setting_rx.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE)
             {
                 channel.AmplitudeUnit = m_acquisition_manager.Planning.MeasureUnits.Amplitude[1];
             }
@@ -212,7 +212,7 @@ namespace ivF1
         /// <param name="channel"></param>
         public void ProgramSettingFPR8InterfaceGate(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return;
 
             ivF1FocalLaw focal_law = channel.ActiveFocalLaw;
             ivSettingFPR8 setting_rx = (ivSettingFPR8)channel.SettingRX;
@@ -290,7 +290,7 @@ namespace ivF1
         /// <param name="channel"></param>
         public void ProgramSettingFPR8Gain(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return;
 
             ivF1FocalLaw focal_law = channel.ActiveFocalLaw;
             ivSettingFPR8 setting_rx = (ivSettingFPR8)channel.SettingRX;
@@ -318,7 +318,7 @@ namespace ivF1
         /// <param name="channel"></param>
         public void ProgramSettingFPR8PulseWidth(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingTX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8) return;
+            if (channel.SettingTX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return;
 
             ivSettingFPR8 setting_tx = (ivSettingFPR8)channel.SettingTX;
 
@@ -345,7 +345,7 @@ namespace ivF1
         /// <param name="channel"></param>
         public void ProgramSettingFPR8Mute(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return;
 
             ivSettingFPR8 setting_rx = (ivSettingFPR8)channel.SettingRX;
 
@@ -373,7 +373,7 @@ namespace ivF1
         /// <param name="point"></param>
         public void ProgramSettingFPR8NewDACPoint(ivF1PhysicalChannel channel, ref WDACFPR8_POINT point)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return;
 
             ivF1FocalLaw focal_law = channel.ActiveFocalLaw;
             ivSettingFPR8 setting_rx = (ivSettingFPR8)channel.SettingRX;
@@ -429,7 +429,7 @@ namespace ivF1
         /// <param name="point"></param>
         public bool ProgramSettingFPR8EditDACPoint(ivF1PhysicalChannel channel, uint point_index, ref WDACFPR8_POINT point)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8) return false;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return false;
 
             ivF1FocalLaw focal_law = channel.ActiveFocalLaw;
             ivSettingFPR8 setting_rx = (ivSettingFPR8)channel.SettingRX;
@@ -507,7 +507,7 @@ namespace ivF1
         /// <param name="channel"></param>
         public void ProgramSettingFPR8DACEnable(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return;
 
             ivF1FocalLaw focal_law = channel.ActiveFocalLaw;
             ivSettingFPR8 setting_rx = (ivSettingFPR8)channel.SettingRX;
@@ -567,7 +567,7 @@ namespace ivF1
         /// <param name="channel"></param>
         private void ProgramSettingFPR8Gate(int gate_programming, ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return;
 
             ivF1FocalLaw focal_law = channel.ActiveFocalLaw;
             ivSettingFPR8 setting_rx = (ivSettingFPR8)channel.SettingRX;
@@ -601,7 +601,7 @@ namespace ivF1
                 case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
                     gate.Threshold = (uint)System.Math.Ceiling(gate_123.UpperThreshold);
                     break;
-                case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_ENVELOPE_POSITIVE:
+                case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
                     // In envelope mode the channel gate keeps its threshold on the negative side,
                     // so the magnitude of LowerThreshold is what gets programmed.
                     gate.Threshold = (uint)System.Math.Abs(System.Math.Ceiling(gate_123.LowerThreshold));
@@ -652,10 +652,10 @@ namespace ivF1
                     gate_123_t.LowerThreshold = -(double)gate.Threshold;
                     gate_123_t.Polarity = mutKernel.mutGate.PolarityType.NEGATIVE ;
                     break;
-                case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_ENVELOPE_POSITIVE:
+                case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
                     gate_123_t.UpperThreshold = 0.0;
                     gate_123_t.LowerThreshold = -(double)gate.Threshold;
-                    gate_123_t.Polarity = mutKernel.mutGate.PolarityType.ENVELOPE_POSITIVE_NEGATIVE ;
+                    gate_123_t.Polarity = mutKernel.mutGate.PolarityType.BOTH ;
                     break;
                 case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
                     gate_123_t.UpperThreshold = (double)gate.Threshold;
@@ -683,7 +683,7 @@ namespace ivF1
         /// <param name="channel"></param>
         public void ProgramSettingFPR8ExtendedRange(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return;
 
             ivSettingFPR8 setting_rx = (ivSettingFPR8)channel.SettingRX;
 
@@ -698,7 +698,7 @@ namespace ivF1
         /// <param name="channel"></param>
         public void ProgramSettingFPR8IterativeFilter(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return;
 
             ivF1FocalLaw focal_law = channel.ActiveFocalLaw;
             ivSettingFPR8 setting_rx = (ivSettingFPR8)channel.SettingRX;
@@ -732,31 +732,31 @@ namespace ivF1
             {
                 switch (setting.ModuleType)
                 {
-                    case WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                         if (((ivSettingFPR8)setting).IterativeFilter.Enable && max_order < ((ivSettingFPR8)setting).IterativeFilter.Order-1)
                         {
                             max_order = ((ivSettingFPR8)setting).IterativeFilter.Order-1;
                         }
                         break;
-                    case WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8A:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                         if (((ivSettingFPR8A)setting).IterativeFilter.Enable &&  max_order < ((ivSettingFPR8A)setting).IterativeFilter.Order-1 )
                         {
                             max_order = ((ivSettingFPR8A)setting).IterativeFilter.Order-1;
                         }
                         break;
-                    case WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                         if (((ivSettingFTT2)setting).IterativeFilter.Enable && max_order < ((ivSettingFTT2)setting).IterativeFilter.Order-1)
                         {
                             max_order = ((ivSettingFTT2)setting).IterativeFilter.Order-1;
                         }
                         break;
-                    case WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPRHF1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                         if (((ivSettingFPRHF1)setting).IterativeFilter.Enable && max_order < ((ivSettingFPRHF1)setting).IterativeFilter.Order-1)
                         {
                             max_order = ((ivSettingFPRHF1)setting).IterativeFilter.Order-1;
                         }
                         break;
-                    case WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                         if (((ivSettingFPA128M)setting).IterativeFilter.Enable && max_order < ((ivSettingFPA128M)setting).IterativeFilter.Order-1)
                         {
                             max_order = ((ivSettingFPA128M)setting).IterativeFilter.Order-1;
@@ -791,7 +791,7 @@ namespace ivF1
         /// <param name="channel"></param>
         public bool ProgramSettingFPR8DACReference(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8) return false;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return false;
             
             ivF1FocalLaw focal_law = channel.ActiveFocalLaw;
             ivSettingFPR8 setting_rx = (ivSettingFPR8)channel.SettingRX;

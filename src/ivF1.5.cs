@@ -38,7 +38,7 @@ namespace ivF1
         /// </summary>
         public bool ProgramSettingFPR8DACMode(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.FPR8)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
             {
                 return false;
             }
@@ -64,7 +64,7 @@ namespace ivF1
         /// </summary>
         public bool ProgramSettingFPR8DeleteDACPoint(ivF1PhysicalChannel channel, uint p)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.FPR8)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
             {
                 return false;
             }
@@ -86,7 +86,7 @@ namespace ivF1
 
         public void ProgramSettingFPR8DigitalGain(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.FPR8)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
             ivSettingFPR8 setting = (ivSettingFPR8)channel.SettingRX;
             // The digital gain is clamped to 0 through 400 before it is programmed.
@@ -98,7 +98,7 @@ namespace ivF1
 
         public void ProgramSettingFPR8PostRectifiedSmoothing(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.FPR8)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
             ivSettingFPR8 setting = (ivSettingFPR8)channel.SettingRX;
             // The post-rectified smoothing is clamped to 0 through 100.
@@ -110,13 +110,13 @@ namespace ivF1
 
         public void ProgramSettingFPR8SignalInversion(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.FPR8)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
             ivSettingFPR8 setting = (ivSettingFPR8)channel.SettingRX;
 
             // Signal inversion is kept only in RF mode and is forced off in every other mode
             // before programming.
-            if (setting.SignalMode != WF1_FPR8_SIGNAL_MODE.RF)
+            if (setting.SignalMode != WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF)
             {
                 setting.SignalInversion = false;
             }
@@ -127,12 +127,12 @@ namespace ivF1
 
         public void ProgramSettingFPR8LogSmoothing(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.FPR8)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
             ivSettingFPR8 setting = (ivSettingFPR8)channel.SettingRX;
 
             // Log smoothing is kept only in PHASE mode and is forced off in every other mode.
-            if (setting.SignalMode != WF1_FPR8_SIGNAL_MODE.PHASE)
+            if (setting.SignalMode != WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC)
             {
                 setting.LogSmoothingOn = false;
             }
@@ -143,7 +143,7 @@ namespace ivF1
 
         public void ProgramSettingFPR8IIRFilter(ivF1PhysicalChannel channel)
         {           
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.FPR8)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
             {
                 return;
             }
@@ -167,7 +167,7 @@ namespace ivF1
 
         public void ProgramSettingFPR8PostTrigger(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.FPR8)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
             ivF1FocalLaw focalLaw = channel.ActiveFocalLaw;
@@ -207,7 +207,7 @@ namespace ivF1
 
         public void ProgramSettingFPR8FieldACQ(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.FPR8)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
             ivF1FocalLaw focalLaw = channel.ActiveFocalLaw;
@@ -254,7 +254,7 @@ namespace ivF1
 
         public void ProgramSettingFPR8FieldRAW(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.FPR8)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
             ivF1FocalLaw focalLaw = channel.ActiveFocalLaw;
@@ -309,7 +309,7 @@ namespace ivF1
 
         public void ProgramSettingFPR8EnableRaw(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.FPR8)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
             ivF1FocalLaw focalLaw = channel.ActiveFocalLaw;
@@ -337,7 +337,7 @@ namespace ivF1
 
         public void ProgramSettingFPR8FrequencyPreescaler(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.FPR8)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
             ivF1FocalLaw focalLaw = channel.ActiveFocalLaw;

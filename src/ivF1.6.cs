@@ -108,9 +108,9 @@ namespace ivF1
 
             switch (channel.SignalMode)
             {
-                case WF1_FPR8_SIGNAL_MODE.SM_NEGATIVE:
-                case WF1_FPR8_SIGNAL_MODE.SM_FW_NEGATIVE:
-                case WF1_FPR8_SIGNAL_MODE.SM_FW_POSITIVE:
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                     physical_channel.AmplitudeUnit = m_acquisition_manager.Planning.MeasureUnits.Amplitude[1];
                     break;
                 default:
@@ -159,32 +159,32 @@ namespace ivF1
                     // gets GPOLM_BOTH.
                     switch (setting_p.SignalMode)
                     {
-                        case WF1_FPR8_SIGNAL_MODE.SM_NEGATIVE:
-                            setting_p.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.GPOLM_POSITIVE;
+                        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
+                            setting_p.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
-                        case WF1_FPR8_SIGNAL_MODE.SM_RFPLUS:
-                            setting_p.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.GPOLM_POSITIVE;
+                        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE:
+                            setting_p.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
-                        case WF1_FPR8_SIGNAL_MODE.SM_RFMINUS:
-                            setting_p.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.GPOLM_POSITIVE;
+                        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                            setting_p.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
-                        case WF1_FPR8_SIGNAL_MODE.SM_RF:
-                            setting_p.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.GPOLM_POSITIVE;
+                        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                            setting_p.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
-                        case WF1_FPR8_SIGNAL_MODE.SM_POSITIVE:
-                            setting_p.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.GPOLM_BOTH;
+                        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF:
+                            setting_p.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
                             break;
-                        case WF1_FPR8_SIGNAL_MODE.SM_FW_POSNEG:
-                            setting_p.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.GPOLM_POSITIVE;
+                        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+                            setting_p.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
-                        case WF1_FPR8_SIGNAL_MODE.SM_FW_NEGATIVE:
-                            setting_p.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.GPOLM_POSITIVE;
+                        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                            setting_p.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
-                        case WF1_FPR8_SIGNAL_MODE.SM_FW_POSITIVE:
-                            setting_p.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.GPOLM_POSITIVE;
+                        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+                            setting_p.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
                         default:
-                            setting_p.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.GPOLM_POSITIVE;
+                            setting_p.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                             break;
                     }
                     // at_enabled is true if any gate is left enabled after the rules above. It
@@ -344,7 +344,7 @@ namespace ivF1
                     if (channel_fw == null)
                     {
                         channel_fw = (ivF1Channel)RegisterChannel(setting_p.MetachannelFW, physical_channel.Name);
-                        channel_fw.Technique = TechniqueType.PE;
+                        channel_fw.Technique = TechniqueType.FW;
                         new_channel_fw = true;
                     }
                     else
@@ -401,7 +401,7 @@ namespace ivF1
                     if (channel_at == null)
                     {
                         channel_at = (ivF1Channel)RegisterChannel(setting_p.MetachannelAT, physical_channel.Name);
-                        channel_at.Technique = TechniqueType.ECHO;
+                        channel_at.Technique = TechniqueType.AT;
                         new_channel_at = true;
                     }
                     else
@@ -619,7 +619,7 @@ namespace ivF1
         /// </summary>
         private void ProgramSettingFPRHF1Gate(int gate_programming, ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.MTYPE_FPR_HF1)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
                 return;
 
             ivF1FocalLaw focal_law = channel.ActiveFocalLaw;
@@ -647,15 +647,15 @@ namespace ivF1
 
             switch (setting_gate.Polarity)
             {
-                case WF1_FPR8_GATE_POLARITY_MODE.GPOLM_BOTH:
+                case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
                     setting_gate.Threshold = (uint)Math.Ceiling(gate.UpperThreshold);
                     break;
-                case WF1_FPR8_GATE_POLARITY_MODE.GPOLM_NEGATIVE:
+                case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
                     // For a negative gate, the lower threshold is sent as its magnitude, so -40
                     // becomes 40.
                     setting_gate.Threshold = (uint)Math.Abs(Math.Ceiling(gate.LowerThreshold));
                     break;
-                case WF1_FPR8_GATE_POLARITY_MODE.GPOLM_POSITIVE:
+                case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
                     setting_gate.Threshold = (uint)Math.Ceiling(gate.UpperThreshold);
                     break;
                 default:
@@ -722,17 +722,17 @@ namespace ivF1
 
             switch (setting_gate.Polarity)
             {
-                case WF1_FPR8_GATE_POLARITY_MODE.GPOLM_BOTH:
+                case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
                     gate_at.UpperThreshold = setting_gate.Threshold;
                     gate_at.LowerThreshold = -(int)setting_gate.Threshold;
                     gate_at.Polarity = mutGate.PolarityType.BOTH;
                     break;
-                case WF1_FPR8_GATE_POLARITY_MODE.GPOLM_NEGATIVE:
+                case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
                     gate_at.UpperThreshold = 0;
                     gate_at.LowerThreshold = -(int)setting_gate.Threshold;
                     gate_at.Polarity = mutGate.PolarityType.NEGATIVE;
                     break;
-                case WF1_FPR8_GATE_POLARITY_MODE.GPOLM_POSITIVE:
+                case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
                     gate_at.UpperThreshold = setting_gate.Threshold;
                     gate_at.LowerThreshold = 0;
                     gate_at.Polarity = mutGate.PolarityType.POSITIVE;
@@ -756,7 +756,7 @@ namespace ivF1
         /// </summary>
         public void ProgramSettingFPRHF1Gain(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.MTYPE_FPR_HF1)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
                 return;
 
             ivSettingFPRHF1 setting_p = (ivSettingFPRHF1)channel.SettingRX;
@@ -786,7 +786,7 @@ namespace ivF1
         /// </summary>
         public void ProgramSettingFPRHF1FrequencyPreescaler(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.MTYPE_FPR_HF1)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
                 return;
 
             ivF1FocalLaw focal_law = channel.ActiveFocalLaw;

@@ -15,7 +15,7 @@ namespace ivF1
 	{
 		public void ProgramSettingFPRHF1PostTrigger(ivF1PhysicalChannel channel)
 		{
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPRHF1)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
 			{
 				return;
 			}
@@ -64,7 +64,7 @@ namespace ivF1
 		/// </summary>
 		public void ProgramSettingFPRHF1FieldACQ(ivF1PhysicalChannel channel)
 		{
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPRHF1)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
 			{
 				return;
 			}
@@ -113,7 +113,7 @@ namespace ivF1
 		/// </summary>
 		public void ProgramSettingFPRHF1ACQCompressMode(ivF1PhysicalChannel channel)
 		{
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPRHF1)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
 			{
 				return;
 			}
@@ -157,7 +157,7 @@ namespace ivF1
 		/// </summary>
 		public void ProgramSettingFPRHF1PreescalerACQ(ivF1PhysicalChannel channel)
 		{
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPRHF1)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
 			{
 				return;
 			}
@@ -209,7 +209,7 @@ namespace ivF1
 		/// </summary>
 		public void ProgramSettingFPRHF1SignalMode(ivF1PhysicalChannel channel)
 		{
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPRHF1)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
 			{
 				return;
 			}
@@ -227,19 +227,19 @@ namespace ivF1
 				switch (setting.SignalMode)
 				{
 				case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RF:
-					setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_MODE_POSITIVE;
+					setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 					break;
-				case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED:
-					setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_MODE_POSITIVE;
+				case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+					setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 					break;
-				case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_HALFWAVE:
-					setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_MODE_POSITIVE;
+				case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_POSITIVE:
+					setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 					break;
-				case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_AUTO:
-					setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_MODE_AUTO;
+				case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+					setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
 					break;
 				default:
-					setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_MODE_POSITIVE;
+					setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 					break;
 				}
 				if (setting.Gates[i].Enable)
@@ -286,9 +286,9 @@ namespace ivF1
 				// New meta channels are registered for the new signal mode, and the focal law,
 				// setting and channels are moved onto them. CommitNewMetachannels must come after
 				// every channel is added and every definition is updated.
-				ivF1MetaChannel mcFW = RegisterNewMetachannel(TechniqueType.eScan, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, (WF1_FPR8_SIGNAL_MODE)setting.SignalMode);
-				ivF1MetaChannel mcAT = RegisterNewMetachannel(TechniqueType.eTOFDParallelToWeld, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, (WF1_FPR8_SIGNAL_MODE)setting.SignalMode);
-				ivF1MetaChannel mcRAW = RegisterNewMetachannel(TechniqueType.eTOFDPerpendicularParallelWeld, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, (WF1_FPR8_SIGNAL_MODE)setting.SignalMode);
+				ivF1MetaChannel mcFW = RegisterNewMetachannel(TechniqueType.FW, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, (WF1_FPR8_SIGNAL_MODE)setting.SignalMode);
+				ivF1MetaChannel mcAT = RegisterNewMetachannel(TechniqueType.AT, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, (WF1_FPR8_SIGNAL_MODE)setting.SignalMode);
+				ivF1MetaChannel mcRAW = RegisterNewMetachannel(TechniqueType.RAW, ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG, (WF1_FPR8_SIGNAL_MODE)setting.SignalMode);
 				activeFocalLaw.ProjectFW = (mutAppProject)mcFW.Project;
 				activeFocalLaw.ProjectAT = (mutAppProject)mcAT.Project;
 				activeFocalLaw.ProjectRAW = (mutAppProject)mcRAW.Project;
@@ -354,7 +354,7 @@ namespace ivF1
 		/// </summary>
 		public void ProgramSettingFPRHF1InterfaceGate(ivF1PhysicalChannel channel)
 		{
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPRHF1)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
 			{
 				return;
 			}
@@ -417,7 +417,7 @@ namespace ivF1
 		/// </summary>
 		public void ProgramSettingFPRHF1PostRectifiedSmoothing(ivF1PhysicalChannel channel)
 		{
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPRHF1)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
 			{
 				return;
 			}
@@ -442,7 +442,7 @@ namespace ivF1
 
 		public void ProgramSettingFPRHF1FieldRAW(ivF1PhysicalChannel channel)
 		{
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPRHF1)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
 			{
 				return;
 			}
@@ -500,7 +500,7 @@ namespace ivF1
 		/// </summary>
 		public void ProgramSettingFPRHF1EnableRaw(ivF1PhysicalChannel channel)
 		{
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPRHF1)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
 			{
 				return;
 			}
@@ -526,7 +526,7 @@ namespace ivF1
 		/// </summary>
 		public void ProgramSettingFPRHF1IterativeFilter(ivF1PhysicalChannel channel)
 		{
-			if (channel.SettingTX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPRHF1)
+			if (channel.SettingTX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
 			{
 				return;
 			}
@@ -555,13 +555,13 @@ namespace ivF1
 			{
 				switch (timeSlotSetting.ModuleType)
 				{
-				case WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8:
+				case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 					if (((ivSettingFPR8)timeSlotSetting).IterativeFilter.Enable && maxRepetitions < ((ivSettingFPR8)timeSlotSetting).IterativeFilter.Order - 1)
 					{
 						maxRepetitions = ((ivSettingFPR8)timeSlotSetting).IterativeFilter.Order - 1;
 					}
 					break;
-				case WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPRHF1:
+				case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
 					if (((ivSettingFPRHF1)timeSlotSetting).IterativeFilter.Enable && maxRepetitions < ((ivSettingFPRHF1)timeSlotSetting).IterativeFilter.Order - 1)
 					{
 						maxRepetitions = ((ivSettingFPRHF1)timeSlotSetting).IterativeFilter.Order - 1;

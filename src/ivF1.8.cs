@@ -23,7 +23,7 @@ namespace ivF1
 		/// </summary>
 		public void ProgramSettingFPRHF1Gate(ivF1PhysicalChannel channel, ivF1Gate gate, int gate_index)
 		{
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPRHF1)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
 				return;
 
 			ivF1FocalLaw focal_law = channel.ActiveFocalLaw;
@@ -99,17 +99,17 @@ namespace ivF1
 
 				switch (gate.Polarity)
 				{
-					case WF1_FPR8_GATE_POLARITY_MODE.FPR8_GPM_ANYONE_HALF_WAVE:
+					case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
 						gate_at.UpperThreshold = gate.Threshold;
 						gate_at.LowerThreshold = -gate.Threshold;
-						gate_at.Polarity = mutGate.PolarityType.ANY;
+						gate_at.Polarity = mutGate.PolarityType.BOTH;
 						break;
-					case WF1_FPR8_GATE_POLARITY_MODE.FPR8_GPM_NEGATIVE_DETECT:
+					case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
 						gate_at.UpperThreshold = 0.0;
 						gate_at.LowerThreshold = -gate.Threshold;
 						gate_at.Polarity = mutGate.PolarityType.NEGATIVE;
 						break;
-					case WF1_FPR8_GATE_POLARITY_MODE.FPR8_GPM_POSITIVE_DETECT:
+					case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
 						gate_at.UpperThreshold = gate.Threshold;
 						gate_at.LowerThreshold = 0.0;
 						gate_at.Polarity = mutGate.PolarityType.POSITIVE;
@@ -219,20 +219,20 @@ namespace ivF1
 
 			switch (channel.SignalMode)
 			{
-				case WF1_FPR8_SIGNAL_MODE.FPR8_SM_POSITIVE_PULSE:
-					setting.SignalMode = WF1_FPRHF1_SIGNAL_MODE.FPRHF1_SM_POSITIVE_PULSE;
+				case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF:
+					setting.SignalMode = WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RF;
 					break;
-				case WF1_FPR8_SIGNAL_MODE.FPR8_SM_NEGATIVE_PULSE:
-					setting.SignalMode = WF1_FPRHF1_SIGNAL_MODE.FPRHF1_SM_NEGATIVE_PULSE;
+				case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+					setting.SignalMode = WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_FULL_WAVE;
 					break;
-				case WF1_FPR8_SIGNAL_MODE.FPR8_SM_NEGATIVE_ECO:
-					setting.SignalMode = WF1_FPRHF1_SIGNAL_MODE.FPRHF1_SM_NEGATIVE_ECO;
+				case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+					setting.SignalMode = WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_NEGATIVE;
 					break;
-				case WF1_FPR8_SIGNAL_MODE.FPR8_SM_POSITIVE_ECO:
-					setting.SignalMode = WF1_FPRHF1_SIGNAL_MODE.FPRHF1_SM_POSITIVE_ECO;
+				case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE:
+					setting.SignalMode = WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_POSITIVE;
 					break;
 				default:
-					setting.SignalMode = WF1_FPRHF1_SIGNAL_MODE.FPRHF1_SM_POSITIVE_PULSE;
+					setting.SignalMode = WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RF;
 					break;
 			}
 
@@ -261,8 +261,8 @@ namespace ivF1
 
 			setting.FrequencyPreescaler = (uint)Math.Floor(2000.0 / channel.Frequency);
 
-			if (setting.SignalMode == WF1_FPRHF1_SIGNAL_MODE.FPRHF1_SM_POSITIVE_PULSE ||
-				setting.SignalMode == WF1_FPRHF1_SIGNAL_MODE.FPRHF1_SM_POSITIVE_ECO)
+			if (setting.SignalMode == WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RF ||
+				setting.SignalMode == WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_POSITIVE)
 				physical_channel.AmplitudeUnit = m_acquisition_manager.Planning.MeasureUnits.Amplitude[2];
 			else
 				physical_channel.AmplitudeUnit = m_acquisition_manager.Planning.MeasureUnits.Amplitude[2];
@@ -303,20 +303,20 @@ namespace ivF1
 
 					switch (setting.SignalMode)
 					{
-						case WF1_FPRHF1_SIGNAL_MODE.FPRHF1_SM_POSITIVE_PULSE:
-							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.FPR8_GPM_ANYONE_HALF_WAVE;
+						case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RF:
+							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
 							break;
-						case WF1_FPRHF1_SIGNAL_MODE.FPRHF1_SM_POSITIVE_ECO:
-							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.FPR8_GPM_POSITIVE_DETECT;
+						case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_POSITIVE:
+							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 							break;
-						case WF1_FPRHF1_SIGNAL_MODE.FPRHF1_SM_NEGATIVE_ECO:
-							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.FPR8_GPM_POSITIVE_DETECT;
+						case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 							break;
-						case WF1_FPRHF1_SIGNAL_MODE.FPRHF1_SM_NEGATIVE_PULSE:
-							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.FPR8_GPM_POSITIVE_DETECT;
+						case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 							break;
 						default:
-							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.FPR8_GPM_POSITIVE_DETECT;
+							setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 							break;
 					}
 
@@ -452,7 +452,7 @@ namespace ivF1
 					if (channel_fw == null)
 					{
 						channel_fw = (ivF1Channel)RegisterChannel(setting.MetachannelFW, physical_channel.Name);
-						channel_fw.Technique = TechniqueType.PULSE_ECHO;
+						channel_fw.Technique = TechniqueType.FW;
 						new_F1Channel = true;
 					}
 					else
@@ -515,7 +515,7 @@ namespace ivF1
 					if (channel_at == null)
 					{
 						channel_at = (ivF1Channel)RegisterChannel(setting.MetachannelAT, physical_channel.Name);
-						channel_at.Technique = TechniqueType.THROUGH_TRANSMISSION_CONTACT;
+						channel_at.Technique = TechniqueType.AT;
 						new_ATChannel = true;
 					}
 					else
@@ -574,7 +574,7 @@ namespace ivF1
 					if (channel_raw == null)
 					{
 						channel_raw = (ivF1Channel)RegisterChannel(setting.MetachannelRAW, physical_channel.Name);
-						channel_raw.Technique = TechniqueType.RAW_ASCAN;
+						channel_raw.Technique = TechniqueType.RAW;
 						new_RAWChannel = true;
 					}
 					else

@@ -89,32 +89,32 @@ namespace ivF1
 			
 			switch(channel.SignalMode)
 			{
-				case WF1_FPR8_SIGNAL_MODE.SIGNAL_MODE_ULTRASONIC_THEFTOMETER:
-					setting.SignalMode = WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_ULTRASONIC_THEFTOMETER;
+				case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+					setting.SignalMode = WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE;
 					break;
-				case WF1_FPR8_SIGNAL_MODE.SIGNAL_MODE_PEAK_DETECTOR:
-					setting.SignalMode = WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_PEAK_DETECTOR;
+				case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+					setting.SignalMode = WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE;
 					break;
-				case WF1_FPR8_SIGNAL_MODE.SIGNAL_MODE_RFAMPDET_PLUS_PULSEECHO_INV:
-					setting.SignalMode = WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_PEAK_DETECTOR;
+				case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
+					setting.SignalMode = WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE;
 					break;
-				case WF1_FPR8_SIGNAL_MODE.SIGNAL_MODE_PULSEECHO:
-					setting.SignalMode = WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_PULSEECHO;
+				case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF:
+					setting.SignalMode = WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RF;
 					break;
-				case WF1_FPR8_SIGNAL_MODE.SIGNAL_MODE_SHEAR_WAVE:
-					setting.SignalMode = WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_SHEAR_WAVE;
+				case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE:
+					setting.SignalMode = WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_TRUE_ENVELOPE;
 					break;
-				case WF1_FPR8_SIGNAL_MODE.SIGNAL_MODE_TANDEM:
-					setting.SignalMode = WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_TANDEM;
+				case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+					setting.SignalMode = WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_FULL_WAVE;
 					break;
-				case WF1_FPR8_SIGNAL_MODE.SIGNAL_MODE_RFAMPDET_PLUS_PULSEECHO:
-					setting.SignalMode = WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_RFAMPDET_PLUS_PULSEECHO;
+				case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE:
+					setting.SignalMode = WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_POSITIVE;
 					break;
-				case WF1_FPR8_SIGNAL_MODE.SIGNAL_MODE_PITCH_AND_CATCH:
-					setting.SignalMode = WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_PITCH_AND_CATCH;
+				case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+					setting.SignalMode = WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_NEGATIVE;
 					break;
 				default:
-					setting.SignalMode = WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_RFAMPDET_PLUS_PULSEECHO;
+					setting.SignalMode = WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_POSITIVE;
 					break;
 			}
 			
@@ -142,9 +142,9 @@ namespace ivF1
 			
 			switch(channel.SignalMode)
 			{
-				case WF1_FPR8_SIGNAL_MODE.SIGNAL_MODE_RFAMPDET_PLUS_PULSEECHO_INV:
-				case WF1_FPR8_SIGNAL_MODE.SIGNAL_MODE_PEAK_DETECTOR:
-				case WF1_FPR8_SIGNAL_MODE.SIGNAL_MODE_ULTRASONIC_THEFTOMETER:
+				case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
+				case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+				case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
 					physical_channel.AmplitudeUnit = m_acquisition_manager.Planning.MeasureUnits.Amplitude[1];
 					break;
 				default:
@@ -327,29 +327,29 @@ namespace ivF1
 
 					switch (setting_rx.SignalMode)
 					{
-						case WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_PULSEECHO:
-							setting_rx.FocalLawsRX[focal_law_shot_id].Gates[gate_id].Polarity = WF1_FPR8_GATE_POLARITY_MODE.GATE_POLARITY_POSITIVE;
+						case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RF:
+							setting_rx.FocalLawsRX[focal_law_shot_id].Gates[gate_id].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 							break;
-						case WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_SHEAR_WAVE:
-							setting_rx.FocalLawsRX[focal_law_shot_id].Gates[gate_id].Polarity = WF1_FPR8_GATE_POLARITY_MODE.GATE_POLARITY_POSITIVE;
+						case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_TRUE_ENVELOPE:
+							setting_rx.FocalLawsRX[focal_law_shot_id].Gates[gate_id].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 							break;
-						case WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_TANDEM:
-							setting_rx.FocalLawsRX[focal_law_shot_id].Gates[gate_id].Polarity = WF1_FPR8_GATE_POLARITY_MODE.GATE_POLARITY_POSITIVE;
+						case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+							setting_rx.FocalLawsRX[focal_law_shot_id].Gates[gate_id].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 							break;
-						case WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_RFAMPDET_PLUS_PULSEECHO:
-							setting_rx.FocalLawsRX[focal_law_shot_id].Gates[gate_id].Polarity = WF1_FPR8_GATE_POLARITY_MODE.GATE_POLARITY_ABSOLUTE;
+						case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_POSITIVE:
+							setting_rx.FocalLawsRX[focal_law_shot_id].Gates[gate_id].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
 							break;
-						case WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_PITCH_AND_CATCH:
-							setting_rx.FocalLawsRX[focal_law_shot_id].Gates[gate_id].Polarity = WF1_FPR8_GATE_POLARITY_MODE.GATE_POLARITY_POSITIVE;
+						case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+							setting_rx.FocalLawsRX[focal_law_shot_id].Gates[gate_id].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 							break;
-						case WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_ULTRASONIC_THEFTOMETER:
-							setting_rx.FocalLawsRX[focal_law_shot_id].Gates[gate_id].Polarity = WF1_FPR8_GATE_POLARITY_MODE.GATE_POLARITY_POSITIVE;
+						case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+							setting_rx.FocalLawsRX[focal_law_shot_id].Gates[gate_id].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 							break;
-						case WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_PEAK_DETECTOR:
-							setting_rx.FocalLawsRX[focal_law_shot_id].Gates[gate_id].Polarity = WF1_FPR8_GATE_POLARITY_MODE.GATE_POLARITY_POSITIVE;
+						case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+							setting_rx.FocalLawsRX[focal_law_shot_id].Gates[gate_id].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 							break;
 						default:
-							setting_rx.FocalLawsRX[focal_law_shot_id].Gates[gate_id].Polarity = WF1_FPR8_GATE_POLARITY_MODE.GATE_POLARITY_POSITIVE;
+							setting_rx.FocalLawsRX[focal_law_shot_id].Gates[gate_id].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
 							break;
 					}
 					//A-Transferido
@@ -414,7 +414,7 @@ namespace ivF1
 					if (channel_fw == null)
 					{
 						channel_fw = RegisterChannel(setting_rx.MetachannelFW, physical_channel.Name) as ivF1Channel;
-						channel_fw.Technique = TechniqueType.UT_Contacto;
+						channel_fw.Technique = TechniqueType.FW;
 						new_metachannel_rf = true;
 					}
 					else
@@ -473,7 +473,7 @@ namespace ivF1
 					if (channel_at == null)
 					{
 						channel_at = RegisterChannel(setting_rx.MetachannelAT, physical_channel.Name) as ivF1Channel;
-						channel_at.Technique = TechniqueType.TOFD;
+						channel_at.Technique = TechniqueType.AT;
 						new_metachannel_at = true;
 					}
 					else
@@ -645,7 +645,7 @@ namespace ivF1
 		public void ProgramSettingFPA128MFieldACQ(ivF1PhysicalChannel channel, int shot_id)
 		{
 			
-			if(channel.SettingRX.ModuleType != WF1_MODULE_TYPE.FPA128M)
+			if(channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
 			{
 				return;
 			}

@@ -95,40 +95,40 @@ namespace ivF1
 
       switch( channel.SignalMode)
       {
-        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_BINARY:
-          setting.SignalMode = WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_BINARY;
+        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF:
+          setting.SignalMode = WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF;
           break;
 
-        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_HALFWAVE_NEGATIVE:
-          setting.SignalMode = WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_HALFWAVE_NEGATIVE;
+        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+          setting.SignalMode = WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_NEGATIVE;
           break;
 
-        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_HALFWAVE_POSITIVE:
-          setting.SignalMode = WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_HALFWAVE_POSITIVE;
+        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE:
+          setting.SignalMode = WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_POSITIVE;
           break;
 
-        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_FULLWAVE:
-          setting.SignalMode = WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_FULLWAVE;
+        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+          setting.SignalMode = WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_FULL_WAVE;
           break;
 
-        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF_VIDEO:
-          setting.SignalMode = WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF_VIDEO;
+        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
+          setting.SignalMode = WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC;
           break;
 
-        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF_VIDEO_POSITIVE:
-          setting.SignalMode = WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF_VIDEO_POSITIVE;
+        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+          setting.SignalMode = WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE;
           break;
 
-        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF_VIDEO_NEGATIVE:
-          setting.SignalMode = WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF_VIDEO_NEGATIVE;
+        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+          setting.SignalMode = WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE;
           break;
 
-        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_NONE:
-          setting.SignalMode = WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_NONE;
+        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE:
+          setting.SignalMode = WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_TRUE_ENVELOPE;
           break;
 
         default:
-          setting.SignalMode = WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_FULLWAVE;
+          setting.SignalMode = WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_FULL_WAVE;
           break;
 
       }
@@ -161,9 +161,9 @@ namespace ivF1
       setting.FrequencyPreescaler = (uint)Math.Floor( 125.0 / channel.Frequency );
       switch( channel.SignalMode )
       {
-        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF_VIDEO:
-        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF_VIDEO_POSITIVE:
-        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF_VIDEO_NEGATIVE:
+        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
+        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
           physical_channel.AmplitudeUnit = m_acquisition_manager.Planning.MeasureUnits.Amplitude[1];
           break;
 
@@ -217,36 +217,36 @@ namespace ivF1
           // This includes the negative half-wave and RF modes.
           switch( setting.SignalMode )
           {
-            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_BINARY:
+            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF:
               setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
               break;
 
-            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF_VIDEO:
+            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC:
               setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
               break;
 
-            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF_VIDEO_POSITIVE:
+            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
               setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
               break;
 
-            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF_VIDEO_NEGATIVE:
+            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
               setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
               break;
 
-            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_HALFWAVE_POSITIVE:
+            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_POSITIVE:
               setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
               break;
 
-            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_HALFWAVE_NEGATIVE:
+            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_NEGATIVE:
               setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
               break;
 
-            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_FULLWAVE:
-              setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_ABSOLUTE;
+            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+              setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
               break;
 
 
-            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_NONE:
+            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_TRUE_ENVELOPE:
               setting.Gates[i].Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
               break;
 
@@ -426,7 +426,7 @@ namespace ivF1
             if( chFW == null )
             {
               chFW = (ivF1Channel)RegisterChannel( setting.MetachannelFW, physical_channel.Name );
-              chFW.Technique = mutKernel.TechniqueType.PulseEcho;
+              chFW.Technique = mutKernel.TechniqueType.FW;
               m_bNewChannelFW = true;
             }
             else
@@ -488,7 +488,7 @@ namespace ivF1
             if( chAT == null )
             {
               chAT = (ivF1Channel)RegisterChannel( setting.MetachannelAT, physical_channel.Name );
-              chAT.Technique = mutKernel.TechniqueType.Ascan;
+              chAT.Technique = mutKernel.TechniqueType.AT;
               m_bNewChannelAT = true;
             }
             else
@@ -551,7 +551,7 @@ namespace ivF1
             if( chRAW == null )
             {
               chRAW = (ivF1Channel)RegisterChannel( setting.MetachannelRAW, physical_channel.Name );
-              chRAW.Technique = mutKernel.TechniqueType.RawAscan;
+              chRAW.Technique = mutKernel.TechniqueType.RAW;
               m_bNewChannelRAW = true;
             }
             else
@@ -907,22 +907,22 @@ namespace ivF1
           // place.
           switch (gate.Polarity)
           {
-            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_ABSOLUTE:
+            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
               realGate.UpperThreshold = gate.Threshold;
               realGate.LowerThreshold = -gate.Threshold;
-              realGate.Polarity = mutGate.PolarityType.Absolute;
+              realGate.Polarity = mutGate.PolarityType.BOTH;
               break;
 
             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
               realGate.UpperThreshold = 0;
               realGate.LowerThreshold = -gate.Threshold;
-              realGate.Polarity = mutGate.PolarityType.Negative;
+              realGate.Polarity = mutGate.PolarityType.NEGATIVE;
               break;
 
             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
               realGate.UpperThreshold = gate.Threshold;
               realGate.LowerThreshold = 0;
-              realGate.Polarity = mutGate.PolarityType.Positive;
+              realGate.Polarity = mutGate.PolarityType.POSITIVE;
               break;
           }
 

@@ -320,12 +320,11 @@ namespace ivF1
         }
         void DestroyCommandDescriptionManager()
         {
-            // Safe to call more than once, because the manager is cleared and nulled on the first
-            // call.
+            // Safe to call more than once. The manager is only cleared, so the next discovery
+            // initializes it again.
             if (m_cmd_description_manager != null)
             {
                 m_cmd_description_manager.Clear();
-                m_cmd_description_manager = null;
             }
         }
 
@@ -336,7 +335,7 @@ namespace ivF1
         /// </summary>
         public void ProgramSettingFPR8AACQ8BitsMode(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPR8A)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 return;
 
             ivF1FocalLaw focalLaw1 = channel.ActiveFocalLaw;
@@ -375,7 +374,7 @@ namespace ivF1
         /// </summary>
         public void ProgramSettingFPR8AACQCompressMode(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPR8A)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 return;
 
             ivF1FocalLaw focalLaw1 = channel.ActiveFocalLaw;
@@ -417,7 +416,7 @@ namespace ivF1
         /// </summary>
         public void ProgramSettingFPR8APreescalerACQ(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPR8A)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 return;
 
             ivF1FocalLaw focalLaw1 = channel.ActiveFocalLaw;
@@ -480,7 +479,7 @@ namespace ivF1
         /// </summary>
         public void ProgramSettingFPR8AGate(ivF1PhysicalChannel channel, ivF1Gate gate, int gate_index)
         {
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MT_FPR8A)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 return;
 
             ivF1FocalLaw focalLaw1 = channel.ActiveFocalLaw;
@@ -546,17 +545,17 @@ namespace ivF1
                     case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
                         mutGateAT.UpperThreshold = gate.Threshold;
                         mutGateAT.LowerThreshold = -gate.Threshold;
-                        mutGateAT.Polarity = mutGate.PolarityType.Full;
+                        mutGateAT.Polarity = mutGate.PolarityType.BOTH;
                         break;
                     case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
                         mutGateAT.UpperThreshold = 0;
                         mutGateAT.LowerThreshold = -gate.Threshold;
-                        mutGateAT.Polarity = mutGate.PolarityType.Negative;
+                        mutGateAT.Polarity = mutGate.PolarityType.NEGATIVE;
                         break;
                     case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
                         mutGateAT.UpperThreshold = gate.Threshold;
                         mutGateAT.LowerThreshold = 0;
-                        mutGateAT.Polarity = mutGate.PolarityType.Positive;
+                        mutGateAT.Polarity = mutGate.PolarityType.POSITIVE;
                         break;
                 }
                 mutGate mutGateFW = channel.ActiveFocalLaw.ChannelFW.GatesHW(gate_index);

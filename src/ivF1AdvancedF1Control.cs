@@ -43,12 +43,11 @@ namespace ivF1
 
         #region DllImports
 
-        [DllImport("kernel32.dll", EntryPoint = "QueryPerformanceCounter")]
-        static extern short QueryPerformanceCounter(ref long x);
+        // The high-resolution counter and its frequency, read through Stopwatch (the same counter
+        // kernel32 gives on Windows) so that they also work where kernel32 is absent.
+        static short QueryPerformanceCounter(ref long x) { x = System.Diagnostics.Stopwatch.GetTimestamp(); return 1; }
 
-
-        [DllImport("kernel32.dll", EntryPoint = "QueryPerformanceFrequency")]
-        static extern short QueryPerformanceFrequency(ref long x);
+        static short QueryPerformanceFrequency(ref long x) { x = System.Diagnostics.Stopwatch.Frequency; return 1; }
 
         #endregion
 
@@ -250,33 +249,33 @@ namespace ivF1
             TreeNode node = new TreeNode();
             switch (module.ModuleType)
             {
-                case WF1_MODULE_TYPE.WF1_NO_MODULE:
+                case WF1_MODULE_TYPE.WF1_MODULE_NOBOARD:
                     node.Text = "NOT CONNECTED";
                     break;
-                case WF1_MODULE_TYPE.WF1_FSC:
+                case WF1_MODULE_TYPE.WF1_MODULE_FSC:
                     node.Text = "FSC";
                     break;
-                case WF1_MODULE_TYPE.WF1_FPR8:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     node.Text = "FPR8";
                     break;
-                case WF1_MODULE_TYPE.WF1_FPR8A:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     node.Text = "FPR8A";
                     break;
-                case WF1_MODULE_TYPE.WF1_FTT2:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     node.Text = "FTT2";
                     break;
-                case WF1_MODULE_TYPE.WF1_FPR128M:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                     // The FPR128M module type is shown as FPRHF1, matching the ivFPRHF1 class used
                     // for it elsewhere.
                     node.Text = "FPRHF1";
                     break;
-                case WF1_MODULE_TYPE.WF1_FMI12:
+                case WF1_MODULE_TYPE.WF1_MODULE_FMI12:
                     node.Text = "FMI12";
                     break;
-                case WF1_MODULE_TYPE.WF1_FDH4:
+                case WF1_MODULE_TYPE.WF1_MODULE_FDH4:
                     node.Text = "FDH4";
                     break;
-                case WF1_MODULE_TYPE.WF1_FPA128M:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     node.Text = "FPA128M";
                     break;
                 // Unlisted module types get a node with empty text but are still added with their
@@ -1283,34 +1282,34 @@ namespace ivF1
 				this.DigitalInputsGrid[digital_input_index, 2] = digital_input_in_board.Input.Enable;
 				switch (digital_input_in_board.Board.ModuleType)
 				{
-					case WF1_MODULE_TYPE.WF1_FMI12:
+					case WF1_MODULE_TYPE.WF1_MODULE_FMI12:
 						ivFMI12		fmi12 = (ivFMI12)(digital_input_in_board.Board);
 						// The position within the board is 1-based. An input missing from the
 						// board's list gives IndexOf -1 and so shows 0. Board types not listed
 						// leave the cell untouched.
 						this.DigitalInputsGrid[digital_input_index, 3] = fmi12.DigitalInputs.IndexOf(digital_input_in_board.Input) + 1;
 						break;
-					case WF1_MODULE_TYPE.WF1_FPR8:
+					case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 						ivFPR8		fpr8 = (ivFPR8)(digital_input_in_board.Board);
 						this.DigitalInputsGrid[digital_input_index, 3] = fpr8.DigitalInputs.IndexOf(digital_input_in_board.Input) + 1;
 						break;
-					case WF1_MODULE_TYPE.WF1_FPR8A:
+					case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 						ivFPR8A		fpr8a = (ivFPR8A)(digital_input_in_board.Board);
 						this.DigitalInputsGrid[digital_input_index, 3] = fpr8a.DigitalInputs.IndexOf(digital_input_in_board.Input) + 1;
 						break;
-					case WF1_MODULE_TYPE.WF1_FTT2:
+					case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
 						ivFTT2		ftt2 = (ivFTT2)(digital_input_in_board.Board);
 						this.DigitalInputsGrid[digital_input_index, 3] = ftt2.DigitalInputs.IndexOf(digital_input_in_board.Input) + 1;
 						break;
-					case WF1_MODULE_TYPE.WF1_FPR128M:
+					case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
 						ivFPRHF1	fpr128m = (ivFPRHF1)(digital_input_in_board.Board);
 						this.DigitalInputsGrid[digital_input_index, 3] = fpr128m.DigitalInputs.IndexOf(digital_input_in_board.Input) + 1;
 						break;
-					case WF1_MODULE_TYPE.WF1_FPA128M:
+					case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
 						ivFPA128M	fpa128m = (ivFPA128M)(digital_input_in_board.Board);
 						this.DigitalInputsGrid[digital_input_index, 3] = fpa128m.DigitalInputs.IndexOf(digital_input_in_board.Input) + 1;
 						break;
-					case WF1_MODULE_TYPE.WF1_FSC:
+					case WF1_MODULE_TYPE.WF1_MODULE_FSC:
 						ivFSC		fsc = (ivFSC)(digital_input_in_board.Board);
 						this.DigitalInputsGrid[digital_input_index, 3] = fsc.DigitalInputs.IndexOf(digital_input_in_board.Input) + 1;
 						break;
@@ -1347,31 +1346,31 @@ namespace ivF1
 				this.DigitalOutputsGrid[digital_output_index, 1] = String.Format("{0}-{1}", digital_output_in_board.Board.ModuleType.ToString(), digital_output_in_board.Board.Id + 1);
 				switch (digital_output_in_board.Board.ModuleType)
 				{
-					case WF1_MODULE_TYPE.WF1_FMI12:
+					case WF1_MODULE_TYPE.WF1_MODULE_FMI12:
 						ivFMI12		fmi12 = (ivFMI12)(digital_output_in_board.Board);
 						this.DigitalOutputsGrid[digital_output_index, 2] = fmi12.DigitalOutputs.IndexOf(digital_output_in_board.Output) + 1;
 						break;
-					case WF1_MODULE_TYPE.WF1_FPR8:
+					case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 						ivFPR8		fpr8 = (ivFPR8)(digital_output_in_board.Board);
 						this.DigitalOutputsGrid[digital_output_index, 2] = fpr8.DigitalOutputs.IndexOf(digital_output_in_board.Output) + 1;
 						break;
-					case WF1_MODULE_TYPE.WF1_FPR8A:
+					case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 						ivFPR8A		fpr8a = (ivFPR8A)(digital_output_in_board.Board);
 						this.DigitalOutputsGrid[digital_output_index, 2] = fpr8a.DigitalOutputs.IndexOf(digital_output_in_board.Output) + 1;
 						break;
-					case WF1_MODULE_TYPE.WF1_FTT2:
+					case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
 						ivFTT2		ftt2 = (ivFTT2)(digital_output_in_board.Board);
 						this.DigitalOutputsGrid[digital_output_index, 2] = ftt2.DigitalOutputs.IndexOf(digital_output_in_board.Output) + 1;
 						break;
-					case WF1_MODULE_TYPE.WF1_FPR128M:
+					case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
 						ivFPRHF1	fpr128m = (ivFPRHF1)(digital_output_in_board.Board);
 						this.DigitalOutputsGrid[digital_output_index, 2] = fpr128m.DigitalOutputs.IndexOf(digital_output_in_board.Output) + 1;
 						break;
-					case WF1_MODULE_TYPE.WF1_FPA128M:
+					case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
 						ivFPA128M	fpa128m = (ivFPA128M)(digital_output_in_board.Board);
 						this.DigitalOutputsGrid[digital_output_index, 2] = fpa128m.DigitalOutputs.IndexOf(digital_output_in_board.Output) + 1;
 						break;
-					case WF1_MODULE_TYPE.WF1_FSC:
+					case WF1_MODULE_TYPE.WF1_MODULE_FSC:
 						ivFSC		fsc = (ivFSC)(digital_output_in_board.Board);
 						this.DigitalOutputsGrid[digital_output_index, 2] = fsc.DigitalOutputs.IndexOf(digital_output_in_board.Output) + 1;
 						break;
@@ -1447,26 +1446,26 @@ namespace ivF1
 				case 2:
 					switch(digital_input_in_board.Board.ModuleType)
 					{
-						case WF1_MODULE_TYPE.WF1_NO_MODULE:
+						case WF1_MODULE_TYPE.WF1_MODULE_NOBOARD:
 							break;
-						case WF1_MODULE_TYPE.WF1_FMI12:
+						case WF1_MODULE_TYPE.WF1_MODULE_FMI12:
 							break;
-						case WF1_MODULE_TYPE.WF1_FPR8:
+						case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 							e.Cancel = true;
 							break;
-						case WF1_MODULE_TYPE.WF1_FPR8A:
+						case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 							e.Cancel = true;
 							break;
-						case WF1_MODULE_TYPE.WF1_FTT2:
+						case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
 							e.Cancel = true;
 							break;
-						case WF1_MODULE_TYPE.WF1_FPR128M:
+						case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
 							e.Cancel = true;
 							break;
-						case WF1_MODULE_TYPE.WF1_FPA128M:
+						case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
 							e.Cancel = true;
 							break;
-						case WF1_MODULE_TYPE.WF1_FDH4:
+						case WF1_MODULE_TYPE.WF1_MODULE_FDH4:
 							break;
 					}
 					break;
@@ -1550,31 +1549,31 @@ namespace ivF1
 		{
 			switch (input_in_board.Board.ModuleType)
 			{
-				case WF1_MODULE_TYPE.WF1_FMI12:
+				case WF1_MODULE_TYPE.WF1_MODULE_FMI12:
 					ivFMI12 fmi12 = (ivFMI12)(input_in_board.Board);
 					fmi12.Program(input_in_board.Input);
 					break;
-				case WF1_MODULE_TYPE.WF1_FPR8:
+				case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 					ivFPR8 fpr8 = (ivFPR8)(input_in_board.Board);
 					fpr8.Program(input_in_board.Input);
 					break;
-				case WF1_MODULE_TYPE.WF1_FPR8A:
+				case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 					ivFPR8A fpr8a = (ivFPR8A)(input_in_board.Board);
 					fpr8a.Program(input_in_board.Input);
 					break;
-				case WF1_MODULE_TYPE.WF1_FTT2:
+				case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
 					ivFTT2 ftt2 = (ivFTT2)(input_in_board.Board);
 					ftt2.Program(input_in_board.Input);
 					break;
-				case WF1_MODULE_TYPE.WF1_FPR128M:
+				case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
 					ivFPRHF1 fpr128m = (ivFPRHF1)(input_in_board.Board);
 					fpr128m.Program(input_in_board.Input);
 					break;
-				case WF1_MODULE_TYPE.WF1_FPA128M:
+				case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
 					ivFPA128M fpa128m = (ivFPA128M)(input_in_board.Board);
 					fpa128m.Program(input_in_board.Input);
 					break;
-				case WF1_MODULE_TYPE.WF1_FSC:
+				case WF1_MODULE_TYPE.WF1_MODULE_FSC:
 					ivFSC fsc = (ivFSC)(input_in_board.Board);
 					fsc.Program(input_in_board.Input);
 					break;
@@ -1676,31 +1675,31 @@ namespace ivF1
 		{
 			switch (output_in_board.Board.ModuleType)
 			{
-				case WF1_MODULE_TYPE.WF1_FMI12:
+				case WF1_MODULE_TYPE.WF1_MODULE_FMI12:
 					ivFMI12 fmi12 = (ivFMI12)(output_in_board.Board);
 					fmi12.Program(output_in_board.Output);
 					break;
-				case WF1_MODULE_TYPE.WF1_FPR8:
+				case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 					ivFPR8 fpr8 = (ivFPR8)(output_in_board.Board);
 					fpr8.Program(output_in_board.Output);
 					break;
-				case WF1_MODULE_TYPE.WF1_FPR8A:
+				case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 					ivFPR8A fpr8a = (ivFPR8A)(output_in_board.Board);
 					fpr8a.Program(output_in_board.Output);
 					break;
-				case WF1_MODULE_TYPE.WF1_FTT2:
+				case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
 					ivFTT2 ftt2 = (ivFTT2)(output_in_board.Board);
 					ftt2.Program(output_in_board.Output);
 					break;
-				case WF1_MODULE_TYPE.WF1_FPR128M:
+				case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
 					ivFPRHF1 fpr128m = (ivFPRHF1)(output_in_board.Board);
 					fpr128m.Program(output_in_board.Output);
 					break;
-				case WF1_MODULE_TYPE.WF1_FPA128M:
+				case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
 					ivFPA128M fpa128m = (ivFPA128M)(output_in_board.Board);
 					fpa128m.Program(output_in_board.Output);
 					break;
-				case WF1_MODULE_TYPE.WF1_FSC:
+				case WF1_MODULE_TYPE.WF1_MODULE_FSC:
 					ivFSC fsc = (ivFSC)(output_in_board.Board);
 					fsc.Program(output_in_board.Output);
 					break;

@@ -112,7 +112,7 @@ namespace ivF1
         {
             get
             {
-                if (Technique == TechniqueType.PETFI)
+                if (Technique == TechniqueType.AT)
                     return false;
                 if (m_setting_rx != null)
                     switch (m_setting_rx.ModuleType)
@@ -522,23 +522,23 @@ namespace ivF1
                 {
                     // Bipolar gates get a symmetric threshold pair; negative and positive gates
                     // keep the opposite side at 0. Unknown polarities are treated as positive.
-                    case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_BIPOLAR:
-                        gate.Polarity = mutGate.PolarityType.UT_ANYPOLARITY;
+                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
+                        gate.Polarity = mutGate.PolarityType.BOTH;
                         gate.UpperThreshold = setting.Gates[g].Threshold;
                         gate.LowerThreshold = -setting.Gates[g].Threshold;
                         break;
-                    case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_NEGATIVE:
-                        gate.Polarity = mutGate.PolarityType.UT_NEGATIVE;
+                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
+                        gate.Polarity = mutGate.PolarityType.NEGATIVE;
                         gate.UpperThreshold = 0;
                         gate.LowerThreshold = -setting.Gates[g].Threshold;
                         break;
-                    case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_POSITIVE:
-                        gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
+                        gate.Polarity = mutGate.PolarityType.POSITIVE;
                         gate.UpperThreshold = setting.Gates[g].Threshold;
                         gate.LowerThreshold = 0;
                         break;
                     default:
-                        gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                        gate.Polarity = mutGate.PolarityType.POSITIVE;
                         gate.UpperThreshold = setting.Gates[g].Threshold;
                         gate.LowerThreshold = 0;
                         break;
@@ -596,23 +596,23 @@ namespace ivF1
                 gate.End = SampleToSoundPath(gate_post_trigger + setting.Gates[g].End);
                 switch (setting.Gates[g].Polarity)
                 {
-                    case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_BIPOLAR:
-                        gate.Polarity = mutGate.PolarityType.UT_ANYPOLARITY;
+                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
+                        gate.Polarity = mutGate.PolarityType.BOTH;
                         gate.UpperThreshold = setting.Gates[g].Threshold;
                         gate.LowerThreshold = -setting.Gates[g].Threshold;
                         break;
-                    case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_NEGATIVE:
-                        gate.Polarity = mutGate.PolarityType.UT_NEGATIVE;
+                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
+                        gate.Polarity = mutGate.PolarityType.NEGATIVE;
                         gate.UpperThreshold = 0;
                         gate.LowerThreshold = -setting.Gates[g].Threshold;
                         break;
-                    case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_POSITIVE:
-                        gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
+                        gate.Polarity = mutGate.PolarityType.POSITIVE;
                         gate.UpperThreshold = setting.Gates[g].Threshold;
                         gate.LowerThreshold = 0;
                         break;
                     default:
-                        gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                        gate.Polarity = mutGate.PolarityType.POSITIVE;
                         gate.UpperThreshold = setting.Gates[g].Threshold;
                         gate.LowerThreshold = 0;
                         break;
@@ -670,23 +670,23 @@ namespace ivF1
                 gate.End = SampleToSoundPath(gate_post_trigger + setting.Gates[g].End);
                 switch (setting.Gates[g].Polarity)
                 {
-                    case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_BIPOLAR:
-                        gate.Polarity = mutGate.PolarityType.UT_ANYPOLARITY;
+                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
+                        gate.Polarity = mutGate.PolarityType.BOTH;
                         gate.UpperThreshold = setting.Gates[g].Threshold;
                         gate.LowerThreshold = -setting.Gates[g].Threshold;
                         break;
-                    case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_NEGATIVE:
-                        gate.Polarity = mutGate.PolarityType.UT_NEGATIVE;
+                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
+                        gate.Polarity = mutGate.PolarityType.NEGATIVE;
                         gate.UpperThreshold = 0;
                         gate.LowerThreshold = -setting.Gates[g].Threshold;
                         break;
-                    case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_POSITIVE:
-                        gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
+                        gate.Polarity = mutGate.PolarityType.POSITIVE;
                         gate.UpperThreshold = setting.Gates[g].Threshold;
                         gate.LowerThreshold = 0;
                         break;
                     default:
-                        gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                        gate.Polarity = mutGate.PolarityType.POSITIVE;
                         gate.UpperThreshold = setting.Gates[g].Threshold;
                         gate.LowerThreshold = 0;
                         break;
@@ -740,23 +740,23 @@ namespace ivF1
                 gate.End = SampleToSoundPath(gate_post_trigger + setting.Gates[g].End);
                 switch (setting.Gates[g].Polarity)
                 {
-                    case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_BIPOLAR:
-                        gate.Polarity = mutGate.PolarityType.UT_ANYPOLARITY;
+                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
+                        gate.Polarity = mutGate.PolarityType.BOTH;
                         gate.UpperThreshold = setting.Gates[g].Threshold;
                         gate.LowerThreshold = -setting.Gates[g].Threshold;
                         break;
-                    case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_NEGATIVE:
-                        gate.Polarity = mutGate.PolarityType.UT_NEGATIVE;
+                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
+                        gate.Polarity = mutGate.PolarityType.NEGATIVE;
                         gate.UpperThreshold = 0;
                         gate.LowerThreshold = -setting.Gates[g].Threshold;
                         break;
-                    case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_POSITIVE:
-                        gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                    case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
+                        gate.Polarity = mutGate.PolarityType.POSITIVE;
                         gate.UpperThreshold = setting.Gates[g].Threshold;
                         gate.LowerThreshold = 0;
                         break;
                     default:
-                        gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                        gate.Polarity = mutGate.PolarityType.POSITIVE;
                         gate.UpperThreshold = setting.Gates[g].Threshold;
                         gate.LowerThreshold = 0;
                         break;
@@ -829,23 +829,23 @@ namespace ivF1
 
                     switch (fl.Gates[g].Polarity)
                     {
-                        case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_BIPOLAR:
-                            gate.Polarity = mutGate.PolarityType.UT_ANYPOLARITY;
+                        case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
+                            gate.Polarity = mutGate.PolarityType.BOTH;
                             gate.UpperThreshold = fl.Gates[g].Threshold;
                             gate.LowerThreshold = -fl.Gates[g].Threshold;
                             break;
-                        case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_NEGATIVE:
-                            gate.Polarity = mutGate.PolarityType.UT_NEGATIVE;
+                        case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
+                            gate.Polarity = mutGate.PolarityType.NEGATIVE;
                             gate.UpperThreshold = 0;
                             gate.LowerThreshold = -fl.Gates[g].Threshold;
                             break;
-                        case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_POSITIVE:
-                            gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                        case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
+                            gate.Polarity = mutGate.PolarityType.POSITIVE;
                             gate.UpperThreshold = fl.Gates[g].Threshold;
                             gate.LowerThreshold = 0;
                             break;
                         default:
-                            gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                            gate.Polarity = mutGate.PolarityType.POSITIVE;
                             gate.UpperThreshold = fl.Gates[g].Threshold;
                             gate.LowerThreshold = 0;
                             break;
@@ -1011,15 +1011,15 @@ namespace ivF1
 
             switch (Technique)
             {
-                case TechniqueType.TOFDFI:
+                case TechniqueType.RAW:
 
                     if (reset_calibration)
                         CalSoundPathResolution *= (125.0 / setting.FrequencyPreescaler / 62.5);
 
                     break;
 
-                case TechniqueType.UTUT:
-                case TechniqueType.PETFI:
+                case TechniqueType.FW:
+                case TechniqueType.AT:
 
                     break;
             }
@@ -1034,8 +1034,8 @@ namespace ivF1
 
             switch (Technique)
             {
-                case TechniqueType.UTUT:
-                case TechniqueType.PETFI:
+                case TechniqueType.FW:
+                case TechniqueType.AT:
 
                     uint nechoes = 0;
 
@@ -1059,23 +1059,23 @@ namespace ivF1
 
                         switch (setting.Gates[g].Polarity)
                         {
-                            case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_BIPOLAR:
-                                gate.Polarity = mutGate.PolarityType.UT_ANYPOLARITY;
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
+                                gate.Polarity = mutGate.PolarityType.BOTH;
                                 gate.UpperThreshold = setting.Gates[g].Threshold;
                                 gate.LowerThreshold = -setting.Gates[g].Threshold;
                                 break;
-                            case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_NEGATIVE:
-                                gate.Polarity = mutGate.PolarityType.UT_NEGATIVE;
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
+                                gate.Polarity = mutGate.PolarityType.NEGATIVE;
                                 gate.UpperThreshold = 0;
                                 gate.LowerThreshold = -setting.Gates[g].Threshold;
                                 break;
-                            case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_POSITIVE:
-                                gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
+                                gate.Polarity = mutGate.PolarityType.POSITIVE;
                                 gate.UpperThreshold = setting.Gates[g].Threshold;
                                 gate.LowerThreshold = 0;
                                 break;
                             default:
-                                gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                                gate.Polarity = mutGate.PolarityType.POSITIVE;
                                 gate.UpperThreshold = setting.Gates[g].Threshold;
                                 gate.LowerThreshold = 0;
                                 break;
@@ -1100,15 +1100,15 @@ namespace ivF1
 
             switch (Technique)
             {
-                case TechniqueType.TOFDFI:
+                case TechniqueType.RAW:
 
                     if (reset_calibration)
                         CalSoundPathResolution *= (125.0 / setting.FrequencyPreescaler / 62.5);
 
                     break;
 
-                case TechniqueType.UTUT:
-                case TechniqueType.PETFI:
+                case TechniqueType.FW:
+                case TechniqueType.AT:
 
                     break;
             }
@@ -1119,8 +1119,8 @@ namespace ivF1
 
             switch (Technique)
             {
-                case TechniqueType.UTUT:
-                case TechniqueType.PETFI:
+                case TechniqueType.FW:
+                case TechniqueType.AT:
 
                     uint nechoes = 0;
 
@@ -1143,23 +1143,23 @@ namespace ivF1
 
                         switch (setting.Gates[g].Polarity)
                         {
-                            case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_BIPOLAR:
-                                gate.Polarity = mutGate.PolarityType.UT_ANYPOLARITY;
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
+                                gate.Polarity = mutGate.PolarityType.BOTH;
                                 gate.UpperThreshold = setting.Gates[g].Threshold;
                                 gate.LowerThreshold = -setting.Gates[g].Threshold;
                                 break;
-                            case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_NEGATIVE:
-                                gate.Polarity = mutGate.PolarityType.UT_NEGATIVE;
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
+                                gate.Polarity = mutGate.PolarityType.NEGATIVE;
                                 gate.UpperThreshold = 0;
                                 gate.LowerThreshold = -setting.Gates[g].Threshold;
                                 break;
-                            case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_POSITIVE:
-                                gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
+                                gate.Polarity = mutGate.PolarityType.POSITIVE;
                                 gate.UpperThreshold = setting.Gates[g].Threshold;
                                 gate.LowerThreshold = 0;
                                 break;
                             default:
-                                gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                                gate.Polarity = mutGate.PolarityType.POSITIVE;
                                 gate.UpperThreshold = setting.Gates[g].Threshold;
                                 gate.LowerThreshold = 0;
                                 break;
@@ -1183,15 +1183,15 @@ namespace ivF1
 
             switch (Technique)
             {
-                case TechniqueType.TOFDFI:
+                case TechniqueType.RAW:
 
                     if (reset_calibration)
                         CalSoundPathResolution *= (125.0 / setting.FrequencyPreescaler / 62.5);
 
                     break;
 
-                case TechniqueType.UTUT:
-                case TechniqueType.PETFI:
+                case TechniqueType.FW:
+                case TechniqueType.AT:
 
                     break;
             }
@@ -1202,8 +1202,8 @@ namespace ivF1
 
             switch (Technique)
             {
-                case TechniqueType.UTUT:
-                case TechniqueType.PETFI:
+                case TechniqueType.FW:
+                case TechniqueType.AT:
 
                     uint nechoes = 0;
 
@@ -1226,23 +1226,23 @@ namespace ivF1
 
                         switch (setting.Gates[g].Polarity)
                         {
-                            case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_BIPOLAR:
-                                gate.Polarity = mutGate.PolarityType.UT_ANYPOLARITY;
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
+                                gate.Polarity = mutGate.PolarityType.BOTH;
                                 gate.UpperThreshold = setting.Gates[g].Threshold;
                                 gate.LowerThreshold = -setting.Gates[g].Threshold;
                                 break;
-                            case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_NEGATIVE:
-                                gate.Polarity = mutGate.PolarityType.UT_NEGATIVE;
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
+                                gate.Polarity = mutGate.PolarityType.NEGATIVE;
                                 gate.UpperThreshold = 0;
                                 gate.LowerThreshold = -setting.Gates[g].Threshold;
                                 break;
-                            case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_POSITIVE:
-                                gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
+                                gate.Polarity = mutGate.PolarityType.POSITIVE;
                                 gate.UpperThreshold = setting.Gates[g].Threshold;
                                 gate.LowerThreshold = 0;
                                 break;
                             default:
-                                gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                                gate.Polarity = mutGate.PolarityType.POSITIVE;
                                 gate.UpperThreshold = setting.Gates[g].Threshold;
                                 gate.LowerThreshold = 0;
                                 break;
@@ -1266,15 +1266,15 @@ namespace ivF1
 
             switch (Technique)
             {
-                case TechniqueType.TOFDFI:
+                case TechniqueType.RAW:
 
                     if (reset_calibration)
                         CalSoundPathResolution *= (2000.0 / setting.FrequencyPreescaler / 125.0);
 
                     break;
 
-                case TechniqueType.UTUT:
-                case TechniqueType.PETFI:
+                case TechniqueType.FW:
+                case TechniqueType.AT:
 
                     break;
             }
@@ -1285,8 +1285,8 @@ namespace ivF1
 
             switch (Technique)
             {
-                case TechniqueType.UTUT:
-                case TechniqueType.PETFI:
+                case TechniqueType.FW:
+                case TechniqueType.AT:
 
 
                     uint nechoes = 0;
@@ -1310,23 +1310,23 @@ namespace ivF1
 
                         switch (setting.Gates[g].Polarity)
                         {
-                            case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_BIPOLAR:
-                                gate.Polarity = mutGate.PolarityType.UT_ANYPOLARITY;
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
+                                gate.Polarity = mutGate.PolarityType.BOTH;
                                 gate.UpperThreshold = setting.Gates[g].Threshold;
                                 gate.LowerThreshold = -setting.Gates[g].Threshold;
                                 break;
-                            case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_NEGATIVE:
-                                gate.Polarity = mutGate.PolarityType.UT_NEGATIVE;
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
+                                gate.Polarity = mutGate.PolarityType.NEGATIVE;
                                 gate.UpperThreshold = 0;
                                 gate.LowerThreshold = -setting.Gates[g].Threshold;
                                 break;
-                            case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_POSITIVE:
-                                gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
+                                gate.Polarity = mutGate.PolarityType.POSITIVE;
                                 gate.UpperThreshold = setting.Gates[g].Threshold;
                                 gate.LowerThreshold = 0;
                                 break;
                             default:
-                                gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                                gate.Polarity = mutGate.PolarityType.POSITIVE;
                                 gate.UpperThreshold = setting.Gates[g].Threshold;
                                 gate.LowerThreshold = 0;
                                 break;
@@ -1351,15 +1351,15 @@ namespace ivF1
 
             switch (Technique)
             {
-                case TechniqueType.TOFDFI:
+                case TechniqueType.RAW:
 
                     if (reset_calibration)
                         CalSoundPathResolution *= (125.0 / setting.FrequencyPreescaler / 62.5);
 
                     break;
 
-                case TechniqueType.UTUT:
-                case TechniqueType.PETFI:
+                case TechniqueType.FW:
+                case TechniqueType.AT:
 
                     break;
             }
@@ -1376,8 +1376,8 @@ namespace ivF1
 
             switch (Technique)
             {
-                case TechniqueType.UTUT:
-                case TechniqueType.PETFI:
+                case TechniqueType.FW:
+                case TechniqueType.AT:
 
 
                     uint nechoes = 0;
@@ -1408,23 +1408,23 @@ namespace ivF1
 
                         switch (fpa128mFL.Gates[g].Polarity)
                         {
-                            case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_BIPOLAR:
-                                gate.Polarity = mutGate.PolarityType.UT_ANYPOLARITY;
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
+                                gate.Polarity = mutGate.PolarityType.BOTH;
                                 gate.UpperThreshold = fpa128mFL.Gates[g].Threshold;
                                 gate.LowerThreshold = -fpa128mFL.Gates[g].Threshold;
                                 break;
-                            case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_NEGATIVE:
-                                gate.Polarity = mutGate.PolarityType.UT_NEGATIVE;
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
+                                gate.Polarity = mutGate.PolarityType.NEGATIVE;
                                 gate.UpperThreshold = 0;
                                 gate.LowerThreshold = -fpa128mFL.Gates[g].Threshold;
                                 break;
-                            case WF1_FPR8_GATE_POLARITY_MODE.FPR8_POLARITY_MODE_POSITIVE:
-                                gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
+                                gate.Polarity = mutGate.PolarityType.POSITIVE;
                                 gate.UpperThreshold = fpa128mFL.Gates[g].Threshold;
                                 gate.LowerThreshold = 0;
                                 break;
                             default:
-                                gate.Polarity = mutGate.PolarityType.UT_POSITIVE;
+                                gate.Polarity = mutGate.PolarityType.POSITIVE;
                                 gate.UpperThreshold = fpa128mFL.Gates[g].Threshold;
                                 gate.LowerThreshold = 0;
                                 break;
@@ -1483,44 +1483,44 @@ namespace ivF1
             double fsampling;
             switch (setting.SignalMode)
             {
-                case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_RF:
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
                     Logarithmic = true;
                     Bipolar = false;
                     Unsigned = true;
                     break;
-                case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_LINEAR:
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
                     Logarithmic = false;
                     Bipolar = false;
                     Unsigned = true;
                     break;
-                case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_LINEAR_NEGATIVE:
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE:
                     Logarithmic = false;
                     Bipolar = false;
                     Unsigned = true;
                     break;
-                case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_LINEAR_POSITIVE:
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE:
                     Logarithmic = false;
                     Bipolar = false;
                     Unsigned = true;
                     break;
-                case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_SIGNED_RF:
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF:
                     Logarithmic = false;
                     Bipolar = true;
                     Unsigned = false;
                     break;
-                case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_UNSIGNED_RF:
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE:
                     Logarithmic = false;
                     Bipolar = false;
                     Unsigned = true;
                     break;
 
-                case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_POSITIVE_HALF_WAVE:
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
                     Logarithmic = true;
                     Bipolar = false;
                     Unsigned = true;
                     break;
 
-                case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_NEGATIVE_HALF_WAVE:
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                     Logarithmic = true;
                     Bipolar = false;
                     Unsigned = true;
@@ -1529,7 +1529,7 @@ namespace ivF1
 
             switch (Technique)
             {
-                case TechniqueType.UTUT:
+                case TechniqueType.FW:
 
 
 
@@ -1578,14 +1578,14 @@ namespace ivF1
                         {
                             switch (setting.SignalMode)
                             {
-                                case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_RF:
+                                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
                                     // Log RF is shown from -100, and half-wave from -80, across
                                     // the unsigned code range.
                                     AmplitudeOrigin = -100.0;
                                     AmplitudeResolution = 100.0 * Math.Pow(2.0, -10.0);
                                     break;
-                                case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_POSITIVE_HALF_WAVE:
-                                case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_NEGATIVE_HALF_WAVE:
+                                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                     AmplitudeOrigin = -80.0;
                                     AmplitudeResolution = 80.0 * Math.Pow(2.0, -10.0);
                                     break;
@@ -1620,12 +1620,12 @@ namespace ivF1
                         {
                             switch (setting.SignalMode)
                             {
-                                case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_RF:
+                                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
                                     AmplitudeOrigin = -100.0;
                                     AmplitudeResolution = 100.0 * Math.Pow(2.0, -8.0);
                                     break;
-                                case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_POSITIVE_HALF_WAVE:
-                                case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_NEGATIVE_HALF_WAVE:
+                                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                     AmplitudeOrigin = -80.0;
                                     AmplitudeResolution = 80.0 * Math.Pow(2.0, -8.0);
                                     break;
@@ -1659,12 +1659,12 @@ namespace ivF1
                         {
                             switch (setting.SignalMode)
                             {
-                                case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_RF:
+                                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
                                     AmplitudeOrigin = -100.0;
                                     AmplitudeResolution = 100.0 * Math.Pow(2.0, -16.0);
                                     break;
-                                case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_POSITIVE_HALF_WAVE:
-                                case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_NEGATIVE_HALF_WAVE:
+                                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                     AmplitudeOrigin = -80.0;
                                     AmplitudeResolution = 80.0 * Math.Pow(2.0, -16.0);
                                     break;
@@ -1704,7 +1704,7 @@ namespace ivF1
 
                     break;
 
-                case TechniqueType.PETFI:
+                case TechniqueType.AT:
 
                     SamplingFrequency = 125.0 / setting.FrequencyPreescaler;
                     DigitalizationFrequency = SamplingFrequency;
@@ -1733,12 +1733,12 @@ namespace ivF1
                     {
                         switch (setting.SignalMode)
                         {
-                            case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_RF:
+                            case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
                                 AmplitudeOrigin = -100.0;
                                 AmplitudeResolution = 100.0 * Math.Pow(2.0, -15.0);
                                 break;
-                            case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_POSITIVE_HALF_WAVE:
-                            case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_NEGATIVE_HALF_WAVE:
+                            case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                            case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                 AmplitudeOrigin = -80.0;
                                 AmplitudeResolution = 80.0 * Math.Pow(2.0, -15.0);
                                 break;
@@ -1771,7 +1771,7 @@ namespace ivF1
 
                     break;
 
-                case TechniqueType.TOFDFI:
+                case TechniqueType.RAW:
 
                     Active = setting.RawSCAN.Enable;
                     NSamples = setting.RawSCAN.LengthAfterCompression;
@@ -1802,8 +1802,8 @@ namespace ivF1
 
                     // For TOFD the sign coding comes from the signal mode alone, overriding the
                     // earlier switch.
-                    if (Technique == TechniqueType.TOFDFI)
-                        if (setting.SignalMode == WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_SIGNED_RF)
+                    if (Technique == TechniqueType.RAW)
+                        if (setting.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF)
                         {
                             Bipolar = true;
                             Unsigned = false;
@@ -1826,12 +1826,12 @@ namespace ivF1
                     {
                         switch (setting.SignalMode)
                         {
-                            case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_RF:
+                            case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
                                 AmplitudeOrigin = -100.0;
                                 AmplitudeResolution = 100.0 * Math.Pow(2.0, -8.0);
                                 break;
-                            case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_POSITIVE_HALF_WAVE:
-                            case WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_NEGATIVE_HALF_WAVE:
+                            case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                            case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                 AmplitudeOrigin = -80.0;
                                 AmplitudeResolution = 80.0 * Math.Pow(2.0, -8.0);
                                 break;
@@ -1864,44 +1864,44 @@ namespace ivF1
             double fsampling;
             switch (setting.SignalMode)
             {
-                case WF1_FPR8A_SIGNAL_MODE.RF:
+                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC:
                     Logarithmic = true;
                     Bipolar = false;
                     Unsigned = true;
                     break;
-                case WF1_FPR8A_SIGNAL_MODE.LINEAR:
+                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
                     Logarithmic = false;
                     Bipolar = false;
                     Unsigned = true;
                     break;
-                case WF1_FPR8A_SIGNAL_MODE.LINEAR_NEGATIVE:
+                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_NEGATIVE:
                     Logarithmic = false;
                     Bipolar = false;
                     Unsigned = true;
                     break;
-                case WF1_FPR8A_SIGNAL_MODE.LINEAR_POSITIVE:
+                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_POSITIVE:
                     Logarithmic = false;
                     Bipolar = false;
                     Unsigned = true;
                     break;
-                case WF1_FPR8A_SIGNAL_MODE.SIGNED_RF:
+                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF:
                     Logarithmic = false;
                     Bipolar = true;
                     Unsigned = false;
                     break;
-                case WF1_FPR8A_SIGNAL_MODE.UNSIGNED_RF:
+                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_TRUE_ENVELOPE:
                     Logarithmic = false;
                     Bipolar = false;
                     Unsigned = true;
                     break;
 
-                case WF1_FPR8A_SIGNAL_MODE.POSITIVE_HALF_WAVE:
+                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
                     Logarithmic = true;
                     Bipolar = false;
                     Unsigned = true;
                     break;
 
-                case WF1_FPR8A_SIGNAL_MODE.NEGATIVE_HALF_WAVE:
+                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                     Logarithmic = true;
                     Bipolar = false;
                     Unsigned = true;
@@ -1911,7 +1911,7 @@ namespace ivF1
 
             switch (Technique)
             {
-                case TechniqueType.UTUT:
+                case TechniqueType.FW:
 
 
 
@@ -1952,12 +1952,12 @@ namespace ivF1
                         {
                             switch (setting.SignalMode)
                             {
-                                case WF1_FPR8A_SIGNAL_MODE.RF:
+                                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC:
                                     AmplitudeOrigin = -100.0;
                                     AmplitudeResolution = 100.0 * Math.Pow(2.0, -10.0);
                                     break;
-                                case WF1_FPR8A_SIGNAL_MODE.POSITIVE_HALF_WAVE:
-                                case WF1_FPR8A_SIGNAL_MODE.NEGATIVE_HALF_WAVE:
+                                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                     AmplitudeOrigin = -80.0;
                                     AmplitudeResolution = 80.0 * Math.Pow(2.0, -10.0);
                                     break;
@@ -1992,12 +1992,12 @@ namespace ivF1
                         {
                             switch (setting.SignalMode)
                             {
-                                case WF1_FPR8A_SIGNAL_MODE.RF:
+                                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC:
                                     AmplitudeOrigin = -100.0;
                                     AmplitudeResolution = 100.0 * Math.Pow(2.0, -8.0);
                                     break;
-                                case WF1_FPR8A_SIGNAL_MODE.POSITIVE_HALF_WAVE:
-                                case WF1_FPR8A_SIGNAL_MODE.NEGATIVE_HALF_WAVE:
+                                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                     AmplitudeOrigin = -80.0;
                                     AmplitudeResolution = 80.0 * Math.Pow(2.0, -8.0);
                                     break;
@@ -2031,12 +2031,12 @@ namespace ivF1
                         {
                             switch (setting.SignalMode)
                             {
-                                case WF1_FPR8A_SIGNAL_MODE.RF:
+                                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC:
                                     AmplitudeOrigin = -100.0;
                                     AmplitudeResolution = 100.0 * Math.Pow(2.0, -16.0);
                                     break;
-                                case WF1_FPR8A_SIGNAL_MODE.POSITIVE_HALF_WAVE:
-                                case WF1_FPR8A_SIGNAL_MODE.NEGATIVE_HALF_WAVE:
+                                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                     AmplitudeOrigin = -80.0;
                                     AmplitudeResolution = 80.0 * Math.Pow(2.0, -16.0);
                                     break;
@@ -2071,7 +2071,7 @@ namespace ivF1
 
                     break;
 
-                case TechniqueType.PETFI:
+                case TechniqueType.AT:
 
                     SamplingFrequency = 125.0 / setting.FrequencyPreescaler;
                     DigitalizationFrequency = SamplingFrequency;
@@ -2098,12 +2098,12 @@ namespace ivF1
                     {
                         switch (setting.SignalMode)
                         {
-                            case WF1_FPR8A_SIGNAL_MODE.RF:
+                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC:
                                 AmplitudeOrigin = -100.0;
                                 AmplitudeResolution = 100.0 * Math.Pow(2.0, -15.0);
                                 break;
-                            case WF1_FPR8A_SIGNAL_MODE.POSITIVE_HALF_WAVE:
-                            case WF1_FPR8A_SIGNAL_MODE.NEGATIVE_HALF_WAVE:
+                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                 AmplitudeOrigin = -80.0;
                                 AmplitudeResolution = 80.0 * Math.Pow(2.0, -15.0);
                                 break;
@@ -2135,7 +2135,7 @@ namespace ivF1
 
                     break;
 
-                case TechniqueType.TOFDFI:
+                case TechniqueType.RAW:
 
                     Active = setting.RawSCAN.Enable;
                     NSamples = setting.RawSCAN.LengthAfterCompression;
@@ -2159,8 +2159,8 @@ namespace ivF1
                     if (reset_calibration)
                         CalFirstSampleAcquisition = (int)(setting.RawSCAN.Start / CurrentFactorCompression);
 
-                    if (Technique == TechniqueType.TOFDFI)
-                        if (setting.SignalMode == WF1_FPR8A_SIGNAL_MODE.SIGNED_RF)
+                    if (Technique == TechniqueType.RAW)
+                        if (setting.SignalMode == WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF)
                         {
                             Bipolar = true;
                             Unsigned = false;
@@ -2183,12 +2183,12 @@ namespace ivF1
                     {
                         switch (setting.SignalMode)
                         {
-                            case WF1_FPR8A_SIGNAL_MODE.RF:
+                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC:
                                 AmplitudeOrigin = -100.0;
                                 AmplitudeResolution = 100.0 * Math.Pow(2.0, -8.0);
                                 break;
-                            case WF1_FPR8A_SIGNAL_MODE.POSITIVE_HALF_WAVE:
-                            case WF1_FPR8A_SIGNAL_MODE.NEGATIVE_HALF_WAVE:
+                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                 AmplitudeOrigin = -80.0;
                                 AmplitudeResolution = 80.0 * Math.Pow(2.0, -8.0);
                                 break;
@@ -2220,39 +2220,39 @@ namespace ivF1
             double fsampling;
             switch (setting.SignalMode)
             {
-                case WF1_FTT2_SIGNAL_MODE.FTT2_SIGNAL_RF:
+                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_NEGATIVE:
                     Logarithmic = false;
                     Bipolar = false;
                     Unsigned = true;
                     break;
-                case WF1_FTT2_SIGNAL_MODE.FTT2_SIGNAL_LINEAR:
+                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
                     Logarithmic = false;
                     Bipolar = false;
                     Unsigned = true;
                     break;
-                case WF1_FTT2_SIGNAL_MODE.FTT2_SIGNAL_LINEAR_POSITIVE:
+                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_POSITIVE:
                     Logarithmic = false;
                     Bipolar = false;
                     Unsigned = true;
                     break;
-                case WF1_FTT2_SIGNAL_MODE.FTT2_SIGNAL_SIGNED_RF:
+                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RF:
                     Logarithmic = false;
                     Bipolar = true;
                     Unsigned = false;
                     break;
-                case WF1_FTT2_SIGNAL_MODE.FTT2_SIGNAL_UNSIGNED_RF:
+                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_TRUE_ENVELOPE:
                     Logarithmic = false;
                     Bipolar = false;
                     Unsigned = true;
                     break;
 
-                case WF1_FTT2_SIGNAL_MODE.FTT2_SIGNAL_POSITIVE_HALF_WAVE_RF:
+                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
                     Logarithmic = true;
                     Bipolar = false;
                     Unsigned = true;
                     break;
 
-                case WF1_FTT2_SIGNAL_MODE.FTT2_SIGNAL_NEGATIVE_HALF_WAVE_RF:
+                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                     Logarithmic = true;
                     Bipolar = false;
                     Unsigned = true;
@@ -2261,7 +2261,7 @@ namespace ivF1
 
             switch (Technique)
             {
-                case TechniqueType.UTUT:
+                case TechniqueType.FW:
                     NSamples = setting.AcqASCAN.End - setting.AcqASCAN.Start + 1;
                     DecimationPreescaler = setting.AcqASCAN.Preescaler;
 
@@ -2299,8 +2299,8 @@ namespace ivF1
                         {
                             switch (setting.SignalMode)
                             {
-                                case WF1_FTT2_SIGNAL_MODE.FTT2_SIGNAL_POSITIVE_HALF_WAVE_RF:
-                                case WF1_FTT2_SIGNAL_MODE.FTT2_SIGNAL_NEGATIVE_HALF_WAVE_RF:
+                                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                     // FTT2 half-wave codes map onto a 180 span from -180, unlike
                                     // the 80 span of the FPR8 family.
                                     AmplitudeOrigin = -180.0;
@@ -2338,8 +2338,8 @@ namespace ivF1
                             switch (setting.SignalMode)
                             {
 
-                                case WF1_FTT2_SIGNAL_MODE.FTT2_SIGNAL_POSITIVE_HALF_WAVE_RF:
-                                case WF1_FTT2_SIGNAL_MODE.FTT2_SIGNAL_NEGATIVE_HALF_WAVE_RF:
+                                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                     AmplitudeOrigin = -180.0;
                                     AmplitudeResolution = 180.0 * Math.Pow(2.0, -8.0);
                                     break;
@@ -2374,8 +2374,8 @@ namespace ivF1
                             switch (setting.SignalMode)
                             {
 
-                                case WF1_FTT2_SIGNAL_MODE.FTT2_SIGNAL_POSITIVE_HALF_WAVE_RF:
-                                case WF1_FTT2_SIGNAL_MODE.FTT2_SIGNAL_NEGATIVE_HALF_WAVE_RF:
+                                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                     AmplitudeOrigin = -180.0;
                                     AmplitudeResolution = 180.0 * Math.Pow(2.0, -16.0);
                                     break;
@@ -2410,7 +2410,7 @@ namespace ivF1
 
                     break;
 
-                case TechniqueType.PETFI:
+                case TechniqueType.AT:
 
                     SamplingFrequency = 125.0 / setting.FrequencyPreescaler;
                     DigitalizationFrequency = SamplingFrequency;
@@ -2437,8 +2437,8 @@ namespace ivF1
                     {
                         switch (setting.SignalMode)
                         {
-                            case WF1_FTT2_SIGNAL_MODE.FTT2_SIGNAL_POSITIVE_HALF_WAVE_RF:
-                            case WF1_FTT2_SIGNAL_MODE.FTT2_SIGNAL_NEGATIVE_HALF_WAVE_RF:
+                            case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                            case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                 AmplitudeOrigin = -180.0;
                                 AmplitudeResolution = 180.0 * Math.Pow(2.0, -15.0);
                                 break;
@@ -2470,7 +2470,7 @@ namespace ivF1
 
                     break;
 
-                case TechniqueType.TOFDFI:
+                case TechniqueType.RAW:
 
                     Active = setting.RawSCAN.Enable;
                     NSamples = setting.RawSCAN.LengthAfterCompression;
@@ -2494,8 +2494,8 @@ namespace ivF1
                     if (reset_calibration)
                         CalFirstSampleAcquisition = (int)(setting.RawSCAN.Start / CurrentFactorCompression);
 
-                    if (Technique == TechniqueType.TOFDFI)
-                        if (setting.SignalMode == WF1_FTT2_SIGNAL_MODE.FTT2_SIGNAL_SIGNED_RF)
+                    if (Technique == TechniqueType.RAW)
+                        if (setting.SignalMode == WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RF)
                         {
                             Bipolar = true;
                             Unsigned = false;
@@ -2519,8 +2519,8 @@ namespace ivF1
                         switch (setting.SignalMode)
                         {
 
-                            case WF1_FTT2_SIGNAL_MODE.FTT2_SIGNAL_POSITIVE_HALF_WAVE_RF:
-                            case WF1_FTT2_SIGNAL_MODE.FTT2_SIGNAL_NEGATIVE_HALF_WAVE_RF:
+                            case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                            case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                 AmplitudeOrigin = -180.0;
                                 AmplitudeResolution = 180.0 * Math.Pow(2.0, -8.0);
                                 break;
@@ -2554,22 +2554,22 @@ namespace ivF1
             Preescaler = setting.FrequencyPreescaler;
             switch (setting.SignalMode)
             {
-                case WF1_FPRHF1_SIGNAL_MODE.FPRHF1_SIGNAL_MODE_HALF_WAVE_RF:
+                case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_NEGATIVE:
                     Logarithmic = false;
                     Bipolar = false;
                     Unsigned = true;
                     break;
-                case WF1_FPRHF1_SIGNAL_MODE.FPRHF1_SIGNAL_MODE_LINEAR:
+                case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
                     Logarithmic = false;
                     Bipolar = false;
                     Unsigned = true;
                     break;
-                case WF1_FPRHF1_SIGNAL_MODE.FPRHF1_SIGNAL_MODE_UNSIGNED_RF:
+                case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_POSITIVE:
                     Logarithmic = false;
                     Bipolar = false;
                     Unsigned = true;
                     break;
-                case WF1_FPRHF1_SIGNAL_MODE.FPRHF1_SIGNAL_MODE_SIGNED_RF:
+                case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RF:
                     Logarithmic = false;
                     Bipolar = true;
                     Unsigned = false;
@@ -2579,7 +2579,7 @@ namespace ivF1
 
             switch (Technique)
             {
-                case TechniqueType.UTUT:
+                case TechniqueType.FW:
 
                     NSamples = setting.AcqASCAN.End - setting.AcqASCAN.Start + 1;
                     DecimationPreescaler = setting.AcqASCAN.Preescaler;
@@ -2668,7 +2668,7 @@ namespace ivF1
 
                     break;
 
-                case TechniqueType.PETFI:
+                case TechniqueType.AT:
 
                     SamplingFrequency = 2000.0 / setting.FrequencyPreescaler;
                     DigitalizationFrequency = SamplingFrequency;
@@ -2717,7 +2717,7 @@ namespace ivF1
 
                     break;
 
-                case TechniqueType.TOFDFI:
+                case TechniqueType.RAW:
 
                     Active = setting.RawSCAN.Enable;
                     NSamples = setting.RawSCAN.LengthAfterCompression;
@@ -2744,8 +2744,8 @@ namespace ivF1
                     if (reset_calibration)
                         CalFirstSampleAcquisition = (int)(setting.RawSCAN.Start / 16 / CurrentFactorCompression);
 
-                    if (Technique == TechniqueType.TOFDFI)
-                        if (setting.SignalMode == WF1_FPRHF1_SIGNAL_MODE.FPRHF1_SIGNAL_MODE_SIGNED_RF)
+                    if (Technique == TechniqueType.RAW)
+                        if (setting.SignalMode == WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RF)
                         {
                             Bipolar = true;
                             Unsigned = false;
@@ -2797,39 +2797,39 @@ namespace ivF1
             double fsampling;
             switch (setting.SignalMode)
             {
-                case WF1_FPA128M_SIGNAL_MODE.RF:
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_NEGATIVE:
                     Logarithmic = false;
                     Bipolar = false;
                     Unsigned = true;
                     break;
-                case WF1_FPA128M_SIGNAL_MODE.LINEAR:
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
                     Logarithmic = false;
                     Bipolar = false;
                     Unsigned = true;
                     break;
-                case WF1_FPA128M_SIGNAL_MODE.UNSIGNED_RF:
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_TRUE_ENVELOPE:
                     Logarithmic = false;
                     Bipolar = false;
                     Unsigned = true;
                     break;
-                case WF1_FPA128M_SIGNAL_MODE.LINEAR_POSITIVE:
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_POSITIVE:
                     Logarithmic = false;
                     Bipolar = false;
                     Unsigned = true;
                     break;
-                case WF1_FPA128M_SIGNAL_MODE.SIGNED_RF:
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RF:
                     Logarithmic = false;
                     Bipolar = true;
                     Unsigned = false;
                     break;
 
-                case WF1_FPA128M_SIGNAL_MODE.POSITIVE_HALF_WAVE:
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
                     Logarithmic = true;
                     Bipolar = false;
                     Unsigned = true;
                     break;
 
-                case WF1_FPA128M_SIGNAL_MODE.NEGATIVE_HALF_WAVE:
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                     Logarithmic = true;
                     Bipolar = false;
                     Unsigned = true;
@@ -2838,7 +2838,7 @@ namespace ivF1
 
             switch (Technique)
             {
-                case TechniqueType.UTUT:
+                case TechniqueType.FW:
 
                     NSamples = fpa128mFL_rx.AcqASCAN.End - fpa128mFL_rx.AcqASCAN.Start + 1;
                     DecimationPreescaler = fpa128mFL_rx.AcqASCAN.Preescaler;
@@ -2875,8 +2875,8 @@ namespace ivF1
                         {
                             switch (setting.SignalMode)
                             {
-                                case WF1_FPA128M_SIGNAL_MODE.POSITIVE_HALF_WAVE:
-                                case WF1_FPA128M_SIGNAL_MODE.NEGATIVE_HALF_WAVE:
+                                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                     AmplitudeOrigin = -80.0;
                                     AmplitudeResolution = 80.0 * Math.Pow(2.0, -10.0);
                                     break;
@@ -2911,8 +2911,8 @@ namespace ivF1
                         {
                             switch (setting.SignalMode)
                             {
-                                case WF1_FPA128M_SIGNAL_MODE.POSITIVE_HALF_WAVE:
-                                case WF1_FPA128M_SIGNAL_MODE.NEGATIVE_HALF_WAVE:
+                                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                     AmplitudeOrigin = -80.0;
                                     AmplitudeResolution = 80.0 * Math.Pow(2.0, -8.0);
                                     break;
@@ -2946,8 +2946,8 @@ namespace ivF1
                         {
                             switch (setting.SignalMode)
                             {
-                                case WF1_FPA128M_SIGNAL_MODE.POSITIVE_HALF_WAVE:
-                                case WF1_FPA128M_SIGNAL_MODE.NEGATIVE_HALF_WAVE:
+                                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                     AmplitudeOrigin = -80.0;
                                     AmplitudeResolution = 80.0 * Math.Pow(2.0, -16.0);
                                     break;
@@ -2980,7 +2980,7 @@ namespace ivF1
 
                     break;
 
-                case TechniqueType.PETFI:
+                case TechniqueType.AT:
 
                     SamplingFrequency = 125.0 / setting.FrequencyPreescaler;
                     DigitalizationFrequency = SamplingFrequency;
@@ -3007,8 +3007,8 @@ namespace ivF1
                     {
                         switch (setting.SignalMode)
                         {
-                            case WF1_FPA128M_SIGNAL_MODE.POSITIVE_HALF_WAVE:
-                            case WF1_FPA128M_SIGNAL_MODE.NEGATIVE_HALF_WAVE:
+                            case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                            case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                 AmplitudeOrigin = -80.0;
                                 AmplitudeResolution = 80.0 * Math.Pow(2.0, -15.0);
                                 break;
@@ -3037,7 +3037,7 @@ namespace ivF1
 
                     break;
 
-                case TechniqueType.TOFDFI:
+                case TechniqueType.RAW:
 
                     Active = setting.RawSCAN.Enable;
                     NSamples = setting.RawSCAN.LengthAfterCompression;
@@ -3060,8 +3060,8 @@ namespace ivF1
                     if (reset_calibration)
                         CalFirstSampleAcquisition = (int)(setting.RawSCAN.Start / CurrentFactorCompression);
 
-                    if (Technique == TechniqueType.TOFDFI)
-                        if (setting.SignalMode == WF1_FPA128M_SIGNAL_MODE.SIGNED_RF)
+                    if (Technique == TechniqueType.RAW)
+                        if (setting.SignalMode == WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RF)
                         {
                             Bipolar = true;
                             Unsigned = false;
@@ -3084,8 +3084,8 @@ namespace ivF1
                     {
                         switch (setting.SignalMode)
                         {
-                            case WF1_FPA128M_SIGNAL_MODE.POSITIVE_HALF_WAVE:
-                            case WF1_FPA128M_SIGNAL_MODE.NEGATIVE_HALF_WAVE:
+                            case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                            case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                                 AmplitudeOrigin = -80.0;
                                 AmplitudeResolution = 80.0 * Math.Pow(2.0, -8.0);
                                 break;

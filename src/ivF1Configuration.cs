@@ -122,7 +122,7 @@ namespace ivF1
                 setting.ExtendedRange = false;
                 setting.PostTrigger = 0;
                 setting.PulseWidth = 15;
-                setting.SignalMode = WF1_FPR8_SIGNAL_MODE.FPR8_SIGNAL_MODE_ECHOPULSE;
+                setting.SignalMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF;
                 setting.UTFrame.EnableUT = true;
                 setting.UTFrame.AcqAscanTriggerFlags = ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG;
                 setting.AcqASCAN.Enable = true;
@@ -230,12 +230,14 @@ namespace ivF1
         }
 
         /// <summary>
-        /// Needs a TimeslotAssociation child element; if it is missing or is not an association
-        /// table, the cast gives null and the following call throws.
+        /// The TimeslotAssociation child element is written only when an association exists; a
+        /// file without it loads as version 1 does.
         /// </summary>
         protected void AssignMembers2(XmlNode parent)
         {
             this.AssignMembers(parent);
+            if (parent["TimeslotAssociation"] == null)
+                return;
             this.TimeslotsAssociation = mutXMLTools.CreateObjectFromNode(parent["TimeslotAssociation"]) as ivF1LogicChannelTimeslotAssociationTable;
             this.TimeslotsAssociation.DeSerialize(parent);
         }
@@ -266,9 +268,8 @@ namespace ivF1
 
         public override XmlNode Serialize(XmlNode parent, XmlDocument doc)
         {
-            // Always writes version 2, so on loading this goes through AssignMembers2, which
-            // requires the association node; it is written only when TimeslotsAssociation is not
-            // null.
+            // Always writes version 2, so on loading this goes through AssignMembers2; the
+            // association node is written only when TimeslotsAssociation is not null.
             XmlNode node = mutXMLTools.AddObjectNode("ivF1Configuration", "2", base.GetType(), doc);
             parent.AppendChild(node);
             mutXMLTools.CreateAttribute("OneFilePerChannel", node, doc).Value = OneFilePerChannel.ToString();

@@ -188,9 +188,18 @@ namespace ivF1
             {
                 case 0: // idproject name has changed
                     current_metachannel.Project.Name = (string) MetaChannelGrid[MetaChannelGrid.Row, e.ColIndex];
-                    current_metachannel.FileName = string.Format("{0}\\{1}.{2}.iaf", current_metachannel.Project.DirectoryPaths.DataPath,
+                    string dataPath = current_metachannel.Project.DirectoryPaths.DataPath;
+                    if (!string.IsNullOrEmpty(current_metachannel.Project.Piece.Identifier))
+                    {
+                        dataPath += "\\" + current_metachannel.Project.Piece.Identifier;
+                    }
+                    if (!string.IsNullOrEmpty(current_metachannel.Project.InspectionPlanning.DataFolder))
+                    {
+                        dataPath += "\\" + current_metachannel.Project.InspectionPlanning.DataFolder;
+                    }
+                    current_metachannel.FileName = string.Format("{0}\\{1}.{2}.iaf", dataPath,
                                                                     current_metachannel.Project.Name, current_metachannel.Technique.ToString());
-                    this.MetaChannelGrid[this.MetaChannelGrid.Row, 4] = current_metachannel.FileName;
+                    this.MetaChannelGrid[this.MetaChannelGrid.Row, 4] = Path.GetFileName(current_metachannel.FileName);
                     break;
                 case 1: // technique no longer edited with this control
                     break;

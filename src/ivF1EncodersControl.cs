@@ -263,12 +263,11 @@ namespace ivF1
                     enc.Encoder = electronic_encoder;
                     enc.ConversionFactor = 1;
                     m_enconders_conversion.Add(enc);
+                    enc.EncoderIndex = i;
 
                     // Every axis is scanned. If two axes name the same encoder, the last one wins.
                     foreach (mutMachineAxis axis in machine.Axes)
                     {
-                        enc.EncoderIndex = i;
-
                         if (axis.Encoder == encoder_index)
                         {
                             enc.Axis = axis;
@@ -382,7 +381,7 @@ namespace ivF1
                         m_wcp_coordinates = encoders;
                     }
 
-                    if (logical_channel.Channel.Technique == TechniqueType.PULSE_ECHO)
+                    if (logical_channel.Channel.Technique == TechniqueType.FW)
                     {
                         // The first channel with one of the three handled techniques ends the
                         // loop, whether or not the read succeeds.
@@ -409,7 +408,7 @@ namespace ivF1
                         }
                     }
 
-                    if (logical_channel.Channel.Technique == TechniqueType.PITCH_CATCH_NEXT)
+                    if (logical_channel.Channel.Technique == TechniqueType.AT)
                     {
                         if (logical_channel.Project.ReconstructerManager.GetEncodersFrame(uint.MaxValue, logical_channel.Channel.Id, out encoders, out m_valid_encoders) == true)
                         {
@@ -429,7 +428,7 @@ namespace ivF1
                         }
                     }
 
-                    if (logical_channel.Channel.Technique == TechniqueType.PITCH_CATCH_PREVIOUS)
+                    if (logical_channel.Channel.Technique == TechniqueType.RAW)
                     {
                         if (logical_channel.Project.ReconstructerManager.GetEncodersFrame(uint.MaxValue, logical_channel.Channel.Id, out encoders, out m_valid_encoders) == true)
                         {
@@ -511,9 +510,9 @@ namespace ivF1
 
                 switch (logical_channel.Channel.Technique)
                 {
-                    case TechniqueType.PULSE_ECHO:
-                    case TechniqueType.PITCH_CATCH_NEXT:
-                    case TechniqueType.PITCH_CATCH_PREVIOUS:
+                    case TechniqueType.FW:
+                    case TechniqueType.AT:
+                    case TechniqueType.RAW:
 
                         // The shown count is bounded by m_valid_encoders, the number of controls
                         // and the number of conversions. Example: 3 valid values with 2 enabled

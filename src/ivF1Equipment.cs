@@ -157,7 +157,7 @@ namespace ivF1
 			}
 			switch ( board.ModuleType )
 			{
-			case WF1_MODULE_TYPE.ivModuleType_FSC:
+			case WF1_MODULE_TYPE.WF1_MODULE_FSC:
 				ivFSC board1 = ( ivFSC )board;
 				if ( enable )	// Si habilitar digs señales true
 				{
@@ -175,7 +175,7 @@ namespace ivF1
 				}
 				OnActivePhysicalChannelPropertiesChanged( null, ivPhysicalChannel.Changes.PRFType, -1 );
 				break;
-			case WF1_MODULE_TYPE.ivModuleType_FMI12:
+			case WF1_MODULE_TYPE.WF1_MODULE_FMI12:
 				ivFMI12 board2 = ( ivFMI12 )board;
 				if ( enable )	// Si habilitar digs señales true
 				{
@@ -210,7 +210,7 @@ namespace ivF1
 			}
 			switch ( encoder.Board.ModuleType )
 			{
-			case WF1_MODULE_TYPE.ivModuleType_FMI12:
+			case WF1_MODULE_TYPE.WF1_MODULE_FMI12:
 				ivFMI12 board = ( ivFMI12 )encoder.Board;
 				// Bit n of EncoderMask corresponds to the encoder at index n in the board's
 				// Encoders list. For example, index 3 sets 0x8.
@@ -248,7 +248,7 @@ namespace ivF1
 				OnActivePhysicalChannelPropertiesChanged( null, ivPhysicalChannel.Changes.SamplingType, -1 );
 				break;
 
-			case WF1_MODULE_TYPE.ivModuleType_FSC:
+			case WF1_MODULE_TYPE.WF1_MODULE_FSC:
 				ivFSC board1 = ( ivFSC )encoder.Board;
 				uint mask1 = 0x00000001;
 				if ( enable )  // If habilitar encoder true
@@ -308,7 +308,7 @@ namespace ivF1
 			// alone. Here a zero mask clears the trigger flags regardless of digital inputs.
 			switch ( encoder.Board.ModuleType )
 			{
-			case WF1_MODULE_TYPE.ivModuleType_FSC:
+			case WF1_MODULE_TYPE.WF1_MODULE_FSC:
 				ivFSC board1 = ( ivFSC )encoder.Board;
 				if ( board1.MachineFrame.EncoderMask > 0 ) // Si alguno de los 8 canales están activos 
 				{
@@ -321,7 +321,7 @@ namespace ivF1
 				}
 				break;
 
-			case WF1_MODULE_TYPE.ivModuleType_FMI12:
+			case WF1_MODULE_TYPE.WF1_MODULE_FMI12:
 				ivFMI12 board = ( ivFMI12 )encoder.Board;
 				if ( board.MachineFrame.EncoderMask > 0 ) // Si alguno de los 8 canales están activos 
 				{
@@ -493,19 +493,19 @@ namespace ivF1
 		{
 			switch ( moduleType )
 			{
-			case WF1_MODULE_TYPE.ivModuleType_DBM:
+			case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 				channel.PulseWidth = 100;
 				break;
-			case WF1_MODULE_TYPE.ivModuleType_FPR8_16DAC:
+			case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
 				channel.PulseWidth = 100;
 				break;
-			case WF1_MODULE_TYPE.ivModuleType_FPR8A:
+			case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 				channel.PulseWidth = 100;
 				break;
-			case WF1_MODULE_TYPE.ivModuleType_FPRHF1:
+			case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
 				channel.PulseWidth = 100;
 				break;
-			case WF1_MODULE_TYPE.ivModuleType_FPA128M1:
+			case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
 				channel.PulseWidth = 100;
 				break;
 			default:
@@ -521,8 +521,8 @@ namespace ivF1
 		{
 			switch ( moduleType )
 			{
-			case WF1_MODULE_TYPE.ivModuleType_DBM:
-				channel.SignalMode = WF1_FPR8_SIGNAL_MODE.ivF1_FPR8_SIGNAL_MODE_RF;
+			case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
+				channel.SignalMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF;
 				channel.Gain = 0;
 				channel.Frequency = 125;
 				channel.ACQAscan = true;
@@ -532,8 +532,8 @@ namespace ivF1
 				if ( row.HasValue )
 					channel.TimeSlot = row.Value;
 				break;
-			case WF1_MODULE_TYPE.ivModuleType_FPR8_16DAC:
-				channel.SignalMode = WF1_FPR8_SIGNAL_MODE.ivF1_FPR8_SIGNAL_MODE_RF;
+			case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
+				channel.SignalMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF;
 				channel.Gain = 0;
 				channel.Frequency = 125;
 				channel.ACQAscan = true;
@@ -542,8 +542,8 @@ namespace ivF1
 				if ( row.HasValue )
 					channel.TimeSlot = row.Value;
 				break;
-			case WF1_MODULE_TYPE.ivModuleType_FPR8A:
-				channel.SignalMode = WF1_FPR8_SIGNAL_MODE.ivF1_FPR8_SIGNAL_MODE_RF;
+			case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
+				channel.SignalMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF;
 				channel.Gain = 0;
 				channel.Frequency = 125;
 				channel.ACQAscan = true;
@@ -552,8 +552,8 @@ namespace ivF1
 				if ( row.HasValue )
 					channel.TimeSlot = row.Value;
 				break;
-			case WF1_MODULE_TYPE.ivModuleType_FPRHF1:
-				channel.SignalMode = WF1_FPR8_SIGNAL_MODE.ivF1_FPR8_SIGNAL_MODE_RF;
+			case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
+				channel.SignalMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF;
 				channel.Gain = 0;
 				channel.Frequency = 2000;
 				channel.ACQAscan = true;
@@ -562,8 +562,8 @@ namespace ivF1
 				if ( row.HasValue )
 					channel.TimeSlot = row.Value;
 				break;
-			case WF1_MODULE_TYPE.ivModuleType_FPA128M1:
-				channel.SignalMode = WF1_FPR8_SIGNAL_MODE.ivF1_FPR8_SIGNAL_MODE_RF;
+			case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
+				channel.SignalMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF;
 				channel.Gain = 0;
 				channel.Frequency = 125;
 				channel.ACQAscan = true;

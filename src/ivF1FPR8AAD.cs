@@ -93,7 +93,7 @@ namespace ivF1
         {
             // Only module type 7 carries an ivSettingFPR8A. For other modules the controls keep
             // whatever they last showed.
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_7)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
             {
                 return;
             }
@@ -135,24 +135,23 @@ namespace ivF1
                 // Positive, Negative, Bipolar.
                 this.InterfaceGatePolarityComboBox.SelectedIndex = (int) setting.InterfaceGate.Polarity;
                 // Starts from the raw threshold. Only the branches below that need a unit
-                // conversion replace it. In the log modes with a dB unit, the raw value is shown
-                // with a dB format.
+                // conversion replace it.
                 double thresholdAsPercentage = setting.InterfaceGate.Threshold;
                 switch (setting.SignalMode)
                 {
-                    case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIG_MODE_LOG:
-                    case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIG_MODE_LOG_FULL_WAVE:
-                    case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIG_MODE_LOG_TRUE_ENVELOPE:
+                    case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC:
+                    case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                    case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                     {
-                        if (amplitudeUnit.SubType != mutUnit.SubTypeUnit.PERCENTAGE)
+                        if (amplitudeUnit.SubType == mutUnit.SubTypeUnit.PERCENTAGE)
                         {
-                            this.InterfaceGateThresholdEdit.FormatMode = NumericFormatMode.CreateGenericMode("0.0 dB");
+                            this.InterfaceGateThresholdEdit.FormatMode = NumericFormatMode.CreateGenericMode("0 '%'");
                             break;
                         }
-                        this.InterfaceGateThresholdEdit.FormatMode = NumericFormatMode.CreateGenericMode("0 '%'");
-                        // In the log modes with a percentage amplitude unit, the raw threshold is
-                        // placed on the axis scale. Example: limits 0..80 give a step of 0.8, so a
-                        // threshold of 50 shows as 40 %.
+                        this.InterfaceGateThresholdEdit.FormatMode = NumericFormatMode.CreateGenericMode("0.0 dB");
+                        // In the log modes with a dB amplitude unit, the raw threshold is
+                        // placed on the axis scale. Example: limits -40..0 give a step of 0.4, so a
+                        // threshold of 50 shows as -20 dB.
                         double step = (axisLimMax - axisLimMin) / 100.0;
                         thresholdAsPercentage = axisLimMin + (setting.InterfaceGate.Threshold * step);
                         break;
@@ -243,7 +242,7 @@ namespace ivF1
                 this.SignalTypeComboBox.SelectedIndex = (int) setting.SignalMode;
                 // Inversion applies only to RF. In other modes the switch is hidden and its value
                 // is not refreshed.
-                if (setting.SignalMode == WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIG_MODE_RF)
+                if (setting.SignalMode == WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF)
                 {
                     this.SignalInversionSwitch.Enabled = true;
                     this.SignalInversionSwitch.Visible = true;
@@ -256,7 +255,7 @@ namespace ivF1
                 }
                 // Logarithmic smoothing is offered only in plain LOG mode, not in the other log
                 // variants.
-                if (setting.SignalMode == WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIG_MODE_LOG)
+                if (setting.SignalMode == WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC)
                 {
                     this.LogarithmicSmoothingSwitch.Enabled = true;
                     this.LogarithmicSmoothingSwitch.Visible = true;
@@ -270,7 +269,7 @@ namespace ivF1
                 // Post-rectifier smoothing applies to every rectified or log mode, that is,
                 // everything except RF. A stored 0 means off, so the level edit is enabled only
                 // for non-zero values.
-                if (setting.SignalMode != WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIG_MODE_RF)
+                if (setting.SignalMode != WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF)
                 {
                     this.PostRectSmoothingLevelEdit.Visible = true;
                     this.PostRectSmoothLabel.Visible = true;
@@ -307,7 +306,7 @@ namespace ivF1
             if ((e.Action != NationalInstruments.UI.Action.SetPropertyValue) && ((this.m_electronic_system.ActivePhysicalChannel >= 0) && (this.m_electronic_system.ActivePhysicalChannel < this.m_electronic_system.PhysicalChannels.Count)))
             {
                 ivF1PhysicalChannel objectToUpdate = (ivF1PhysicalChannel) this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_7)
+                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     // The wait cursor is shown only for the duration of the command call.
                     base.UseWaitCursor = true;
@@ -327,7 +326,7 @@ namespace ivF1
             if ((e.Action == NationalInstruments.UI.Action.Undefined) && ((this.m_electronic_system.ActivePhysicalChannel >= 0) && (this.m_electronic_system.ActivePhysicalChannel < this.m_electronic_system.PhysicalChannels.Count)))
             {
                 ivF1PhysicalChannel objectToUpdate = (ivF1PhysicalChannel) this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_7)
+                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     ivF1FocalLaw activeFocalLaw = objectToUpdate.ActiveFocalLaw;
                     if (activeFocalLaw.ChannelRAW != null)
@@ -346,7 +345,7 @@ namespace ivF1
             if ((e.Action == NationalInstruments.UI.Action.Undefined) && ((this.m_electronic_system.ActivePhysicalChannel >= 0) && (this.m_electronic_system.ActivePhysicalChannel < this.m_electronic_system.PhysicalChannels.Count)))
             {
                 ivF1PhysicalChannel objectToUpdate = (ivF1PhysicalChannel) this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_7)
+                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     ivF1FocalLaw activeFocalLaw = objectToUpdate.ActiveFocalLaw;
                     if (activeFocalLaw.ChannelFW != null)
@@ -367,7 +366,7 @@ namespace ivF1
             if ((e.Action == NationalInstruments.UI.Action.Undefined) && ((this.m_electronic_system.ActivePhysicalChannel >= 0) && (this.m_electronic_system.ActivePhysicalChannel < this.m_electronic_system.PhysicalChannels.Count)))
             {
                 ivF1PhysicalChannel objectToUpdate = (ivF1PhysicalChannel) this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_7)
+                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     ivF1FocalLaw activeFocalLaw = objectToUpdate.ActiveFocalLaw;
                     if (activeFocalLaw.ChannelFW != null)
@@ -387,7 +386,7 @@ namespace ivF1
             if ((e.Action != NationalInstruments.UI.Action.SetPropertyValue) && ((this.m_electronic_system.ActivePhysicalChannel >= 0) && (this.m_electronic_system.ActivePhysicalChannel < this.m_electronic_system.PhysicalChannels.Count)))
             {
                 ivF1PhysicalChannel objectToUpdate = (ivF1PhysicalChannel) this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_7)
+                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     base.UseWaitCursor = true;
                     ivF1CommandProcessor commandProcessor = this.m_electronic_system.CommandServer.CommandProcessor;
@@ -403,7 +402,7 @@ namespace ivF1
             if ((e.Action != NationalInstruments.UI.Action.SetPropertyValue) && ((this.m_electronic_system.ActivePhysicalChannel >= 0) && (this.m_electronic_system.ActivePhysicalChannel < this.m_electronic_system.PhysicalChannels.Count)))
             {
                 ivF1PhysicalChannel objectToUpdate = (ivF1PhysicalChannel) this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_7)
+                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     base.UseWaitCursor = true;
                     ivF1CommandProcessor commandProcessor = this.m_electronic_system.CommandServer.CommandProcessor;
@@ -418,7 +417,7 @@ namespace ivF1
             if ((e.Action != NationalInstruments.UI.Action.SetPropertyValue) && ((this.m_electronic_system.ActivePhysicalChannel >= 0) && (this.m_electronic_system.ActivePhysicalChannel < this.m_electronic_system.PhysicalChannels.Count)))
             {
                 ivF1PhysicalChannel objectToUpdate = (ivF1PhysicalChannel) this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_7)
+                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     base.UseWaitCursor = true;
                     ivF1CommandProcessor commandProcessor = this.m_electronic_system.CommandServer.CommandProcessor;
@@ -433,7 +432,7 @@ namespace ivF1
             if ((this.m_electronic_system.ActivePhysicalChannel >= 0) && (this.m_electronic_system.ActivePhysicalChannel < this.m_electronic_system.PhysicalChannels.Count))
             {
                 ivF1PhysicalChannel objectToUpdate = (ivF1PhysicalChannel) this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_7)
+                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     base.UseWaitCursor = true;
                     ivF1CommandProcessor commandProcessor = this.m_electronic_system.CommandServer.CommandProcessor;
@@ -450,7 +449,7 @@ namespace ivF1
             if ((e.Action != NationalInstruments.UI.Action.SetPropertyValue) && ((this.m_electronic_system.ActivePhysicalChannel >= 0) && (this.m_electronic_system.ActivePhysicalChannel < this.m_electronic_system.PhysicalChannels.Count)))
             {
                 ivF1PhysicalChannel objectToUpdate = (ivF1PhysicalChannel) this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_7)
+                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     base.UseWaitCursor = true;
                     ivF1CommandProcessor commandProcessor = this.m_electronic_system.CommandServer.CommandProcessor;
@@ -465,7 +464,7 @@ namespace ivF1
             if ((e.Action != NationalInstruments.UI.Action.SetPropertyValue) && ((this.m_electronic_system.ActivePhysicalChannel >= 0) && (this.m_electronic_system.ActivePhysicalChannel < this.m_electronic_system.PhysicalChannels.Count)))
             {
                 ivF1PhysicalChannel objectToUpdate = (ivF1PhysicalChannel) this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_7)
+                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     base.UseWaitCursor = true;
                     ivF1CommandProcessor commandProcessor = this.m_electronic_system.CommandServer.CommandProcessor;
@@ -480,7 +479,7 @@ namespace ivF1
             if ((e.Action != NationalInstruments.UI.Action.SetPropertyValue) && ((this.m_electronic_system.ActivePhysicalChannel >= 0) && (this.m_electronic_system.ActivePhysicalChannel < this.m_electronic_system.PhysicalChannels.Count)))
             {
                 ivF1PhysicalChannel objectToUpdate = (ivF1PhysicalChannel) this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_7)
+                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     base.UseWaitCursor = true;
                     ivF1CommandProcessor commandProcessor = this.m_electronic_system.CommandServer.CommandProcessor;
@@ -495,7 +494,7 @@ namespace ivF1
             if ((this.m_electronic_system.ActivePhysicalChannel >= 0) && (this.m_electronic_system.ActivePhysicalChannel < this.m_electronic_system.PhysicalChannels.Count))
             {
                 ivF1PhysicalChannel objectToUpdate = (ivF1PhysicalChannel) this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_7)
+                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     base.UseWaitCursor = true;
                     ivF1CommandProcessor commandProcessor = this.m_electronic_system.CommandServer.CommandProcessor;
@@ -510,7 +509,7 @@ namespace ivF1
             if ((e.Action != NationalInstruments.UI.Action.SetPropertyValue) && ((this.m_electronic_system.ActivePhysicalChannel >= 0) && (this.m_electronic_system.ActivePhysicalChannel < this.m_electronic_system.PhysicalChannels.Count)))
             {
                 ivF1PhysicalChannel objectToUpdate = (ivF1PhysicalChannel) this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_7)
+                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     base.UseWaitCursor = true;
                     ivF1CommandProcessor commandProcessor = this.m_electronic_system.CommandServer.CommandProcessor;
@@ -525,7 +524,7 @@ namespace ivF1
             if ((this.m_electronic_system.ActivePhysicalChannel >= 0) && (this.m_electronic_system.ActivePhysicalChannel < this.m_electronic_system.PhysicalChannels.Count))
             {
                 ivF1PhysicalChannel objectToUpdate = (ivF1PhysicalChannel) this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_7)
+                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     base.UseWaitCursor = true;
                     ivF1CommandProcessor commandProcessor = this.m_electronic_system.CommandServer.CommandProcessor;
@@ -563,7 +562,7 @@ namespace ivF1
             if ((e.Action != NationalInstruments.UI.Action.SetPropertyValue) && ((this.m_electronic_system.ActivePhysicalChannel >= 0) && (this.m_electronic_system.ActivePhysicalChannel < this.m_electronic_system.PhysicalChannels.Count)))
             {
                 ivF1PhysicalChannel objectToUpdate = (ivF1PhysicalChannel) this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_7)
+                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     ivSettingFPR8A settingFPR8A = (ivSettingFPR8A) objectToUpdate.SettingRX;
                     // Inverse of the mapping in RefreshADConversion: level 10 stores 1, level 1
@@ -580,7 +579,7 @@ namespace ivF1
             if ((e.Action != NationalInstruments.UI.Action.SetPropertyValue) && ((this.m_electronic_system.ActivePhysicalChannel >= 0) && (this.m_electronic_system.ActivePhysicalChannel < this.m_electronic_system.PhysicalChannels.Count)))
             {
                 ivF1PhysicalChannel objectToUpdate = (ivF1PhysicalChannel) this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_7)
+                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     ivSettingFPR8A settingFPR8A = (ivSettingFPR8A) objectToUpdate.SettingRX;
                     // The setting object is updated first, because
@@ -596,7 +595,7 @@ namespace ivF1
             if ((e.Action != NationalInstruments.UI.Action.SetPropertyValue) && ((this.m_electronic_system.ActivePhysicalChannel >= 0) && (this.m_electronic_system.ActivePhysicalChannel < this.m_electronic_system.PhysicalChannels.Count)))
             {
                 ivF1PhysicalChannel objectToUpdate = (ivF1PhysicalChannel) this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_7)
+                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     ivSettingFPR8A settingFPR8A = (ivSettingFPR8A) objectToUpdate.SettingRX;
                     // The setting is stored before programming, because the electronic system
@@ -613,7 +612,7 @@ namespace ivF1
             {
                 ivF1PhysicalChannel objectToUpdate = (ivF1PhysicalChannel) this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
                 
-                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_7)
+                if (objectToUpdate.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     // 0 means post-rectified smoothing is off. Turning the switch on seeds the
                     // value from the probe frequency, or uses 1 when no RX probe is attached.

@@ -81,7 +81,7 @@ namespace ivF1
 		{
 			// Only analog logarithmic modules have an ivSettingFPR8 setting, so any other module
 			// type leaves the panel untouched. This also makes the cast below hold.
-			if ( channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_ANALOG_LOGARITHMIC ) 				
+			if ( channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8 ) 				
 				return;
 
 			ivSettingFPR8 settings = (ivSettingFPR8)channel.SettingRX;
@@ -134,9 +134,9 @@ namespace ivF1
 
 			switch (settings.SignalMode)
 			{
-				case WF1_FPR8_SIGNAL_MODE.SIGNAL_MODE_LOGARITHMIC:
-				case WF1_FPR8_SIGNAL_MODE.SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
-				case WF1_FPR8_SIGNAL_MODE.SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+				case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
+				case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+				case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
 					if ( amplitudeUnit.SubType == mutUnit.SubTypeUnit.ePERCENTAGE )
 						InterfaceGateThresholdEdit.FormatMode = NumericFormatMode.CreateGenericMode("0 '%'");
 					else
@@ -241,7 +241,7 @@ namespace ivF1
             SignalTypeComboBox.SelectedIndex = (Int32)settings.SignalMode;
 
             // Inversion is offered only for RF signals.
-            if (settings.SignalMode == WF1_FPR8_SIGNAL_MODE.SIGNAL_MODE_RF)
+            if (settings.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF)
             {
                 SignalInversionSwitch.Enabled = true;
                 SignalInversionSwitch.Visible = true;
@@ -255,7 +255,7 @@ namespace ivF1
 
             // Logarithmic smoothing is offered only in plain logarithmic mode, not in the
             // full-wave or true-envelope logarithmic modes.
-            if (settings.SignalMode == WF1_FPR8_SIGNAL_MODE.SIGNAL_MODE_LOGARITHMIC)
+            if (settings.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC)
             {
                 LogarithmicSmoothingSwitch.Enabled = true;
                 LogarithmicSmoothingSwitch.Visible = true;
@@ -269,7 +269,7 @@ namespace ivF1
 
             // A stored smoothing of 0 means the post rectifier is off. That state disables the
             // level edit and sets the switch to off.
-            if (settings.SignalMode != WF1_FPR8_SIGNAL_MODE.SIGNAL_MODE_RF)
+            if (settings.SignalMode != WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF)
             {
                 PostRectSmoothingLevelEdit.Enabled = ( settings.PostRectifiedSmoothing == 0 ) ? false : true;
                 PostRectSmoothingLevelEdit.Visible = true;
@@ -1015,7 +1015,7 @@ namespace ivF1
                 return;
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_ANALOG_LOGARITHMIC)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
             UseWaitCursor = true;
@@ -1041,7 +1041,7 @@ namespace ivF1
                 return;
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_ANALOG_LOGARITHMIC)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
             if (channel.ActiveFocalLaw.ChannelRAW == null)
@@ -1068,7 +1068,7 @@ namespace ivF1
                 return;
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_ANALOG_LOGARITHMIC)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
             if (channel.ActiveFocalLaw.ChannelFW == null)
@@ -1095,7 +1095,7 @@ namespace ivF1
                 return;
 
 			ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_ANALOG_LOGARITHMIC)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
 			UseWaitCursor = true;
@@ -1118,7 +1118,7 @@ namespace ivF1
                 return;
 
 			ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_ANALOG_LOGARITHMIC)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
             UseWaitCursor = true;
@@ -1139,7 +1139,7 @@ namespace ivF1
                 return;
 
 			ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_ANALOG_LOGARITHMIC)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
             UseWaitCursor = true;
@@ -1159,7 +1159,7 @@ namespace ivF1
                 return;
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_ANALOG_LOGARITHMIC)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
             UseWaitCursor = true;
@@ -1181,7 +1181,7 @@ namespace ivF1
                 return;
 
 			ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_ANALOG_LOGARITHMIC)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
             UseWaitCursor = true;
@@ -1203,7 +1203,7 @@ namespace ivF1
                 return;
 
 			ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_ANALOG_LOGARITHMIC)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
             UseWaitCursor = true;
@@ -1225,7 +1225,7 @@ namespace ivF1
                 return;
 
 			ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_ANALOG_LOGARITHMIC)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
             UseWaitCursor = true;
@@ -1247,7 +1247,7 @@ namespace ivF1
                 return;
 
 			ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_ANALOG_LOGARITHMIC)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
             UseWaitCursor = true;
@@ -1266,7 +1266,7 @@ namespace ivF1
                 return;
 
 			ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_ANALOG_LOGARITHMIC)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
             UseWaitCursor = true;
@@ -1288,7 +1288,7 @@ namespace ivF1
                 return;
 
 			ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_ANALOG_LOGARITHMIC)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
             UseWaitCursor = true;
@@ -1305,7 +1305,7 @@ namespace ivF1
                 return;
 
 			ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_ANALOG_LOGARITHMIC)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
             UseWaitCursor = true;
@@ -1353,7 +1353,7 @@ namespace ivF1
                 return;
 
 			ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_ANALOG_LOGARITHMIC)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
 			// Unlike the other handlers, this one writes the setting object and then has the
@@ -1375,7 +1375,7 @@ namespace ivF1
                 return;
 
 			ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_ANALOG_LOGARITHMIC)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
 			ivSettingFPR8 setting = (ivSettingFPR8)channel.SettingRX;
@@ -1392,7 +1392,7 @@ namespace ivF1
                 return;
 
 			ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_ANALOG_LOGARITHMIC)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
 			ivSettingFPR8 setting = (ivSettingFPR8)channel.SettingRX;
@@ -1407,7 +1407,7 @@ namespace ivF1
 
 			ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
 			
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_ANALOG_LOGARITHMIC)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 return;
 
 			// A factor of 0 turns post-rectifier smoothing off. RefreshADConversion reads 0 the

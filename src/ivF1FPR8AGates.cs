@@ -143,7 +143,7 @@ namespace ivF1
 			{
 				return;
 			}
-			if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FPR8A)
+			if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
 			{
 				return;
 			}
@@ -193,8 +193,8 @@ namespace ivF1
 					double pre_trigger = settingRX.InterfaceGate.Enable ? 0 : settingRX.PostTrigger;
 					// The pre-trigger is scaled by 2 / FrequencyPreescaler before conversion; with
 					// a prescaler of 2 it is added one to one.
-					double start = ((mutChannel)fl.ChannelAT).SampleToSoundPath(gate.Start + pre_trigger * (2 / settingRX.FrequencyPreescaler));
-					double end = ((mutChannel)fl.ChannelAT).SampleToSoundPath(gate.End + pre_trigger * (2 / settingRX.FrequencyPreescaler));
+					double start = ((mutChannel)fl.ChannelAT).SampleToSoundPath(gate.Start + pre_trigger * (2.0 / settingRX.FrequencyPreescaler));
+					double end = ((mutChannel)fl.ChannelAT).SampleToSoundPath(gate.End + pre_trigger * (2.0 / settingRX.FrequencyPreescaler));
 					// Width is taken after conversion so it is in sound path, not samples.
 					double width = end - start;
 
@@ -219,9 +219,9 @@ namespace ivF1
 				// amplitude limits. With limits 0..80 and a threshold of 50, the cell shows 40.0.
 				switch (settingRX.SignalMode)
 				{
-					case WivF1.WF1_FPR8A_SIGNAL_MODE.HIDDENGATE:
-					case WivF1.WF1_FPR8A_SIGNAL_MODE.MANUAL:
-					case WivF1.WF1_FPR8A_SIGNAL_MODE.AUTOMATIC_GATE:
+					case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+					case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_POSITIVE:
+					case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_NEGATIVE:
 						if (unit_a.SubType != mutUnit.SubTypeUnit.SHINGLE)
 						{
 							double step_a = (max_a - min_a) / 100;
@@ -252,7 +252,7 @@ namespace ivF1
 				GatesGrid[row, (int)FPR8AGatesColumns.DETECTION_MODE] = (int)gate.TOFMode;
 			}
 			// Polarity can only be edited in automatic gate mode.
-			if (settingRX.SignalMode == WivF1.WF1_FPR8A_SIGNAL_MODE.AUTOMATIC_GATE)
+			if (settingRX.SignalMode == WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_NEGATIVE)
 			{
 				GatesGrid.Splits[0].DisplayColumns[(int)FPR8AGatesColumns.POLARITY].Locked = false;
 			}
@@ -273,7 +273,7 @@ namespace ivF1
 				return;
 			}
 			ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-			if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FPR8A)
+			if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
 			{
 				return;
 			}
@@ -380,7 +380,7 @@ namespace ivF1
 				return;
 			}
 			ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-			if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FPR8A)
+			if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
 			{
 				return;
 			}

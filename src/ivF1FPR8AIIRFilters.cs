@@ -101,14 +101,14 @@ namespace ivF1
         internal void RefreshFilters(ivF1PhysicalChannel channel)
         {
             // Other module types leave the panel exactly as it was.
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FPR8A)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 return;
 
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ivF1FPR8AIIRFilters));
             ivSettingFPR8A current_settings = (ivSettingFPR8A)channel.SettingRX;
             // With no signal mode everything is disabled and the method returns before any value
             // is copied, so the controls keep the previous channel's values.
-            if (current_settings.SignalMode == WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_NONE)
+            if (current_settings.SignalMode == WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_TRUE_ENVELOPE)
             {
                 EnableUI(false);
                 return;

@@ -43,7 +43,7 @@ namespace ivF1
         {
             // Only FPR-8A receiver settings carry iterative filter data, so other module types
             // leave the panel showing what it had before.
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.MOD_FPR_8A)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 return;
 
             ivSettingFPR8A setting_rx = (ivSettingFPR8A) channel.SettingRX;
@@ -67,7 +67,7 @@ namespace ivF1
             ivF1PhysicalChannel active_physical_channel = (ivF1PhysicalChannel) m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
 
             // Commands are only sent when the active channel's receiver is an FPR-8A module.
-            if (active_physical_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.MOD_FPR_8A)
+            if (active_physical_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                     return;
 
             global::ivF1.CommandServer.ivF1CommandProcessor command_processor = m_electronic_system.CommandServer.CommandProcessor;
@@ -82,7 +82,7 @@ namespace ivF1
 
             ivF1PhysicalChannel active_physical_channel = (ivF1PhysicalChannel) m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
 
-            if (active_physical_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.MOD_FPR_8A)
+            if (active_physical_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 return;
 
             global::ivF1.CommandServer.ivF1CommandProcessor command_processor = m_electronic_system.CommandServer.CommandProcessor;
@@ -103,7 +103,7 @@ namespace ivF1
 
             ivF1PhysicalChannel active_physical_channel = (ivF1PhysicalChannel) m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
 
-            if (active_physical_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.MOD_FPR_8A)
+            if (active_physical_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                     return;
 
             global::ivF1.CommandServer.ivF1CommandProcessor command_processor = m_electronic_system.CommandServer.CommandProcessor;

@@ -51,7 +51,7 @@ namespace ivF1
         {
             // Only FPR-8A transmitter settings are shown. For other modules the controls keep
             // their previous values.
-            if (channel.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.MOD_FPR_8A)
+            if (channel.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 return;
 
             ivSettingFPR8A setting_tx = (ivSettingFPR8A) channel.SettingTX;
@@ -77,7 +77,7 @@ namespace ivF1
 
             ivF1PhysicalChannel active_physical_channel = (ivF1PhysicalChannel) m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
 
-            if (active_physical_channel.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.MOD_FPR_8A)
+            if (active_physical_channel.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                     return;
 
             global::ivF1.CommandServer.ivF1CommandProcessor command_processor = m_electronic_system.CommandServer.CommandProcessor;
@@ -108,7 +108,7 @@ namespace ivF1
 
             ivF1PhysicalChannel active_physical_channel = (ivF1PhysicalChannel) m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
 
-            if (active_physical_channel.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.MOD_FPR_8A)
+            if (active_physical_channel.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                     return;
 
             global::ivF1.CommandServer.ivF1CommandProcessor command_processor = m_electronic_system.CommandServer.CommandProcessor;

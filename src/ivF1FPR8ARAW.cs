@@ -104,7 +104,7 @@ namespace ivF1
                 ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
                 // These commands apply only to an FPR8A receiver module; other module types are
                 // left untouched.
-                if (physical_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.FPR8A)
+                if (physical_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     return;
                 }
@@ -132,7 +132,7 @@ namespace ivF1
             if (e.Action == NationalInstruments.UI.Action.UserInitiated && m_electronic_system.ActivePhysicalChannel >= 0 && m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count)
             {
                 ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                if (physical_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.FPR8A)
+                if (physical_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     return;
                 }
@@ -157,7 +157,7 @@ namespace ivF1
             if (m_electronic_system.ActivePhysicalChannel >= 0 && m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count)
             {
                 ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-				if (physical_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.FPR8A)
+				if (physical_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
 				{
 					return;
 				}

@@ -99,7 +99,7 @@ namespace ivF1
 			// calibration mode their enabled state is left as EnableUI last set it.
 			if (m_electronic_system.AcquisitionManager.CalibrationMode)
 			{
-				if(settingRX.SignalMode == WF1_FPR8A_SIGNAL_MODE.WF1_SIGNAL_MODE_RF)
+				if(settingRX.SignalMode == WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF)
 				{
 					// Each Enabled flag is written only when it differs, so repeated refreshes do
 					// not reassign properties that already hold the wanted state.
@@ -127,7 +127,7 @@ namespace ivF1
 			this.ExtendedRangeSwitch.Value = settingRX.ExtendedRange;
 			// In RF signal mode every gain display is forced to zero rather than showing the
 			// stored values, so the panel does not reflect the gain settings while in that mode.
-			if(settingRX.SignalMode == WF1_FPR8A_SIGNAL_MODE.WF1_SIGNAL_MODE_RF)
+			if(settingRX.SignalMode == WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF)
 			{
 				this.KnobDB.Value		 = 0;
 				this.NumericEditDB.Value = 0;

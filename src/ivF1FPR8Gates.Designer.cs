@@ -128,7 +128,7 @@ namespace ivF1
                 return;
             }
 
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_FPR_8)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
             {
                 return;
             }
@@ -194,9 +194,9 @@ namespace ivF1
                 double threshold = gate.Threshold;
                 switch (rxSetting.SignalMode)
                 {
-                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_RF:
-                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_DEMODULATED_WITH_LF:
-                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_DEMODULATED_WITHOUT_LF:
+                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
+                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                    case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                         if (amplitudeUnit.SubType != mutUnit.SubTypeUnit.None)
                         {
                             double coeff = (amplitudeUpperBund - amplitudeLowerBund) / 100;
@@ -229,7 +229,7 @@ namespace ivF1
                 this.GatesGrid[nextRow, (int)FPR8GatesColumns.DETECTION_MODE] = (int)gate.TOFMode;
             }
 
-            if (rxSetting.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_RECTIFIED)
+            if (rxSetting.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF)
             {
                 this.GatesGrid.Splits[0].DisplayColumns[(int)FPR8GatesColumns.POLARITY].Locked = false;
             }
@@ -252,7 +252,7 @@ namespace ivF1
             }
 
             ivF1PhysicalChannel activePhysicalChannel = (ivF1PhysicalChannel)this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-            if (activePhysicalChannel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_FPR_8)
+            if (activePhysicalChannel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
             {
                 return;
             }
@@ -390,7 +390,7 @@ namespace ivF1
             }
 
             ivF1PhysicalChannel iChannel = (ivF1PhysicalChannel)this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-            if (iChannel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_FPR_8)
+            if (iChannel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
             {
                 return;
             }

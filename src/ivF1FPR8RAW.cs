@@ -81,7 +81,7 @@ namespace ivF1
 				ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
                 // Raw capture commands are only sent for phased-array (OPA) modules; other module
                 // types ignore the change.
-                if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1MT_OPA)
+                if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                     return;
 				ivF1FocalLaw focalLaw = channel.ActiveFocalLaw;
                 if (focalLaw.ChannelRAW == null)
@@ -103,7 +103,7 @@ namespace ivF1
 			if (e.Action == NationalInstruments.UI.Action.KeyPress && m_electronic_system.ActivePhysicalChannel >= 0 && m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count)
 			{
 				ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1MT_OPA)
+                if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                     return;
 				ivF1FocalLaw focalLaw = channel.ActiveFocalLaw;
 
@@ -121,7 +121,7 @@ namespace ivF1
 			if (m_electronic_system.ActivePhysicalChannel >= 0 && m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count)
 			{
 				ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1MT_OPA)
+                if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                     return;
 
                 this.UseWaitCursor = true;

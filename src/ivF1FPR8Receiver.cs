@@ -48,7 +48,7 @@ namespace ivF1
 			if(focalLaw.ChannelFW==null ||focalLaw.ChannelRAW==null)return;
             // The cast to ivSettingFPR8 below is only valid for the FPR8 module type. Any other
             // receiver module leaves the panel untouched.
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.eWF1ModuleUSFPR8) return;
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return;
                 ivSettingFPR8 setting = (ivSettingFPR8)channel.SettingRX;
             // The checks before each Enabled write skip assignments that would not change
             // anything, since this refresh can run repeatedly.
@@ -61,7 +61,7 @@ namespace ivF1
             // their enabled state stays whatever EnableUI or the designer last set.
             if(m_electronic_system.AcquisitionManager.CalibrationMode)
             {
-                if (setting.SignalMode == WF1_FPR8_SIGNAL_MODE.eWF1SignalModeNone)
+                if (setting.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC)
                 {
                     if (NumericEditDB.Enabled) NumericEditDB.Enabled = false;
                     if (NumericEditDigitalDB.Enabled) NumericEditDigitalDB.Enabled = false;
@@ -80,7 +80,7 @@ namespace ivF1
             // With no signal mode, every gain display is forced to zero whatever the stored gains
             // hold. These programmatic writes raise AfterChangeValue with ProgrammaticChange, so
             // the handlers send nothing back to the hardware.
-            if (setting.SignalMode == WF1_FPR8_SIGNAL_MODE.eWF1SignalModeNone)
+            if (setting.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC)
             {
                 KnobDB.Value = 0;
                 NumericEditDB.Value = 0;
@@ -122,7 +122,7 @@ namespace ivF1
                 {
                     ivF1PhysicalChannel channel =
                         (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.eWF1ModuleUSFPR8) return;
+                    if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return;
                     ivF1CommandProcessor processor = m_electronic_system.CommandServer.CommandProcessor;
                     // The knob and the numeric edit both send the same analog gain command. The
                     // partner control is only updated on the next RefreshReceiver.
@@ -141,7 +141,7 @@ namespace ivF1
                 {
                     ivF1PhysicalChannel channel =
                         (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.eWF1ModuleUSFPR8) return;
+                    if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return;
                     ivF1CommandProcessor processor = m_electronic_system.CommandServer.CommandProcessor;
                     processor.SetAnalogGain
                         ((ivF1RequestObjectChannel)m_electronic_system.ActivePhysicalChannel, e.NewValue);
@@ -158,7 +158,7 @@ namespace ivF1
                 {
                     ivF1PhysicalChannel channel =
                         (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.eWF1ModuleUSFPR8) return;
+                    if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return;
                     ivF1CommandProcessor processor = m_electronic_system.CommandServer.CommandProcessor;
                     // The switch's current Value is sent rather than a value from the event
                     // arguments.
@@ -175,7 +175,7 @@ namespace ivF1
                 {
                     ivF1PhysicalChannel channel =
                         (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.eWF1ModuleUSFPR8) return;
+                    if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return;
                     ivF1CommandProcessor processor = m_electronic_system.CommandServer.CommandProcessor;
                     // The value sent is in the displayed unit, not in samples. The coercion to a
                     // non-negative range keeps it from dropping below zero.
@@ -198,7 +198,7 @@ namespace ivF1
             {
                 ivF1PhysicalChannel channel =
                     (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.eWF1ModuleUSFPR8) return;
+                if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return;
                 ivF1CommandProcessor processor = m_electronic_system.CommandServer.CommandProcessor;
                 processor.SetExtendedRangeEnable(
                     (ivF1RequestObjectChannel)m_electronic_system.ActivePhysicalChannel, ExtendedRangeSwitch.Value);
@@ -231,7 +231,7 @@ namespace ivF1
                 {
                     ivF1PhysicalChannel channel =
                         (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.eWF1ModuleUSFPR8) return;
+                    if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return;
                     ivF1CommandProcessor processor = m_electronic_system.CommandServer.CommandProcessor;
                     // The knob and the numeric edit both send the same digital gain command, as
                     // with analog gain.
@@ -250,7 +250,7 @@ namespace ivF1
                 {
                     ivF1PhysicalChannel channel =
                         (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.eWF1ModuleUSFPR8) return;
+                    if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) return;
                     ivF1CommandProcessor processor = m_electronic_system.CommandServer.CommandProcessor;
                     processor.SetDigitalGain
                         ((ivF1RequestObjectChannel)m_electronic_system.ActivePhysicalChannel, e.NewValue);

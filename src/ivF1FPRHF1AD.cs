@@ -40,7 +40,7 @@ namespace ivF1
     public void RefreshADConversion(ivF1PhysicalChannel channel)
     {
       // The panel only handles FPRHF1 modules. The cast on the next line relies on this check.
-      if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FPRHF1) return;
+      if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1) return;
 
       ivSettingFPRHF1 fprhf1_setting_rx = (ivSettingFPRHF1)channel.SettingRX;
 
@@ -133,7 +133,7 @@ namespace ivF1
       // The enum value is used directly as the list index. The signal type entries must stay in
       // the enum's order, RF first, because SetWaveform receives the index back.
       SignalTypeComboBox.SelectedIndex = (int)fprhf1_setting_rx.SignalMode;
-      if(fprhf1_setting_rx.SignalMode != WivF1.WF1_FPRHF1_SIGNAL_MODE.RF)
+      if(fprhf1_setting_rx.SignalMode != WivF1.WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RF)
       {
         PostRectSmoothingLevelEdit.Enabled = true;
         PostRectSmoothingLevelEdit.Visible = true;
@@ -171,7 +171,7 @@ namespace ivF1
       if (m_electronic_system.ActivePhysicalChannel < 0 || m_electronic_system.ActivePhysicalChannel >= m_electronic_system.PhysicalChannels.Count) return;
 
       ivF1PhysicalChannel electronic_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FPRHF1) return;
+      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1) return;
 
       this.UseWaitCursor = true;
       CommandServer.ivF1CommandProcessor command = m_electronic_system.CommandServer.CommandProcessor;
@@ -188,7 +188,7 @@ namespace ivF1
       if (m_electronic_system.ActivePhysicalChannel < 0 || m_electronic_system.ActivePhysicalChannel >= m_electronic_system.PhysicalChannels.Count) return;
 
       ivF1PhysicalChannel electronic_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FPRHF1) return;
+      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1) return;
 
       ivF1FocalLaw focal_law = electronic_channel.ActiveFocalLaw;
       // The post-trigger value is sent only when the RAW channel exists.
@@ -207,7 +207,7 @@ namespace ivF1
       if (m_electronic_system.ActivePhysicalChannel < 0 || m_electronic_system.ActivePhysicalChannel >= m_electronic_system.PhysicalChannels.Count) return;
 
       ivF1PhysicalChannel electronic_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FPRHF1) return;
+      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1) return;
 
       ivF1FocalLaw focal_law = electronic_channel.ActiveFocalLaw;
       // Delay is sent only when the FW channel exists, the same check as for the field length.
@@ -226,7 +226,7 @@ namespace ivF1
       if (m_electronic_system.ActivePhysicalChannel < 0 || m_electronic_system.ActivePhysicalChannel >= m_electronic_system.PhysicalChannels.Count) return;
 
       ivF1PhysicalChannel electronic_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FPRHF1) return;
+      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1) return;
 
       ivF1FocalLaw focal_law = electronic_channel.ActiveFocalLaw;
       if (focal_law.ChannelFW == null) return;
@@ -244,7 +244,7 @@ namespace ivF1
       if (m_electronic_system.ActivePhysicalChannel < 0 || m_electronic_system.ActivePhysicalChannel >= m_electronic_system.PhysicalChannels.Count) return;
 
       ivF1PhysicalChannel electronic_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FPRHF1) return;
+      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1) return;
 
       this.UseWaitCursor = true;
       CommandServer.ivF1CommandProcessor command = m_electronic_system.CommandServer.CommandProcessor;
@@ -260,7 +260,7 @@ namespace ivF1
       if (m_electronic_system.ActivePhysicalChannel < 0 || m_electronic_system.ActivePhysicalChannel >= m_electronic_system.PhysicalChannels.Count) return;
 
       ivF1PhysicalChannel electronic_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FPRHF1) return;
+      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1) return;
 
       this.UseWaitCursor = true;
       CommandServer.ivF1CommandProcessor command = m_electronic_system.CommandServer.CommandProcessor;
@@ -277,7 +277,7 @@ namespace ivF1
       if (m_electronic_system.ActivePhysicalChannel < 0 || m_electronic_system.ActivePhysicalChannel >= m_electronic_system.PhysicalChannels.Count) return;
 
       ivF1PhysicalChannel electronic_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FPRHF1) return;
+      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1) return;
 
       this.UseWaitCursor = true;
       CommandServer.ivF1CommandProcessor command = m_electronic_system.CommandServer.CommandProcessor;
@@ -292,7 +292,7 @@ namespace ivF1
       if (m_electronic_system.ActivePhysicalChannel < 0 || m_electronic_system.ActivePhysicalChannel >= m_electronic_system.PhysicalChannels.Count) return;
 
       ivF1PhysicalChannel electronic_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FPRHF1) return;
+      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1) return;
 
       this.UseWaitCursor = true;
       CommandServer.ivF1CommandProcessor command = m_electronic_system.CommandServer.CommandProcessor;
@@ -307,7 +307,7 @@ namespace ivF1
       if (m_electronic_system.ActivePhysicalChannel < 0 || m_electronic_system.ActivePhysicalChannel >= m_electronic_system.PhysicalChannels.Count) return;
 
       ivF1PhysicalChannel electronic_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FPRHF1) return;
+      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1) return;
 
       this.UseWaitCursor = true;
       CommandServer.ivF1CommandProcessor command = m_electronic_system.CommandServer.CommandProcessor;
@@ -322,7 +322,7 @@ namespace ivF1
       if (m_electronic_system.ActivePhysicalChannel < 0 || m_electronic_system.ActivePhysicalChannel >= m_electronic_system.PhysicalChannels.Count) return;
 
       ivF1PhysicalChannel electronic_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FPRHF1) return;
+      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1) return;
 
       this.UseWaitCursor = true;
       CommandServer.ivF1CommandProcessor command = m_electronic_system.CommandServer.CommandProcessor;
@@ -336,7 +336,7 @@ namespace ivF1
       if (m_electronic_system.ActivePhysicalChannel < 0 || m_electronic_system.ActivePhysicalChannel >= m_electronic_system.PhysicalChannels.Count) return;
 
       ivF1PhysicalChannel electronic_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FPRHF1) return;
+      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1) return;
 
       this.UseWaitCursor = true;
       CommandServer.ivF1CommandProcessor command = m_electronic_system.CommandServer.CommandProcessor;
@@ -351,7 +351,7 @@ namespace ivF1
       if (m_electronic_system.ActivePhysicalChannel < 0 || m_electronic_system.ActivePhysicalChannel >= m_electronic_system.PhysicalChannels.Count) return;
 
       ivF1PhysicalChannel electronic_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FPRHF1) return;
+      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1) return;
 
       this.UseWaitCursor = true;
       CommandServer.ivF1CommandProcessor command = m_electronic_system.CommandServer.CommandProcessor;
@@ -365,7 +365,7 @@ namespace ivF1
       if (m_electronic_system.ActivePhysicalChannel < 0 || m_electronic_system.ActivePhysicalChannel >= m_electronic_system.PhysicalChannels.Count) return;
 
       ivF1PhysicalChannel electronic_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FPRHF1) return;
+      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1) return;
 
       this.UseWaitCursor = true;
       CommandServer.ivF1CommandProcessor command = m_electronic_system.CommandServer.CommandProcessor;
@@ -404,7 +404,7 @@ namespace ivF1
       if (m_electronic_system.ActivePhysicalChannel < 0 || m_electronic_system.ActivePhysicalChannel >= m_electronic_system.PhysicalChannels.Count) return;
 
       ivF1PhysicalChannel electronic_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FPRHF1) return;
+      if (electronic_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1) return;
 
       this.UseWaitCursor = true;
       ivSettingFPRHF1 setting_rx = (ivSettingFPRHF1)electronic_channel.SettingRX;

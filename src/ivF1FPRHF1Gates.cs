@@ -83,7 +83,7 @@ namespace ivF1
 				return;
 			}
 
-			if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.FPRHF1)
+			if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
 			{
 				return;
 			}
@@ -179,7 +179,7 @@ namespace ivF1
 			}
 
 			// Gates mode
-			if (((ivSettingFPRHF1)channel.SettingRX).SignalMode == WivF1.WF1_FPRHF1_SIGNAL_MODE.SIGNED)
+			if (((ivSettingFPRHF1)channel.SettingRX).SignalMode == WivF1.WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RF)
 			{
 				GatesGrid.Splits[0].DisplayColumns[6].Locked = false;
 			}
@@ -201,7 +201,7 @@ namespace ivF1
 			}
 			ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
 
-			if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.FPRHF1)
+			if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
 			{
 				return;
 			}
@@ -302,7 +302,7 @@ namespace ivF1
 				return;
 			}
 			ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-			if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.FPRHF1)
+			if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
 			{
 				return;
 			}

@@ -30,7 +30,7 @@ namespace ivF1
         {
             // Only FPRH F1 receivers carry an iterative filter setting; any other module type
             // leaves the panel unchanged, and this check is what makes the cast below valid.
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRH_F1)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
                 return;
 
             ivSettingFPRHF1 setting_fprh_f1 = (ivSettingFPRHF1)channel.SettingRX;
@@ -66,7 +66,7 @@ namespace ivF1
                 // "run command and exit".
 
                 ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRH_F1)
+                if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
                     return;
 
                 ivF1CommandProcessor cpr = m_electronic_system.CommandServer.CommandProcessor;
@@ -88,7 +88,7 @@ namespace ivF1
                 // "run command and exit".
 
                 ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRH_F1)
+                if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
                     return;
 
                 ivF1CommandProcessor cpr = m_electronic_system.CommandServer.CommandProcessor;
@@ -110,7 +110,7 @@ namespace ivF1
                 // "run command and exit".
 
                 ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRH_F1)
+                if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
                     return;
 
                 ivF1CommandProcessor cpr = m_electronic_system.CommandServer.CommandProcessor;

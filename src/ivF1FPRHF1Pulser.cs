@@ -48,7 +48,7 @@ namespace ivF1
 		public void RefreshPulser(ivF1PhysicalChannel channel)
 		{
 			// For other module types the switch keeps its last value.
-			if (channel.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.FPRHF1)
+			if (channel.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
 			{
 				return;
 			}

@@ -96,7 +96,7 @@ namespace ivF1
       ivF1PhysicalChannel ch = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
       // The cast to ivSettingFPRHF1 in RefreshRAW assumes this module type, so the other module
       // types are ignored here as well.
-      if (ch.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPRHF1)
+      if (ch.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
         return;
 
       ivF1FocalLaw focalLaw = ch.ActiveFocalLaw;
@@ -123,7 +123,7 @@ namespace ivF1
 
       // Only the FPRHF1 RX modules are concerned
       ivF1PhysicalChannel ch = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-      if (ch.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPRHF1)
+      if (ch.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
         return;
 
       ivF1FocalLaw focalLaw = ch.ActiveFocalLaw;
@@ -147,7 +147,7 @@ namespace ivF1
 
       // Only the FPRHF1 RX modules are concerned
       ivF1PhysicalChannel ch = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-      if (ch.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPRHF1)
+      if (ch.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
         return;
 
       this.UseWaitCursor = true;

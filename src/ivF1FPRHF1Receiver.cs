@@ -34,7 +34,7 @@ namespace ivF1
                 return;
 
             // Only FPRH F1 settings hold Gain in this form; this check guards the cast below.
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRH_F1)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
                 return;
 
             ivSettingFPRHF1 setting_fprh_f1 = (ivSettingFPRHF1)channel.SettingRX;
@@ -85,7 +85,7 @@ namespace ivF1
                 // "run command and exit".
 
                 ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRH_F1)
+                if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
                     return;
 
                 ivF1CommandProcessor cpr = m_electronic_system.CommandServer.CommandProcessor;
@@ -109,7 +109,7 @@ namespace ivF1
                 // "run command and exit".
 
                 ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRH_F1)
+                if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
                     return;
 
                 ivF1CommandProcessor cpr = m_electronic_system.CommandServer.CommandProcessor;

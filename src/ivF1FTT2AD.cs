@@ -50,7 +50,7 @@ namespace ivF1
         {
             // Only FTT2 modules are shown; for any other module type the controls keep their
             // previous values.
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             ivSettingFTT2 setting_r_d = (ivSettingFTT2)channel.SettingRX;
@@ -271,7 +271,7 @@ namespace ivF1
                 return;
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             this.UseWaitCursor = true;
@@ -295,7 +295,7 @@ namespace ivF1
                 return;
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
             ivF1FocalLaw focal_law = channel.ActiveFocalLaw;
             if (focal_law.ChannelRAW == null)
@@ -318,7 +318,7 @@ namespace ivF1
                 return;
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
             ivF1FocalLaw focal_law = channel.ActiveFocalLaw;
             if (focal_law.ChannelFW == null)
@@ -344,7 +344,7 @@ namespace ivF1
                 return;
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
             ivF1FocalLaw focal_law = channel.ActiveFocalLaw;
             if (focal_law.ChannelFW == null)
@@ -368,7 +368,7 @@ namespace ivF1
                 return;
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             this.UseWaitCursor = true;
@@ -390,7 +390,7 @@ namespace ivF1
                 return;
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             this.UseWaitCursor = true;
@@ -411,7 +411,7 @@ namespace ivF1
                 return;
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             this.UseWaitCursor = true;
@@ -431,7 +431,7 @@ namespace ivF1
                 return;
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             this.UseWaitCursor = true;
@@ -451,7 +451,7 @@ namespace ivF1
                 return;
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             this.UseWaitCursor = true;
@@ -471,7 +471,7 @@ namespace ivF1
                 return;
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             this.UseWaitCursor = true;
@@ -491,7 +491,7 @@ namespace ivF1
                 return;
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             this.UseWaitCursor = true;
@@ -508,7 +508,7 @@ namespace ivF1
                 return;
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             this.UseWaitCursor = true;
@@ -528,7 +528,7 @@ namespace ivF1
                 return;
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             this.UseWaitCursor = true;
@@ -549,7 +549,7 @@ namespace ivF1
                 return;
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             this.UseWaitCursor = true;
@@ -600,7 +600,7 @@ namespace ivF1
                 (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
             {
                 ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2)
+                if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                     return;
                 ivSettingFTT2 setting_rx = (ivSettingFTT2)channel.SettingRX;
                 // This is the inverse of the mapping in RefreshADConversion. For example, level 10
@@ -619,7 +619,7 @@ namespace ivF1
                      (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
                 {
                     ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2)
+                    if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                         return;
                     ivSettingFTT2 setting_rx = (ivSettingFTT2)channel.SettingRX;
                     setting_rx.SignalInversion = SignalInversionSwitch.Value;
@@ -635,7 +635,7 @@ namespace ivF1
             // Unlike the other handlers, this one indexes PhysicalChannels without first checking
             // ActivePhysicalChannel.
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
             // 0 is stored when the switch is off, and RefreshADConversion reads 0 as smoothing
             // off.

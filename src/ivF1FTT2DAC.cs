@@ -47,7 +47,7 @@ namespace ivF1
 		{
 			// Only the 8-bit module carries a curve this panel can show; other modules leave the
 			// controls untouched.
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_8BITS_PR)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
 				return;
 			ivF1FocalLaw law = channel.ActiveFocalLaw;
 			// Both channels of the active law must exist before the curve can be drawn; FW is
@@ -127,7 +127,7 @@ namespace ivF1
 			if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
 			{
 				ivF1PhysicalChannel channel =(ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-				if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_8BITS_PR)
+				if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
 					return;
 
 				ivSettingFTT2 setting = (ivSettingFTT2)channel.SettingRX;
@@ -251,7 +251,7 @@ namespace ivF1
 			if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
 			{
 				ivF1PhysicalChannel channel =(ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-				if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_8BITS_PR)
+				if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
 					return;
 			
 				ivF1CommandProcessor command_processor = m_electronic_system.CommandServer.CommandProcessor;
@@ -268,7 +268,7 @@ namespace ivF1
 				if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
 				{
 					ivF1PhysicalChannel channel =(ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-					if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_8BITS_PR)
+					if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
 						return;
 				
 					ivF1CommandProcessor command_processor = m_electronic_system.CommandServer.CommandProcessor;
@@ -301,7 +301,7 @@ namespace ivF1
 			if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
 			{
 				ivF1PhysicalChannel channel =(ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-				if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_8BITS_PR)
+				if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
 					return;
 			
 				ivF1CommandProcessor command_processor = m_electronic_system.CommandServer.CommandProcessor;

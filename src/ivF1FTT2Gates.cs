@@ -63,7 +63,7 @@ namespace ivF1
             if (focallaw.ChannelAT == null) return;
 
             // Precondition: settings RX as FTT2
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FTT2) return;
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2) return;
             ivSettingFTT2 settingFTT2 = (ivSettingFTT2)channel.SettingRX;
 
             GatesGrid.Rows.Clear();
@@ -138,8 +138,8 @@ namespace ivF1
                 double param = gate.Threshold;
                 switch (settingFTT2.SignalMode)
                 {
-                    case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FPR8_SLOT_MODE:
-                    case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_DAMAGE_MODE:
+                    case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                    case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_POSITIVE:
                         {
                             // In slot and damage modes the threshold is a percentage of the
                             // amplitude range. For example, limits of 0 to 80 with a threshold of
@@ -178,7 +178,7 @@ namespace ivF1
 
             // Polarity can be edited only in pitch-catch mode; in every other mode the column is
             // locked.
-            if (settingFTT2.SignalMode == WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_PITCH_CATCH_MODE)
+            if (settingFTT2.SignalMode == WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RF)
             {
                 GatesGrid.Splits[0].DisplayColumns[(int)FTT2GatesColumns.POLARITY].Locked = false;
             }
@@ -200,7 +200,7 @@ namespace ivF1
             ivF1PhysicalChannel pichannel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
 
             // precondition: F1 PA FTT2
-            if (pichannel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FTT2) return;
+            if (pichannel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2) return;
             ivF1FocalLaw focallaw = pichannel.ActiveFocalLaw;
 
             // ensure that an AT configuration exists
@@ -322,7 +322,7 @@ namespace ivF1
             ivF1PhysicalChannel pichannel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
 
             // precondition: F1 PA FTT2
-            if (pichannel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FTT2) return;
+            if (pichannel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2) return;
             ivSettingFTT2 settingFTT2 = (ivSettingFTT2)pichannel.SettingRX;
 
             ivF1Gate gate = settingFTT2.Gates[e.Row];

@@ -67,7 +67,7 @@ namespace ivF1
         {
             // Only the ADC250M module carries ivSettingFTT2 settings; for any other module the
             // controls keep their previous values and the cast below is never reached.
-            if(channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_ADC250M)
+            if(channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             var settings = (ivSettingFTT2)channel.SettingRX;
@@ -96,7 +96,7 @@ namespace ivF1
             }
 
             ivF1PhysicalChannel ch = (ivF1PhysicalChannel)this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-            if (ch.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_ADC250M)
+            if (ch.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             ivF1CommandProcessor cp = this.m_electronic_system.CommandServer.CommandProcessor;
@@ -118,7 +118,7 @@ namespace ivF1
             }
 
             ivF1PhysicalChannel ch = (ivF1PhysicalChannel)this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-            if (ch.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_ADC250M)
+            if (ch.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             ivF1CommandProcessor cp = this.m_electronic_system.CommandServer.CommandProcessor;
@@ -141,7 +141,7 @@ namespace ivF1
             }
 
             ivF1PhysicalChannel ch = (ivF1PhysicalChannel)this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-            if (ch.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_ADC250M)
+            if (ch.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             ivF1CommandProcessor cp = this.m_electronic_system.CommandServer.CommandProcessor;

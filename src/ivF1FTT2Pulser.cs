@@ -63,7 +63,7 @@ namespace ivF1
         {
             // Only the ADC250M module uses ivSettingFTT2; other modules leave the controls as they
             // were.
-            if(channel.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_ADC250M)
+            if(channel.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             var settings = (ivSettingFTT2)channel.SettingTX;
@@ -95,7 +95,7 @@ namespace ivF1
             }
 
             ivF1PhysicalChannel ch = (ivF1PhysicalChannel)this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-            if (ch.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_ADC250M)
+            if (ch.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             ivF1CommandProcessor cp = this.m_electronic_system.CommandServer.CommandProcessor;
@@ -131,7 +131,7 @@ namespace ivF1
             }
 
             ivF1PhysicalChannel ch = (ivF1PhysicalChannel)this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
-            if (ch.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_ADC250M)
+            if (ch.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             ivF1CommandProcessor cp = this.m_electronic_system.CommandServer.CommandProcessor;

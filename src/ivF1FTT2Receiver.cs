@@ -43,7 +43,7 @@ namespace ivF1
             // modules are handled; the cast below relies on that module check.
             if (fl.ChannelFW == null || fl.ChannelRAW == null)
                 return;
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FTT)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
             ivSettingFTT2 settingRX = (ivSettingFTT2)channel.SettingRX;
             // Controls are only switched on here, never off; leaving calibration mode needs
@@ -79,7 +79,7 @@ namespace ivF1
                 return;
             ivF1PhysicalChannel channel =
                 (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FTT)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             CommandServer.ivF1CommandProcessor cp = m_electronic_system.CommandServer.CommandProcessor;
@@ -98,7 +98,7 @@ namespace ivF1
                 return;
             ivF1PhysicalChannel channel =
                 (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_FTT)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2)
                 return;
 
             CommandServer.ivF1CommandProcessor cp = m_electronic_system.CommandServer.CommandProcessor;

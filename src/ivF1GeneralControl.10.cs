@@ -335,11 +335,11 @@ namespace ivF1
               {
                 for(int i = 0;i < law.ChannelFW.GatesSWCount;i++)
                 {
-                  gate = law.ChannelFW.GatesSW(i);
-                  if(gate.IndexGateStartSynchronization == (uint)GatesSWGrid[GatesSWGrid.Row,0])
-                    gate.IndexGateStartSynchronization = -1;
-                  if(gate.IndexGateEndSynchronization == (uint)GatesSWGrid[GatesSWGrid.Row,0])
-                    gate.IndexGateEndSynchronization = -1;
+                  mutSWGate other = law.ChannelFW.GatesSW(i);
+                  if(other.IndexGateStartSynchronization == (uint)GatesSWGrid[GatesSWGrid.Row,0])
+                    other.IndexGateStartSynchronization = -1;
+                  if(other.IndexGateEndSynchronization == (uint)GatesSWGrid[GatesSWGrid.Row,0])
+                    other.IndexGateEndSynchronization = -1;
                 }
               }
             
@@ -418,34 +418,34 @@ namespace ivF1
           { 
             // The old polarity is captured before the new one is applied, so thresholds can be
             // carried across.
-            mutGate.PolarityType previouspolarity = mutGate.PolarityType.HalfWavePositive;
+            mutGate.PolarityType previouspolarity = mutGate.PolarityType.POSITIVE;
             switch(gate.Polarity)
             {
-              case mutGate.PolarityType.HalfWavePositive:
-                previouspolarity = mutGate.PolarityType.HalfWavePositive;
+              case mutGate.PolarityType.POSITIVE:
+                previouspolarity = mutGate.PolarityType.POSITIVE;
                 break;
-              case mutGate.PolarityType.HalfWaveNegative:
-                previouspolarity = mutGate.PolarityType.HalfWaveNegative;
+              case mutGate.PolarityType.NEGATIVE:
+                previouspolarity = mutGate.PolarityType.NEGATIVE;
                 break;
-              case mutGate.PolarityType.DualPolarity:
-                previouspolarity = mutGate.PolarityType.DualPolarity;
+              case mutGate.PolarityType.BOTH:
+                previouspolarity = mutGate.PolarityType.BOTH;
                 break;
             }
 
             gate.Polarity = (mutGate.PolarityType)(uint)GatesSWGrid[GatesSWGrid.Row,e.ColIndex];
             switch(gate.Polarity)
             {
-              case mutGate.PolarityType.HalfWavePositive:
+              case mutGate.PolarityType.POSITIVE:
                 switch(previouspolarity)
                 {
-                  case mutGate.PolarityType.HalfWaveNegative:
+                  case mutGate.PolarityType.NEGATIVE:
                     gate.UpperThreshold = -gate.LowerThreshold;
                     gate.LowerThreshold = 0;
                     break;
-                  case mutGate.PolarityType.DualPolarity:
+                  case mutGate.PolarityType.BOTH:
                     gate.LowerThreshold = 0;
                     break;
-                  case mutGate.PolarityType.HalfWavePositive:
+                  case mutGate.PolarityType.POSITIVE:
                     break;
                 }
                 
@@ -453,14 +453,14 @@ namespace ivF1
                   gate.UpperThreshold = gate.LowerThreshold + 1;
                 break;
 
-              case mutGate.PolarityType.HalfWaveNegative:
+              case mutGate.PolarityType.NEGATIVE:
                 switch(previouspolarity)
                 {
-                  case mutGate.PolarityType.HalfWavePositive:
+                  case mutGate.PolarityType.POSITIVE:
                     gate.LowerThreshold = -gate.UpperThreshold;
                     gate.UpperThreshold = 0;
                     break;
-                  case mutGate.PolarityType.DualPolarity:
+                  case mutGate.PolarityType.BOTH:
                     gate.UpperThreshold = 0;
                     break;
                 }
@@ -469,13 +469,13 @@ namespace ivF1
                   gate.LowerThreshold = gate.UpperThreshold - 1;
                 break;
 
-              case mutGate.PolarityType.DualPolarity:
+              case mutGate.PolarityType.BOTH:
                 switch(previouspolarity)
                 {
-                  case mutGate.PolarityType.HalfWaveNegative:
+                  case mutGate.PolarityType.NEGATIVE:
                     gate.UpperThreshold = -gate.LowerThreshold;
                     break;
-                  case mutGate.PolarityType.HalfWavePositive:
+                  case mutGate.PolarityType.POSITIVE:
                     gate.LowerThreshold = -gate.UpperThreshold;
                     break;                
                 }
@@ -538,15 +538,15 @@ namespace ivF1
 
                 switch(gate.Polarity)
                 {
-                  case mutGate.PolarityType.HalfWavePositive:                    
+                  case mutGate.PolarityType.POSITIVE:                    
                     gate.UpperThreshold = val;
                     break;
-                  case mutGate.PolarityType.HalfWaveNegative:
+                  case mutGate.PolarityType.NEGATIVE:
                     // A negative half-wave gate has no upper threshold, so this is always 0
                     // regardless of the entry.
                     gate.UpperThreshold = 0;
                     break;
-                  case mutGate.PolarityType.DualPolarity:
+                  case mutGate.PolarityType.BOTH:
                     gate.UpperThreshold = val;
                     break;
                 }
@@ -601,14 +601,14 @@ namespace ivF1
 
                 switch(gate.Polarity)
                 {
-                  case mutGate.PolarityType.HalfWavePositive:                    
+                  case mutGate.PolarityType.POSITIVE:                    
                     // A positive half-wave gate has no lower threshold, so this is always 0.
                     gate.LowerThreshold = 0;
                     break;
-                  case mutGate.PolarityType.HalfWaveNegative:
+                  case mutGate.PolarityType.NEGATIVE:
                     gate.LowerThreshold = -val;
                     break;
-                  case mutGate.PolarityType.DualPolarity:
+                  case mutGate.PolarityType.BOTH:
                     gate.LowerThreshold = -val;
                     break;
                 }

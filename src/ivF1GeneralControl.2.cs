@@ -50,20 +50,18 @@ namespace ivF1
 
                         // The same handler is attached to each command id one by one, so each id
                         // has to be released on its own as well.
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.RSPulserFreqInc, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.RSFiltTypeInc, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.RSFiltFreqsInc, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.RSRxPulserType, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.RSRxFilterInc, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.RSRate, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.RSDelayInt, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.RSADConv, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.RSScaleFactorInc, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.RSAVGValue, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.RSAVGRange, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.RSGainLowDefinition, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.RSGateInc, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.RSGateMin, OnProcessCommandFinished);
+                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.SetCalPRF, OnProcessCommandFinished);
+                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.SetAcqPRF, OnProcessCommandFinished);
+                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.AddChannel, OnProcessCommandFinished);
+                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.RemoveChannel, OnProcessCommandFinished);
+                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.ProgramChannels, OnProcessCommandFinished);
+                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.DiscardChannelChanges, OnProcessCommandFinished);
+                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.SetChannelsMode, OnProcessCommandFinished);
+                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.SetAcqTriggerSource, OnProcessCommandFinished);
+                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.SetTxPhysicalChannel, OnProcessCommandFinished);
+                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.SetRxPhysicalChannel, OnProcessCommandFinished);
+                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.SetAutoAdjustChannelsDuration, OnProcessCommandFinished);
+                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.SetChannelScan, OnProcessCommandFinished);
                     }
 
                     // The field is cleared before being handed to the children, so each child
@@ -160,20 +158,18 @@ namespace ivF1
                     // These commands report completion through OnProcessCommandFinished, which
                     // lets the panel update once the hardware has applied a value. This list must
                     // match the detach list in the null branch.
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.RSPulserFreqInc, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.RSFiltTypeInc, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.RSFiltFreqsInc, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.RSRxPulserType, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.RSRxFilterInc, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.RSRate, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.RSDelayInt, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.RSADConv, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.RSAVGValue, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.RSScaleFactorInc, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.RSAVGRange, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.RSGainLowDefinition, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.RSGateInc, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.RSGateMin, OnProcessCommandFinished);
+                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.SetCalPRF, OnProcessCommandFinished);
+                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.SetAcqPRF, OnProcessCommandFinished);
+                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.AddChannel, OnProcessCommandFinished);
+                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.RemoveChannel, OnProcessCommandFinished);
+                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.ProgramChannels, OnProcessCommandFinished);
+                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.DiscardChannelChanges, OnProcessCommandFinished);
+                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.SetChannelsMode, OnProcessCommandFinished);
+                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.SetAcqTriggerSource, OnProcessCommandFinished);
+                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.SetTxPhysicalChannel, OnProcessCommandFinished);
+                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.SetRxPhysicalChannel, OnProcessCommandFinished);
+                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.SetAutoAdjustChannelsDuration, OnProcessCommandFinished);
+                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.SetChannelScan, OnProcessCommandFinished);
                     
 
                     m_fpr8_pulser_ctrl.ElectronicSystem = m_electronic_system;

@@ -459,7 +459,7 @@ namespace ivF1
             // left it.
             switch (module_type)
             {
-                case WivF1.WF1_MODULE_TYPE.WF1_FPR8_MODULE:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 
                     HidesFPR8AGeneralPanels(false);
                     HidesFTT2GeneralPanels(false);
@@ -469,7 +469,7 @@ namespace ivF1
                     RefreshFPR8GeneralPanels(channel, false);
                     break;
 
-                case WivF1.WF1_MODULE_TYPE.WF1_FPR8A_MODULE:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 
                     HidesFPR8GeneralPanels(false);
                     HidesFTT2GeneralPanels(false);
@@ -480,7 +480,7 @@ namespace ivF1
                     RefreshFPR8AGeneralPanels(channel, false);
                     break;
 
-                case WivF1.WF1_MODULE_TYPE.WF1_FTT2_MODULE:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
 
                     HidesFPR8AGeneralPanels(false);
                     HidesFPR8GeneralPanels(false);
@@ -491,7 +491,7 @@ namespace ivF1
                     RefreshFTT2GeneralPanels(channel, false);
                     break;
 
-                case WivF1.WF1_MODULE_TYPE.WF1_FPRHF1_MODULE:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
 
                     HidesFPR8GeneralPanels(false);
                     HidesFPR8AGeneralPanels(false);
@@ -501,7 +501,7 @@ namespace ivF1
                     RefreshFPRHF1GeneralPanels(channel, false);
                     break;
 
-                case WivF1.WF1_MODULE_TYPE.WF1_FPA128M_MODULE:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
 
                     HidesFPR8GeneralPanels(false);
                     HidesFPR8AGeneralPanels(false);
@@ -519,7 +519,7 @@ namespace ivF1
             // As above, an unlisted RX module type leaves the receiver panels unchanged.
             switch (module_type)
             {
-                case WivF1.WF1_MODULE_TYPE.WF1_FPR8_MODULE:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 
                     HidesFPR8AGeneralPanels(true);
                     HidesFTT2GeneralPanels(true);
@@ -529,7 +529,7 @@ namespace ivF1
                     RefreshFPR8GeneralPanels(channel, true);
                     break;
 
-                case WivF1.WF1_MODULE_TYPE.WF1_FPR8A_MODULE:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 
                     HidesFPR8GeneralPanels(true);
                     HidesFTT2GeneralPanels(true);
@@ -540,7 +540,7 @@ namespace ivF1
                     RefreshFPR8AGeneralPanels(channel, true);
                     break;
 
-                case WivF1.WF1_MODULE_TYPE.WF1_FTT2_MODULE:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
 
                     HidesFPR8GeneralPanels(true);
                     HidesFPRHF1GeneralPanels(true);
@@ -550,7 +550,7 @@ namespace ivF1
                     RefreshFTT2GeneralPanels(channel, true);
                     break;
 
-                case WivF1.WF1_MODULE_TYPE.WF1_FPRHF1_MODULE:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
 
                     HidesFPR8GeneralPanels(true);
                     HidesFPR8AGeneralPanels(true);
@@ -560,7 +560,7 @@ namespace ivF1
                     RefreshFPRHF1GeneralPanels(channel, true);
                     break;
 
-                case WivF1.WF1_MODULE_TYPE.WF1_FPA128M_MODULE:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
 
                     HidesFPR8GeneralPanels(true);
                     HidesFPR8AGeneralPanels(true);

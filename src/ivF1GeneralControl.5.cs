@@ -73,7 +73,7 @@ namespace ivF1
                 {
                     switch (channel.SettingRX.ModuleType)
                     {
-                        case WF1_MODULE_TYPE.F1_FPR8: // FPR8
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8: // FPR8
                             var castSettings = (ivSettingFPR8)channel.SettingRX;
                             // The keys of RXTX are the global channel indices shown in the grid.
                             // The matching entry is the one with the same board Id, module type
@@ -81,7 +81,7 @@ namespace ivF1
                             // when electronic_channel was created.
                             foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
-                                if (keyValuePair.Value.Board.Id == castSettings.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.F1_FPR8 && keyValuePair.Value.Channel == (long)castSettings.RX)
+                                if (keyValuePair.Value.Board.Id == castSettings.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8 && keyValuePair.Value.Channel == (long)castSettings.RX)
                                 {
                                     electronic_channel.RX = (uint)keyValuePair.Key;
                                     break;
@@ -90,7 +90,7 @@ namespace ivF1
                             electronic_channel.SignalMode = castSettings.SignalMode;
                             // A switched-off channel always shows a gain of 0, whatever gain is
                             // stored in the module settings.
-                            if (electronic_channel.SignalMode == WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SWITCH_OFF)
+                            if (electronic_channel.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC)
                             {
                                 electronic_channel.Gain = 0U;
                             }
@@ -110,11 +110,11 @@ namespace ivF1
                             electronic_channel.Monitor = castSettings.MonitorEnable;
                             break;
 
-                        case WF1_MODULE_TYPE.F1_FPR8A: // FPR8A
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8A: // FPR8A
                             var castSettingsFPR8A = (ivSettingFPR8A)channel.SettingRX;
                             foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
-                                if (keyValuePair.Value.Board.Id == castSettingsFPR8A.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.F1_FPR8A && keyValuePair.Value.Channel == (long)castSettingsFPR8A.RX)
+                                if (keyValuePair.Value.Board.Id == castSettingsFPR8A.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A && keyValuePair.Value.Channel == (long)castSettingsFPR8A.RX)
                                 {
                                     electronic_channel.RX = (uint)keyValuePair.Key;
                                     break;
@@ -122,38 +122,38 @@ namespace ivF1
                             }
 
                             // Any FPR8A mode that no case below matches falls back to SIN.
-                            WF1_FPR8_SIGNAL_MODE convertedMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SIN;
+                            WF1_FPR8_SIGNAL_MODE convertedMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF;
 
                             switch (castSettingsFPR8A.SignalMode)
                             {
-                                case WF1_FPR8A_SIGNAL_MODE.F1_FPR8A_SIGNALMODE_RECTIFIED_POSITIVE:
-                                    convertedMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_RECTIFIED_POSITIVE;
+                                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                                    convertedMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE;
                                     break;
-                                case WF1_FPR8A_SIGNAL_MODE.F1_FPR8A_SIGNALMODE_RECTIFIED_NEGATIVE:
-                                    convertedMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_RECTIFIED_NEGATIVE;
+                                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+                                    convertedMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE;
                                     break;
-                                case WF1_FPR8A_SIGNAL_MODE.F1_FPR8A_SIGNALMODE_SWITCH_OFF:
-                                    convertedMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SWITCH_OFF;
+                                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC:
+                                    convertedMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC;
                                     break;
-                                case WF1_FPR8A_SIGNAL_MODE.F1_FPR8A_SIGNALMODE_SQUARE_POSITIVE:
-                                    convertedMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SQUARE_POSITIVE;
+                                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                                    convertedMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE;
                                     break;
-                                case WF1_FPR8A_SIGNAL_MODE.F1_FPR8A_SIGNALMODE_SQUARE_NEGATIVE:
-                                    convertedMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SQUARE_NEGATIVE;
+                                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+                                    convertedMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE;
                                     break;
-                                case WF1_FPR8A_SIGNAL_MODE.F1_FPR8A_SIGNALMODE_SQUARE:
-                                    convertedMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SQUARE;
+                                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_TRUE_ENVELOPE:
+                                    convertedMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE;
                                     break;
-                                case WF1_FPR8A_SIGNAL_MODE.F1_FPR8A_SIGNALMODE_RECTIFIED:
-                                    convertedMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_RECTIFIED;
+                                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                                    convertedMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE;
                                     break;
-                                case WF1_FPR8A_SIGNAL_MODE.F1_FPR8A_SIGNALMODE_SIN:
-                                    convertedMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SIN;
+                                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF:
+                                    convertedMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF;
                                     break;
                             }
 
                             electronic_channel.SignalMode = convertedMode;
-                            if (electronic_channel.SignalMode == WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SWITCH_OFF)
+                            if (electronic_channel.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC)
                             {
                                 electronic_channel.Gain = 0U;
                             }
@@ -169,14 +169,14 @@ namespace ivF1
                             electronic_channel.Monitor = castSettingsFPR8A.MonitorEnable;
                             break;
 
-                        case WF1_MODULE_TYPE.F1_FTT2: // FTT2
+                        case WF1_MODULE_TYPE.WF1_MODULE_FTT2: // FTT2
                             var castSettingsFTT2 = (ivSettingFTT2)channel.SettingRX;
 
                             foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
                                 var candidateBoard = keyValuePair.Value.Board;
                                 if (candidateBoard.Id == castSettingsFTT2.F1Module.Id &&
-                                    candidateBoard.ModuleType == WF1_MODULE_TYPE.F1_FTT2 &&
+                                    candidateBoard.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FTT2 &&
                                     keyValuePair.Value.Channel == castSettingsFTT2.RX)
                                 {
                                     electronic_channel.RX = (uint)keyValuePair.Key;
@@ -184,32 +184,32 @@ namespace ivF1
                                 }
                             }
                             // Any FTT2 mode that no case below matches falls back to SIN.
-                            var selectedModeFTT2 = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SIN;
+                            var selectedModeFTT2 = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF;
 
                             switch (castSettingsFTT2.SignalMode)
                             {
-                                case WF1_FTT2_SIGNAL_MODE.F1_FTT2_SIGNALMODE_SQUARE_NEGATIVE:
-                                    selectedModeFTT2 = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SQUARE_NEGATIVE;
+                                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+                                    selectedModeFTT2 = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE;
                                     break;
-                                case WF1_FTT2_SIGNAL_MODE.F1_FTT2_SIGNALMODE_SQUARE_POSITIVE:
-                                    selectedModeFTT2 = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SQUARE_POSITIVE;
+                                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                                    selectedModeFTT2 = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE;
                                     break;
-                                case WF1_FTT2_SIGNAL_MODE.F1_FTT2_SIGNALMODE_SQUARE:
-                                    selectedModeFTT2 = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SQUARE;
+                                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_TRUE_ENVELOPE:
+                                    selectedModeFTT2 = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE;
                                     break;
-                                case WF1_FTT2_SIGNAL_MODE.F1_FTT2_SIGNALMODE_RECTIFIED:
-                                    selectedModeFTT2 = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_RECTIFIED;
+                                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                                    selectedModeFTT2 = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE;
                                     break;
-                                case WF1_FTT2_SIGNAL_MODE.F1_FTT2_SIGNALMODE_RECTIFIED_NEGATIVE:
-                                    selectedModeFTT2 = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_RECTIFIED_NEGATIVE;
+                                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+                                    selectedModeFTT2 = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE;
                                     break;
-                                case WF1_FTT2_SIGNAL_MODE.F1_FTT2_SIGNALMODE_RECTIFIED_POSITIVE:
-                                    selectedModeFTT2 = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_RECTIFIED_POSITIVE;
+                                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                                    selectedModeFTT2 = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE;
                                     break;
                                 // The FTT2 RF mode has no direct counterpart, so it is shown as
                                 // SIN.
-                                case WF1_FTT2_SIGNAL_MODE.F1_FTT2_SIGNALMODE_RF:
-                                    selectedModeFTT2 = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SIN;
+                                case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RF:
+                                    selectedModeFTT2 = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF;
                                     break;
                             }
 
@@ -222,13 +222,13 @@ namespace ivF1
                             electronic_channel.Monitor = castSettingsFTT2.MonitorEnable;
                             break;
 
-                        case WF1_MODULE_TYPE.F1_FPRHF1: // FPRHF1
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1: // FPRHF1
                             var castSettingsFPRHF1 = (ivSettingFPRHF1)channel.SettingRX;
 
                             foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
 
-                                if (keyValuePair.Value.Board.Id == castSettingsFPRHF1.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.F1_FPRHF1 && keyValuePair.Value.Channel == (long)castSettingsFPRHF1.RX)
+                                if (keyValuePair.Value.Board.Id == castSettingsFPRHF1.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPRHF1 && keyValuePair.Value.Channel == (long)castSettingsFPRHF1.RX)
                                 {
                                     electronic_channel.RX = (uint)keyValuePair.Key;
                                     break;
@@ -237,23 +237,23 @@ namespace ivF1
 
                             switch (castSettingsFPRHF1.SignalMode)
                             {
-                                case WF1_FPRHF1_SIGNAL_MODE.F1_FPRHF1_SIGNALMODE_SIN:
-                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SIN;
+                                case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RF:
+                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF;
                                     break;
-                                case WF1_FPRHF1_SIGNAL_MODE.F1_FPRHF1_SIGNALMODE_SQUARE:
-                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SQUARE;
+                                case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE;
                                     break;
                                 // The FPRHF1 CONTINUOUS mode is shown as RECTIFIED in the common
                                 // FPR8 mode set.
-                                case WF1_FPRHF1_SIGNAL_MODE.F1_FPRHF1_SIGNALMODE_CONTINUOUS:
-                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_RECTIFIED;
+                                case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE;
                                     break;
-                                case WF1_FPRHF1_SIGNAL_MODE.F1_FPRHF1_SIGNALMODE_OFF:
-                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SWITCH_OFF;
+                                case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC;
                                     break;
                             }
 
-                            if (electronic_channel.SignalMode == WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SWITCH_OFF)
+                            if (electronic_channel.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC)
                             {
                                 electronic_channel.Gain = 0U;
                             }
@@ -270,12 +270,12 @@ namespace ivF1
                             electronic_channel.RawAscan = castSettingsFPRHF1.RAWEnable;
                             break;
 
-                        case WF1_MODULE_TYPE.F1_FPA128M: // FPA128M
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPA128M: // FPA128M
                             var castSettingsFPA128M = (ivSettingFPA128M)channel.SettingRX;
 
                             foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
-                                if (keyValuePair.Value.Board.Id == castSettingsFPA128M.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.F1_FPA128M && keyValuePair.Value.Channel == (long)castSettingsFPA128M.RX)
+                                if (keyValuePair.Value.Board.Id == castSettingsFPA128M.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPA128M && keyValuePair.Value.Channel == (long)castSettingsFPA128M.RX)
                                 {
                                     electronic_channel.RX = (uint)keyValuePair.Key;
                                     break;
@@ -284,30 +284,30 @@ namespace ivF1
 
                             switch (castSettingsFPA128M.SignalMode)
                             {
-                                case WF1_FPA128M_SIGNAL_MODE.F1_FPA128M_SIGNALMODE_SIN:
-                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SIN;
+                                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RF:
+                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF;
                                     break;
-                                case WF1_FPA128M_SIGNAL_MODE.F1_FPA128M_SIGNALMODE_RECTIFIED_POSITIVE:
-                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_RECTIFIED_POSITIVE;
+                                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE;
                                     break;
-                                case WF1_FPA128M_SIGNAL_MODE.F1_FPA128M_SIGNALMODE_SQUARE:
-                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SQUARE;
+                                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_TRUE_ENVELOPE:
+                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE;
                                     break;
-                                case WF1_FPA128M_SIGNAL_MODE.F1_FPA128M_SIGNALMODE_RECTIFIED_NEGATIVE:
-                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_RECTIFIED_NEGATIVE;
+                                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE;
                                     break;
-                                case WF1_FPA128M_SIGNAL_MODE.F1_FPA128M_SIGNALMODE_SQUARE_POSITIVE:
-                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SQUARE_POSITIVE;
+                                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE;
                                     break;
-                                case WF1_FPA128M_SIGNAL_MODE.F1_FPA128M_SIGNALMODE_SQUARE_NEGATIVE:
-                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SQUARE_NEGATIVE;
+                                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE;
                                     break;
-                                case WF1_FPA128M_SIGNAL_MODE.F1_FPA128M_SIGNALMODE_RECTIFIED:
-                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_RECTIFIED;
+                                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                                    electronic_channel.SignalMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE;
                                     break;
                             }
 
-                            if (electronic_channel.SignalMode == WF1_FPR8_SIGNAL_MODE.F1_FPR8_SIGNALMODE_SWITCH_OFF)
+                            if (electronic_channel.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC)
                             {
                                 electronic_channel.Gain = 0U;
                             }
@@ -326,11 +326,11 @@ namespace ivF1
                     }
                     switch (channel.SettingTX.ModuleType)
                     {
-                        case WF1_MODULE_TYPE.F1_FPR8: // FPR8
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8: // FPR8
                             var castSettings = (ivSettingFPR8)channel.SettingTX;
                             foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
-                                if (keyValuePair.Value.Board.Id == castSettings.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.F1_FPR8 && keyValuePair.Value.Channel == (long)castSettings.TX)
+                                if (keyValuePair.Value.Board.Id == castSettings.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8 && keyValuePair.Value.Channel == (long)castSettings.TX)
                                 {
                                     electronic_channel.TX = (uint)keyValuePair.Key;
                                     break;
@@ -338,12 +338,12 @@ namespace ivF1
                             }
                             break;
 
-                        case WF1_MODULE_TYPE.F1_FPR8A: // FPR8A
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8A: // FPR8A
                             var castSettingsFPR8A = (ivSettingFPR8A)channel.SettingTX;
 
                             foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
-                                if (keyValuePair.Value.Board.Id == castSettingsFPR8A.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.F1_FPR8A && keyValuePair.Value.Channel == (long)castSettingsFPR8A.TX)
+                                if (keyValuePair.Value.Board.Id == castSettingsFPR8A.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8A && keyValuePair.Value.Channel == (long)castSettingsFPR8A.TX)
                                 {
                                     electronic_channel.TX = (uint)keyValuePair.Key;
                                     break;
@@ -351,12 +351,12 @@ namespace ivF1
                             }
                             break;
 
-                        case WF1_MODULE_TYPE.F1_FTT2: // FTT2
+                        case WF1_MODULE_TYPE.WF1_MODULE_FTT2: // FTT2
                             var castSettingsFTT2 = (ivSettingFTT2)channel.SettingTX;
 
                             foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
-                                if (keyValuePair.Value.Board.Id == castSettingsFTT2.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.F1_FTT2 && keyValuePair.Value.Channel == (long)castSettingsFTT2.TX)
+                                if (keyValuePair.Value.Board.Id == castSettingsFTT2.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FTT2 && keyValuePair.Value.Channel == (long)castSettingsFTT2.TX)
                                 {
                                     electronic_channel.TX = (uint)keyValuePair.Key;
                                     break;
@@ -364,12 +364,12 @@ namespace ivF1
                             }
                             break;
 
-                        case WF1_MODULE_TYPE.F1_FPRHF1: // FPRHF1
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1: // FPRHF1
                             var castSettingsFPRHF1 = (ivSettingFPRHF1)channel.SettingTX;
 
                             foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
-                                if (keyValuePair.Value.Board.Id == castSettingsFPRHF1.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.F1_FPRHF1 && keyValuePair.Value.Channel == (long)castSettingsFPRHF1.RX)
+                                if (keyValuePair.Value.Board.Id == castSettingsFPRHF1.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPRHF1 && keyValuePair.Value.Channel == (long)castSettingsFPRHF1.TX)
                                 {
                                     electronic_channel.TX = (uint)keyValuePair.Key;
                                     break;
@@ -378,12 +378,12 @@ namespace ivF1
                             break;
 
 
-                        case WF1_MODULE_TYPE.F1_FPA128M: // FPA128M
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPA128M: // FPA128M
                             var castSettingsFPA128M = (ivSettingFPA128M)channel.SettingTX;
 
                             foreach (KeyValuePair<int, ivF1.BoardChannelRXTX> keyValuePair in this.m_electronic_system.RXTX)
                             {
-                                if (keyValuePair.Value.Board.Id == castSettingsFPA128M.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.F1_FPA128M && keyValuePair.Value.Channel == (long)castSettingsFPA128M.RX)
+                                if (keyValuePair.Value.Board.Id == castSettingsFPA128M.F1Module.Id && keyValuePair.Value.Board.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPA128M && keyValuePair.Value.Channel == (long)castSettingsFPA128M.TX)
                                 {
                                     electronic_channel.TX = (uint)keyValuePair.Key;
                                     break;
@@ -675,10 +675,10 @@ namespace ivF1
 
             ivF1Module module2 = e.ColIndex == 3 || e.ColIndex == 2 ? null : this.m_electronic_system.RXTX[Convert.ToInt32((uint)this.ChannelsGrid.Columns[3].Value)].Board;
 
-            WF1_MODULE_TYPE defaultTXModule = WF1_MODULE_TYPE.F1_NOT_IDENTIFIED;
-            WF1_MODULE_TYPE electronicTXModule = WF1_MODULE_TYPE.F1_NOT_IDENTIFIED;
-            WF1_MODULE_TYPE defaultRXModule = WF1_MODULE_TYPE.F1_NOT_IDENTIFIED;
-            WF1_MODULE_TYPE electronicRXModule = WF1_MODULE_TYPE.F1_NOT_IDENTIFIED;
+            WF1_MODULE_TYPE defaultTXModule = WF1_MODULE_TYPE.WF1_MODULE_UNKNOWN;
+            WF1_MODULE_TYPE electronicTXModule = WF1_MODULE_TYPE.WF1_MODULE_UNKNOWN;
+            WF1_MODULE_TYPE defaultRXModule = WF1_MODULE_TYPE.WF1_MODULE_UNKNOWN;
+            WF1_MODULE_TYPE electronicRXModule = WF1_MODULE_TYPE.WF1_MODULE_UNKNOWN;
 
             try
             {
@@ -822,7 +822,7 @@ namespace ivF1
                 // side is an FPA128M, the scan assignment and the equalisation flag are cleared.
                 electronicRXModule = defaultRXModule = this.m_electronic_system.RXTX[Convert.ToInt32(electronic_table.RX)].Board.ModuleType;
                 defaultTXModule = electronicTXModule = this.m_electronic_system.RXTX[Convert.ToInt32(electronic_table.TX)].Board.ModuleType;
-                if (electronicRXModule != WF1_MODULE_TYPE.F1_FPA128M && defaultTXModule != WF1_MODULE_TYPE.F1_FPA128M)
+                if (electronicRXModule != WF1_MODULE_TYPE.WF1_MODULE_FPA128M && defaultTXModule != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 {
                     electronic_table.ScanId = string.Empty;
                     electronic_table.IsEqualisationScan = false;

@@ -220,7 +220,7 @@ namespace ivF1
                         else
                             EncodersGrid[i, 2] = false;
                         break;
-                    case WF1_MODULE_TYPE.FSC:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FSC:
                         flag = flag << (ushort)((ivFSC)encoder_in_board.Board).Encoders.IndexOf(encoder_in_board.Encoder);
                         if ((((ivFSC)encoder_in_board.Board).MachineFrame.EncoderMask & flag) != 0)
                             EncodersGrid[i, 2] = true;
@@ -638,7 +638,7 @@ namespace ivF1
             {
                 switch (board_channel_item.Value.Board.ModuleType)
                 {
-                    case WF1_MODULE_TYPE.FPR8:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                         ValueItem valueItem_rx = new ValueItem();
                         ValueItem valueItem_tx = new ValueItem();
                         // The stored value is the zero-based RXTX key, while the user sees it plus
@@ -654,7 +654,7 @@ namespace ivF1
                         ChannelsGrid.Columns[3].ValueItems.Values.Add(valueItem_rx);
 
                         break;
-                    case WF1_MODULE_TYPE.FPR8A:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                         ValueItem valueItem_rx_fpr8a = new ValueItem();
                         ValueItem valueItem_tx_fpr8a = new ValueItem();
                         valueItem_rx_fpr8a.Value = board_channel_item.Key.ToString();
@@ -666,7 +666,7 @@ namespace ivF1
                         ChannelsGrid.Columns[3].ValueItems.Values.Add(valueItem_rx_fpr8a);
 
                         break;
-                    case WF1_MODULE_TYPE.FTT2:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                         ValueItem valueItem_rx_ftt2 = new ValueItem();
                         ValueItem valueItem_tx_ftt2 = new ValueItem();
                         valueItem_rx_ftt2.Value = board_channel_item.Key.ToString();
@@ -678,7 +678,7 @@ namespace ivF1
                         ChannelsGrid.Columns[3].ValueItems.Values.Add(valueItem_rx_ftt2);
 
                         break;
-                    case WF1_MODULE_TYPE.FPRHF1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                         ValueItem valueItem_rx_fprhf1 = new ValueItem();
                         ValueItem valueItem_tx_fprhf1 = new ValueItem();
                         valueItem_rx_fprhf1.Value = board_channel_item.Key.ToString();
@@ -690,7 +690,7 @@ namespace ivF1
                         ChannelsGrid.Columns[2].ValueItems.Values.Add(valueItem_tx_fprhf1);
                         ChannelsGrid.Columns[3].ValueItems.Values.Add(valueItem_rx_fprhf1);
                         break;
-                    case WF1_MODULE_TYPE.FPA128M:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                         ValueItem valueItem_rx_fpa = new ValueItem();
                         ValueItem valueItem_tx_fpa = new ValueItem();
                         valueItem_rx_fpa.Value = board_channel_item.Key.ToString();
@@ -845,25 +845,25 @@ namespace ivF1
                 uint channel_id = (uint)m_electronic_system.RXTX[(int)board_id].Channel;
                 switch (m_electronic_system.RXTX[(int)board_id].Board.ModuleType)
                 {
-                    case WF1_MODULE_TYPE.FPR8:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                         e.CellStyle.BackColor = Color.LightGray;
                         e.CellStyle.Locked = true;
                         break;
-                    case WF1_MODULE_TYPE.FPR8A:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                         e.CellStyle.BackColor = Color.LightGray;
                         e.CellStyle.Locked = true;
                         break;
-                    case WF1_MODULE_TYPE.FTT2:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                         e.CellStyle.BackColor = Color.LightGray;
                         e.CellStyle.Locked = true;
                         break;
-                    case WF1_MODULE_TYPE.FPRHF1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                         e.CellStyle.BackColor = Color.LightGray;
                         e.CellStyle.Locked = true;
                         break;
                     // A scan can only be chosen for FPA128M boards; the other receiver boards lock
                     // the cell and grey it out.
-                    case WF1_MODULE_TYPE.FPA128M:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                         e.CellStyle.BackColor = Color.White;
                         e.CellStyle.Locked = false;
                         break;

@@ -30,12 +30,12 @@ namespace ivF1
                 return;
 
             mutUnit cUnit = pc.SoundPathUnit;
-            if (GatesSWGrid.Row >= flPC.ChannelFW.GatesSWCount)
-                return;
 
             // Column 0 of the filtering grid holds the gate number counting from 1. Subtracting 1
             // turns it into the index that GatesSW expects, so a row showing 3 edits gate index 2.
             int rowSW = (int)GridBackWallFilteringParameters[GridBackWallFilteringParameters.Row, 0] - 1;
+            if (rowSW >= flPC.ChannelFW.GatesSWCount)
+                return;
             mutSWGate gSwPCFw = flPC.ChannelFW.GatesSW(rowSW);
             if (gSwPCFw == null)
                 return;
@@ -388,8 +388,9 @@ namespace ivF1
             // still exist.
             ClearTabs();
             m_configuration = null;
-            // The channel list is emptied here.
-            m_electronic_system.Channels.Clear();
+            // The channel list is emptied here; DestroyControlPanels detaches the system first.
+            if (m_electronic_system != null)
+                m_electronic_system.Channels.Clear();
             base.DestroyHandle();
         }
 
@@ -446,7 +447,7 @@ namespace ivF1
             #region Preparation
             switch (e.CommandId)
             {
-                case ivF1Commands.Entities.ivF1CommandId.GezCm1100CalculatePRF:
+                case ivF1Commands.Entities.ivF1CommandId.SetCalPRF:
                     // The displayed calibration PRF is 62.5E6 divided by the trigger period,
                     // rounded up to a whole number. For example, a Period1 of 62500 gives exactly
                     // 1000, and a Period1 of 62499 gives 1000.016, which rounds up to 1001.
@@ -454,10 +455,10 @@ namespace ivF1
                     UpdateCALPRFTextBoxForecolor();
                     this.ivF1SettingTimeSlotsControl.RefreshSettingsTimeSlots();
                     break;
-                case ivF1Commands.Entities.ivF1CommandId.GezCm1100GetAcquisitionPrf:
+                case ivF1Commands.Entities.ivF1CommandId.SetAcqPRF:
                     ACQPRFTextBox.Value = m_configuration.AcquisitionPRF;
                     break;
-                case ivF1Commands.Entities.ivF1CommandId.GezCm1100AddChannel:
+                case ivF1Commands.Entities.ivF1CommandId.AddChannel:
                     if (e.Result.Error == ivF1Commands.Entities.ivF1CommandError.Ok)
                     {
                         // AddRows returns the index of the new row, and the same index is used for
@@ -476,7 +477,7 @@ namespace ivF1
                         UpdateTimeSlotTable();
                     }
                     break;
-                case ivF1Commands.Entities.ivF1CommandId.GezCm1100RemoveChannel:
+                case ivF1Commands.Entities.ivF1CommandId.RemoveChannel:
                     if (e.Result.Error == ivF1Commands.Entities.ivF1CommandError.Ok)
                     {
                         // The first command parameter is the index of the removed row, counting
@@ -494,7 +495,7 @@ namespace ivF1
                         UpdateTimeSlotTable();
                     }
                     break;
-                case ivF1Commands.Entities.ivF1CommandId.GezCm1100EditChannel:
+                case ivF1Commands.Entities.ivF1CommandId.ProgramChannels:
                     if (e.Result.Error == ivF1Commands.Entities.ivF1CommandError.Ok)
                     {
                         // A successful edit means the grid now matches the device, so the
@@ -512,7 +513,7 @@ namespace ivF1
                         CustomControls.MessageForm.ShowMessageForm(this, e.Result.Notes);
                     }
                     break;
-                case ivF1Commands.Entities.ivF1CommandId.GezCm1100SetChannelsMode:
+                case ivF1Commands.Entities.ivF1CommandId.DiscardChannelChanges:
                     if (e.Result.Error == ivF1Commands.Entities.ivF1CommandError.Ok)
                     {
                         FillChannels();
@@ -524,7 +525,7 @@ namespace ivF1
                         this.NumbersOfChannels.ForeColor = System.Drawing.Color.White;
                     }
                     break;
-                case ivF1Commands.Entities.ivF1CommandId.GezCm1100GetChannelsMode:
+                case ivF1Commands.Entities.ivF1CommandId.SetChannelsMode:
                     ivF1CommandProcessor cProcessor = this.m_electronic_system.CommandServer.CommandProcessor as ivF1CommandProcessor;
                     var channelsModeResult = cProcessor.GetChannelsMode();
 
@@ -533,7 +534,7 @@ namespace ivF1
                         this.ComboModeSettings.SelectedIndex = channelsModeResult.Value;
                     }
                     break;
-                case ivF1Commands.Entities.ivF1CommandId.GezCm1100SetAcquisitionTrigger:
+                case ivF1Commands.Entities.ivF1CommandId.SetAcqTriggerSource:
                     //always change channels
                     if (e.Result.Error == ivF1Commands.Entities.ivF1CommandError.Ok)
                     {
@@ -547,8 +548,8 @@ namespace ivF1
                 case ivF1Commands.Entities.ivF1CommandId.GezCm1100SetDelaysAndRefs:
                     UpdateCALPRFTextBoxForecolor();
                     break;
-                case ivF1Commands.Entities.ivF1CommandId.GezCm1100ActivateChannelConversionFactorMode:
-                case ivF1Commands.Entities.ivF1CommandId.GezCm1100ActivateChannelConversionFactorUnit:
+                case ivF1Commands.Entities.ivF1CommandId.SetTxPhysicalChannel:
+                case ivF1Commands.Entities.ivF1CommandId.SetRxPhysicalChannel:
                     if (e.Result.Error == ivF1Commands.Entities.ivF1CommandError.Ok)
                     {
                         // The first command parameter carries the number of the changed channel,
@@ -566,7 +567,7 @@ namespace ivF1
                         UpdateTimeSlotTable();
                     }
                     break;
-                case ivF1Commands.Entities.ivF1CommandId.GezCm1100GetAutoAdjustChannelsDuration:
+                case ivF1Commands.Entities.ivF1CommandId.SetAutoAdjustChannelsDuration:
                     ivF1CommandProcessor cp = this.m_electronic_system.CommandServer.CommandProcessor as ivF1CommandProcessor;
                     var autoAdjustChannelsFlagResult = cp.GetAutoAdjustChannelsDuration();
 
@@ -575,7 +576,7 @@ namespace ivF1
                         this.AutoAdjustTimeSlotsCheckBox.Checked = autoAdjustChannelsFlagResult.Value;
                     }
                     break;
-                case ivF1Commands.Entities.ivF1CommandId.GezCm1100SetAutoAdjustChannelsDuration:
+                case ivF1Commands.Entities.ivF1CommandId.SetChannelScan:
                     if (e.Result.Error == ivF1Commands.Entities.ivF1CommandError.Ok)
                     {
                         // não existe evento que notifique uma alteração automática da duração dos canais...
@@ -600,7 +601,8 @@ namespace ivF1
             ivF1LogicChannelTimeslotAssociationControl dialog = new ivF1LogicChannelTimeslotAssociationControl(this,
                 m_configuration.TimeslotsAssociation, m_configuration.TimeslotsAssociation.ActiveChannelConditionManager);
             dialog.ShowDialog(this);
-            if (dialog.Result != null)
+            // Result is the table passed in unless Ok stored a new one.
+            if (dialog.Result != m_configuration.TimeslotsAssociation)
             {
                 // The new association is only stored in the configuration here. The red apply
                 // button marks that it has not been sent yet.

@@ -146,8 +146,7 @@ namespace ivF1
         /// </summary>
         public override XmlNode Serialize(XmlNode parent, XmlDocument doc)
         {
-            // The node is tagged version "1"; DeSerialize only reads members when VerifyNode
-            // returns XML_VERIFY_RIGHT_WITHOUT_VERSION.
+            // The node is tagged version "1"; DeSerialize only reads members of that version.
             XmlNode node = mutXMLTools.AddObjectNode("KUKADriver", "1", this.GetType(), doc);
 
             // The variable is reused for every attribute; each value is written with ToString, and
@@ -198,7 +197,7 @@ namespace ivF1
             // VerifyNode finds nothing, and that null is returned.
             int tag = mutXMLTools.VerifyNode(parent, "KUKADriver", ref parent_node);
 
-            if (tag == mutXMLTools.XML_VERIFY_RIGHT_WITHOUT_VERSION)
+            if (tag == 1)
             {
                 // Any other verification result leaves all current settings untouched.
                 AssignMembers(parent_node);

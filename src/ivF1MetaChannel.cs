@@ -28,9 +28,9 @@ namespace ivF1
         {
             Electronic = mutMetaChannel.ElectronicType.F1_ELECTRONIC;
             //add the line for define by default the technique and others properties
-            Technique = mutKernel.TechniqueType.A_SCAN;
+            Technique = mutKernel.TechniqueType.FW;
             Attenuation = false;
-            SignalMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_ENVELOPE;
+            SignalMode = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE;
             TriggerFlags = ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF1_FLAG;
             m_encoders = new List<ivF1Encoder>();
         }
@@ -200,20 +200,20 @@ namespace ivF1
                     //add information of  data unit format
                     switch (ch.Technique)
                     {
-                        case TechniqueType.A_SCAN:
+                        case TechniqueType.FW:
                             {
                                 switch (ch.SettingRX.ModuleType)
                                 {
-                                    case WF1_MODULE_TYPE.WF1_MODULE_8CH_16BITS_FPR8:
-                                    case WF1_MODULE_TYPE.WF1_MODULE_8CH_16BITS_FPR8A:
-                                    case WF1_MODULE_TYPE.WF1_MODULE_8CH_16BITS_FTT2:
-                                    case WF1_MODULE_TYPE.WF1_MODULE_8CH_16BITS_FPRHF1:
+                                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
+                                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
+                                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
+                                    case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                                         // Channel header size depends on the module: 11 doubles
                                         // for the 8-channel modules, 15 for FPA128M.
                                         log_element.Set(mutFrameElement.TType.ChannelHeader, mutFrameElement.TDataFormat.Double64Bit, 11);
                                         break;
 
-                                    case WF1_MODULE_TYPE.WF1_MODULE_16CH_8BITS_FPA128M:
+                                    case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                                         log_element.Set(mutFrameElement.TType.ChannelHeader, mutFrameElement.TDataFormat.Double64Bit, 15);
                                         break;
                                 }
@@ -221,18 +221,18 @@ namespace ivF1
                             }
                             break;
 
-                        case TechniqueType.C_SCAN:
+                        case TechniqueType.AT:
                             {
                                 switch (ch.SettingRX.ModuleType)
                                 {
-                                    case WF1_MODULE_TYPE.WF1_MODULE_8CH_16BITS_FPR8:
-                                    case WF1_MODULE_TYPE.WF1_MODULE_8CH_16BITS_FPR8A:
-                                    case WF1_MODULE_TYPE.WF1_MODULE_8CH_16BITS_FTT2:
-                                    case WF1_MODULE_TYPE.WF1_MODULE_8CH_16BITS_FPRHF1:
+                                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
+                                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
+                                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
+                                    case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                                         log_element.Set(mutFrameElement.TType.ChannelHeader, mutFrameElement.TDataFormat.Double64Bit, 11);
                                         break;
 
-                                    case WF1_MODULE_TYPE.WF1_MODULE_16CH_8BITS_FPA128M:
+                                    case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                                         log_element.Set(mutFrameElement.TType.ChannelHeader, mutFrameElement.TDataFormat.Double64Bit, 15);
                                         break;
                                 }
@@ -240,18 +240,18 @@ namespace ivF1
                             }
                             break;
 
-                        case TechniqueType.D_SCAN:
+                        case TechniqueType.RAW:
                             {
                                 switch (ch.SettingRX.ModuleType)
                                 {
-                                    case WF1_MODULE_TYPE.WF1_MODULE_8CH_16BITS_FPR8:
-                                    case WF1_MODULE_TYPE.WF1_MODULE_8CH_16BITS_FPR8A:
-                                    case WF1_MODULE_TYPE.WF1_MODULE_8CH_16BITS_FTT2:
-                                    case WF1_MODULE_TYPE.WF1_MODULE_8CH_16BITS_FPRHF1:
+                                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
+                                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
+                                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
+                                    case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                                         log_element.Set(mutFrameElement.TType.ChannelHeader, mutFrameElement.TDataFormat.Double64Bit, 11);
                                         break;
 
-                                    case WF1_MODULE_TYPE.WF1_MODULE_16CH_8BITS_FPA128M:
+                                    case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                                         // In D-scan the FPA128M channel header holds 16 doubles
                                         // instead of the 15 used for A-scan and C-scan.
                                         log_element.Set(mutFrameElement.TType.ChannelHeader, mutFrameElement.TDataFormat.Double64Bit, 16);
@@ -300,23 +300,23 @@ namespace ivF1
                     //add information of defined data format
                     switch (ch.SettingRX.ModuleType)
                     {
-                        case WF1_MODULE_TYPE.WF1_MODULE_8CH_16BITS_FPR8:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                             UpdateChannelFrameDefinitionFromFPR8Setting(ch, calibration_mode, log_element, log_header);
                             break;
 
-                        case WF1_MODULE_TYPE.WF1_MODULE_8CH_16BITS_FPR8A:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                             UpdateChannelFrameDefinitionFromFPR8ASetting(ch, calibration_mode, log_element, log_header); 
                             break;
 
-                        case WF1_MODULE_TYPE.WF1_MODULE_8CH_16BITS_FTT2:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                             UpdateChannelFrameDefinitionFromFTT2Setting(ch, calibration_mode, log_element, log_header);
                             break;
 
-                        case WF1_MODULE_TYPE.WF1_MODULE_8CH_16BITS_FPRHF1:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                             UpdateChannelFrameDefinitionFromFPRHF1Setting(ch, calibration_mode, log_element, log_header);
                             break;
 
-                         case WF1_MODULE_TYPE.WF1_MODULE_16CH_8BITS_FPA128M:
+                         case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                             UpdateChannelFrameDefinitionFromFPA128MSetting(ch, calibration_mode, log_element, log_header);
                             break;
                     }
@@ -348,7 +348,7 @@ namespace ivF1
             ivSettingFPR8 rx_ch = (ivSettingFPR8)channel.SettingRX;
             switch (channel.Technique)
             {
-                case TechniqueType.A_SCAN:
+                case TechniqueType.FW:
                     // The window is inclusive at both ends. For example, Start 100 and End 1099
                     // give 1000 samples.
                     int samples = (int)(rx_ch.AcqASCAN.End - rx_ch.AcqASCAN.Start) + 1;
@@ -360,19 +360,19 @@ namespace ivF1
                         // example, 1000 samples with prescaler 3 gives ceil(333.3) = 334 samples,
                         // which is 668 bytes.
                         samples = (int)(Math.Ceiling((double)samples / rx_ch.AcqASCAN.Preescaler));
-                        if (rx_ch.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Compressed16BitS;
+                        if (rx_ch.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Compressed16BitS;
                         else ascan_format = mutFrameElement.TDataFormat.Compressed16BitU;
                         channel.FrameRXSize = samples * 2;
                     }
                     else if (rx_ch.AcqASCAN.Mode8BitsOn)
                     {
-                        if (rx_ch.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Single8BitS;
+                        if (rx_ch.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Single8BitS;
                         else ascan_format = mutFrameElement.TDataFormat.Single8BitU;
                         channel.FrameRXSize = samples;
                     }
                     else
                     {
-                        if (rx_ch.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Single16BitU;
+                        if (rx_ch.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Single16BitU;
                         else ascan_format = mutFrameElement.TDataFormat.Single16BitS;
                         // A 16-bit sample takes two bytes; the signal mode only chooses signed or
                         // unsigned.
@@ -392,10 +392,10 @@ namespace ivF1
                     component.AddElement(element);
                     break;
 
-                case TechniqueType.C_SCAN:
+                case TechniqueType.AT:
                     int num_floats = 0;
                     mutFrameElement.TDataFormat cscan_format;
-                    if (rx_ch.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_ENVELOPE) cscan_format = mutFrameElement.TDataFormat.Single32BitS;
+                    if (rx_ch.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE) cscan_format = mutFrameElement.TDataFormat.Single32BitS;
                     else cscan_format = mutFrameElement.TDataFormat.Float32Bit;
 
                     // Calibration uses a fixed block of 18 * 4 = 72 values. Otherwise each enabled
@@ -417,12 +417,12 @@ namespace ivF1
                     component.AddElement(element);
                     break;
 
-                case TechniqueType.D_SCAN:
+                case TechniqueType.RAW:
                     // Raw scan data is one byte per sample, so FrameRXSize equals the sample count
                     // after compression.
                     int dsc_samples = (int)rx_ch.RawSCAN.LengthAfterCompression;
                     mutFrameElement.TDataFormat dscan_format = mutFrameElement.TDataFormat.Single16BitU;
-                    if (rx_ch.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_ENVELOPE) dscan_format = mutFrameElement.TDataFormat.Single8BitS;
+                    if (rx_ch.SignalMode == WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE) dscan_format = mutFrameElement.TDataFormat.Single8BitS;
                     else dscan_format = mutFrameElement.TDataFormat.Single8BitU;
                     element.Set(mutFrameElement.TType.SampleData, dscan_format, dsc_samples);
                     channel.FrameRXSize = dsc_samples;
@@ -440,26 +440,26 @@ namespace ivF1
             ivSettingFPR8A rx_ch = (ivSettingFPR8A)channel.SettingRX;
             switch (channel.Technique)
             {
-                case TechniqueType.A_SCAN:
+                case TechniqueType.FW:
                     int samples = (int)(rx_ch.AcqASCAN.End - rx_ch.AcqASCAN.Start) + 1;
                     mutFrameElement.TDataFormat ascan_format = mutFrameElement.TDataFormat.Single16BitU;
 
                     if (rx_ch.AcqASCAN.CompressionOn)
                     {
                         samples = (int)(Math.Ceiling((double)samples / rx_ch.AcqASCAN.Preescaler));
-                        if (rx_ch.SignalMode == WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Compressed16BitS;
+                        if (rx_ch.SignalMode == WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_TRUE_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Compressed16BitS;
                         else ascan_format = mutFrameElement.TDataFormat.Compressed16BitU;
                         channel.FrameRXSize = samples * 2;
                     }
                     else if (rx_ch.AcqASCAN.Mode8BitsOn)
                     {
-                        if (rx_ch.SignalMode == WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Single8BitS;
+                        if (rx_ch.SignalMode == WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_TRUE_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Single8BitS;
                         else ascan_format = mutFrameElement.TDataFormat.Single8BitU;
                         channel.FrameRXSize = samples;
                     }
                     else
                     {
-                        if (rx_ch.SignalMode == WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Single16BitU;
+                        if (rx_ch.SignalMode == WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_TRUE_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Single16BitU;
                         else ascan_format = mutFrameElement.TDataFormat.Single16BitS;
                         channel.FrameRXSize = samples * 2;
                     }
@@ -475,10 +475,10 @@ namespace ivF1
                     component.AddElement(element);
                     break;
 
-                case TechniqueType.C_SCAN:
+                case TechniqueType.AT:
                     int num_floats = 0;
                     mutFrameElement.TDataFormat cscan_format;
-                    if (rx_ch.SignalMode == WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_ENVELOPE) cscan_format = mutFrameElement.TDataFormat.Single32BitS;
+                    if (rx_ch.SignalMode == WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_TRUE_ENVELOPE) cscan_format = mutFrameElement.TDataFormat.Single32BitS;
                     else cscan_format = mutFrameElement.TDataFormat.Float32Bit;
 
                     if (calibration_mode)
@@ -496,10 +496,10 @@ namespace ivF1
                     component.AddElement(element);
                     break;
 
-                case TechniqueType.D_SCAN:
+                case TechniqueType.RAW:
                     int dsc_samples = (int)rx_ch.RawSCAN.LengthAfterCompression;
                     mutFrameElement.TDataFormat dscan_format = mutFrameElement.TDataFormat.Single16BitU;
-                    if (rx_ch.SignalMode == WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_ENVELOPE) dscan_format = mutFrameElement.TDataFormat.Single8BitS;
+                    if (rx_ch.SignalMode == WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_TRUE_ENVELOPE) dscan_format = mutFrameElement.TDataFormat.Single8BitS;
                     else dscan_format = mutFrameElement.TDataFormat.Single8BitU;
                     element.Set(mutFrameElement.TType.SampleData, dscan_format, dsc_samples);
                     channel.FrameRXSize = dsc_samples;
@@ -517,26 +517,26 @@ namespace ivF1
             ivSettingFTT2 rx_ch = (ivSettingFTT2)channel.SettingRX;
             switch (channel.Technique)
             {
-                case TechniqueType.A_SCAN:
+                case TechniqueType.FW:
                     int samples = (int)(rx_ch.AcqASCAN.End - rx_ch.AcqASCAN.Start) + 1;
                     mutFrameElement.TDataFormat ascan_format = mutFrameElement.TDataFormat.Single16BitU;
 
                     if (rx_ch.AcqASCAN.CompressionOn)
                     {
                         samples = (int)(Math.Ceiling((double)samples / rx_ch.AcqASCAN.Preescaler));
-                        if (rx_ch.SignalMode == WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Compressed16BitS;
+                        if (rx_ch.SignalMode == WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_TRUE_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Compressed16BitS;
                         else ascan_format = mutFrameElement.TDataFormat.Compressed16BitU;
                         channel.FrameRXSize = samples * 2;
                     }
                     else if (rx_ch.AcqASCAN.Mode8BitsOn)
                     {
-                        if (rx_ch.SignalMode == WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Single8BitS;
+                        if (rx_ch.SignalMode == WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_TRUE_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Single8BitS;
                         else ascan_format = mutFrameElement.TDataFormat.Single8BitU;
                         channel.FrameRXSize = samples;
                     }
                     else
                     {
-                        if (rx_ch.SignalMode == WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Single16BitU;
+                        if (rx_ch.SignalMode == WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_TRUE_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Single16BitU;
                         else ascan_format = mutFrameElement.TDataFormat.Single16BitS;
                         channel.FrameRXSize = samples * 2;
                     }
@@ -552,10 +552,10 @@ namespace ivF1
                     component.AddElement(element);
                     break;
 
-                case TechniqueType.C_SCAN:
+                case TechniqueType.AT:
                     int num_floats = 0;
                     mutFrameElement.TDataFormat cscan_format;
-                    if (rx_ch.SignalMode == WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_ENVELOPE) cscan_format = mutFrameElement.TDataFormat.Single32BitS;
+                    if (rx_ch.SignalMode == WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_TRUE_ENVELOPE) cscan_format = mutFrameElement.TDataFormat.Single32BitS;
                     else cscan_format = mutFrameElement.TDataFormat.Float32Bit;
 
                     if (calibration_mode)
@@ -573,10 +573,10 @@ namespace ivF1
                     component.AddElement(element);
                     break;
 
-                case TechniqueType.D_SCAN:
+                case TechniqueType.RAW:
                     int dsc_samples = (int)rx_ch.RawSCAN.LengthAfterCompression;
                     mutFrameElement.TDataFormat dscan_format = mutFrameElement.TDataFormat.Single16BitU;
-                    if (rx_ch.SignalMode == WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_ENVELOPE) dscan_format = mutFrameElement.TDataFormat.Single8BitS;
+                    if (rx_ch.SignalMode == WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_TRUE_ENVELOPE) dscan_format = mutFrameElement.TDataFormat.Single8BitS;
                     else dscan_format = mutFrameElement.TDataFormat.Single8BitU;
                     element.Set(mutFrameElement.TType.SampleData, dscan_format, dsc_samples);
                     channel.FrameRXSize = dsc_samples;
@@ -595,20 +595,20 @@ namespace ivF1
             ivSettingFPRHF1 rx_ch = (ivSettingFPRHF1)channel.SettingRX;
             switch (channel.Technique)
             {
-                case TechniqueType.A_SCAN:
+                case TechniqueType.FW:
                     int samples = (int)(rx_ch.AcqASCAN.End - rx_ch.AcqASCAN.Start) + 1;
                     mutFrameElement.TDataFormat ascan_format = mutFrameElement.TDataFormat.Single16BitU;
 
                     if (rx_ch.AcqASCAN.CompressionOn)
                     {
                         samples = (int)(Math.Ceiling((double)samples / rx_ch.AcqASCAN.Preescaler));
-                        if (rx_ch.SignalMode == WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Compressed16BitS;
+                        if (rx_ch.SignalMode == WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_FULL_WAVE) ascan_format = mutFrameElement.TDataFormat.Compressed16BitS;
                         else ascan_format = mutFrameElement.TDataFormat.Compressed16BitU;
                         channel.FrameRXSize = samples * 2;
                     }
                     else
                     {
-                        if (rx_ch.SignalMode == WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Single8BitS;
+                        if (rx_ch.SignalMode == WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_FULL_WAVE) ascan_format = mutFrameElement.TDataFormat.Single8BitS;
                         else ascan_format = mutFrameElement.TDataFormat.Single8BitU;
                         channel.FrameRXSize = samples;
                     }
@@ -624,10 +624,10 @@ namespace ivF1
                     component.AddElement(element);
                     break;
 
-                case TechniqueType.C_SCAN:
+                case TechniqueType.AT:
                     int num_floats = 0;
                     mutFrameElement.TDataFormat cscan_format;
-                    if (rx_ch.SignalMode == WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_ENVELOPE) cscan_format = mutFrameElement.TDataFormat.Single32BitS;
+                    if (rx_ch.SignalMode == WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_FULL_WAVE) cscan_format = mutFrameElement.TDataFormat.Single32BitS;
                     else cscan_format = mutFrameElement.TDataFormat.Float32Bit;
 
                     if (calibration_mode)
@@ -645,10 +645,10 @@ namespace ivF1
                     component.AddElement(element);
                     break;
 
-                case TechniqueType.D_SCAN:
+                case TechniqueType.RAW:
                     int dsc_samples = (int)rx_ch.RawSCAN.LengthAfterCompression;
                     mutFrameElement.TDataFormat dscan_format = mutFrameElement.TDataFormat.Single16BitU;
-                    if (rx_ch.SignalMode == WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_ENVELOPE) dscan_format = mutFrameElement.TDataFormat.Single8BitS;
+                    if (rx_ch.SignalMode == WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_FULL_WAVE) dscan_format = mutFrameElement.TDataFormat.Single8BitS;
                     else dscan_format = mutFrameElement.TDataFormat.Single8BitU;
                     element.Set(mutFrameElement.TType.SampleData, dscan_format, dsc_samples);
                     channel.FrameRXSize = dsc_samples;
@@ -670,20 +670,20 @@ namespace ivF1
             ivFPA128MFocalLaw fl = (channel.Shot.FocalLawRX as ivF1FocalLaw).FocalLaw;
             switch (channel.Technique)
             {
-                case TechniqueType.A_SCAN:
+                case TechniqueType.FW:
                     int samples = (int)(fl.AcqASCAN.End - fl.AcqASCAN.Start) + 1;
                     mutFrameElement.TDataFormat ascan_format = mutFrameElement.TDataFormat.Single16BitU;
 
                     if (fl.AcqASCAN.CompressionOn)
                     {
                         samples = (int)(Math.Ceiling((double)samples / fl.AcqASCAN.Preescaler));
-                        if (rx_ch.SignalMode == WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Compressed16BitS;
+                        if (rx_ch.SignalMode == WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_TRUE_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Compressed16BitS;
                         else ascan_format = mutFrameElement.TDataFormat.Compressed16BitU;
                         channel.FrameRXSize = samples * 2;
                     }
                     else if (fl.AcqASCAN.Mode8BitsOn)
                     {
-                        if (rx_ch.SignalMode == WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Single8BitS;
+                        if (rx_ch.SignalMode == WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_TRUE_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Single8BitS;
                         else ascan_format = mutFrameElement.TDataFormat.Single8BitU;
                         channel.FrameRXSize = samples;
                     }
@@ -692,7 +692,7 @@ namespace ivF1
                         // Only the 16-bit uncompressed A-scan and the C-scan set the saturation
                         // bit; every other case leaves it false.
                         ContainsSaturationBit = true;
-                        if (rx_ch.SignalMode == WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Single16BitU;
+                        if (rx_ch.SignalMode == WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_TRUE_ENVELOPE) ascan_format = mutFrameElement.TDataFormat.Single16BitU;
                         else ascan_format = mutFrameElement.TDataFormat.Single16BitS;
                         channel.FrameRXSize = samples * 2;
                     }
@@ -709,11 +709,11 @@ namespace ivF1
                     component.AddElement(element);
                     break;
 
-                case TechniqueType.C_SCAN:
+                case TechniqueType.AT:
                     ContainsSaturationBit = true;
                     int num_floats = 0;
                     mutFrameElement.TDataFormat cscan_format;
-                    if (rx_ch.SignalMode == WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_ENVELOPE) cscan_format = mutFrameElement.TDataFormat.Single32BitS;
+                    if (rx_ch.SignalMode == WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_TRUE_ENVELOPE) cscan_format = mutFrameElement.TDataFormat.Single32BitS;
                     else cscan_format = mutFrameElement.TDataFormat.Float32Bit;
 
                     if (calibration_mode)
@@ -731,11 +731,11 @@ namespace ivF1
                     component.AddElement(element);
                     break;
 
-                case TechniqueType.D_SCAN:
+                case TechniqueType.RAW:
                     ContainsSaturationBit = false;
                     int dsc_samples = (int)rx_ch.RawSCAN.LengthAfterCompression;
                     mutFrameElement.TDataFormat dscan_format = mutFrameElement.TDataFormat.Single16BitU;
-                    if (rx_ch.SignalMode == WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_ENVELOPE) dscan_format = mutFrameElement.TDataFormat.Single8BitS;
+                    if (rx_ch.SignalMode == WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_TRUE_ENVELOPE) dscan_format = mutFrameElement.TDataFormat.Single8BitS;
                     else dscan_format = mutFrameElement.TDataFormat.Single8BitU;
                     element.Set(mutFrameElement.TType.SampleData, dscan_format, dsc_samples);
                     channel.FrameRXSize = dsc_samples;

@@ -318,32 +318,32 @@ namespace ivF1
                 
                 switch (current.ModuleType)
 			    {
-                    case WF1_MODULE_TYPE.F1_NO_BOARD:
+                    case WF1_MODULE_TYPE.WF1_MODULE_NOBOARD:
                         ivNoBoard f = new ivNoBoard((WivF1.WivNoBoard)current);
                         f.Equipment = m_equipment;
                         this.m_modules.Add(f);
                         break;
-                    case WF1_MODULE_TYPE.F1_PR8: //8925
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8: //8925
                         ivFPR8 g2 = new ivFPR8((WivF1.WivFPR8)current);
                         g2.Equipment = m_equipment;
                         this.m_modules.Add(g2);
                         break;           
-                    case WF1_MODULE_TYPE.F1_PR8A: //8931
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8A: //8931
                         ivFPR8A g2a = new ivFPR8A((WivF1.WivFPR8A)current);
                         g2a.Equipment = m_equipment;
                         this.m_modules.Add(g2a);
                         break;
-                    case WF1_MODULE_TYPE.F1_TT2: //8931
+                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2: //8931
                         ivFTT2 g2a1 = new ivFTT2((WivF1.WivFTT2)current);
                         g2a1.Equipment = m_equipment;
                         this.m_modules.Add(g2a1);
                         break;
-                    case WF1_MODULE_TYPE.F1_PRHF1://8949
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1://8949
                         ivFPRHF1 g = new ivFPRHF1((WivF1.WivFPRHF1)current);
                         g.Equipment = m_equipment;
                         this.m_modules.Add(g);
                         break;
-                    case WF1_MODULE_TYPE.F1_PA128M:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                         var phasedArrayModule = new ivFPA128M((WivFPA128M)current);
                         phasedArrayModule.Equipment = m_equipment;
                         this.m_modules.Add(phasedArrayModule);
@@ -351,12 +351,12 @@ namespace ivF1
                         // the probe lookup goes through m_equipment.
                         AssignDefaultProbeIfStandaloneMode(phasedArrayModule);
                         break;
-                    case WF1_MODULE_TYPE.F1_MI12:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FMI12:
                         ivFMI12 fmi = new ivFMI12((WivF1.WivFMI12)current);
                         fmi.Equipment = m_equipment;
                         this.m_modules.Add(fmi);
                         break;
-                    case WF1_MODULE_TYPE.F1_DH4:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FDH4:
                         // cf ivF1HighLevelProgrammable
                         ivFDH4 h = new ivFDH4((WivF1.WivFDH4)current);
                         h.Equipment = m_equipment;
@@ -547,7 +547,7 @@ namespace ivF1
 
                     var type = module.ModuleType;
 
-                    if (type != WivF1.WF1_MODULE_TYPE.F1_DH4)
+                    if (type != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FDH4)
                         throw new ivF1HardwareException("Hardware configuration not found in calibration file");
                 }
             }
@@ -671,7 +671,7 @@ namespace ivF1
 
                     var type = module.ModuleType;
 
-                    if (type != WivF1.WF1_MODULE_TYPE.F1_DH4)
+                    if (type != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FDH4)
                         throw new ivF1HardwareException("Hardware configuration not found in calibration file");
                 }
             }

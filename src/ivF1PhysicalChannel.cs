@@ -176,15 +176,15 @@ namespace ivF1
                     // A module type not listed here leaves the probe unchanged.
                     switch (m_rx.ModuleType)
                     {
-                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8F1:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                             id = (m_rx.F1Module as ivFPR8).RXIdProbes[(int)(m_rx as ivSettingFPR8).RX];
                             RXProbeId = id;                            
                             break;
-                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8AF1:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                             id = (m_rx.F1Module as ivFPR8A).RXIdProbes[(int)(m_rx as ivSettingFPR8A).RX];
                             RXProbeId = id;
                             break;
-                        case WF1_MODULE_TYPE.WF1_MODULE_FTT2F1:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                             id = (m_rx.F1Module as ivFTT2).RXIdProbes[(int)(m_rx as ivSettingFTT2).RX];
                             RXProbeId = id;
                             break;
@@ -227,15 +227,15 @@ namespace ivF1
                     // connector. FPA128M looks up the probe through the data scan instead.
                     switch (m_tx.ModuleType)
                     {
-                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8F1:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                             id = (m_tx.F1Module as ivFPR8).TXIdProbes[(int)(m_tx as ivSettingFPR8).TX];
                             TXProbeId = id; 
                             break;
-                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8AF1:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                             id = (m_tx.F1Module as ivFPR8A).TXIdProbes[(int)(m_tx as ivSettingFPR8A).TX];
                             TXProbeId = id; 
                             break;
-                        case WF1_MODULE_TYPE.WF1_MODULE_FTT2F1:
+                        case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                             id = (m_tx.F1Module as ivFTT2).TXIdProbes[(int)(m_tx as ivSettingFTT2).TX];
                             TXProbeId = id;
                             break;
@@ -605,7 +605,7 @@ namespace ivF1
             // Version numbers in the file are one higher than the AssignMembers suffix. Version 3
             // loads with AssignMembers2, and so on. An unrecognised version leaves every member of
             // this class as the constructor set it.
-            switch (mutXMLTools.VerifyNode(parent, "F1PhysicalChannel", ref node_channel))
+            switch (mutXMLTools.VerifyNode(node_base, "F1PhysicalChannel", ref node_channel))
             {
                 case 4:
                     AssignMembers3(node_channel);
@@ -949,15 +949,15 @@ namespace ivF1
                 // reads "FPR8:3 TX:1 ". Both m_tx and m_rx must be non-null.
                 switch (m_tx.ModuleType)
                 {
-                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8F1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                         ivSettingFPR8 setting_fpr8 = m_tx as ivSettingFPR8;
                         res += String.Format("FPR8:{1} TX:{0} ", setting_fpr8.TX + 1, setting_fpr8.F1Module.Id + 1);
                         break;
-                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8AF1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                         ivSettingFPR8A setting_fpr8a = m_tx as ivSettingFPR8A;
                         res += String.Format("FPR8A:{1} TX:{0} ", setting_fpr8a.TX + 1, setting_fpr8a.F1Module.Id + 1);
                         break;
-                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2F1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                         ivSettingFTT2 setting_ftt2 = m_tx as ivSettingFTT2;
                         res += String.Format("FTT2:{1} TX:{0} ", setting_ftt2.TX + 1, setting_ftt2.F1Module.Id + 1);
                         break;
@@ -973,7 +973,7 @@ namespace ivF1
 
                 switch (m_rx.ModuleType)
                 {
-                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8F1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                         ivSettingFPR8 setting_fpr8 = m_rx as ivSettingFPR8;
                         
                         // When TX and RX share one setting object, the module prefix is left out
@@ -991,7 +991,7 @@ namespace ivF1
                             res += "NOT ASSIGNED";
 
                         break;
-                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8AF1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                         ivSettingFPR8A setting_fpr8a = m_rx as ivSettingFPR8A;
                         
                         if (m_tx != m_rx)
@@ -1005,7 +1005,7 @@ namespace ivF1
                             res += "NOT ASSIGNED";
                         
                         break;
-                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2F1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                         ivSettingFTT2 setting_ftt2 = m_rx as ivSettingFTT2;
                         
                         if (m_tx != m_rx)
@@ -1066,15 +1066,15 @@ namespace ivF1
                 // gives false.
                 switch (m_rx.ModuleType)
                 {
-                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8F1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                         ivSettingFPR8 setting_fpr8 = m_rx as ivSettingFPR8;
                         enable = setting_fpr8.RawSCAN.Enable;
                         break;
-                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8AF1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                         ivSettingFPR8A setting_fpr8a = m_rx as ivSettingFPR8A; 
                         enable = setting_fpr8a.RawSCAN.Enable;
                         break;
-                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2F1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                         ivSettingFTT2 setting_ftt2 = m_rx as ivSettingFTT2;
                         enable = setting_ftt2.RawSCAN.Enable;
                         break;
@@ -1119,18 +1119,18 @@ namespace ivF1
             // constructor.
             switch (m_rx.ModuleType)
             {
-                case WF1_MODULE_TYPE.WF1_MODULE_FPR8F1:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 
                     ivSettingFPR8 setting_fpr8 = m_rx as ivSettingFPR8;
                     switch (setting_fpr8.SignalMode)
                     {
-                        case WF1_FPR8_SIGNAL_MODE.WF1_SIGNAL_FULLWAVE:
+                        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
                             AmplitudeUnit = AmplitudeUnits[1] as mutUnit;
                             break;
-                        case WF1_FPR8_SIGNAL_MODE.WF1_SIGNAL_INTERFACE1:
+                        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
                             AmplitudeUnit = AmplitudeUnits[1] as mutUnit;
                             break;
-                        case WF1_FPR8_SIGNAL_MODE.WF1_SIGNAL_INTERFACE2:
+                        case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                             AmplitudeUnit = AmplitudeUnits[1] as mutUnit;
                             break;
                         default:
@@ -1142,18 +1142,18 @@ namespace ivF1
                     setting_fpr8.IIRFilter.SamplingFrequency = 62.5;
                     setting_fpr8.IIRFilter.Compute();
                     break;
-                case WF1_MODULE_TYPE.WF1_MODULE_FPR8AF1:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 
                     ivSettingFPR8A setting_fpr8a = m_rx as ivSettingFPR8A;
                     switch (setting_fpr8a.SignalMode)
                     {
-                        case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_FULLWAVE:
+                        case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC:
                             AmplitudeUnit = AmplitudeUnits[1] as mutUnit;
                             break;
-                        case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_INTERFACE1:
+                        case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
                             AmplitudeUnit = AmplitudeUnits[1] as mutUnit;
                             break;
-                        case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_INTERFACE2:
+                        case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                             AmplitudeUnit = AmplitudeUnits[1] as mutUnit;
                             break;
                         default:
@@ -1165,15 +1165,15 @@ namespace ivF1
                     setting_fpr8a.IIRFilter.SamplingFrequency = 62.5;
                     setting_fpr8a.IIRFilter.Compute();
                     break;
-                case WF1_MODULE_TYPE.WF1_MODULE_FTT2F1:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     
                     ivSettingFTT2 setting_ftt2 = m_rx as ivSettingFTT2;
                     switch (setting_ftt2.SignalMode)
                     {
-                        case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_FULLWAVE:
+                        case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
                             AmplitudeUnit = AmplitudeUnits[1] as mutUnit;
                             break;
-                        case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_INTERFACE:
+                        case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                             AmplitudeUnit = AmplitudeUnits[1] as mutUnit;
                             break;
                         default:
@@ -1202,10 +1202,10 @@ namespace ivF1
                     ivSettingFPA128M setting_fpa128m = m_rx as ivSettingFPA128M;
                     switch (setting_fpa128m.SignalMode)
                     {
-                        case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_FULLWAVE:
+                        case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
                             AmplitudeUnit = AmplitudeUnits[1] as mutUnit;
                             break;
-                        case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_INTERFACE:
+                        case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                             AmplitudeUnit = AmplitudeUnits[1] as mutUnit;
                             break;
                         default:

@@ -374,29 +374,29 @@ namespace ivF1
                         // without a case here leaves the cell unchanged.
                         switch (settingFPR8A.SignalMode)
                         {
-                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGMODE_ANALOG_LF:
-                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGMODE_ANALOG_LF;
+                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RF:
+                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF;
                                 break;
-                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGMODE_ANALOG_MF:
-                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGMODE_ANALOG_MF;
+                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_TRUE_ENVELOPE:
+                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE;
                                 break;
-                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGMODE_ANALOG_WB:
-                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGMODE_ANALOG_WB;
+                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC:
+                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC;
                                 break;
-                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGMODE_RF_LF:
-                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGMODE_RF_LF;
+                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE;
                                 break;
-                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGMODE_RF_MF:
-                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGMODE_RF_MF;
+                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE;
                                 break;
-                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGMODE_RF_WB:
-                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGMODE_RF_WB;
+                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE;
                                 break;
-                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGMODE_MIXED_MF:
-                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGMODE_MIXED_MF;
+                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE;
                                 break;
-                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGMODE_MIXED_WB:
-                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGMODE_MIXED_WB;
+                            case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE;
                                 break;
                         }
 
@@ -424,26 +424,26 @@ namespace ivF1
 
                         switch (settingFTT2.SignalMode)
                         {
-                            case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGMODE_ANALOG_LF:
-                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGMODE_ANALOG_LF;
+                            case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RF:
+                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RF;
                                 break;
-                            case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGMODE_ANALOG_MF:
-                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGMODE_ANALOG_MF;
+                            case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_TRUE_ENVELOPE:
+                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE;
                                 break;
-                            case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGMODE_RF_LF:
-                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGMODE_RF_LF;
+                            case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE;
                                 break;
-                            case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGMODE_RF_MF:
-                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGMODE_RF_MF;
+                            case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE;
                                 break;
-                            case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGMODE_RF_WB:
-                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGMODE_RF_WB;
+                            case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE;
                                 break;
-                            case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGMODE_MIXED_MF:
-                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGMODE_MIXED_MF;
+                            case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE;
                                 break;
-                            case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGMODE_MIXED_WB:
-                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGMODE_MIXED_WB;
+                            case WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE;
                                 break;
                         }
 
@@ -471,17 +471,17 @@ namespace ivF1
 
                         switch (settingFPRHF1.SignalMode)
                         {
-                            case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGMODE_MIXED_MF:
-                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGMODE_MIXED_MF;
+                            case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RF:
+                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE;
                                 break;
-                            case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGMODE_RF_LF:
-                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGMODE_RF_LF;
+                            case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE;
                                 break;
-                            case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGMODE_RF_WB:
-                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGMODE_RF_WB;
+                            case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE;
                                 break;
-                            case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGMODE_RF_MF:
-                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGMODE_RF_MF;
+                            case WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+                                SettingsTrueDBGrid[row_index, 8] = WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE;
                                 break;
                         }
 

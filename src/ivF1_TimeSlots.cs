@@ -80,7 +80,7 @@ namespace ivF1
                 // VerifyTimeSlots sets it again.
                 TimeSlotsTrueDBGrid[Pointer, 5] = false;
                 // Increment counter
-                TimeSlotLength += (ts.Duration * ts.Repetitions);
+                TimeSlotLength += (ts.Duration * (ts.Repetitions + 1));
             }
             if (m_fsc != null)
             {
@@ -165,7 +165,7 @@ namespace ivF1
                 ts.ClearSettings();
             }
             // remove time slot
-            m_new_time_slots.Remove(ts);
+            m_fsc.RemoveTimeSlot(m_new_time_slots.Count - 1);
             // reorganize and program
             m_fsc.ProgramTimeSlots();
             // refilr
@@ -277,9 +277,9 @@ namespace ivF1
             foreach (ivTimeSlotF1 ts in m_new_time_slots)
             {
                 // The FSC returns one duration per slot, which is split across that slot's
-                // repetitions. Example: 1000 with 3 repetitions gives 333. Integer division drops
-                // the remainder.
-                ts.Duration = (uint)(timeslotDuration / ts.Repetitions);
+                // Repetitions + 1 firings. Example: 1000 with 3 repetitions gives 250. Integer
+                // division drops the remainder.
+                ts.Duration = (uint)(timeslotDuration / (ts.Repetitions + 1));
             }
             // and to dialog
             FillTimeSlots();

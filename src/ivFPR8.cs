@@ -33,8 +33,8 @@ namespace ivF1
             {
                 return new List<WF1_MODULE_TYPE>()
                 {
-                    WF1_MODULE_TYPE.WF1_MODULE_FPT8,
-                    WF1_MODULE_TYPE.WF1_MODULE_FPT8LP
+                    WF1_MODULE_TYPE.WF1_MODULE_FPR8,
+                    WF1_MODULE_TYPE.WF1_MODULE_FPR8
                 };
             }
         }

@@ -77,7 +77,7 @@ namespace ivF1
             get
             {
                 // This board accepts only AMP and AMP_HF as transmit modules.
-                return new List<WivF1.WF1_MODULE_TYPE>() { WivF1.WF1_MODULE_TYPE.AMP, WivF1.WF1_MODULE_TYPE.AMP_HF };
+                return new List<WivF1.WF1_MODULE_TYPE>() { WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A, WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A };
             }
         }
         #endregion // end Properties
@@ -380,8 +380,8 @@ namespace ivF1
                 input.LogicalSignalId = 4095;
 
             //! test if value is valid
-            if (input.Filter > MIN_PULSE_WIDTH)
-                input.LogicalSignalId = MIN_PULSE_WIDTH;
+            if (input.Filter > 15)
+                input.Filter = 15;
 
             bool ret = ((WivFPR8A)m_wrapper).ProgramDigitalInput(index);
 

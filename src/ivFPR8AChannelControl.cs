@@ -236,9 +236,9 @@ namespace ivF1
 
         private void OnMenuItemClick(object sender, EventArgs e)
         {
-            // Only m_probe is updated; ProbeTX and ProbeRX and the connector images are left
-            // unchanged, so listeners must read the choice and apply it themselves.
-            m_probe = (sender as ToolStripButton).Tag as mutProbe;
+            // The probe goes to the image the menu was opened from, and that image is refreshed.
+            if (this.ProbeContextMenuStrip.SourceControl == this.TXImage) ProbeTX = (sender as ToolStripButton).Tag as mutProbe;
+            else ProbeRX = (sender as ToolStripButton).Tag as mutProbe;
             if (ProbeChanged != null)
             {
                 // Raised with null event args; handlers must not rely on e.
@@ -285,17 +285,14 @@ namespace ivF1
 
         private void OnRXImageMouseClick(object sender, MouseEventArgs e)
         {
-            // The menu is shown at the click point relative to this control, although the click
-            // position is measured relative to the picture box that was clicked, so it appears
-            // offset by that picture box's location.
             if (e.Button == MouseButtons.Right)
-                this.ProbeContextMenuStrip.Show(this, e.Location);
+                this.ProbeContextMenuStrip.Show(this.RXImage, e.Location);
         }
 
         private void OnTXImageMouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Right)
-                this.ProbeContextMenuStrip.Show(this, e.Location);
+                this.ProbeContextMenuStrip.Show(this.TXImage, e.Location);
         }
 
         #region Component Designer generated code

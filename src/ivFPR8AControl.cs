@@ -166,8 +166,8 @@ namespace ivF1
         private void OnChannelProbeChanged(object sender, EventArgs e)
         {
             ivFPR8AChannelControl ctrl = sender as ivFPR8AChannelControl;
-            int tx_id = ctrl.ProbeTX.Id;
-            int rx_id = ctrl.ProbeRX.Id;
+            int tx_id = ctrl.ProbeTX != null ? ctrl.ProbeTX.Id : -1;
+            int rx_id = ctrl.ProbeRX != null ? ctrl.ProbeRX.Id : -1;
             // The position in m_channels_ctrl is the board channel number (0..7) used for
             // TXIdProbes, RXIdProbes and the physical channel TX/RX fields.
             int channel = m_channels_ctrl.IndexOf(ctrl);
@@ -181,9 +181,9 @@ namespace ivF1
             m_electronic_system.BlockWriteFrames();
             foreach (ivF1PhysicalChannel pc in m_electronic_system.PhysicalChannels)
             {
-                if (pc.SettingRX.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_FASTUT_PR8A)
+                if (pc.SettingRX.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
-                    if (pc.SettingTX.F1Module == m_board && ((ivSettingFPR8)pc.SettingTX).TX == channel)
+                    if (pc.SettingTX.F1Module == m_board && ((ivSettingFPR8A)pc.SettingTX).TX == channel)
                     {
                         pc.TXProbeId = tx_id;
 
@@ -207,7 +207,7 @@ namespace ivF1
                         (pc.SettingTX as ivSettingFPR8A).MetachannelAT.Project.ReconstructerManager.SetMetaChannel((pc.SettingTX as ivSettingFPR8A).MetachannelAT);
                         (pc.SettingTX as ivSettingFPR8A).MetachannelRAW.Project.ReconstructerManager.SetMetaChannel((pc.SettingTX as ivSettingFPR8A).MetachannelRAW);
                     }
-                    if (pc.SettingRX.F1Module == m_board && ((ivSettingFPR8)pc.SettingRX).RX == channel)
+                    if (pc.SettingRX.F1Module == m_board && ((ivSettingFPR8A)pc.SettingRX).RX == channel)
                     {
                         pc.RXProbeId = rx_id;
                         Vector3D vl = new Vector3D(0, 0, 1);
@@ -398,7 +398,7 @@ namespace ivF1
             foreach (ivF1PhysicalChannel pc in m_electronic_system.PhysicalChannels)
             {
                 if (pc.SettingTX != null)
-                    if ((pc.SettingTX.F1Module == this.m_board) && (pc.SettingTX.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_FASTUT_PR8A))
+                    if ((pc.SettingTX.F1Module == this.m_board) && (pc.SettingTX.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A))
                     {
                         ivSettingFPR8A setting_fpr8 = (ivSettingFPR8A)pc.SettingTX;
                         if (setting_fpr8.TXOn)
@@ -409,7 +409,7 @@ namespace ivF1
                     }
 
                 if (pc.SettingRX != null)
-                    if ((pc.SettingRX.F1Module == this.m_board) && (pc.SettingRX.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_FASTUT_PR8A))
+                    if ((pc.SettingRX.F1Module == this.m_board) && (pc.SettingRX.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A))
                     {
                         ivSettingFPR8A setting_fpr8 = (ivSettingFPR8A)pc.SettingRX;
                         // In single mode the receive indicator is not lit, since the channel
@@ -748,8 +748,8 @@ namespace ivF1
             {
                 // Only physical channels whose module type is WF1_MODULE_PR8B and whose board is
                 // this one are updated.
-                if ((pc.SettingTX.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_PR8B) && (pc.SettingTX.F1Module == m_board) &&
-                    (((ivSettingFPR8)pc.SettingRX).TX == InputsGrid.Row))
+                if ((pc.SettingTX.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A) && (pc.SettingTX.F1Module == m_board) &&
+                    (((ivSettingFPR8A)pc.SettingTX).TX == InputsGrid.Row))
                 {
                     pc.TXProbeId = id_probe;
 
@@ -773,9 +773,9 @@ namespace ivF1
                         pc.Scan.Shots[0].UTPath.Orientation = m3d.Transform(vl);
                     }
 
-                    (pc.SettingTX as ivSettingFPR8A).MetachannelFW.Project.ReconstructerManager.SetMetaChannel((pc.SettingTX as ivSettingFPR8).MetachannelFW);
-                    (pc.SettingTX as ivSettingFPR8A).MetachannelAT.Project.ReconstructerManager.SetMetaChannel((pc.SettingTX as ivSettingFPR8).MetachannelAT);
-                    (pc.SettingTX as ivSettingFPR8A).MetachannelRAW.Project.ReconstructerManager.SetMetaChannel((pc.SettingTX as ivSettingFPR8).MetachannelRAW);
+                    (pc.SettingTX as ivSettingFPR8A).MetachannelFW.Project.ReconstructerManager.SetMetaChannel((pc.SettingTX as ivSettingFPR8A).MetachannelFW);
+                    (pc.SettingTX as ivSettingFPR8A).MetachannelAT.Project.ReconstructerManager.SetMetaChannel((pc.SettingTX as ivSettingFPR8A).MetachannelAT);
+                    (pc.SettingTX as ivSettingFPR8A).MetachannelRAW.Project.ReconstructerManager.SetMetaChannel((pc.SettingTX as ivSettingFPR8A).MetachannelRAW);
 
                 }
             }
@@ -792,8 +792,8 @@ namespace ivF1
             m_board.RXProbes[id_channel] = m_electronic_system.ProbeHolder.ProbesById(id_probe);
             foreach (ivF1PhysicalChannel pc in m_electronic_system.PhysicalChannels)
             {
-                if ((pc.SettingRX.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_PR8B) && (pc.SettingRX.F1Module == m_board) &&
-                    (((ivSettingFPR8)pc.SettingRX).RX == id_channel))
+                if ((pc.SettingRX.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A) && (pc.SettingRX.F1Module == m_board) &&
+                    (((ivSettingFPR8A)pc.SettingRX).RX == id_channel))
                 {
                     pc.RXProbeId = id_probe;
                     if (pc.Scan.Shots.Count > 0)
@@ -810,9 +810,9 @@ namespace ivF1
                         
                         pc.Scan.Shots[0].UTPath.Orientation = m3d.Transform(vl);
                     }
-                    (pc.SettingRX as ivSettingFPR8A).MetachannelFW.Project.ReconstructerManager.SetMetaChannel((pc.SettingRX as ivSettingFPR8).MetachannelFW);
-                    (pc.SettingRX as ivSettingFPR8A).MetachannelAT.Project.ReconstructerManager.SetMetaChannel((pc.SettingRX as ivSettingFPR8).MetachannelAT);
-                    (pc.SettingRX as ivSettingFPR8A).MetachannelRAW.Project.ReconstructerManager.SetMetaChannel((pc.SettingRX as ivSettingFPR8).MetachannelRAW);
+                    (pc.SettingRX as ivSettingFPR8A).MetachannelFW.Project.ReconstructerManager.SetMetaChannel((pc.SettingRX as ivSettingFPR8A).MetachannelFW);
+                    (pc.SettingRX as ivSettingFPR8A).MetachannelAT.Project.ReconstructerManager.SetMetaChannel((pc.SettingRX as ivSettingFPR8A).MetachannelAT);
+                    (pc.SettingRX as ivSettingFPR8A).MetachannelRAW.Project.ReconstructerManager.SetMetaChannel((pc.SettingRX as ivSettingFPR8A).MetachannelRAW);
                 }
             }
         }

@@ -138,10 +138,9 @@ namespace ivF1
 
         void OnMenuItemClick(object sender, EventArgs e)
         {
-            // Only the RX probe is set from the menu, even when the menu was opened from the TX
-            // image. The image is not refreshed here; the owner must reassign ProbeRX or RX to
-            // update it.
-            m_probeRX = (sender as ToolStripButton).Tag as mutProbe;
+            // The probe goes to the image the menu was opened from, and that image is refreshed.
+            if (ProbeContextMenuStrip.SourceControl == TXImage) ProbeTX = (sender as ToolStripButton).Tag as mutProbe;
+            else ProbeRX = (sender as ToolStripButton).Tag as mutProbe;
             if (ProbeChanged != null)
                 ProbeChanged(this, null);
         }
@@ -216,9 +215,7 @@ namespace ivF1
         {
             if (e.Button == MouseButtons.Right)
             {
-                // The menu is placed relative to this control using the image's own mouse
-                // coordinates, so it appears offset from where the user clicked.
-                ProbeContextMenuStrip.Show(this, e.Location);
+                ProbeContextMenuStrip.Show(RXImage, e.Location);
             }
         }
 
@@ -226,7 +223,7 @@ namespace ivF1
         {
             if (e.Button == MouseButtons.Right)
             {
-                ProbeContextMenuStrip.Show(this, e.Location);
+                ProbeContextMenuStrip.Show(TXImage, e.Location);
             }
         }
 

@@ -181,8 +181,8 @@ namespace ivF1
         private void OnChannelProbeChanged(object sender, EventArgs e)
         {
             ivFPR8ChannelControl ctrl = sender as ivFPR8ChannelControl;
-            int id_tx_probe = ctrl.ProbeTX.Id;
-            int id_rx_probe = ctrl.ProbeRX.Id;
+            int id_tx_probe = ctrl.ProbeTX != null ? ctrl.ProbeTX.Id : -1;
+            int id_rx_probe = ctrl.ProbeRX != null ? ctrl.ProbeRX.Id : -1;
 
             // The index in m_channels_ctrl is the hardware input number, 0 to 7.
             int id_ch = m_channels_ctrl.IndexOf(ctrl);
@@ -200,7 +200,7 @@ namespace ivF1
             {
                 // Only FPR8 channels carry an ivSettingFPR8, so this check must come before the
                 // casts below.
-                if (ch.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8) continue;
+                if (ch.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) continue;
 
                 //check tx for transmitter stuff
                 if(ch.SettingTX.F1Module==m_board && ((ivSettingFPR8)ch.SettingTX).TX==id_ch)
@@ -500,7 +500,7 @@ namespace ivF1
             foreach (ivF1PhysicalChannel ch in m_electronic_system.PhysicalChannels)
             {
                 //TX==rowId
-                if (ch.SettingTX != null && ch.SettingTX.F1Module == m_board && ch.SettingTX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8)
+                if (ch.SettingTX != null && ch.SettingTX.F1Module == m_board && ch.SettingTX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 {
                     ivSettingFPR8 setting = (ivSettingFPR8)ch.SettingTX;
                     if (setting.TXOn)
@@ -512,7 +512,7 @@ namespace ivF1
                     }
                 }
                 //Single==False && RX==RowId
-                if (ch.SettingRX != null && ch.SettingRX.F1Module == m_board && ch.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8)
+                if (ch.SettingRX != null && ch.SettingRX.F1Module == m_board && ch.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                 {
                     ivSettingFPR8 setting = (ivSettingFPR8)ch.SettingRX;
                     // In single mode the RX indicator stays off. It is lit only when the channel
@@ -653,8 +653,8 @@ namespace ivF1
             //Find associated physical channel
             foreach (ivF1PhysicalChannel ch in m_electronic_system.PhysicalChannels)
             {
-                if ((ch.SettingTX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8)
-                   && ch.SettingTX.F1Module == m_board && ((ivSettingFPR8)ch.SettingRX).TX == InputsGrid.Row)
+                if ((ch.SettingTX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8)
+                   && ch.SettingTX.F1Module == m_board && ((ivSettingFPR8)ch.SettingTX).TX == InputsGrid.Row)
                 {
                     ch.TXProbeId = id_probe;
 
@@ -701,7 +701,7 @@ namespace ivF1
             //Find associated physical channel
             foreach (ivF1PhysicalChannel ch in m_electronic_system.PhysicalChannels)
             {
-                if ((ch.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8)
+                if ((ch.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPR8)
                      && ch.SettingRX.F1Module == m_board && ((ivSettingFPR8)ch.SettingRX).RX == id_channel)
                 {
                     ch.RXProbeId = id_probe;

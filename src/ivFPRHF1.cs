@@ -42,7 +42,7 @@ namespace ivF1
         {
             get
             {
-                return new List<WF1_MODULE_TYPE> { WF1_MODULE_TYPE.WF1_FPRHF1 };
+                return new List<WF1_MODULE_TYPE> { WF1_MODULE_TYPE.WF1_MODULE_FPRHF1 };
             }
         }
 

@@ -356,7 +356,7 @@ namespace ivF1
 
                 switch (wrap_sett.ModuleType)
                 {
-                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8:
+                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                         {
                             WivF1.WivSettingFPR8 wrap_sett_pr8 = (WivF1.WivSettingFPR8)wrapper.GetSettingIndex(i);
                             ivSettingFPR8 sett_pr8 = new ivSettingFPR8(wrap_sett_pr8);
@@ -364,7 +364,7 @@ namespace ivF1
                             m_settings.Add(sett_pr8);
                             break;
                         }
-                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8A:
+                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                         {
                             WivF1.WivSettingFPR8A wrap_sett_pr8A = (WivF1.WivSettingFPR8A)wrapper.GetSettingIndex(i);
                             ivSettingFPR8A sett_pr8 = new ivSettingFPR8A(wrap_sett_pr8A);
@@ -372,7 +372,7 @@ namespace ivF1
                             m_settings.Add(sett_pr8);
                             break;
                         }
-                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2:
+                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                         {
                             WivF1.WivSettingFTT2 wrap_sett_ft2 = (WivF1.WivSettingFTT2)wrapper.GetSettingIndex(i);
                             ivSettingFTT2 sett_ft2 = new ivSettingFTT2(wrap_sett_ft2);
@@ -380,7 +380,7 @@ namespace ivF1
                             m_settings.Add(sett_ft2);
                             break;
                         }
-                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPRHF1:
+                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                         {
                             WivF1.WivSettingFPRHF1 wrap_sett_pr8 = (WivF1.WivSettingFPRHF1)wrapper.GetSettingIndex(i);
                             ivSettingFPRHF1 sett_pr8 = new ivSettingFPRHF1(wrap_sett_pr8);
@@ -388,7 +388,7 @@ namespace ivF1
                             m_settings.Add(sett_pr8);
                             break;
                         }
-                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M:
+                    case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                         {
                             WivF1.WivSettingFPA128M wrap_sett_fpa = (WivF1.WivSettingFPA128M)wrapper.GetSettingIndex(i);
                             ivSettingFPA128M sett_fpa = new ivSettingFPA128M(wrap_sett_fpa);
@@ -749,7 +749,7 @@ namespace ivF1
         /// </summary>
         public ivFPR8 GetFPR8Module(ivF1Module module, uint id)
         {
-            if ((module.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8) && (module.Id == id))
+            if ((module.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8) && (module.Id == id))
                 return (ivFPR8)module;
             else
                 if (module.ModulesNumber > 0)
@@ -765,7 +765,7 @@ namespace ivF1
 
         public ivFPR8A GetFPR8AModule(ivF1Module module, uint id)
         {
-            if ((module.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8A) && (module.Id == id))
+            if ((module.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A) && (module.Id == id))
                 return (ivFPR8A)module;
             else
                 if (module.ModulesNumber > 0)
@@ -781,7 +781,7 @@ namespace ivF1
 
         public ivFTT2 GetFTT2Module(ivF1Module module, uint id)
         {
-            if ((module.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2) && (module.Id == id))
+            if ((module.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2) && (module.Id == id))
                 return (ivFTT2)module;
             else
                 if (module.ModulesNumber > 0)
@@ -797,7 +797,7 @@ namespace ivF1
 
         public ivFPRHF1 GetFPRHF1Module(ivF1Module module, uint id)
         {
-            if ((module.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPRHF1) && (module.Id == id))
+            if ((module.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1) && (module.Id == id))
                 return (ivFPRHF1)module;
             else
                 if (module.ModulesNumber > 0)
@@ -813,7 +813,7 @@ namespace ivF1
 
         public ivFPA128M GetFPA128MModule(ivF1Module module, uint id)
         {
-            if ((module.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M) && (module.Id == id))
+            if ((module.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M) && (module.Id == id))
                 return (ivFPA128M)module;
             else
                 if (module.ModulesNumber > 0)
@@ -829,7 +829,7 @@ namespace ivF1
 
         public ivFMI12 GetFMI12Module(ivF1Module module, uint id)
         {
-            if ((module.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FMI12) && (module.Id == id))
+            if ((module.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_FMI12) && (module.Id == id))
                 return (ivFMI12)module;
             else
                 if (module.ModulesNumber > 0)
@@ -845,7 +845,7 @@ namespace ivF1
 
         public ivFDH4 GetFDH4Module(ivF1Module module, uint id)
         {
-          if ((module.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FDH4) && (module.Id == id))
+          if ((module.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_FDH4) && (module.Id == id))
             return (ivFDH4)module;
           else
             if (module.ModulesNumber > 0)
@@ -1136,19 +1136,19 @@ namespace ivF1
 
                     switch (setting.ModuleType)
                     {
-                        case WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8:                            
+                        case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:                            
                             setting.F1Module = GetFPR8Module(this, (setting.ModuleId));
                             break;
-                        case WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPR8A:
+                        case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                             setting.F1Module = GetFPR8AModule(this, (setting.ModuleId));
                             break;
-                        case WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FTT2:
+                        case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                             setting.F1Module = GetFTT2Module(this, setting.ModuleId);
                             break;
-                        case WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPRHF1:
+                        case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                             setting.F1Module = GetFPRHF1Module(this, setting.ModuleId);
                             break;
-                        case WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M:
+                        case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                             setting.F1Module = GetFPA128MModule(this, setting.ModuleId);  
                             // Assumes a setting with ModuleType FPA128M is an ivSettingFPA128M and
                             // that a module with that id exists; otherwise the casts give null and
@@ -1428,8 +1428,8 @@ namespace ivF1
           m_settings.ForEach(set => result &= set.ProgramHighLevel());
 
           // GetAllModules already leaves out ivNoBoard; NOBOARD module types are also filtered out
-          // here.
-          foreach (ivF1Module module in GetAllModules().Where(module => (module.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_TYPE_NOBOARD)))
+          // here, and so is this FSC, which GetAllModules includes.
+          foreach (ivF1Module module in GetAllModules().Where(module => (module != this) && (module.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_NOBOARD)))
               result &= module.ProgramHighLevel();
 
           return result;

@@ -62,7 +62,7 @@ namespace ivF1
 		{
 			get
 			{
-				return new List<WF1_MODULE_TYPE>() { WF1_MODULE_TYPE.WF1_FTT2 };
+				return new List<WF1_MODULE_TYPE>() { WF1_MODULE_TYPE.WF1_MODULE_FTT2 };
 			}
 		}
 
@@ -432,7 +432,7 @@ namespace ivF1
 
             if (input.Filter > 15)
             {
-                input.LogicalSignalId = 15;
+                input.Filter = 15;
             }
 
 

@@ -447,7 +447,7 @@ namespace ivF1 {
                 m_board.RXIdProbes[InputsGrid.Row] = nId; 
                 m_board.RXProbes[InputsGrid.Row] = m_electronic_system.ProbeHolder.ProbesById(nId);
           foreach(ivF1PhysicalChannel Channel in m_electronic_system.PhysicalChannels) {
-            if(Channel.SettingRX.ModuleType == WivF1.WF1_MODULE_TYPE.ivF1_MODULE_FTT2ACQ && Channel.SettingRX.F1Module == m_board && ((ivSettingFTT2)Channel.SettingRX).RX == InputsGrid.Row) {
+            if(Channel.SettingRX.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2 && Channel.SettingRX.F1Module == m_board && ((ivSettingFTT2)Channel.SettingRX).RX == InputsGrid.Row) {
               Channel.RXProbeId = nId;  
               if(Channel.Scan.Shots.Count != 0) {
                 // The beam starts along +Z and is turned about Y by AngleLongWave, then about Z by
@@ -478,7 +478,7 @@ namespace ivF1 {
                 m_board.TXProbes[InputsGrid.Row] = m_electronic_system.ProbeHolder.ProbesById(nId);
 
           foreach(ivF1PhysicalChannel Channel in m_electronic_system.PhysicalChannels) {
-            if(Channel.SettingTX.ModuleType == WivF1.WF1_MODULE_TYPE.ivF1_MODULE_FTT2ACQ && Channel.SettingTX.F1Module == m_board && ((ivSettingFTT2)Channel.SettingRX).TX == InputsGrid.Row) {
+            if(Channel.SettingTX.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2 && Channel.SettingTX.F1Module == m_board && ((ivSettingFTT2)Channel.SettingTX).TX == InputsGrid.Row) {
               Channel.TXProbeId = nId;
               if(Channel.Scan.Shots.Count != 0) {
                 System.Windows.Media.Media3D.Vector3D OriginalV = new System.Windows.Media.Media3D.Vector3D(0.0, 0.0, 1.0);

@@ -392,6 +392,7 @@ namespace ivF1
             // These enable flags live only in this class, not in the wrapper, so they must be
             // copied by hand.
             ACQEnable = right.ACQEnable;
+            ATEnable = right.ATEnable;
             RAWEnable = right.RAWEnable;
             MonitorEnable = right.MonitorEnable;
         }
@@ -865,46 +866,46 @@ namespace ivF1
             // keeps whatever polarity it has.
             switch (SignalMode)
             {
-                case WF1_FPR8_SIGNAL_MODE.PULSE_ECHO:
-                    if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.POSITIVE)
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC:
+                    if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                     {
-                        InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                        InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                     }
                     break;
-                case WF1_FPR8_SIGNAL_MODE.PITCH_CATCH:
-                    if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.POSITIVE)
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_TRUE_ENVELOPE:
+                    if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                     {
-                        InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                        InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                     }
                     break;
-                case WF1_FPR8_SIGNAL_MODE.PULSE_RCVR_LT:
-                    if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.POSITIVE)
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                    if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                     {
-                        InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                        InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                     }
                     break;
-                case WF1_FPR8_SIGNAL_MODE.COMPRESSION:
-                    if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.POSITIVE)
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                    if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                     {
-                        InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                        InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                     }
                     break;
-                case WF1_FPR8_SIGNAL_MODE.SOFS:
-                    if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.POSITIVE)
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+                    if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                     {
-                        InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                        InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                     }
                     break;
-                case WF1_FPR8_SIGNAL_MODE.DELTATOF:
-                    if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.POSITIVE)
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                    if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                     {
-                        InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                        InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                     }
                     break;
-                case WF1_FPR8_SIGNAL_MODE.PULSE_RCVR_MT:
-                    if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.POSITIVE)
+                case WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+                    if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                     {
-                        InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                        InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                     }
                     break;
             }
@@ -1140,10 +1141,10 @@ namespace ivF1
 
             // Verify the Gates count
             XmlNodeList gates = node_fpr8.SelectNodes("Gate");
-            // The file must hold exactly as many Gate nodes as m_gates.Capacity, otherwise loading
+            // The file must hold exactly as many Gate nodes as m_gates.Count, otherwise loading
             // stops with an exception. Gates are matched to m_gates by document order, not by any
             // stored index.
-            if (gates.Count != m_gates.Capacity)
+            if (gates.Count != m_gates.Count)
             {
                 throw(new ivCalibrationFileException("Gates number invalid"));
             }
@@ -1180,7 +1181,7 @@ namespace ivF1
                 // Returns false when the data stream for this technique is disabled, after
                 // clearing its trigger flags so the frame does not fire it. Techniques not handled
                 // here return true with nothing changed.
-                case TechniqueType.ULTRASOUND:
+                case TechniqueType.FW:
                     {
                         if (!ACQEnable && !MonitorEnable)
                         {
@@ -1207,7 +1208,7 @@ namespace ivF1
                         }
                         break;
                     }
-                case TechniqueType.TRANSMITTER_RECEIVER:
+                case TechniqueType.AT:
                     {
                         if (!ATEnable)
                         {

@@ -695,7 +695,7 @@ namespace ivF1
         {
             switch (SignalMode)
             {
-                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_RF_POSITIVE:
+                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC:
                     {
                         if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                         {
@@ -703,7 +703,7 @@ namespace ivF1
                         }
                     }
                     break;
-                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_RF_SQUARE_POSITIVE:
+                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_TRUE_ENVELOPE:
                     {
                         if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                         {
@@ -711,7 +711,7 @@ namespace ivF1
                         }
                     }
                     break;
-                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_TCG_POSITIVE_NEGATIVE:
+                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
                     {
                         if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                         {
@@ -719,7 +719,7 @@ namespace ivF1
                         }
                     }
                     break;
-                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_TCG_NEGATIVE:
+                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_POSITIVE:
                     {
                         if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                         {
@@ -727,7 +727,7 @@ namespace ivF1
                         }
                     }
                     break;
-                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_RF_NEGATIVE:
+                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_NEGATIVE:
                     {
                         if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                         {
@@ -735,7 +735,7 @@ namespace ivF1
                         }
                     }
                     break;
-                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_HF:
+                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
                     {
                         if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                         {
@@ -743,7 +743,7 @@ namespace ivF1
                         }
                     }
                     break;
-                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_RF_DEMODULATED_RECTIFIED_AMPLITUDE:
+                case WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                     {
                         if (InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                         {
@@ -943,7 +943,7 @@ namespace ivF1
 
             // The file must hold exactly as many Gate nodes as the list capacity, otherwise
             // loading stops with an exception. Members assigned before this point stay changed.
-            if (nodes.Count != m_gates.Capacity)
+            if (nodes.Count != m_gates.Count)
                 throw new ivCalibrationFileException("Gates number invalid");
 
             int j = 0;
@@ -982,7 +982,7 @@ namespace ivF1
         {
             switch (channel.Technique)
             {
-                case TechniqueType.TECHNIQUE_PULSE_ECHO:
+                case TechniqueType.FW:
                     // When neither acquisition nor monitoring is on, the acquisition ascan is
                     // turned off. The UT frame's EnableUT follows ATEnable. The ascan trigger is
                     // cleared.
@@ -1007,7 +1007,7 @@ namespace ivF1
                         UTFrame.AcqAscanTriggerFlags = ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF2_FLAG;
                     }
                     break;
-                case TechniqueType.TECHNIQUE_TANDEM_PULSE_ECHO:
+                case TechniqueType.AT:
                     // When AT is off, every gate is disabled and the AT trigger is cleared.
                     if (!ATEnable)
                     {
@@ -1027,7 +1027,7 @@ namespace ivF1
                         UTFrame.ATTriggerFlags = source_trigger | ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF2_FLAG;
                     }
                     break;
-                case TechniqueType.TECHNIQUE_RAW:
+                case TechniqueType.RAW:
                     if (!RAWEnable)
                     {
                         RawSCAN.Enable = false;

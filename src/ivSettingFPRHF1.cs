@@ -199,6 +199,7 @@ namespace ivF1
             ACQEnable = right.ACQEnable;
             ATEnable = right.ATEnable;
             RAWEnable = right.RAWEnable;
+            MonitorEnable = right.MonitorEnable;
         }
 
         public ivF1Gate GetGate(int gate)
@@ -524,19 +525,19 @@ namespace ivF1
         {
             switch (SignalMode)
             {
-                case WivF1.WF1_FPRHF1_SIGNAL_MODE.MODE_RF:
-                    if (InterfaceGate.Polarity != WivF1.WF1_FPR8_GATE_POLARITY_MODE.TrigPolNo)
-                        InterfaceGate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.TrigPolNo;
+                case WivF1.WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RF:
+                    if (InterfaceGate.Polarity != WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
+                        InterfaceGate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                     break;
-                case WivF1.WF1_FPRHF1_SIGNAL_MODE.MODE_FWR:
-                    if (InterfaceGate.Polarity != WivF1.WF1_FPR8_GATE_POLARITY_MODE.TrigPolNo)
-                        InterfaceGate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.TrigPolNo;
+                case WivF1.WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                    if (InterfaceGate.Polarity != WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
+                        InterfaceGate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                     break;
-                case WivF1.WF1_FPRHF1_SIGNAL_MODE.MODE_HWR:
-                    if (InterfaceGate.Polarity != WivF1.WF1_FPR8_GATE_POLARITY_MODE.TrigPolNo)
-                        InterfaceGate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.TrigPolNo;
+                case WivF1.WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                    if (InterfaceGate.Polarity != WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
+                        InterfaceGate.Polarity = WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                     break;
-                case WivF1.WF1_FPRHF1_SIGNAL_MODE.MODE_FWRHF:
+                case WivF1.WF1_FPRHF1_SIGNAL_MODE.WF1_FPRHF1_SIGNAL_MODE_RECTIFIED_NEGATIVE:
                     break;
             }
             Program(InterfaceGate);
@@ -702,12 +703,12 @@ namespace ivF1
             m_raw_ascan.DeSerialize(node_fprhf1);
             m_interface_gate.DeSerialize(node_fprhf1);
 
-            // The number of saved gates must equal m_gates.Capacity, or loading stops with
+            // The number of saved gates must equal m_gates.Count, or loading stops with
             // ivCalibrationFileException. Gates are matched by their order in the document, not by
             // any id.
             XmlNodeList gates_xml = node_fprhf1.SelectNodes("Gate");
 
-            if (gates_xml.Count != m_gates.Capacity)
+            if (gates_xml.Count != m_gates.Count)
                 throw new ivKernel.ivCalibrationFileException("Gates number invalid");
 
             int i = 0;
@@ -734,7 +735,7 @@ namespace ivF1
 
             switch (channel.Technique)
             {
-                case TechniqueType.ACQ:
+                case TechniqueType.FW:
                     // With neither ACQ nor monitor on, the ascan is turned off and its trigger
                     // flags are cleared. UT stays on only if ATEnable is set.
                     if (!ACQEnable && !MonitorEnable)
@@ -751,7 +752,7 @@ namespace ivF1
                     else if (!ACQEnable && MonitorEnable)
                         UTFrame.AcqAscanTriggerFlags = ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF2_FLAG;
                     break;
-                case TechniqueType.AN:
+                case TechniqueType.AT:
 
                     // When AT is off, every gate is disabled and the AT trigger flags are cleared.
                     if (!ATEnable)

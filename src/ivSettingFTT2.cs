@@ -242,6 +242,12 @@ namespace ivF1
         /// </summary>
         public F1.FTT2_HR_SIGNAL_SMOOTH_STEP_T HRSignalSmoothStep { set; get; }
 
+        /// <summary>
+        /// The SNS calibration of this setting, sent to the driver under the setting's id; null when
+        /// the setting has none.
+        /// </summary>
+        public global::ivF1.SNS.Entities.ivF1SNS SNS { set; get; }
+
         ivF1ACQAscan m_acq_ascan = null;
         ivRawAscan m_raw_ascan = null;
         ivF1DAC m_dac = null;
@@ -285,6 +291,7 @@ namespace ivF1
             CreateConfiguration();
             // Assign the properties
             ACQEnable = right.ACQEnable;
+            ATEnable = right.ATEnable;
             RAWEnable = right.RAWEnable;
             MonitorEnable = right.MonitorEnable;
         }
@@ -840,43 +847,43 @@ namespace ivF1
             // leaves the polarity as it is.
             switch (SignalMode)
             {
-                case WivF1.WF1_FTT2_SIGNAL_MODE.X:
-                   if (InterfaceGate.Polarity!=WivF1.WF1_FPR8_GATE_POLARITY_MODE.POSITIVE)
+                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RF:
+                   if (InterfaceGate.Polarity!=WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                    {
-                       InterfaceGate.Polarity=WivF1.WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                       InterfaceGate.Polarity=WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                    }
                     break;
-                case WivF1.WF1_FTT2_SIGNAL_MODE.PEPE_PLAYBACK:
-                   if (InterfaceGate.Polarity!=WivF1.WF1_FPR8_GATE_POLARITY_MODE.POSITIVE)
+                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_TRUE_ENVELOPE:
+                   if (InterfaceGate.Polarity!=WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                    {
-                       InterfaceGate.Polarity=WivF1.WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                       InterfaceGate.Polarity=WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                    }
                    break;
-                case WivF1.WF1_FTT2_SIGNAL_MODE.PULSECATCH_HR:
-                    if (InterfaceGate.Polarity!=WivF1.WF1_FPR8_GATE_POLARITY_MODE.POSITIVE)
+                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                    if (InterfaceGate.Polarity!=WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                     {
-                        InterfaceGate.Polarity=WivF1.WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                        InterfaceGate.Polarity=WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                     }
                    break;
-                case WivF1.WF1_FTT2_SIGNAL_MODE.PULSECATCH_LR:
-                    if (InterfaceGate.Polarity!=WivF1.WF1_FPR8_GATE_POLARITY_MODE.POSITIVE)
+                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                    if (InterfaceGate.Polarity!=WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                     {
-                        InterfaceGate.Polarity=WivF1.WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                        InterfaceGate.Polarity=WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                     }
                    break;
-                case WivF1.WF1_FTT2_SIGNAL_MODE.PULSEECHO:
-                    if (InterfaceGate.Polarity!=WivF1.WF1_FPR8_GATE_POLARITY_MODE.POSITIVE)
+                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+                    if (InterfaceGate.Polarity!=WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                     {
-                        InterfaceGate.Polarity=WivF1.WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                        InterfaceGate.Polarity=WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                     }
                    break;
-                case WivF1.WF1_FTT2_SIGNAL_MODE.T_ECHO_R:
-                    if (InterfaceGate.Polarity!=WivF1.WF1_FPR8_GATE_POLARITY_MODE.POSITIVE)
+                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                    if (InterfaceGate.Polarity!=WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE)
                     {
-                        InterfaceGate.Polarity=WivF1.WF1_FPR8_GATE_POLARITY_MODE.POSITIVE;
+                        InterfaceGate.Polarity=WivF1.WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE;
                     }
                    break;
-                case WivF1.WF1_FTT2_SIGNAL_MODE.THROUGH:
+                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                    break;
             }
             // The interface gate is reprogrammed on every call, even when the polarity did not
@@ -1139,7 +1146,7 @@ namespace ivF1
             // The file must contain exactly as many Gate nodes as the gate list's capacity.
             // Otherwise the load stops here with ivCalibrationFileException, after the scalar
             // values and ascan, DAC and interface gate have already been applied.
-            if (nodes_gate.Count != m_gates.Capacity)
+            if (nodes_gate.Count != m_gates.Count)
             {
                 throw new ivCalibrationFileException("Gates number invalid");
             }
@@ -1180,7 +1187,7 @@ namespace ivF1
 
             switch(((mutKernel.mutChannel)channel).Technique)
             {
-                case mutKernel.TechniqueType.ACQ:
+                case mutKernel.TechniqueType.FW:
                     // With neither acquisition nor monitor enabled, the ascan is turned off. The
                     // UT frame is still kept on if AT is enabled, because AT gates rely on it.
                     if (!this.ACQEnable && !this.MonitorEnable)

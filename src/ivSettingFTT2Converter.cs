@@ -283,7 +283,7 @@ namespace ivF1
             m_f1_module = null;
             m_time_slot_id = 0;
             m_module_id = 0;
-            m_module_type = WivF1.WF1_MODULE_TYPE.WF1_MODULE_NOT_AVAILABLE;
+            m_module_type = WivF1.WF1_MODULE_TYPE.WF1_MODULE_UNKNOWN;
             m_wrapper = wrapper;
             this.CreateConfiguration();
         }

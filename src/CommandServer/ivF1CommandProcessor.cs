@@ -1290,19 +1290,19 @@ namespace ivF1.CommandServer
             // ArgumentOutOfRangeException for it.
             switch (mt)
             {
-                case WF1_MODULE_TYPE.WF1_FPR8_MODULE:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     return FPR8CommandProcessor;
-                case WF1_MODULE_TYPE.WF1_FPR8_ANALOG_MODULE:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     return FPR8ACommandProcessor;
-                case WF1_MODULE_TYPE.WF1_FTT2_MODULE:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     return FTT2CommandProcessor;
-                case WF1_MODULE_TYPE.WF1_FPR_HF1_MODULE:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                     return FPRHF1CommandProcessor;
-                case WF1_MODULE_TYPE.WF1_FPA128M_MODULE:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     return FPA128MCommandProcessor;
-                case WF1_MODULE_TYPE.WF1_FSC_MODULE:
+                case WF1_MODULE_TYPE.WF1_MODULE_FSC:
                     return FSCCommandProcessor;
-                case WF1_MODULE_TYPE.WF1_FDH4_MODULE:
+                case WF1_MODULE_TYPE.WF1_MODULE_FDH4:
                     return FDH4CommandProcessor;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -1322,19 +1322,19 @@ namespace ivF1.CommandServer
 
             switch (mt)
             {
-                case WF1_MODULE_TYPE.WF1_FPR8_MODULE:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     return FPR8CommandProcessor;
-                case WF1_MODULE_TYPE.WF1_FPR8_ANALOG_MODULE:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     return FPR8ACommandProcessor;
-                case WF1_MODULE_TYPE.WF1_FTT2_MODULE:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     return FTT2CommandProcessor;
-                case WF1_MODULE_TYPE.WF1_FPR_HF1_MODULE:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                     return FPRHF1CommandProcessor;
-                case WF1_MODULE_TYPE.WF1_FPA128M_MODULE:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     return FPA128MCommandProcessor;
-                case WF1_MODULE_TYPE.WF1_FSC_MODULE:
+                case WF1_MODULE_TYPE.WF1_MODULE_FSC:
                     return FSCCommandProcessor;
-                case WF1_MODULE_TYPE.WF1_FDH4_MODULE:
+                case WF1_MODULE_TYPE.WF1_MODULE_FDH4:
                     return FDH4CommandProcessor;
                 default:
                     throw new ArgumentOutOfRangeException();

@@ -786,8 +786,8 @@ namespace ivF1.CommandServer
             // signals, are handled in dB.
             switch (setting.SignalMode)
             {
-                case WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_RF:
-                case WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_WRF:
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_POSITIVE:
                     // Voltage in linear scale
                     if (mu.SubType != mutUnit.SubTypeUnit.SUST_PC)
                     {
@@ -866,8 +866,8 @@ namespace ivF1.CommandServer
 
             switch (setting.SignalMode)
             {
-                case WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_RF:
-                case WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_WRF:
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_POSITIVE:
                     // Voltage in linear scale
                     if (mu.SubType != mutUnit.SubTypeUnit.SUST_PC)
                     {
@@ -1254,8 +1254,8 @@ namespace ivF1.CommandServer
 
             switch (setting.SignalMode)
             {
-                case WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_RF:
-                case WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_WRF:
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_POSITIVE:
                     // Voltage in linear scale
                     if (mu.SubType != mutUnit.SubTypeUnit.SUST_PC)
                     {
@@ -1331,8 +1331,8 @@ namespace ivF1.CommandServer
 
             switch (setting.SignalMode)
             {
-                case WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_RF:
-                case WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_WRF:
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_POSITIVE:
                     // Voltage in linear scale
                     if (mu.SubType != mutUnit.SubTypeUnit.SUST_PC)
                     {
@@ -1699,8 +1699,8 @@ namespace ivF1.CommandServer
 
                 switch (setting.SignalMode)
                 {
-                    case WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_RF:
-                    case WF1_FPA128M_SIGNAL_MODE.SIGNAL_MODE_WRF:
+                    case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                    case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_POSITIVE:
                         // Voltage in linear scale
                         if (mu.SubType != mutUnit.SubTypeUnit.SUST_PC)
                         {

@@ -857,9 +857,9 @@ namespace ivF1.CommandServer
             // treat the unit as logarithmic.
             switch (rx.SignalMode)
             {
-                case WivF1.WF1_FPR8A_SIGNAL_MODE.RF_WIDEBAND:
-                case WivF1.WF1_FPR8A_SIGNAL_MODE.RF_NARROWBAND:        
-                case WivF1.WF1_FPR8A_SIGNAL_MODE.VIDEO:
+                case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_POSITIVE:        
+                case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_NEGATIVE:
                     if (unit.SubType != mutUnit.SubTypeUnit.PERCENTAGE_FULL_SCALE)
                     {
                         // Linear map to percent: with limits -50..50, a threshold of 0 gives (0 -
@@ -928,9 +928,9 @@ namespace ivF1.CommandServer
             double value = rx.InterfaceGate.Threshold;
             switch (rx.SignalMode)
             {
-                case WivF1.WF1_FPR8A_SIGNAL_MODE.RF_WIDEBAND:
-                case WivF1.WF1_FPR8A_SIGNAL_MODE.RF_NARROWBAND:
-                case WivF1.WF1_FPR8A_SIGNAL_MODE.VIDEO:
+                case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_NEGATIVE:
                     if (unit.SubType != mutUnit.SubTypeUnit.PERCENTAGE_FULL_SCALE)
                     {
                         double amplitudeResolution = (maxAmplitude - minAmplitude) / 100.0f;
@@ -1337,9 +1337,9 @@ namespace ivF1.CommandServer
             double value = threshold;
             switch (rx.SignalMode)
             {
-                case WivF1.WF1_FPR8A_SIGNAL_MODE.RF_WIDEBAND:
-                case WivF1.WF1_FPR8A_SIGNAL_MODE.RF_NARROWBAND:
-                case WivF1.WF1_FPR8A_SIGNAL_MODE.VIDEO:
+                case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_NEGATIVE:
                     if (unit.SubType != mutUnit.SubTypeUnit.PERCENTAGE_FULL_SCALE)
                     {
                         double amplitudeResolution = (maxAmplitude - minAmplitude) / 100.0f;
@@ -1411,9 +1411,9 @@ namespace ivF1.CommandServer
             double value = componentThreshold;
             switch (rx.SignalMode)
             {
-                case WivF1.WF1_FPR8A_SIGNAL_MODE.RF_WIDEBAND:
-                case WivF1.WF1_FPR8A_SIGNAL_MODE.RF_NARROWBAND:
-                case WivF1.WF1_FPR8A_SIGNAL_MODE.VIDEO:
+                case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                case WivF1.WF1_FPR8A_SIGNAL_MODE.WF1_FPR8A_SIGNAL_MODE_RECTIFIED_NEGATIVE:
                     if (unit.SubType != mutUnit.SubTypeUnit.PERCENTAGE_FULL_SCALE)
                     {
                         double amplitudeResolution = (maxAmplitude - minAmplitude) / 100.0f;

@@ -638,9 +638,9 @@ namespace ivF1.CommandServer
             // Threshold registers hold a whole percentage of full screen from 1 to 100. For the
             // three rectified-style signal modes named here the user value maps linearly onto the
             // amplitude range. For all other modes it is treated as a logarithmic amplitude.
-            if ((setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_NORMAL)
-                || (setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_RF_POSITIVE)
-                || (setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_NRF))
+            if ((setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE)
+                || (setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE)
+                || (setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE))
             {
                 if (unit.SubType != mutUnit.SubTypeUnit.ePercentageFSH)
                 {
@@ -694,9 +694,9 @@ namespace ivF1.CommandServer
             Double percentage = setting.InterfaceGate.Threshold;
             Double user_unit_value = percentage;
             //Check gate RF and FSH
-            if ((setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_NORMAL)
-                || (setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_RF_POSITIVE)
-                || (setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_NRF))
+            if ((setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE)
+                || (setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE)
+                || (setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE))
             {
                 // Inverse of the setter's linear mapping: percentage * resolution + minimum.
                 // Example: 50% with limits 0 to 200 reads back 100.
@@ -970,9 +970,9 @@ namespace ivF1.CommandServer
             Double percentage = threshold;
             // Same percentage mapping as the interface gate threshold, except that the amplitude
             // limits come from the AT channel instead of the raw channel.
-            if ((setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_NORMAL)
-                || (setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_RF_POSITIVE)
-                || (setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_NRF))
+            if ((setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE)
+                || (setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE)
+                || (setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE))
             {
                 if (unit.SubType != mutUnit.SubTypeUnit.ePercentageFSH)
                 {
@@ -1024,9 +1024,9 @@ namespace ivF1.CommandServer
             ivF1Gate gate_current = setting.Gates[gate];
             Double percentage = gate_current.Threshold;
             Double user_unit_value = percentage;
-            if ((setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_NORMAL)
-                || (setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_RF_POSITIVE)
-                || (setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_NRF))
+            if ((setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_FULL_WAVE)
+                || (setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_POSITIVE)
+                || (setting.SignalMode == WivF1.WF1_FPR8_SIGNAL_MODE.WF1_FPR8_SIGNAL_MODE_RECTIFIED_NEGATIVE))
             {
                 // Inverse mapping for the hardware gate. It must stay in step with
                 // SetHWGateThreshold or the value will not read back as written.

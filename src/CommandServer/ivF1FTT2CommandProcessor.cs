@@ -848,8 +848,8 @@ namespace ivF1.CommandServer
 
             switch (setting.SignalMode)
             {
-                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SMODE_RF_PEAKBHALF:
-                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SMODE_RF_PEAKBFULL:
+                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
                     if (unit.SubType != mutUnit.SubTypeUnit.UT_PERCENT_ABSOLUTE)
                     {
                         double diff = (maxAmplitude - minAmplitude) / 100;
@@ -934,8 +934,8 @@ namespace ivF1.CommandServer
 
             switch (setting.SignalMode)
             {
-                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SMODE_RF_PEAKBHALF:
-                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SMODE_RF_PEAKBFULL:
+                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
                     if (unit.SubType != mutUnit.SubTypeUnit.UT_PERCENT_ABSOLUTE)
                     {
                         double diff = (maxAmplitude - minAmplitude) / 100;
@@ -1403,8 +1403,8 @@ namespace ivF1.CommandServer
 
             switch (setting.SignalMode)
             {
-                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SMODE_RF_PEAKBHALF:
-                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SMODE_RF_PEAKBFULL:
+                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
                     if (unit.SubType != mutUnit.SubTypeUnit.UT_PERCENT_ABSOLUTE)
                     {
                         diff = (maxAmplitude - minAmplitude) / 100;
@@ -1492,8 +1492,8 @@ namespace ivF1.CommandServer
 
             switch (setting.SignalMode)
             {
-                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SMODE_RF_PEAKBHALF:
-                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SMODE_RF_PEAKBFULL:
+                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                case WivF1.WF1_FTT2_SIGNAL_MODE.WF1_FTT2_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
                     if (unit.SubType != mutUnit.SubTypeUnit.UT_PERCENT_ABSOLUTE)
                     {
                         double diff = (maxAmplitude - minAmplitude) / 100;

@@ -45,9 +45,15 @@ namespace ivF1.CommandServer
                 return new ivCommandValueResult<ivF1CommandError, int>(ivF1CommandError.InvalidValue, -1);
 
             KeepProgrammedChannels();
+            // A new channel acquires the A-scan and the AT gates at the full 125 MHz sampling rate
+            // with a 100 ns pulse, a width every pulser module accepts.
             ivF1ChannelTable channel = new ivF1ChannelTable();
             channel.TX = (uint)tx;
             channel.RX = (uint)rx;
+            channel.Frequency = 125.0;
+            channel.PulseWidth = 100;
+            channel.ACQAscan = true;
+            channel.AT = true;
             channel.ScanId = string.IsNullOrEmpty(scanId) ? null : scanId;
             m_electronic_system.Channels.Add(channel);
             return new ivCommandValueResult<ivF1CommandError, int>(ivF1CommandError.Ok, m_electronic_system.Channels.Count - 1);
@@ -665,8 +671,7 @@ namespace ivF1.CommandServer
 
         /// <summary>
         /// One-echo calibration of the acquisition chain (FW and AT) of the active focal law: the
-        /// velocity is known and the echo at the sample lies at the sound path. With
-        /// programWedgeDelay, the reconstructers take the new origin at once.
+        /// velocity is known and the echo at the sample lies at the sound path.
         /// </summary>
         public override ivCommandResult<ivF1CommandError> CalibrateACQOneEcho(ivF1RequestObjectChannel channel, double soundVelocity, int sample, double soundPath, bool programWedgeDelay)
         {
@@ -674,9 +679,9 @@ namespace ivF1.CommandServer
             ivF1CommandError error = GetActiveFocalLaw(channel, soundVelocity, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandResult<ivF1CommandError>(error);
-            focal_law.CalibrateFWOneEcho(soundVelocity, soundPath, sample, programWedgeDelay);
+            focal_law.CalibrateFWOneEcho(soundVelocity, soundPath, sample, true);
             if (focal_law.ChannelAT != null)
-                focal_law.CalibrateATOneEcho(soundVelocity, soundPath, sample, programWedgeDelay);
+                focal_law.CalibrateATOneEcho(soundVelocity, soundPath, sample, true);
             return new ivCommandResult<ivF1CommandError>(ivF1CommandError.Ok);
         }
 

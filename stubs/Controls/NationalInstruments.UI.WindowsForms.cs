@@ -345,7 +345,7 @@ namespace NationalInstruments.UI.WindowsForms
         {
             Size = template.Size; OnColor = template.OnColor; OffColor = template.OffColor; LedStyle = template.LedStyle;
             CaptionBackColor = template.CaptionBackColor; CaptionForeColor = template.CaptionForeColor; CaptionPosition = template.CaptionPosition;
-            CaptionVisible = template.CaptionVisible; InteractionMode = template.InteractionMode; BackColor = template.BackColor;
+            CaptionVisible = template.CaptionVisible; InteractionMode = template.InteractionMode;
         }
 
         protected override void OnPaint(PaintEventArgs e)

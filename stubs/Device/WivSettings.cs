@@ -54,7 +54,7 @@ namespace WivF1
             m_driver = driver;
             Enable = true;
             AcqASCAN = new WivACQAscan { Start = 0, End = 1000, Preescaler = 1 };
-            RawASCAN = new WivRawAscan { Start = 0, End = 1000 };
+            RawASCAN = new WivRawAscan { Start = 0, End = 1000, LengthAfterCompression = 1000 };
             UTFrame = new WivUTFrame();
             InterfaceGate = new WivInterfaceGate();
             DAC = new WivDAC();

@@ -115,7 +115,8 @@ namespace WivF1
         public bool RemoveTimeSlot(WivTimeSlotF1 timeSlot) { return m_time_slots.Remove(timeSlot); }
         public bool RemoveTimeSlot(long index) { m_time_slots.RemoveAt((int)index); return true; }
         public void ClearTimeSlots() { m_time_slots.Clear(); }
-        public bool ClearSettingsAndTimeSlots() { m_settings.Clear(); m_time_slots.Clear(); return true; }
+        /// <summary>Resets the board before its time slots and settings are programmed again; the lists stay, as ClearSettings/ClearTimeSlots empty them.</summary>
+        public bool ClearSettingsAndTimeSlots() { return true; }
         public void ClearFocalLaws()
         {
             foreach (WivFPA128M board in AllModules(this).OfType<WivFPA128M>()) board.ClearFocalLaws();
@@ -240,7 +241,8 @@ namespace WivF1
         protected List<bool> m_signal_snapshot = new List<bool>();
         protected List<bool> m_signal_previous = new List<bool>();
         protected HashSet<KeyValuePair<uint, uint>> m_store_off_signals = new HashSet<KeyValuePair<uint, uint>>();
-        protected uint m_message_sequence;
+        protected Dictionary<byte, uint> m_message_sequence = new Dictionary<byte, uint>();
+        protected bool m_unexpected_disconnection;
         protected int m_log_level;
         protected uint m_frame_counter;
 
@@ -267,11 +269,17 @@ namespace WivF1
         public bool Connect()
         {
             m_driver.IsConnected = m_simulation != 0;
+            m_unexpected_disconnection = false;
+            // The simulated F1 that connects feeds the frames of the host's reconstructers.
+            if (m_driver.IsConnected)
+                mutKernel.mutReconstructerManager.DefaultFrameSource = GetFrame;
             return m_driver.IsConnected;
         }
         public bool Disconnect() { m_driver.IsConnected = false; m_acquiring = false; return true; }
         public bool CheckConnection() { return m_driver.IsConnected; }
-        public bool IsUnexpectedDisconnectionDetected() { return false; }
+        public bool IsUnexpectedDisconnectionDetected() { return m_unexpected_disconnection; }
+        /// <summary>The link to the F1 drops without a Disconnect: reported by IsUnexpectedDisconnectionDetected until the next Connect.</summary>
+        public void SimulateUnexpectedDisconnection() { m_driver.IsConnected = false; m_acquiring = false; m_unexpected_disconnection = true; }
 
         /// <summary>Finds the boards: one FSC holding FPR8, FPR8A, FTT2, FPRHF1, FPA128M, FMI12 and FDH4.</summary>
         public bool Discover()
@@ -308,7 +316,8 @@ namespace WivF1
         public void CopyDiscoveredToConfiguration()
         {
             WivFSC copy = new WivFSC(DiscoveredSystem);
-            copy.ClearSettingsAndTimeSlots();
+            copy.ClearSettings();
+            copy.ClearTimeSlots();
             ElectronicConfiguration = copy;
         }
 
@@ -320,9 +329,12 @@ namespace WivF1
         public void BlockWriteFrames() { }
         public void ReleaseWriteFrames() { }
         public void FlushFramesBuffer() { }
-        public void EnableDMATransferFrames(bool enable) { }
-        public void EnableRawFrames(bool enable) { }
-        public void EnableWaitForFrames(bool enable) { }
+        public void EnableDMATransferFrames(bool enable) { DMATransferFramesEnabled = enable; }
+        public void EnableRawFrames(bool enable) { RawFramesEnabled = enable; }
+        public void EnableWaitForFrames(bool enable) { WaitForFramesEnabled = enable; }
+        public bool DMATransferFramesEnabled { get; private set; }
+        public bool RawFramesEnabled { get; private set; }
+        public bool WaitForFramesEnabled { get; private set; }
         public bool OpenRawFile() { return OpenRawFile(RawFileName); }
         public bool OpenRawFile(string name) { RawFileName = name; return !string.IsNullOrEmpty(name); }
         public bool CloseRawFile() { return true; }
@@ -363,23 +375,39 @@ namespace WivF1
         public bool FallingEdgeDetectedInPhysicalSignal(int i) { return !m_signal_snapshot[i] && i < m_signal_previous.Count && m_signal_previous[i]; }
         public void AddStoreOffSignal(uint mac, uint input) { m_store_off_signals.Add(new KeyValuePair<uint, uint>(mac, input)); }
         public void RemoveStoreOffSignal(uint mac, uint input) { m_store_off_signals.Remove(new KeyValuePair<uint, uint>(mac, input)); }
+        /// <summary>True while frames are discarded when the digital input (board MAC, local index) is active.</summary>
+        public bool IsStoreOffSignal(uint mac, uint input) { return m_store_off_signals.Contains(new KeyValuePair<uint, uint>(mac, input)); }
 
-        /// <summary>Queues a standard message, filling its sequence number and checksum.</summary>
+        /// <summary>Queues a standard message, filling its sequence number (counted per source, from 0 again after a
+        /// bus reset) and checksum.</summary>
         public void PushStandardMessage(F1.F1_STANDARD_MESSAGE_S msg)
         {
-            msg.seq_index = (int)m_message_sequence++;
+            uint sequence;
+            if (msg.id == (uint)F1.F1_STANDARD_MESSAGE_ID_T.F1_STM_ID_H2H_SCBUS_RESET || !m_message_sequence.TryGetValue(msg.source, out sequence))
+                sequence = 0;
+            m_message_sequence[msg.source] = sequence + 1;
+            msg.seq_index = (int)sequence;
             long sum = ((uint)msg.source | ((uint)msg.level << 8) | ((uint)msg.type << 16)) + (long)msg.msg_size + (uint)msg.seq_index + msg.id
                 + (uint)msg.intParam0 + (uint)msg.intParam1 + (uint)msg.intParam2 + (uint)msg.intParam3
                 + Bits(msg.floatParam0) + Bits(msg.floatParam1) + Bits(msg.floatParam2) + Bits(msg.floatParam3);
             msg.checkMsg = (uint)sum;
-            m_messages.Enqueue(msg);
+            lock (m_messages)
+            {
+                m_messages.Enqueue(msg);
+                System.Threading.Monitor.Pulse(m_messages);
+            }
         }
         static uint Bits(float f) { return BitConverter.ToUInt32(BitConverter.GetBytes(f), 0); }
+        /// <summary>Takes the oldest queued message, waiting up to 10 ms for one.</summary>
         public bool PopStandardMessage(ref F1.F1_STANDARD_MESSAGE_S msg)
         {
-            if (m_messages.Count == 0) return false;
-            msg = m_messages.Dequeue();
-            return true;
+            lock (m_messages)
+            {
+                if (m_messages.Count == 0) System.Threading.Monitor.Wait(m_messages, 10);
+                if (m_messages.Count == 0) return false;
+                msg = m_messages.Dequeue();
+                return true;
+            }
         }
 
         /// <summary>Writes F1Info.xml: the commands the driver offers.</summary>
@@ -403,7 +431,7 @@ namespace WivF1
 
         /// <summary>
         /// Frame of the setting (or FPA128M focal law) acquiring into meta_channel: its synthesised A-scan in % of full
-        /// screen with the time (us) of each sample, the highest echo inside each enabled gate, and the FSC encoders.
+        /// screen with the time (us) of each sample, the highest echo inside each enabled gate, and the FSC encoders its machine frame's encoder mask enables.
         /// </summary>
         public mutKernel.mutReconstructerFrame GetFrame(mutKernel.mutMetaChannel metaChannel, uint frame, uint channel)
         {
@@ -442,7 +470,7 @@ namespace WivF1
             data.Ranges.Add(new double[] { -100.0, 100.0 });
             data.ValidValues.Add((uint)samples);
             data.Echoes.Add(echoes.ToArray());
-            data.Encoders = Enumerable.Range(0, (int)DiscoveredSystem.GetNumEncoders()).Select(i => DiscoveredSystem.GetEncoder(i).Value).ToArray();
+            data.Encoders = Enumerable.Range(0, (int)ElectronicConfiguration.GetNumEncoders()).Where(i => (ElectronicConfiguration.MachineFrame.EncoderMask & (1u << i)) != 0).Select(i => ElectronicConfiguration.GetEncoder(i).Value).ToArray();
             return data;
         }
 

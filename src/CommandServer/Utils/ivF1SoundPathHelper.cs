@@ -35,10 +35,10 @@ namespace ivF1.CommandServer.Utils
             m_generic_focal_law = channel.Shot.FocalLawRX as ivF1FocalLaw;
             // The tandem channel is optional and may be null. The AT getters return 0 when it is
             // missing.
-            m_at_logical_channel = m_generic_focal_law.LogicalChannels.FirstOrDefault(ch => ch.Channel.Technique == TechniqueType.TECH_TANDEM);
+            m_at_logical_channel = m_generic_focal_law.LogicalChannels.FirstOrDefault(ch => ch.Channel.Technique == TechniqueType.AT);
             // First throws when there is no PE channel, so construct this object only through
             // TryCreate, whose CanCreate checks for one.
-            m_rf_logical_channel = m_generic_focal_law.LogicalChannels.First(ch => ch.Channel.Technique == TechniqueType.TECH_PE);
+            m_rf_logical_channel = m_generic_focal_law.LogicalChannels.First(ch => ch.Channel.Technique == TechniqueType.FW);
             m_specific_focal_law = m_generic_focal_law.FocalLaw;
         }
 
@@ -53,8 +53,8 @@ namespace ivF1.CommandServer.Utils
 
             m_setting_rx = (ivSettingFPA128M)pc.SettingRX;
             m_generic_focal_law = pc.Scan.Shots[shot.Value].FocalLawRX as ivF1FocalLaw;
-            m_at_logical_channel = m_generic_focal_law.LogicalChannels.FirstOrDefault(ch => ch.Channel.Technique == TechniqueType.TECH_TANDEM);
-            m_rf_logical_channel = m_generic_focal_law.LogicalChannels.First(ch => ch.Channel.Technique == TechniqueType.TECH_PE);
+            m_at_logical_channel = m_generic_focal_law.LogicalChannels.FirstOrDefault(ch => ch.Channel.Technique == TechniqueType.AT);
+            m_rf_logical_channel = m_generic_focal_law.LogicalChannels.First(ch => ch.Channel.Technique == TechniqueType.FW);
             m_specific_focal_law = m_generic_focal_law.FocalLaw;
         }
     
@@ -148,7 +148,7 @@ namespace ivF1.CommandServer.Utils
                 return false;
             }
 
-            ivLogicalChannel rf_logical_channel = generic_focal_law.LogicalChannels.FirstOrDefault(ch => ch.Channel.Technique == TechniqueType.TECH_PE);
+            ivLogicalChannel rf_logical_channel = generic_focal_law.LogicalChannels.FirstOrDefault(ch => ch.Channel.Technique == TechniqueType.FW);
 
             if (rf_logical_channel == null)
             {
@@ -175,7 +175,7 @@ namespace ivF1.CommandServer.Utils
                 return false;
             }
 
-            ivLogicalChannel rf_logical_channel = generic_focal_law.LogicalChannels.FirstOrDefault(ch => ch.Channel.Technique == TechniqueType.TECH_PE);
+            ivLogicalChannel rf_logical_channel = generic_focal_law.LogicalChannels.FirstOrDefault(ch => ch.Channel.Technique == TechniqueType.FW);
 
             if (rf_logical_channel == null)
             {

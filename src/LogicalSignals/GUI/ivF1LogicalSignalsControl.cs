@@ -54,6 +54,9 @@ namespace ivF1.LogicalSignals.GUI
 					m_electronic_system.Connected += OnElectronicSystemConnected;
 					m_electronic_system.Disconnected += OnElectronicSystemDisconnected;
 					m_configuration = (ivF1Configuration)m_electronic_system.Configuration;
+					// A system that connected before this panel was given to it is set up at once.
+					if (m_electronic_system.IsConnected)
+						OnElectronicSystemConnected(this, EventArgs.Empty);
 				}	
 			}
 		} 
@@ -65,6 +68,9 @@ namespace ivF1.LogicalSignals.GUI
 			GroupType = PanelGoup.Signals;
 			LargeImage = Properties.Resources.LogicalSignals;
 			InitializeComponent();
+
+			Connected = delegate { UpdateIvF1LogicalSignalsControl(); };
+			Disconnected = delegate { LogicalSignalsDataGridView.DataSource = null; };
 		}
 
 		private void LogicalSignalAdded(ivF1LogicalSignal signal)
@@ -136,6 +142,7 @@ namespace ivF1.LogicalSignals.GUI
 			LogicalSignalsDataGridView.DataSource = m_logical_signal_manager.GetLogicalSignals();
 			LogicalSignalsDataGridView.Invalidate();
 
+			LogicalSignalsDataGridView.CellFormatting -= new DataGridViewCellFormattingEventHandler(dataGridView1_CellFormatting);
 			LogicalSignalsDataGridView.CellFormatting += new DataGridViewCellFormattingEventHandler(dataGridView1_CellFormatting);
 
 			// The columns are added only once, so a repeated initialization does not duplicate
@@ -228,6 +235,9 @@ namespace ivF1.LogicalSignals.GUI
 			LogicalSignalTypeComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 			PhysicalSignalFirstComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 			PhysicalSignalLastComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+			LogicalSignalTypeComboBox.Items.Clear();
+			PhysicalSignalFirstComboBox.Items.Clear();
+			PhysicalSignalLastComboBox.Items.Clear();
 
 			foreach (ivF1LogicalSignalType type in m_logical_signal_manager.GetRegisteredTypes())
 			{
@@ -361,13 +371,14 @@ namespace ivF1.LogicalSignals.GUI
             // The manager and detector exist only after a connection, so the grid, combo boxes and
             // handlers that use them must not run before this point.
             m_logical_signal_manager = m_electronic_system.SignalManager;
+			m_logical_signal_manager.LogicalSignalAdded -= LogicalSignalAdded;
+			m_logical_signal_manager.LogicalSignalRemoved -= LogicalSignalRemoved;
 			m_logical_signal_manager.LogicalSignalAdded += LogicalSignalAdded;
 			m_logical_signal_manager.LogicalSignalRemoved += LogicalSignalRemoved;
 			m_physical_signal_detector = new ivF1PhysicalSignalDetector(new ivF1PhysicalSignalModuleProvider(m_electronic_system.F1Configuration.ElectronicConfiguration));
 
-			// Reconnecting calls these again. The columns are guarded by a count check, but
-			// CellFormatting gains a further handler and the combo boxes get duplicate items each
-			// time.
+			// Reconnecting calls these again. The columns are guarded by a count check, the
+			// handlers are attached once and the combo boxes are filled anew.
 			InitializeDatagridView();
 			InitializeComboboxes();
 			InitializePictureBox();

@@ -177,6 +177,14 @@ namespace ivF1.LogicalSignals.GUI
                 }
             }
         }
+        /// <summary>
+        /// The tool at a combo box position: the items are the tools in Enum.GetValues order
+        /// without F1_MT_UNKNOWN.
+        /// </summary>
+        private static F1Enums.F1_MACHINE_TOOL_ENUM GetComboboxTool(int index)
+        {
+            return Enum.GetValues(typeof(F1Enums.F1_MACHINE_TOOL_ENUM)).Cast<F1Enums.F1_MACHINE_TOOL_ENUM>().Where(tool => tool != F1Enums.F1_MACHINE_TOOL_ENUM.F1_MT_UNKNOWN).ElementAt(index);
+        }
         #endregion
 
         #region Event Handlers (Buttons, Comboboxes, etc...)
@@ -192,10 +200,9 @@ namespace ivF1.LogicalSignals.GUI
             }
 
             String newConditionName = ConditionNameTextBox.Text;
-            // The selected position is read as a position in Enum.GetValues order. This ties the
-            // combo box item order to the enum's declared value order.
-            F1Enums.F1_MACHINE_TOOL_ENUM newConditionMasterTool = (F1Enums.F1_MACHINE_TOOL_ENUM)Enum.GetValues(typeof(F1Enums.F1_MACHINE_TOOL_ENUM)).GetValue(ConditionMasterToolComboBox.SelectedIndex);
-            F1Enums.F1_MACHINE_TOOL_ENUM newConditionSlaveTool = (F1Enums.F1_MACHINE_TOOL_ENUM)Enum.GetValues(typeof(F1Enums.F1_MACHINE_TOOL_ENUM)).GetValue(ConditionSlaveToolComboBox.SelectedIndex);
+            // The selected position is read as a position in the combo box item list.
+            F1Enums.F1_MACHINE_TOOL_ENUM newConditionMasterTool = GetComboboxTool(ConditionMasterToolComboBox.SelectedIndex);
+            F1Enums.F1_MACHINE_TOOL_ENUM newConditionSlaveTool = GetComboboxTool(ConditionSlaveToolComboBox.SelectedIndex);
 
             try
             {
@@ -264,8 +271,8 @@ namespace ivF1.LogicalSignals.GUI
             }
             // Uses the same position-to-enum mapping as AddButton_Click, so the suggested name
             // describes the tools that Add would use.
-            F1Enums.F1_MACHINE_TOOL_ENUM m_tool= (F1Enums.F1_MACHINE_TOOL_ENUM)Enum.GetValues(typeof(F1Enums.F1_MACHINE_TOOL_ENUM)).GetValue(ConditionMasterToolComboBox.SelectedIndex);
-            F1Enums.F1_MACHINE_TOOL_ENUM s_tool = (F1Enums.F1_MACHINE_TOOL_ENUM)Enum.GetValues(typeof(F1Enums.F1_MACHINE_TOOL_ENUM)).GetValue(ConditionSlaveToolComboBox.SelectedIndex);
+            F1Enums.F1_MACHINE_TOOL_ENUM m_tool= GetComboboxTool(ConditionMasterToolComboBox.SelectedIndex);
+            F1Enums.F1_MACHINE_TOOL_ENUM s_tool = GetComboboxTool(ConditionSlaveToolComboBox.SelectedIndex);
             ConditionNameTextBox.Text = ivF1MachineToolActiveChannelConditionNameSuggester.SuggestName(m_tool, s_tool);
         }
         #region General Form Functions

@@ -315,17 +315,17 @@ namespace ivF1
 			// technique no project is paused.
 			switch (log_channel.Technique)
 			{
-				case mutKernel.TechniqueType.UTA_AMPLITUDES_AND_TOF:
+				case mutKernel.TechniqueType.AT:
 					{
 						project = focal_law.ProjectAT;
 						break;
 					}
-				case mutKernel.TechniqueType.UTA_RAW_WAVEFORMS:
+				case mutKernel.TechniqueType.RAW:
 					{
 						project = focal_law.ProjectRAW;
 						break;
 					}
-				case mutKernel.TechniqueType.UTA_FULLWAVEFORM:
+				case mutKernel.TechniqueType.FW:
 					{
 						project = focal_law.ProjectFW;
 						break;
@@ -346,17 +346,17 @@ namespace ivF1
 
 				switch (log_channel.Technique)
 				{
-					case mutKernel.TechniqueType.UTA_AMPLITUDES_AND_TOF:
+					case mutKernel.TechniqueType.AT:
 						{
 							result = focal_law.CalibrateATWithSoundSpeed(sound_path, technique);
 							break;
 						}
-					case mutKernel.TechniqueType.UTA_RAW_WAVEFORMS:
+					case mutKernel.TechniqueType.RAW:
 						{
 							result = focal_law.CalibrateRAWWithSoundSpeed(sound_path, technique);
 							break;
 						}
-					case mutKernel.TechniqueType.UTA_FULLWAVEFORM:
+					case mutKernel.TechniqueType.FW:
 						{
 							result = focal_law.CalibrateFWWithSoundSpeed(sound_path, technique);
 							break;
@@ -445,19 +445,19 @@ namespace ivF1
 			// Module types outside this list have no interface gate here, so nothing is copied.
 			switch (channel.SettingRX.ModuleType)
 			{
-				case WivF1.WF1_MODULE_TYPE.WF1_FPR8_TYPE:
+				case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 					interface_gate = (channel.SettingRX as ivSettingFPR8).InterfaceGate;
 					break;
-				case WivF1.WF1_MODULE_TYPE.WF1_FPR8A_TYPE:
+				case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 					interface_gate = (channel.SettingRX as ivSettingFPR8A).InterfaceGate;
 					break;
-				case WivF1.WF1_MODULE_TYPE.WF1_FTT2_TYPE:
+				case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
 					interface_gate = (channel.SettingRX as ivSettingFTT2).InterfaceGate;
 					break;
-				case WivF1.WF1_MODULE_TYPE.WF1_FPRHF1_TYPE:
+				case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
 					interface_gate = (channel.SettingRX as ivSettingFPRHF1).InterfaceGate;
 					break;
-				case WivF1.WF1_MODULE_TYPE.WF1_FPRA128_TYPE:
+				case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
 					interface_gate = (channel.SettingRX as ivSettingFPA128M).InterfaceGate;
 					break;
 			}
@@ -474,19 +474,19 @@ namespace ivF1
 					// channels are expected to share that module type.
 					switch (channel.SettingRX.ModuleType)
 					{
-						case WivF1.WF1_MODULE_TYPE.WF1_FPR8_TYPE:
+						case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 							dest_interface_gate = (physChannel.SettingRX as ivSettingFPR8).InterfaceGate;
 							break;
-						case WivF1.WF1_MODULE_TYPE.WF1_FPR8A_TYPE:
+						case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 							dest_interface_gate = (physChannel.SettingRX as ivSettingFPR8A).InterfaceGate;
 							break;
-						case WivF1.WF1_MODULE_TYPE.WF1_FTT2_TYPE:
+						case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
 							dest_interface_gate = (physChannel.SettingRX as ivSettingFTT2).InterfaceGate;
 							break;
-						case WivF1.WF1_MODULE_TYPE.WF1_FPRHF1_TYPE:
+						case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
 							dest_interface_gate = (physChannel.SettingRX as ivSettingFPRHF1).InterfaceGate;
 							break;
-						case WivF1.WF1_MODULE_TYPE.WF1_FPRA128_TYPE:
+						case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
 							dest_interface_gate = (physChannel.SettingRX as ivSettingFPA128M).InterfaceGate;
 							break;
 					}
@@ -502,19 +502,19 @@ namespace ivF1
 						dest_interface_gate.Threshold = interface_gate.Threshold;
 						switch (channel.SettingRX.ModuleType)
 						{
-							case WivF1.WF1_MODULE_TYPE.WF1_FPR8_TYPE:
+							case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 								ProgramSettingFPR8InterfaceGate(physChannel);
 								break;
-							case WivF1.WF1_MODULE_TYPE.WF1_FPR8A_TYPE:
+							case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 								ProgramSettingFPR8AInterfaceGate(physChannel);
 								break;
-							case WivF1.WF1_MODULE_TYPE.WF1_FTT2_TYPE:
+							case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
 								ProgramSettingFTT2InterfaceGate(physChannel);
 								break;
-							case WivF1.WF1_MODULE_TYPE.WF1_FPRHF1_TYPE:
+							case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
 								ProgramSettingFPRHF1InterfaceGate(physChannel);
 								break;
-							case WivF1.WF1_MODULE_TYPE.WF1_FPRA128_TYPE:
+							case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
 								ProgramSettingFPA128MInterfaceGate(physChannel);
 								break;
 						}
@@ -532,19 +532,19 @@ namespace ivF1
 			ivRawAscan raw_scan = null;
 			switch (channel.SettingRX.ModuleType)
 			{
-				case WivF1.WF1_MODULE_TYPE.WF1_FPR8_TYPE:
+				case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 					raw_scan = (channel.SettingRX as ivSettingFPR8).RawSCAN;
 					break;
-				case WivF1.WF1_MODULE_TYPE.WF1_FPR8A_TYPE:
+				case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 					raw_scan = (channel.SettingRX as ivSettingFPR8A).RawSCAN;
 					break;
-				case WivF1.WF1_MODULE_TYPE.WF1_FTT2_TYPE:
+				case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
 					raw_scan = (channel.SettingRX as ivSettingFTT2).RawSCAN;
 					break;
-				case WivF1.WF1_MODULE_TYPE.WF1_FPRHF1_TYPE:
+				case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
 					raw_scan = (channel.SettingRX as ivSettingFPRHF1).RawSCAN;
 					break;
-				case WivF1.WF1_MODULE_TYPE.WF1_FPRA128_TYPE:
+				case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
 					raw_scan = (channel.SettingRX as ivSettingFPA128M).RawSCAN;
 					break;
 			}
@@ -559,19 +559,19 @@ namespace ivF1
 					ivRawAscan dest_raw_scan = null;
 					switch (channel.SettingRX.ModuleType)
 					{
-						case WivF1.WF1_MODULE_TYPE.WF1_FPR8_TYPE:
+						case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 							dest_raw_scan = (physChannel.SettingRX as ivSettingFPR8).RawSCAN;
 							break;
-						case WivF1.WF1_MODULE_TYPE.WF1_FTT2_TYPE:
+						case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
 							dest_raw_scan = (physChannel.SettingRX as ivSettingFTT2).RawSCAN;
 							break;
-						case WivF1.WF1_MODULE_TYPE.WF1_FPR8A_TYPE:
+						case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 							dest_raw_scan = (physChannel.SettingRX as ivSettingFPR8A).RawSCAN;
 							break;
-						case WivF1.WF1_MODULE_TYPE.WF1_FPRHF1_TYPE:
+						case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
 							dest_raw_scan = (physChannel.SettingRX as ivSettingFPRHF1).RawSCAN;
 							break;
-						case WivF1.WF1_MODULE_TYPE.WF1_FPRA128_TYPE:
+						case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
 							dest_raw_scan = (physChannel.SettingRX as ivSettingFPA128M).RawSCAN;
 							break;
 					}
@@ -585,19 +585,19 @@ namespace ivF1
 
 						switch (channel.SettingRX.ModuleType)
 						{
-							case WivF1.WF1_MODULE_TYPE.WF1_FPR8_TYPE:
+							case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 								ProgramSettingFPR8FieldRAW(physChannel);
 								break;
-							case WivF1.WF1_MODULE_TYPE.WF1_FPR8A_TYPE:
+							case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 								ProgramSettingFPR8AFieldRAW(physChannel);
 								break;
-							case WivF1.WF1_MODULE_TYPE.WF1_FTT2_TYPE:
+							case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
 								ProgramSettingFTT2FieldRAW(physChannel);
 								break;
-							case WivF1.WF1_MODULE_TYPE.WF1_FPRHF1_TYPE:
+							case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
 								ProgramSettingFPRHF1FieldRAW(physChannel);
 								break;
-							case WivF1.WF1_MODULE_TYPE.WF1_FPRA128_TYPE:
+							case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
 								ProgramSettingFPA128MFieldRAW(physChannel);
 								break;
 						}
@@ -619,19 +619,19 @@ namespace ivF1
 				ivF1ACQAscan acq_scan = null;
 				switch (channel.SettingRX.ModuleType)
 				{
-					case WivF1.WF1_MODULE_TYPE.WF1_FPR8_TYPE:
+					case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 						acq_scan = (channel.SettingRX as ivSettingFPR8).AcqASCAN;
 						break;
-					case WivF1.WF1_MODULE_TYPE.WF1_FPR8A_TYPE:
+					case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 						acq_scan = (channel.SettingRX as ivSettingFPR8A).AcqASCAN;
 						break;
-					case WivF1.WF1_MODULE_TYPE.WF1_FTT2_TYPE:
+					case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
 						acq_scan = (channel.SettingRX as ivSettingFTT2).AcqASCAN;
 						break;
-					case WivF1.WF1_MODULE_TYPE.WF1_FPRHF1_TYPE:
+					case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
 						acq_scan = (channel.SettingRX as ivSettingFPRHF1).AcqASCAN;
 						break;
-					case WivF1.WF1_MODULE_TYPE.WF1_FPRA128_TYPE:
+					case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
 						// FPA128M keeps one acquisition A-scan per RX focal law, indexed by shot.
 						// The other modules keep a single one.
 						acq_scan = (channel.SettingRX as ivSettingFPA128M).FocalLawsRX[i].AcqASCAN;
@@ -648,19 +648,19 @@ namespace ivF1
 						ivF1ACQAscan dest_acq_scan = null;
 						switch (channel.SettingRX.ModuleType)
 						{
-							case WivF1.WF1_MODULE_TYPE.WF1_FPR8_TYPE:
+							case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 								dest_acq_scan = (physChannel.SettingRX as ivSettingFPR8).AcqASCAN;
 								break;
-							case WivF1.WF1_MODULE_TYPE.WF1_FPR8A_TYPE:
+							case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 								dest_acq_scan = (physChannel.SettingRX as ivSettingFPR8A).AcqASCAN;
 								break;
-							case WivF1.WF1_MODULE_TYPE.WF1_FTT2_TYPE:
+							case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
 								dest_acq_scan = (physChannel.SettingRX as ivSettingFTT2).AcqASCAN;
 								break;
-							case WivF1.WF1_MODULE_TYPE.WF1_FPRHF1_TYPE:
+							case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
 								dest_acq_scan = (physChannel.SettingRX as ivSettingFPRHF1).AcqASCAN;
 								break;
-							case WivF1.WF1_MODULE_TYPE.WF1_FPRA128_TYPE:
+							case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
 								// The destination is indexed by the source's shot index, so
 								// grouped FPA128M channels are expected to have at least as many
 								// RX focal laws.
@@ -682,19 +682,19 @@ namespace ivF1
 
 							switch (channel.SettingRX.ModuleType)
 							{
-								case WivF1.WF1_MODULE_TYPE.WF1_FPR8_TYPE:
+								case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
 									ProgramSettingFPR8FieldACQ(physChannel);
 									break;
-								case WivF1.WF1_MODULE_TYPE.WF1_FPR8A_TYPE:
+								case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 									ProgramSettingFPR8AFieldACQ(physChannel);
 									break;
-								case WivF1.WF1_MODULE_TYPE.WF1_FTT2_TYPE:
+								case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
 									ProgramSettingFTT2FieldACQ(physChannel);
 									break;
-								case WivF1.WF1_MODULE_TYPE.WF1_FPRHF1_TYPE:
+								case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
 									ProgramSettingFPRHF1FieldACQ(physChannel);
 									break;
-								case WivF1.WF1_MODULE_TYPE.WF1_FPRA128_TYPE:
+								case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
 									ProgramSettingFPA128MFieldACQ(physChannel, i);
 									break;
 							}
@@ -736,7 +736,7 @@ namespace ivF1
 						case ivAcquisitionUT.Acquisition.ivAcquisitionStoreManager.STATE.STOPPED:
 						case ivAcquisitionUT.Acquisition.ivAcquisitionStoreManager.STATE.PAUSED:
 						case ivAcquisitionUT.Acquisition.ivAcquisitionStoreManager.STATE.PAUSING:
-							configuration.ElectronicConfiguration.Trigger.Mode = WivF1.WF1_TRIGGER_MODE.WF1_TRIGGER_MODE_INTERNAL;
+							configuration.ElectronicConfiguration.Trigger.Mode = WivF1.WF1_TRIGGER_MODE.WF1_TRIGGER_MODE_FIRST_PERIOD;
 							configuration.ElectronicConfiguration.Program(configuration.ElectronicConfiguration.Trigger);
 							mutKernel.mutLog.Add(mutKernel.mutLog.MessageTypes.INFORMATION, "Trigger Sync to PRF", mutKernel.mutLog.CategoryTypes.UT);
 							break;
@@ -774,7 +774,7 @@ namespace ivF1
 			if (configuration.AcquisitionTrigger == ivF1Configuration.F1_SOURCE_TRIGGER.TRIGGER_COORDINATES ||
 				 configuration.AcquisitionTrigger == ivF1Configuration.F1_SOURCE_TRIGGER.TRIGGER_EXTERNAL)
 			{
-				configuration.ElectronicConfiguration.Trigger.Mode = WivF1.WF1_TRIGGER_MODE.WF1_TRIGGER_MODE_INTERNAL;
+				configuration.ElectronicConfiguration.Trigger.Mode = WivF1.WF1_TRIGGER_MODE.WF1_TRIGGER_MODE_FIRST_PERIOD;
 				configuration.ElectronicConfiguration.Program(configuration.ElectronicConfiguration.Trigger);
 				mutKernel.mutLog.Add(mutKernel.mutLog.MessageTypes.INFORMATION, "Trigger Sync to PRF", mutKernel.mutLog.CategoryTypes.UT);
 			}
@@ -921,12 +921,20 @@ namespace ivF1
 
         public void OnHWGatesGridChange()
 		{
-			m_form_echoes_control.FillHWGatesEchoesSelection();
+			// Either echoes panel set may be absent (docked panels only, or forms only).
+			if (m_panel_echoes_control != null)
+				m_panel_echoes_control.FillHWGatesEchoesSelection();
+			if (m_form_echoes_control != null)
+				m_form_echoes_control.FillHWGatesEchoesSelection();
 		}
 
 		public void OnSWGatesGridChange()
 		{
-			m_form_echoes_control.FillSWGatesEchoesSelection();
+			// Either echoes panel set may be absent (docked panels only, or forms only).
+			if (m_panel_echoes_control != null)
+				m_panel_echoes_control.FillSWGatesEchoesSelection();
+			if (m_form_echoes_control != null)
+				m_form_echoes_control.FillSWGatesEchoesSelection();
 		}
 
         /// <summary>

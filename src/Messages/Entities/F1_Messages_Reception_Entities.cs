@@ -243,7 +243,7 @@ namespace ivF1.Messages.Entities
 
 		protected override string ToPlainText()
 		{
-			return (string.Format("{0:MM/dd/yy H:mm:ss}: Unexpected connection notification.", Time));
+			return (string.Format("{0:MM/dd/yy H:mm:ss}: Unexpected disconnection notification.", Time));
 		}
 	}
 }

@@ -85,6 +85,10 @@ namespace ivKernel
         {
             if (m_active_physical_channel == channel && !force) return;
             m_active_physical_channel = channel;
+            // The system's active index follows the channel chosen here.
+            int index = PhysicalChannels.IndexOf(channel);
+            if (index >= 0 && m_acquisition_system.ActivePhysicalChannel != index)
+                m_acquisition_system.ActivePhysicalChannel = index;
             ActivePhysicalChannelChanged?.Invoke(this, EventArgs.Empty);
         }
 

@@ -24,10 +24,17 @@ namespace ivKernel
         void InvokeAction(Action action);
     }
 
-    /// <summary>Runs each action at once on the calling thread.</summary>
-    public class ivDirectActionInvoker : IivActionInvoker
+    /// <summary>Runs each action on the thread of the host's first open window, or at once when no window is open.</summary>
+    public class ivUIThreadActionInvoker : IivActionInvoker
     {
-        public void InvokeAction(Action action) { action(); }
+        public void InvokeAction(Action action)
+        {
+            Form form = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+            if (form != null && form.IsHandleCreated && form.InvokeRequired)
+                form.BeginInvoke(action);
+            else
+                action();
+        }
     }
 
     public class ivAcquisitionSystem : IDisposable
@@ -66,7 +73,7 @@ namespace ivKernel
             m_id = id;
             m_wpc_provider = wpc_provider;
             AcquisitionManager = new ivAcquisitionManager(this);
-            ActionInvoker = new ivDirectActionInvoker();
+            ActionInvoker = new ivUIThreadActionInvoker();
         }
 
         public int ID { get { return m_id; } }
@@ -172,8 +179,19 @@ namespace ivKernel
         public virtual void ApplyPRFConditions() { }
 
         // Serialization
-        public virtual XmlNode Serialize(XmlNode parent, XmlDocument doc) { return parent; }
-        public virtual XmlNode DeSerialize(XmlNode parent) { return parent; }
+        /// <summary>The system writes under a node of its own, which DeSerialize finds again under the same parent.</summary>
+        public virtual XmlNode Serialize(XmlNode parent, XmlDocument doc)
+        {
+            XmlNode node = mutXMLTools.AddObjectNode("AcquisitionSystem", "1", GetType(), doc);
+            mutXMLTools.CreateAttribute("Name", node, doc).Value = Name;
+            return parent.AppendChild(node);
+        }
+        public virtual XmlNode DeSerialize(XmlNode parent)
+        {
+            XmlNode node = null;
+            mutXMLTools.VerifyNode(parent, "AcquisitionSystem", ref node);
+            return node;
+        }
 
         // Calibration
         public virtual bool CalibrateWithSoundSpeed(double sound_speed, ivPhysicalChannel phys_channel, ivACQChannel log_channel, ivACQChannel.CALIBRATION_TECHNIQUE technique, int shot_id) { return false; }
