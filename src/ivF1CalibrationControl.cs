@@ -183,44 +183,44 @@ namespace ivF1
             // it is.
             switch (sel_physical.SettingRX.ModuleType)
             {
-                case WivF1.WF1_MODULE_TYPE.SA31_100:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     if (m_array_calibration.Visible)
                         m_array_calibration.Visible = false;
                     if (!m_conventional_calibration.Visible)
                         m_conventional_calibration.Visible = true;
                     m_conventional_calibration.FillProperties(sel_physical);
                     break;
-                case WivF1.WF1_MODULE_TYPE.SA31_110:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     if (m_array_calibration.Visible)
                         m_array_calibration.Visible = false;
                     if (!m_conventional_calibration.Visible)
                         m_conventional_calibration.Visible = true;
                     m_conventional_calibration.FillProperties(sel_physical);
                     break;
-                case WivF1.WF1_MODULE_TYPE.SA31_120:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     if (m_array_calibration.Visible)
                         m_array_calibration.Visible = false;
                     if (!m_conventional_calibration.Visible)
                         m_conventional_calibration.Visible = true;
                     m_conventional_calibration.FillProperties(sel_physical);
                     break;
-                case WivF1.WF1_MODULE_TYPE.SA31_020:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                     if (m_array_calibration.Visible)
                         m_array_calibration.Visible = false;
                     if (!m_conventional_calibration.Visible)
                         m_conventional_calibration.Visible = true;
                     m_conventional_calibration.FillProperties(sel_physical);
                     break;
-                case WivF1.WF1_MODULE_TYPE.SA31_030:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     if (m_conventional_calibration.Visible)
                         m_conventional_calibration.Visible = false;
                     if (!m_array_calibration.Visible)
                         m_array_calibration.Visible = true;
                     m_array_calibration.FillProperties(sel_physical);
                     break;
-                case WivF1.WF1_MODULE_TYPE.SA31_001:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FSC:
                     break;
-                case WivF1.WF1_MODULE_TYPE.SA31_002:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FMI12:
                     break;
             }
         }

@@ -3334,11 +3334,11 @@ namespace ivF1
 
         public double SampleToSoundPath(double sample, bool considerPosttrigger)
         {
-            // Sample-to-sound-path mapping: origin + SoundPathExtraDelay + sample *
+            // Sample-to-sound-path mapping: CalSoundPathOrigin + SoundPathExtraDelay + sample *
             // CalSoundPathResolution. With considerPosttrigger the origin is SoundPathOrigin,
-            // which the Cal* setters keep equal to the path at CalFirstSampleAcquisition. Example:
-            // origin 0, resolution 0.5, sample 40 gives 20.
-            return (considerPosttrigger? SoundPathOrigin : CalSoundPathOrigin) + SoundPathExtraDelay + sample * CalSoundPathResolution;
+            // which the Cal* setters keep equal to the path at CalFirstSampleAcquisition and which
+            // already includes SoundPathExtraDelay. Example: origin 0, resolution 0.5, sample 40 gives 20.
+            return (considerPosttrigger? SoundPathOrigin : CalSoundPathOrigin + SoundPathExtraDelay) + sample * CalSoundPathResolution;
         }
 
         public override double SoundPathToSample(double sp)

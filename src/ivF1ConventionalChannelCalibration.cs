@@ -178,16 +178,16 @@ namespace ivF1
             // enabled. Unknown module types hide it.
             switch(channel.SettingRX.ModuleType)
             {
-                case WF1_MODULE_TYPE.PR:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     this.GroupBoxRaw.Visible = ((ivSettingFPR8)channel.SettingRX).InterfaceGate.Enable;
                     break;
-                case WF1_MODULE_TYPE.PRA:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     this.GroupBoxRaw.Visible = ((ivSettingFPR8A)channel.SettingRX).InterfaceGate.Enable;
                     break;
-                case WF1_MODULE_TYPE.TT:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     this.GroupBoxRaw.Visible = ((ivSettingFTT2)channel.SettingRX).InterfaceGate.Enable;
                     break;
-                case WF1_MODULE_TYPE.PRHF:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                     this.GroupBoxRaw.Visible = ((ivSettingFPRHF1)channel.SettingRX).InterfaceGate.Enable;
                     break;
                 default:

@@ -80,10 +80,6 @@ namespace ivF1
             Mode = right.Mode;
             ReferenceLevel = right.ReferenceLevel;
             Enable = right.Enable;
-            // Points are read from the source by index while AddPoint appends them to this
-            // instance's wrapper, in the same order.
-            for (uint i = 0; i < right.PointsNumber; i++)
-                AddPoint(right.GetPoint(i));
         }
 
         #endregion

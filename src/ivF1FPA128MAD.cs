@@ -68,7 +68,7 @@ namespace ivF1
 			// The panel only applies to the FPA128M module, so other modules leave it untouched.
 			// Both ChannelFW and ChannelRAW are dereferenced below, so the refresh stops if either
 			// is null.
-			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M)
+			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
 				return;
 
 			ivSettingFPA128M setting_rx = (ivSettingFPA128M)channel.SettingRX;
@@ -118,8 +118,8 @@ namespace ivF1
             double threshold = setting_rx.InterfaceGate.Threshold;
             switch (setting_rx.SignalMode)
 			{
-				case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_ENVELOPE_TRANSFORMED:
-				case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_ENVELOPE_DECIMATED:
+				case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+				case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
                     if (amplitude_unit.SubType == mutUnit.SubTypeUnit.PORCENTAGE)
                     {
                         InterfaceGateThresholdEdit.FormatMode = NumericFormatMode.CreateGenericMode("0 '%'");
@@ -231,7 +231,7 @@ namespace ivF1
             SignalTypeComboBox.SelectedIndex = (int)setting_rx.SignalMode;
             // Inversion is offered only for RF. Post-rectifier smoothing is offered only for the
             // other, rectified or envelope, modes.
-            if (setting_rx.SignalMode == WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_RF)
+            if (setting_rx.SignalMode == WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RF)
             {
                 SignalInversionSwitch.Enabled = true;
                 SignalInversionSwitch.Visible = true;
@@ -243,7 +243,7 @@ namespace ivF1
                 SignalInversionSwitch.Visible = false;
             }
 
-            if (setting_rx.SignalMode != WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_RF)
+            if (setting_rx.SignalMode != WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RF)
             {
                 PostRectSmoothingLevelEdit.Enabled = true;
                 PostRectSmoothingLevelEdit.Visible = true;
@@ -278,7 +278,7 @@ namespace ivF1
                 if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
                 {
                     ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M)
+                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                         return;
 
                     this.UseWaitCursor = true;
@@ -300,7 +300,7 @@ namespace ivF1
                 if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
                 {
                     ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M)
+                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                         return;
 					
 					ivF1FocalLaw midle_focal_law = physical_channel.ActiveFocalLaw;
@@ -322,7 +322,7 @@ namespace ivF1
                 if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
                 {
                     ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M)
+                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                         return;
 
 					ivSettingFPA128M ivsetting_rx = (ivSettingFPA128M)physical_channel.SettingRX;
@@ -361,7 +361,7 @@ namespace ivF1
                 if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
                 {
                     ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M)
+                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                         return;
 
                     this.UseWaitCursor = true;
@@ -387,7 +387,7 @@ namespace ivF1
                 if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
                 {
                     ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M)
+                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                         return;
 
                     this.UseWaitCursor = true;
@@ -411,7 +411,7 @@ namespace ivF1
                 if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
                 {
                     ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M)
+                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                         return;
 
                     this.UseWaitCursor = true;
@@ -436,7 +436,7 @@ namespace ivF1
                 if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
                 {
                     ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M)
+                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                         return;
 
 					ivSettingFPA128M ivsetting_rx = (ivSettingFPA128M)physical_channel.SettingRX;
@@ -461,7 +461,7 @@ namespace ivF1
             if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
             {
                 ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M)
+                if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                     return;
 
                 this.UseWaitCursor = true;
@@ -484,7 +484,7 @@ namespace ivF1
                 if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
                 {
                     ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M)
+                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                         return;
 					
 					ivF1FocalLaw midle_focal_law = physical_channel.ActiveFocalLaw;
@@ -514,7 +514,7 @@ namespace ivF1
                 if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
                 {
                     ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M)
+                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                         return;
 
                     this.UseWaitCursor = true;
@@ -538,7 +538,7 @@ namespace ivF1
                 if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
                 {
                     ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M)
+                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                         return;
 
                     this.UseWaitCursor = true;
@@ -561,7 +561,7 @@ namespace ivF1
             if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
 			{
                 ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M)
+                if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                     return;
 
                 this.UseWaitCursor = true;
@@ -584,7 +584,7 @@ namespace ivF1
                 if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
                 {
                     ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M)
+                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                         return;
 
                     this.UseWaitCursor = true;
@@ -602,7 +602,7 @@ namespace ivF1
 			if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
 			{
 				ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-				if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M)
+				if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
 					return;
 
 				this.UseWaitCursor = true;
@@ -644,7 +644,7 @@ namespace ivF1
                 if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
                 {
                     ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M)
+                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                         return;
 
                     // Smoothing and inversion are written to the setting object and then
@@ -667,7 +667,7 @@ namespace ivF1
                 if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
                 {
                     ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M)
+                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                         return;
 
                     ivSettingFPA128M lSetting_rx = (ivSettingFPA128M)physical_channel.SettingRX;
@@ -684,7 +684,7 @@ namespace ivF1
                 if ((m_electronic_system.ActivePhysicalChannel >= 0) && (m_electronic_system.ActivePhysicalChannel < m_electronic_system.PhysicalChannels.Count))
                 {
                     ivF1PhysicalChannel physical_channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_TYPE_FPA128M)
+                    if (physical_channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                         return;
 
                     ivSettingFPA128M lSetting_rx = (ivSettingFPA128M)physical_channel.SettingRX;

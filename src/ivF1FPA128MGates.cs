@@ -55,7 +55,7 @@ namespace ivF1
 	
 		public void FillGates(ivF1PhysicalChannel channel)
 		{
-			if(channel.SettingRX.ModuleType != WF1_MODULE_TYPE.FPA128M)
+			if(channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
 				return;
 
 			ivSettingFPA128M setting = (ivSettingFPA128M)channel.SettingRX;
@@ -117,8 +117,8 @@ namespace ivF1
 				double dThr = gate.Threshold;								
 				switch(setting.SignalMode)
 				{
-					case WF1_FPA128M_SIGNAL_MODE.IFERROR:
-					case WF1_FPA128M_SIGNAL_MODE.IQ:
+					case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+					case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_POSITIVE:
 						if(unitAmp.SubType != mutUnit.SubTypeUnit.Percentage)
 						{
 							// This maps 0–100 % linearly onto the channel's amplitude range. For
@@ -155,7 +155,7 @@ namespace ivF1
 			}
 
 			// Polarity can be edited only in RF signal mode and is locked in every other mode.
-			if(setting.SignalMode == WF1_FPA128M_SIGNAL_MODE.RF)
+			if(setting.SignalMode == WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_NEGATIVE)
 			{
 				GatesGrid.Splits[0].DisplayColumns[(int)(FPA128GatesColumns.POLARITY)].Locked = false;
 			}
@@ -171,7 +171,7 @@ namespace ivF1
 				return;
 
 			ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];			
-			if(channel.SettingRX.ModuleType != WF1_MODULE_TYPE.FPA128M)
+			if(channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
 				return;
 			ivF1FocalLaw focalLaw = channel.ActiveFocalLaw;
 			ivFPA128MFocalLaw fpa128meFocalLaw = focalLaw.FocalLaw;
@@ -351,7 +351,7 @@ namespace ivF1
                 return;
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.FPA128M)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 return;            
             ivF1Gate gate = channel.ActiveFocalLaw.FocalLaw.Gates[e.Row];
             if (gate == null)

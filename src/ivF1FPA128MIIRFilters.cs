@@ -97,7 +97,7 @@ namespace ivF1
 			// untouched, which also keeps the cast below from failing.
 			switch (channel.SettingRX.ModuleType)
 			{
-				case WF1_MODULE_TYPE.WF1_MODULE_FPA128_MII:
+				case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
 					break;
 				default:
 					return;

@@ -52,7 +52,7 @@ namespace ivF1
         /// </summary>
         public void RefreshIterativeFilters(ivF1PhysicalChannel channel)
         {
-            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_PA_FPA_128M)
+            if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 return;
 
             ivSettingFPA128M setting_rx = (ivSettingFPA128M)channel.SettingRX;
@@ -80,7 +80,7 @@ namespace ivF1
 
             // The command goes out only when the active channel's receive side is the FPA 128M
             // module, so a panel left visible cannot set these filters on another module type.
-            if (active_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_PA_FPA_128M)
+            if (active_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 return;
 
             CommandServer.ivF1CommandProcessor command_processor = this.m_electronic_system.CommandServer.CommandProcessor;
@@ -101,7 +101,7 @@ namespace ivF1
 
                 ivF1PhysicalChannel active_channel = (ivF1PhysicalChannel)this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
 
-                if (active_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_PA_FPA_128M)
+                if (active_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                     return;
 
                 CommandServer.ivF1CommandProcessor command_processor = this.m_electronic_system.CommandServer.CommandProcessor;
@@ -124,7 +124,7 @@ namespace ivF1
 
             ivF1PhysicalChannel active_channel = (ivF1PhysicalChannel)this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
 
-            if (active_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_PA_FPA_128M)
+            if (active_channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 return;
 
             CommandServer.ivF1CommandProcessor command_processor = this.m_electronic_system.CommandServer.CommandProcessor;

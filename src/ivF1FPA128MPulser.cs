@@ -52,7 +52,7 @@ namespace ivF1
         {
             // Only the FPA 128M transmit setting is shown. For any other module type the controls
             // keep their previous values.
-            if(channel.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_PA_FPA_128M)
+            if(channel.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 return;
 
             ivSettingFPA128M setting_tx = (ivSettingFPA128M)channel.SettingTX;
@@ -82,7 +82,7 @@ namespace ivF1
             ivF1PhysicalChannel active_channel = (ivF1PhysicalChannel)this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
 
             // Sent only when the active channel's transmit side is the FPA 128M module.
-            if (active_channel.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_PA_FPA_128M)
+            if (active_channel.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 return;
 
             CommandServer.ivF1CommandProcessor command_processor = this.m_electronic_system.CommandServer.CommandProcessor;
@@ -113,7 +113,7 @@ namespace ivF1
 
             ivF1PhysicalChannel active_channel = (ivF1PhysicalChannel)this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
 
-            if (active_channel.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_PA_FPA_128M)
+            if (active_channel.SettingTX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 return;
 
             CommandServer.ivF1CommandProcessor command_processor = this.m_electronic_system.CommandServer.CommandProcessor;

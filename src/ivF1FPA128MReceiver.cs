@@ -501,7 +501,7 @@ namespace ivF1
                 return;
 
             // The cast below is only valid for this module type.
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MOD_FPA128M)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 return;
 
             ivSettingFPA128M setting_rx = (ivSettingFPA128M)(channel.SettingRX);
@@ -611,7 +611,7 @@ namespace ivF1
 
             // Only the FPA128M module accepts these receiver commands. Other module types are
             // ignored.
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MOD_FPA128M)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 return;
 
 
@@ -635,7 +635,7 @@ namespace ivF1
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[(int)m_electronic_system.ActivePhysicalChannel];
 
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MOD_FPA128M)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 return;
 
             global::ivF1.CommandServer.ivF1CommandProcessor processor = m_electronic_system.CommandServer.CommandProcessor;
@@ -654,7 +654,7 @@ namespace ivF1
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[(int)m_electronic_system.ActivePhysicalChannel];
 
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MOD_FPA128M)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 return;
 
             global::ivF1.CommandServer.ivF1CommandProcessor processor = m_electronic_system.CommandServer.CommandProcessor;
@@ -673,7 +673,7 @@ namespace ivF1
 
            ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[(int)m_electronic_system.ActivePhysicalChannel];
 
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MOD_FPA128M)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 return;
 
             global::ivF1.CommandServer.ivF1CommandProcessor processor = m_electronic_system.CommandServer.CommandProcessor;
@@ -710,7 +710,7 @@ namespace ivF1
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[(int)m_electronic_system.ActivePhysicalChannel];
 
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MOD_FPA128M)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 return;
 
             global::ivF1.CommandServer.ivF1CommandProcessor processor = m_electronic_system.CommandServer.CommandProcessor;
@@ -728,7 +728,7 @@ namespace ivF1
 
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[(int)m_electronic_system.ActivePhysicalChannel];
 
-            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MOD_FPA128M)
+            if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 return;
 
             global::ivF1.CommandServer.ivF1CommandProcessor processor = m_electronic_system.CommandServer.CommandProcessor;

@@ -897,7 +897,7 @@ namespace ivF1
             // origin. Without a RAW channel the mapping is the identity.
             switch (m_rx.ModuleType)
             {
-                case WF1_MODULE_TYPE.WF1_PR8:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     {
                         ivSettingFPR8 rx = (ivSettingFPR8)SettingRX;
 
@@ -916,25 +916,25 @@ namespace ivF1
                         // it on both sides, and single polarity sets the other side to 0.
                         switch (rx.InterfaceGate.Polarity)
                         {
-                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_MIXED:
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
                                 InterfaceGate.UpperThreshold = rx.InterfaceGate.Threshold;
                                 InterfaceGate.LowerThreshold = -rx.InterfaceGate.Threshold;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_MIXED;
+                                InterfaceGate.Polarity = mutGate.PolarityType.BOTH;
                                 break;
                             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
                                 InterfaceGate.UpperThreshold = 0;
                                 InterfaceGate.LowerThreshold = -rx.InterfaceGate.Threshold;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_NEGATIVE;
+                                InterfaceGate.Polarity = mutGate.PolarityType.NEGATIVE;
                                 break;
                             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
                                 InterfaceGate.UpperThreshold = rx.InterfaceGate.Threshold;
                                 InterfaceGate.LowerThreshold = 0;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_POSITIVE;
+                                InterfaceGate.Polarity = mutGate.PolarityType.POSITIVE;
                                 break;
                         }
                     }
                     break;
-                case WF1_MODULE_TYPE.WF1_PR8_A:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     {
                         ivSettingFPR8A rx = (ivSettingFPR8A)SettingRX;
 
@@ -951,25 +951,25 @@ namespace ivF1
 
                         switch (rx.InterfaceGate.Polarity)
                         {
-                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_MIXED:
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
                                 InterfaceGate.UpperThreshold = rx.InterfaceGate.Threshold;
                                 InterfaceGate.LowerThreshold = -rx.InterfaceGate.Threshold;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_MIXED;
+                                InterfaceGate.Polarity = mutGate.PolarityType.BOTH;
                                 break;
                             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
                                 InterfaceGate.UpperThreshold = 0;
                                 InterfaceGate.LowerThreshold = -rx.InterfaceGate.Threshold;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_NEGATIVE;
+                                InterfaceGate.Polarity = mutGate.PolarityType.NEGATIVE;
                                 break;
                             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
                                 InterfaceGate.UpperThreshold = rx.InterfaceGate.Threshold;
                                 InterfaceGate.LowerThreshold = 0;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_POSITIVE;
+                                InterfaceGate.Polarity = mutGate.PolarityType.POSITIVE;
                                 break;
                         }
                     }
                     break;
-                case WF1_MODULE_TYPE.WF1_TT2:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     {
                         ivSettingFTT2 rx = (ivSettingFTT2)SettingRX;
 
@@ -986,25 +986,25 @@ namespace ivF1
 
                         switch (rx.InterfaceGate.Polarity)
                         {
-                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_MIXED:
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
                                 InterfaceGate.UpperThreshold = rx.InterfaceGate.Threshold;
                                 InterfaceGate.LowerThreshold = -rx.InterfaceGate.Threshold;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_MIXED;
+                                InterfaceGate.Polarity = mutGate.PolarityType.BOTH;
                                 break;
                             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
                                 InterfaceGate.UpperThreshold = 0;
                                 InterfaceGate.LowerThreshold = -rx.InterfaceGate.Threshold;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_NEGATIVE;
+                                InterfaceGate.Polarity = mutGate.PolarityType.NEGATIVE;
                                 break;
                             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
                                 InterfaceGate.UpperThreshold = rx.InterfaceGate.Threshold;
                                 InterfaceGate.LowerThreshold = 0;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_POSITIVE;
+                                InterfaceGate.Polarity = mutGate.PolarityType.POSITIVE;
                                 break;
                         }
                     }
                     break;
-                case WF1_MODULE_TYPE.WF1_PRHF1:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                     {
                         ivSettingFPRHF1 rx = (ivSettingFPRHF1)SettingRX;
 
@@ -1033,25 +1033,25 @@ namespace ivF1
 
                         switch (rx.InterfaceGate.Polarity)
                         {
-                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_MIXED:
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
                                 InterfaceGate.UpperThreshold = rx.InterfaceGate.Threshold;
                                 InterfaceGate.LowerThreshold = -rx.InterfaceGate.Threshold;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_MIXED;
+                                InterfaceGate.Polarity = mutGate.PolarityType.BOTH;
                                 break;
                             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
                                 InterfaceGate.UpperThreshold = 0;
                                 InterfaceGate.LowerThreshold = -rx.InterfaceGate.Threshold;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_NEGATIVE;
+                                InterfaceGate.Polarity = mutGate.PolarityType.NEGATIVE;
                                 break;
                             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
                                 InterfaceGate.UpperThreshold = rx.InterfaceGate.Threshold;
                                 InterfaceGate.LowerThreshold = 0;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_POSITIVE;
+                                InterfaceGate.Polarity = mutGate.PolarityType.POSITIVE;
                                 break;
                         }
                     }
                     break;
-                case WF1_MODULE_TYPE.WF1_PA128M:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     {
                         ivSettingFPA128M rx = (ivSettingFPA128M)SettingRX;
 
@@ -1068,20 +1068,20 @@ namespace ivF1
 
                         switch (rx.InterfaceGate.Polarity)
                         {
-                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_MIXED:
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
                                 InterfaceGate.UpperThreshold = rx.InterfaceGate.Threshold;
                                 InterfaceGate.LowerThreshold = -rx.InterfaceGate.Threshold;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_MIXED;
+                                InterfaceGate.Polarity = mutGate.PolarityType.BOTH;
                                 break;
                             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
                                 InterfaceGate.UpperThreshold = 0;
                                 InterfaceGate.LowerThreshold = -rx.InterfaceGate.Threshold;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_NEGATIVE;
+                                InterfaceGate.Polarity = mutGate.PolarityType.NEGATIVE;
                                 break;
                             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
                                 InterfaceGate.UpperThreshold = rx.InterfaceGate.Threshold;
                                 InterfaceGate.LowerThreshold = 0;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_POSITIVE;
+                                InterfaceGate.Polarity = mutGate.PolarityType.POSITIVE;
                                 break;
                         }
                     }
@@ -1690,9 +1690,9 @@ namespace ivF1
 
             switch (this.m_rx.ModuleType)
             {
-                case WF1_MODULE_TYPE.WF1_PR8:
-                case WF1_MODULE_TYPE.WF1_PR8_A:
-                case WF1_MODULE_TYPE.WF1_TT2:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     // PR8, PR8_A and TT2 gates sample at twice the RAW DigitalizationFrequency, so
                     // the resolution is halved and the gate frequencies are set to 2x.
                     sample_period = material_speed / (2 * ChannelRAW.DigitalizationFrequency * 1e6);
@@ -1778,9 +1778,9 @@ namespace ivF1
 
             switch (this.m_rx.ModuleType)
             {
-                case WF1_MODULE_TYPE.WF1_PR8:
-                case WF1_MODULE_TYPE.WF1_PR8_A:
-                case WF1_MODULE_TYPE.WF1_TT2:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     // The picked samples are in stored RAW samples. They are expanded by the
                     // compression and by 2 for these modules' doubled gate rate before the fit.
                     sample1 *= ChannelRAW.CurrentFactorCompression * 2;
@@ -2026,17 +2026,17 @@ namespace ivF1
 
             switch (moduleType)
             {
-                case WF1_MODULE_TYPE.WF1_PR8:
-                case WF1_MODULE_TYPE.WF1_PR8_A:
-                case WF1_MODULE_TYPE.WF1_TT2:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     gate_end_aux = 62.5;
                     break;
-                case WF1_MODULE_TYPE.WF1_PRHF1:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                     // PRHF1 gate ticks are twice as long, so the same window gives half as many
                     // ticks.
                     gate_end_aux = 62.5 * 2;
                     break;
-                case WF1_MODULE_TYPE.WF1_PA128M:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     gate_end_aux = 62.5;
                     break;
             }
@@ -2117,19 +2117,19 @@ namespace ivF1
 
             switch (SettingRX.F1Module.ModuleType)
             {
-                case WF1_MODULE_TYPE.WF1_PR8:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     ((ivSettingFPR8)SettingRX).AcqASCAN.Start = (uint)(Math.Ceiling(start_aux));
                     break;
-                case WF1_MODULE_TYPE.WF1_PR8_A:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     ((ivSettingFPR8A)SettingRX).AcqASCAN.Start = (uint)(Math.Ceiling(start_aux));
                     break;
-                case WF1_MODULE_TYPE.WF1_TT2:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     ((ivSettingFTT2)SettingRX).AcqASCAN.Start = (uint)(Math.Ceiling(start_aux));
                     break;
-                case WF1_MODULE_TYPE.WF1_PRHF1:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                     ((ivSettingFPRHF1)SettingRX).AcqASCAN.Start = (uint)(Math.Ceiling(start_aux));
                     break;
-                case WF1_MODULE_TYPE.WF1_PA128M:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     m_focal_law.AcqASCAN.Start = (uint)(Math.Ceiling(start_aux));
                     break;
             }
@@ -2164,20 +2164,20 @@ namespace ivF1
 
             switch (this.SettingRX.F1Module.ModuleType)
             {
-                case WF1_MODULE_TYPE.WF1_PR8:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     ((ivSettingFPR8)SettingRX).AcqASCAN.End = (uint)(Math.Ceiling(end_aux));
                     break;
-                case WF1_MODULE_TYPE.WF1_PR8_A:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     ((ivSettingFPR8A)SettingRX).AcqASCAN.End = (uint)(Math.Ceiling(end_aux));
                     break;
-                case WF1_MODULE_TYPE.WF1_TT2:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     ((ivSettingFTT2)SettingRX).AcqASCAN.End = (uint)(Math.Ceiling(end_aux));
                     break;
-                case WF1_MODULE_TYPE.WF1_PRHF1:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                     ((ivSettingFPRHF1)SettingRX).AcqASCAN.End = (uint)(Math.Ceiling(end_aux));
                     break;
 
-                case WF1_MODULE_TYPE.WF1_PA128M:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     m_focal_law.AcqASCAN.End = (uint)(Math.Ceiling(end_aux));
                     break;
             }
@@ -2221,7 +2221,7 @@ namespace ivF1
             initCHWinTime *= fw_to_raw;
             endCHWinTime *= fw_to_raw;
 
-            if (SettingRX.F1Module.ModuleType == WF1_MODULE_TYPE.WF1_PA128M)
+            if (SettingRX.F1Module.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
             {
 
                 // transfer the post_trigger to ascan points
@@ -2257,28 +2257,28 @@ namespace ivF1
             {
                 switch (SettingRX.F1Module.ModuleType)
                 {
-                    case WF1_MODULE_TYPE.WF1_PR8:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                         auxInit = 0;
                         ((ivSettingFPR8)SettingRX).PostTrigger = 0;
                         ((ivSettingFPR8)SettingRX).AcqASCAN.Start = (uint)(Math.Ceiling(initCHWinTime));
                         break;
-                    case WF1_MODULE_TYPE.WF1_PR8_A:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                         auxInit = 0;
                         ((ivSettingFPR8A)SettingRX).PostTrigger = 0;
                         ((ivSettingFPR8A)SettingRX).AcqASCAN.Start = (uint)(Math.Ceiling(initCHWinTime));
                         break;
-                    case WF1_MODULE_TYPE.WF1_TT2:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                         auxInit = 0;
                         ((ivSettingFTT2)SettingRX).PostTrigger = 0;
                         ((ivSettingFTT2)SettingRX).AcqASCAN.Start = (uint)(Math.Ceiling(initCHWinTime));
                         break;
-                    case WF1_MODULE_TYPE.WF1_PRHF1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                         auxInit = 0;
                         ((ivSettingFPRHF1)SettingRX).PostTrigger = 0;
                         ((ivSettingFPRHF1)SettingRX).AcqASCAN.Start = (uint)(Math.Ceiling(initCHWinTime));
                         break;
 
-                    case WF1_MODULE_TYPE.WF1_PA128M:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                         // PA128M keeps its own post-trigger. auxInit becomes the post-trigger
                         // times 62.5/1000, so the shared arithmetic below can subtract it back out
                         // consistently.
@@ -2294,25 +2294,25 @@ namespace ivF1
                 // post-trigger and the A-scan start is set to 0.
                 switch (SettingRX.F1Module.ModuleType)
                 {
-                    case WF1_MODULE_TYPE.WF1_PR8:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                         auxInit = initCHWinTime;
                         auxEnd = 62.5;
                         ((ivSettingFPR8)SettingRX).AcqASCAN.Start = 0;
                         break;
 
-                    case WF1_MODULE_TYPE.WF1_PR8_A:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                         auxInit = initCHWinTime;
                         auxEnd = 62.5;
                         ((ivSettingFPR8A)SettingRX).AcqASCAN.Start = 0;
                         break;
 
-                    case WF1_MODULE_TYPE.WF1_TT2:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                         auxInit = initCHWinTime;
                         auxEnd = 62.5;
                         ((ivSettingFTT2)SettingRX).AcqASCAN.Start = 0;
                         break;
 
-                    case WF1_MODULE_TYPE.WF1_PRHF1:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                         auxInit = initCHWinTime;
                         // PRHF1 uses 2000 as its post-trigger tick in this conversion, where the
                         // other modules use 62.5.
@@ -2320,7 +2320,7 @@ namespace ivF1
                         ((ivSettingFPRHF1)SettingRX).AcqASCAN.Start = 0;
                         break;
 
-                    case WF1_MODULE_TYPE.WF1_PA128M:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                         auxInit = m_focal_law.PostTrigger;
                         if (initCHWinTime >= 32766)
                         {
@@ -2338,7 +2338,7 @@ namespace ivF1
                         break;
                 }
 
-                if (SettingRX.F1Module.ModuleType != WF1_MODULE_TYPE.WF1_PA128M)
+                if (SettingRX.F1Module.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 {
                     // Converts the start offset from FW samples into post-trigger units. For
                     // example, at an FW DigitalizationFrequency of 100 with a 62.5 tick, 1000
@@ -2370,23 +2370,23 @@ namespace ivF1
 
             switch (SettingRX.F1Module.ModuleType)
             {
-                case WF1_MODULE_TYPE.WF1_PR8:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     ((ivSettingFPR8)SettingRX).PostTrigger = (uint)(Math.Ceiling(auxInit));
                     startCHWinTime += ((ivSettingFPR8)SettingRX).AcqASCAN.Start;
                     break;
-                case WF1_MODULE_TYPE.WF1_PR8_A:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     ((ivSettingFPR8A)SettingRX).PostTrigger = (uint)(Math.Ceiling(auxInit));
                     startCHWinTime += ((ivSettingFPR8A)SettingRX).AcqASCAN.Start;
                     break;
-                case WF1_MODULE_TYPE.WF1_TT2:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     ((ivSettingFTT2)SettingRX).PostTrigger = (uint)(Math.Ceiling(auxInit));
                     startCHWinTime += ((ivSettingFTT2)SettingRX).AcqASCAN.Start;
                     break;
-                case WF1_MODULE_TYPE.WF1_PRHF1:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                     ((ivSettingFPRHF1)SettingRX).PostTrigger = (uint)(Math.Ceiling(auxInit));
                     startCHWinTime += ((ivSettingFPRHF1)SettingRX).AcqASCAN.Start;
                     break;
-                case WF1_MODULE_TYPE.WF1_PA128M:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     startCHWinTime += m_focal_law.AcqASCAN.Start;
                     break;
             }
@@ -2397,7 +2397,7 @@ namespace ivF1
 
             // Outside PA128M, the A-scan end is counted after the post-trigger, so the
             // post-trigger is subtracted before the end is written.
-            if (SettingRX.F1Module.ModuleType != WF1_MODULE_TYPE.WF1_PA128M)
+            if (SettingRX.F1Module.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
             {
                 endCHWinTime -= auxInit / (auxEnd / m_channel_fw.DigitalizationFrequency);
             }
@@ -2415,19 +2415,19 @@ namespace ivF1
 
             switch (SettingRX.F1Module.ModuleType)
             {
-                case WF1_MODULE_TYPE.WF1_PR8:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     ((ivSettingFPR8)SettingRX).AcqASCAN.End = (uint)(Math.Ceiling(endCHWinTime));
                     break;
-                case WF1_MODULE_TYPE.WF1_PR8_A:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     ((ivSettingFPR8A)SettingRX).AcqASCAN.End = (uint)(Math.Ceiling(endCHWinTime));
                     break;
-                case WF1_MODULE_TYPE.WF1_TT2:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     ((ivSettingFTT2)SettingRX).AcqASCAN.End = (uint)(Math.Ceiling(endCHWinTime));
                     break;
-                case WF1_MODULE_TYPE.WF1_PRHF1:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                     ((ivSettingFPRHF1)SettingRX).AcqASCAN.End = (uint)(Math.Ceiling(endCHWinTime));
                     break;
-                case WF1_MODULE_TYPE.WF1_PA128M:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                     m_focal_law.AcqASCAN.End = (uint)(Math.Ceiling(endCHWinTime));
                     break;
             }
@@ -2465,7 +2465,7 @@ namespace ivF1
             // window. PA128M has no case here, so nothing is refreshed for it.
             switch (m_rx.ModuleType)
             {
-                case WF1_MODULE_TYPE.WF1_PR8:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                     {
                         ivSettingFPR8 rx = (ivSettingFPR8)m_rx;
 
@@ -2491,20 +2491,20 @@ namespace ivF1
 
                         switch (rx.InterfaceGate.Polarity)
                         {
-                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_MIXED:
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
                                 InterfaceGate.UpperThreshold = rx.InterfaceGate.Threshold;
                                 InterfaceGate.LowerThreshold = -rx.InterfaceGate.Threshold;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_MIXED;
+                                InterfaceGate.Polarity = mutGate.PolarityType.BOTH;
                                 break;
                             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
                                 InterfaceGate.UpperThreshold = 0;
                                 InterfaceGate.LowerThreshold = -rx.InterfaceGate.Threshold;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_NEGATIVE;
+                                InterfaceGate.Polarity = mutGate.PolarityType.NEGATIVE;
                                 break;
                             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
                                 InterfaceGate.UpperThreshold = rx.InterfaceGate.Threshold;
                                 InterfaceGate.LowerThreshold = 0;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_POSITIVE;
+                                InterfaceGate.Polarity = mutGate.PolarityType.POSITIVE;
                                 break;
                         }
 
@@ -2536,7 +2536,7 @@ namespace ivF1
                         }
                     }
                     break;
-                case WF1_MODULE_TYPE.WF1_PR8_A:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
                     {
                         ivSettingFPR8A rx = (ivSettingFPR8A)m_rx;
 
@@ -2560,20 +2560,20 @@ namespace ivF1
 
                         switch (rx.InterfaceGate.Polarity)
                         {
-                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_MIXED:
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
                                 InterfaceGate.UpperThreshold = rx.InterfaceGate.Threshold;
                                 InterfaceGate.LowerThreshold = -rx.InterfaceGate.Threshold;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_MIXED;
+                                InterfaceGate.Polarity = mutGate.PolarityType.BOTH;
                                 break;
                             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
                                 InterfaceGate.UpperThreshold = 0;
                                 InterfaceGate.LowerThreshold = -rx.InterfaceGate.Threshold;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_NEGATIVE;
+                                InterfaceGate.Polarity = mutGate.PolarityType.NEGATIVE;
                                 break;
                             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
                                 InterfaceGate.UpperThreshold = rx.InterfaceGate.Threshold;
                                 InterfaceGate.LowerThreshold = 0;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_POSITIVE;
+                                InterfaceGate.Polarity = mutGate.PolarityType.POSITIVE;
                                 break;
                         }
                         if (m_channel_fw != null && m_channel_raw != null)
@@ -2601,7 +2601,7 @@ namespace ivF1
                         }
                     }
                     break;
-                case WF1_MODULE_TYPE.WF1_TT2:
+                case WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     {
                         ivSettingFTT2 rx = (ivSettingFTT2)m_rx;
 
@@ -2625,20 +2625,20 @@ namespace ivF1
 
                         switch (rx.InterfaceGate.Polarity)
                         {
-                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_MIXED:
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
                                 InterfaceGate.UpperThreshold = rx.InterfaceGate.Threshold;
                                 InterfaceGate.LowerThreshold = -rx.InterfaceGate.Threshold;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_MIXED;
+                                InterfaceGate.Polarity = mutGate.PolarityType.BOTH;
                                 break;
                             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
                                 InterfaceGate.UpperThreshold = 0;
                                 InterfaceGate.LowerThreshold = -rx.InterfaceGate.Threshold;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_NEGATIVE;
+                                InterfaceGate.Polarity = mutGate.PolarityType.NEGATIVE;
                                 break;
                             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
                                 InterfaceGate.UpperThreshold = rx.InterfaceGate.Threshold;
                                 InterfaceGate.LowerThreshold = 0;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_POSITIVE;
+                                InterfaceGate.Polarity = mutGate.PolarityType.POSITIVE;
                                 break;
                         }
                         if (m_channel_fw != null && m_channel_raw != null)
@@ -2666,7 +2666,7 @@ namespace ivF1
                         }
                     }
                     break;
-                case WF1_MODULE_TYPE.WF1_PRHF1:
+                case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1:
                     {
                         ivSettingFPRHF1 rx = (ivSettingFPRHF1)m_rx;
 
@@ -2702,20 +2702,20 @@ namespace ivF1
 
                         switch (rx.InterfaceGate.Polarity)
                         {
-                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_MIXED:
+                            case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH:
                                 InterfaceGate.UpperThreshold = rx.InterfaceGate.Threshold;
                                 InterfaceGate.LowerThreshold = -rx.InterfaceGate.Threshold;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_MIXED;
+                                InterfaceGate.Polarity = mutGate.PolarityType.BOTH;
                                 break;
                             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_NEGATIVE:
                                 InterfaceGate.UpperThreshold = 0;
                                 InterfaceGate.LowerThreshold = -rx.InterfaceGate.Threshold;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_NEGATIVE;
+                                InterfaceGate.Polarity = mutGate.PolarityType.NEGATIVE;
                                 break;
                             case WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_POSITIVE:
                                 InterfaceGate.UpperThreshold = rx.InterfaceGate.Threshold;
                                 InterfaceGate.LowerThreshold = 0;
-                                InterfaceGate.Polarity = mutGate.PolarityType.POLARITY_POSITIVE;
+                                InterfaceGate.Polarity = mutGate.PolarityType.POSITIVE;
                                 break;
                         }
                         if (m_channel_fw != null && m_channel_raw != null)

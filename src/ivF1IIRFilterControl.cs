@@ -392,7 +392,7 @@ namespace ivF1
 
                 if (log_channel != null)
                 {
-                    if (log_channel.Channel.Technique == TechniqueType.Pulsed && log_channel.Channel.Enable == true)
+                    if (log_channel.Channel.Technique == TechniqueType.FW && log_channel.Channel.Enable == true)
                     {
                         m_logic_rf_channel = log_channel;
                         m_rf_channel = log_channel.Channel as ivF1Channel;
@@ -1010,7 +1010,7 @@ namespace ivF1
 
             switch (((ivF1PhysicalChannel)m_physical_channel).SettingRX.ModuleType)
             {
-                case WivF1.WF1_MODULE_TYPE.FPR8_T:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8:
                 case WivF1.WF1_MODULE_TYPE.FPR8_C:
                     // The direct cast throws for a SettingRX of another type. The null check only
                     // covers a missing setting.
@@ -1026,9 +1026,9 @@ namespace ivF1
                     {
                         range[idx] = (setting_fpr8.IIRFilter.FilterDesign.Amplitude[idx]);
                         // The N response points are spread evenly from 0 to half the filter's
-                        // sampling frequency and converted from Hz to MHz. With N = 513 and 100e6
-                        // Hz, point 512 is 50 MHz and point 256 is 25 MHz.
-                        domain[idx] = (setting_fpr8.IIRFilter.FilterDesign.SamplingFrequency) * (idx / (2.0 * (domain.Length - 1))) / 1000000.0;
+                        // sampling frequency, in MHz. With N = 513 and 100 MHz, point 512 is
+                        // 50 MHz and point 256 is 25 MHz.
+                        domain[idx] = (setting_fpr8.IIRFilter.FilterDesign.SamplingFrequency) * (idx / (2.0 * (domain.Length - 1)));
                     }
 
                     m_signals[(int)DRAW_SIGNALS.FILTER_AMPLITUDE].Plot.PlotXY(domain, range);
@@ -1051,7 +1051,7 @@ namespace ivF1
 
                     break;
 
-                case WivF1.WF1_MODULE_TYPE.FPA128M_C:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A:
 
                     ivSettingFPR8A setting_pra = (ivSettingFPR8A)((ivF1PhysicalChannel)m_physical_channel).SettingRX;
                     if (setting_pra == null)
@@ -1064,7 +1064,7 @@ namespace ivF1
                     for (int idx = 0; idx < setting_pra.IIRFilter.FilterDesign.Amplitude.Length; idx++)
                     {
                         range[idx] = (setting_pra.IIRFilter.FilterDesign.Amplitude[idx]);
-                        domain[idx] = (setting_pra.IIRFilter.FilterDesign.SamplingFrequency) * (idx / (2.0 * (domain.Length - 1))) / 1000000.0;
+                        domain[idx] = (setting_pra.IIRFilter.FilterDesign.SamplingFrequency) * (idx / (2.0 * (domain.Length - 1)));
                     }
 
                     m_signals[(int)DRAW_SIGNALS.FILTER_AMPLITUDE].Plot.PlotXY(domain, range);
@@ -1083,7 +1083,7 @@ namespace ivF1
 
                     break;
 
-                case WivF1.WF1_MODULE_TYPE.FTT2:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
                     
                     ivSettingFTT2 achillies_setting = (ivSettingFTT2)((ivF1PhysicalChannel)m_physical_channel).SettingRX;
                     if (achillies_setting == null)
@@ -1096,7 +1096,7 @@ namespace ivF1
                     for (int idx = 0; idx < achillies_setting.IIRFilter.FilterDesign.Amplitude.Length; idx++)
                     {
                         range[idx] = (achillies_setting.IIRFilter.FilterDesign.Amplitude[idx]);
-                        domain[idx] = (achillies_setting.IIRFilter.FilterDesign.SamplingFrequency) * (idx / (2.0 * (domain.Length - 1))) / 1000000.0;
+                        domain[idx] = (achillies_setting.IIRFilter.FilterDesign.SamplingFrequency) * (idx / (2.0 * (domain.Length - 1)));
                     }
 
                     m_signals[(int)DRAW_SIGNALS.FILTER_AMPLITUDE].Plot.PlotXY(domain, range);
@@ -1115,7 +1115,7 @@ namespace ivF1
 
                     break;
 
-                case WivF1.WF1_MODULE_TYPE.FPA128M_M:
+                case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                 case WivF1.WF1_MODULE_TYPE.FPA128M_T:
                 case WivF1.WF1_MODULE_TYPE.FPA128M_HV:
 
@@ -1130,7 +1130,7 @@ namespace ivF1
                     for (int idx = 0; idx < setting_fpa128m.IIRFilter.FilterDesign.Amplitude.Length; idx++)
                     {
                         range[idx] = (setting_fpa128m.IIRFilter.FilterDesign.Amplitude[idx]);
-                        domain[idx] = (setting_fpa128m.IIRFilter.FilterDesign.SamplingFrequency) * (idx / (2.0 * (domain.Length - 1))) / 1000000.0;
+                        domain[idx] = (setting_fpa128m.IIRFilter.FilterDesign.SamplingFrequency) * (idx / (2.0 * (domain.Length - 1)));
                     }
 
                     m_signals[(int)DRAW_SIGNALS.FILTER_AMPLITUDE].Plot.PlotXY(domain, range);

@@ -47,7 +47,7 @@ namespace ivF1
     protected override List<WF1_MODULE_TYPE> AllowedTxModules
     {
       get
-      { return new List<WF1_MODULE_TYPE>() { WF1_MODULE_TYPE.WF1_MODULE_TYPE_R128T128 }; }
+      { return new List<WF1_MODULE_TYPE>() { WF1_MODULE_TYPE.WF1_MODULE_FPA128M }; }
     }
     public List<ivFPA128MFocalLaw> FocalLaws
     {

@@ -237,7 +237,7 @@ namespace ivF1
         private void OnMenuItemClick(object sender, EventArgs e)
         {
             // The probe goes to the image the menu was opened from, and that image is refreshed.
-            if (this.ProbeContextMenuStrip.SourceControl == this.TXImage) ProbeTX = (sender as ToolStripButton).Tag as mutProbe;
+            if (this.ProbeContextMenuStrip.Tag == this.TXImage) ProbeTX = (sender as ToolStripButton).Tag as mutProbe;
             else ProbeRX = (sender as ToolStripButton).Tag as mutProbe;
             if (ProbeChanged != null)
             {
@@ -286,13 +286,19 @@ namespace ivF1
         private void OnRXImageMouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Right)
+            {
+                this.ProbeContextMenuStrip.Tag = this.RXImage;
                 this.ProbeContextMenuStrip.Show(this.RXImage, e.Location);
+            }
         }
 
         private void OnTXImageMouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Right)
+            {
+                this.ProbeContextMenuStrip.Tag = this.TXImage;
                 this.ProbeContextMenuStrip.Show(this.TXImage, e.Location);
+            }
         }
 
         #region Component Designer generated code

@@ -139,7 +139,7 @@ namespace ivF1
         void OnMenuItemClick(object sender, EventArgs e)
         {
             // The probe goes to the image the menu was opened from, and that image is refreshed.
-            if (ProbeContextMenuStrip.SourceControl == TXImage) ProbeTX = (sender as ToolStripButton).Tag as mutProbe;
+            if (ProbeContextMenuStrip.Tag == TXImage) ProbeTX = (sender as ToolStripButton).Tag as mutProbe;
             else ProbeRX = (sender as ToolStripButton).Tag as mutProbe;
             if (ProbeChanged != null)
                 ProbeChanged(this, null);
@@ -215,6 +215,7 @@ namespace ivF1
         {
             if (e.Button == MouseButtons.Right)
             {
+                ProbeContextMenuStrip.Tag = RXImage;
                 ProbeContextMenuStrip.Show(RXImage, e.Location);
             }
         }
@@ -223,6 +224,7 @@ namespace ivF1
         {
             if (e.Button == MouseButtons.Right)
             {
+                ProbeContextMenuStrip.Tag = TXImage;
                 ProbeContextMenuStrip.Show(TXImage, e.Location);
             }
         }

@@ -549,49 +549,49 @@ public class ivSettingFPA128M : ivSetting
         // NO_SIGNAL leaves the polarity as it is.
         switch (this.SignalMode)
         {
-            case WF1_FPA128M_SIGNAL_MODE.FPA128M_SIGNAL_MODE_FULLWAVE:
-                if(this.InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.FPR8_GATE_POLARITY_FULLWAVE)
+            case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_FULL_WAVE:
+                if(this.InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH)
                 {
-                    this.InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.FPR8_GATE_POLARITY_FULLWAVE;
+                    this.InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
                 }
                 break;
 
-            case WF1_FPA128M_SIGNAL_MODE.FPA128M_SIGNAL_MODE_POSITIVE_HALFWAVE:
-                if (this.InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.FPR8_GATE_POLARITY_FULLWAVE)
+            case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_FULL_WAVE:
+                if (this.InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH)
                 {
-                    this.InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.FPR8_GATE_POLARITY_FULLWAVE;
+                    this.InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
                 }
                 break;
 
-            case WF1_FPA128M_SIGNAL_MODE.FPA128M_SIGNAL_MODE_NEGATIVE_HALFWAVE:
-                if (this.InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.FPR8_GATE_POLARITY_FULLWAVE)
+            case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_LOGARITHMIC_TRUE_ENVELOPE:
+                if (this.InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH)
                 {
-                    this.InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.FPR8_GATE_POLARITY_FULLWAVE;
+                    this.InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
                 }
                 break;
 
-            case WF1_FPA128M_SIGNAL_MODE.FPA128M_SIGNAL_MODE_POSITIVE_RECTIFIED:
-                if (this.InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.FPR8_GATE_POLARITY_FULLWAVE)
+            case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_POSITIVE:
+                if (this.InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH)
                 {
-                    this.InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.FPR8_GATE_POLARITY_FULLWAVE;
+                    this.InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
                 }
                 break;
 
-            case WF1_FPA128M_SIGNAL_MODE.FPA128M_SIGNAL_MODE_NEGATIVE_RECTIFIED:
-                if (this.InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.FPR8_GATE_POLARITY_FULLWAVE)
+            case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RECTIFIED_NEGATIVE:
+                if (this.InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH)
                 {
-                    this.InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.FPR8_GATE_POLARITY_FULLWAVE;
+                    this.InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
                 }
                 break;
 
-            case WF1_FPA128M_SIGNAL_MODE.FPA128M_SIGNAL_MODE_RADIOFREQUENCY:
-                if (this.InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.FPR8_GATE_POLARITY_FULLWAVE)
+            case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_RF:
+                if (this.InterfaceGate.Polarity != WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH)
                 {
-                    this.InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.FPR8_GATE_POLARITY_FULLWAVE;
+                    this.InterfaceGate.Polarity = WF1_FPR8_GATE_POLARITY_MODE.WF1_FPR8_GATE_POLARITY_BOTH;
                 }
                 break;
 
-            case WF1_FPA128M_SIGNAL_MODE.FPA128M_SIGNAL_MODE_NO_SIGNAL:
+            case WF1_FPA128M_SIGNAL_MODE.WF1_FPA128M_SIGNAL_MODE_TRUE_ENVELOPE:
                 break;
         }
         // The gate is programmed even when its polarity did not change, so the hardware always
@@ -849,7 +849,7 @@ public class ivSettingFPA128M : ivSetting
         // Techniques not listed here leave the frame unchanged and return true.
         switch (channel.Technique)
         {
-            case TechniqueType.PA_TECH_C_SCAN:
+            case TechniqueType.FW:
                 // If neither acquisition nor monitoring is on, every RX law's A-scan is disabled
                 // and the A-scan trigger is cleared. Returning false tells the caller this setting
                 // takes no part in the acquisition.
@@ -880,7 +880,7 @@ public class ivSettingFPA128M : ivSetting
                     this.UTFrame.AcqAscanTriggerFlags = ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF2_FLAG;
                 }
                 break;
-            case TechniqueType.PA_TECH_TOFD:
+            case TechniqueType.AT:
                     // With AT disabled, every gate of every RX law is switched off and the AT
                     // trigger is cleared, so no gate results are produced.
                     if (ATEnable == false)
@@ -897,7 +897,7 @@ public class ivSettingFPA128M : ivSetting
                     }
                     this.UTFrame.ATTriggerFlags = source_trigger | ivUTFrame.ivF1_PRF_VALIDATION_SOURCE_FLAGS.FSC_PRF2_FLAG;
                 break;
-            case TechniqueType.PA_TECH_R_SCAN:
+            case TechniqueType.RAW:
                 // With RAW disabled, the raw A-scan and the UT frame's RAW output are both
                 // switched off, and their trigger flags are cleared.
                 if (RAWEnable == false)
@@ -968,7 +968,7 @@ public class ivSettingFPA128M : ivSetting
         int num = (Focusing.DynamicFocusing ? ((int)Focusing.DynamicFocusingPoints) : 1);
         // Only a scanning scan moves to new laws on each shot. Any other scan type sets the stride
         // to zero, so every shot reuses the same laws starting at FirstRXFocalLawId.
-        int num2 = ((Scan.Scan == WF1_FPA128M_SCAN_TYPE.FPA128M_SCAN_SCANNING) ? num : 0);
+        int num2 = ((Scan.Scan == WF1_FPA128M_SCAN_TYPE.WF1_FPA128M_LINEAR_SCAN) ? num : 0);
         // For example, with FirstRXFocalLawId 10 and 3 dynamic points while scanning, shot 2 uses
         // ids 16, 17 and 18.
         int focalLawId = Scan.FirstRXFocalLawId + shotIndex * num2;

@@ -312,7 +312,7 @@ namespace ivF1 {
             for (int i = 0; i < ffl.LogicalChannels.Count; i++) {
                 ivFocalLaw.ivLogicalChannel Channel = ffl.LogicalChannels[i];
                 if (Channel != null) {
-                    if ((Channel.Channel.Technique == TechniqueType.FIXED_DEPTH) && (Channel.Channel.Enable)) {
+                    if ((Channel.Channel.Technique == TechniqueType.FW) && (Channel.Channel.Enable)) {
                         m_logic_rf_channel = Channel;
                         m_rf_channel = Channel.Channel as ivF1Channel;
                     }
@@ -948,7 +948,7 @@ namespace ivF1 {
             double factor = m_rf_channel.MaterialSoundSpeed;
             switch (m_rf_channel.CalibrationTechnique)
             {
-                case ivACQChannel.CALIBRATION_TECHNIQUE.PULSE_ECO:
+                case ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE:
                 case ivACQChannel.CALIBRATION_TECHNIQUE.TWO_CRYSTAL_PITCH_CATCH:
                     factor /= 2.0f;
                     break;
@@ -1216,7 +1216,7 @@ namespace ivF1 {
             double factor = m_rf_channel.MaterialSoundSpeed;
             switch (m_rf_channel.CalibrationTechnique)
             {
-                case ivACQChannel.CALIBRATION_TECHNIQUE.PULSE_ECO:
+                case ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE:
                 case ivACQChannel.CALIBRATION_TECHNIQUE.TWO_CRYSTAL_PITCH_CATCH:
                     factor /= 2.0f;
                     break;

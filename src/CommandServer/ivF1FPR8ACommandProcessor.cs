@@ -588,9 +588,7 @@ namespace ivF1.CommandServer
             }
             ivSettingFPR8A rx = (ivSettingFPR8A)(pc.SettingRX);
 
-            // Reads End - Start, which is one less than the inclusive width SetField wrote, so a
-            // 100-sample field reads back as 99 samples.
-            value = rx.AcqASCAN.End - rx.AcqASCAN.Start;
+            value = rx.AcqASCAN.End - rx.AcqASCAN.Start + 1;
 
             mutUnit unit = pc.SoundPathUnit;
 

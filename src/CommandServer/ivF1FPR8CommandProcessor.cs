@@ -439,10 +439,9 @@ namespace ivF1.CommandServer
                 return new ivCommands.Logic.Utils.ivCommandValueResult<ivF1Commands.Entities.ivF1CommandError, Double>(ivF1Commands.Entities.ivF1CommandError.FrontWallMemberMissing, field_value);
 
             ivSettingFPR8 setting = (ivSettingFPR8)physical_channel.SettingRX;
-            // The field read back is End - Start, one sample less than the inclusive count used
-            // when it was set, and it is converted with the front-wall channel just as the setter
-            // does.
-            field_value = setting.AcqASCAN.End - setting.AcqASCAN.Start;
+            // The field read back is the inclusive sample count used when it was set, converted
+            // with the front-wall channel just as the setter does.
+            field_value = setting.AcqASCAN.End - setting.AcqASCAN.Start + 1;
             mutUnit unit = physical_channel.SoundPathUnit;
             Double user_unit_value = focal_law.ChannelFW.ConvertSampleToUnit(field_value, unit, null);
             return new ivCommands.Logic.Utils.ivCommandValueResult<ivF1Commands.Entities.ivF1CommandError, Double>(ivF1Commands.Entities.ivF1CommandError.Ok, user_unit_value);

@@ -286,8 +286,7 @@ namespace ivF1.CommandServer
         return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.InvalidSoundPath, sample);
 
       ivSettingFPRHF1 setting = (ivSettingFPRHF1)physical_channel.SettingRX;
-      // The width is read as End - Start, without the +1 used when writing.
-      sample = setting.AcqASCAN.End - setting.AcqASCAN.Start;
+      sample = setting.AcqASCAN.End - setting.AcqASCAN.Start + 1;
       mutUnit soundPathUnit = physical_channel.SoundPathUnit;
       double field = focalLawRX.ChannelFW.ConvertSampleToUnit(sample, soundPathUnit, null);
 

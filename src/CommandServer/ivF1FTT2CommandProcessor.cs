@@ -516,8 +516,7 @@ namespace ivF1.CommandServer
             }
 
             ivSettingFTT2 setting = (ivSettingFTT2)physical_channel.SettingRX;
-            // This returns End - Start, which does not count the inclusive last sample.
-            value = setting.AcqASCAN.End - setting.AcqASCAN.Start;
+            value = setting.AcqASCAN.End - setting.AcqASCAN.Start + 1;
             mutUnit unit = physical_channel.SoundPathUnit;
 
             double user_field = focalLaw.ChannelFW.ConvertSampleToUnit(value, unit, null);

@@ -48,6 +48,7 @@ namespace ivF1.CommandServer
             // A new channel acquires the A-scan and the AT gates at the full 125 MHz sampling rate
             // with a 100 ns pulse, a width every pulser module accepts.
             ivF1ChannelTable channel = new ivF1ChannelTable();
+            channel.Label = string.Empty;
             channel.TX = (uint)tx;
             channel.RX = (uint)rx;
             channel.Frequency = 125.0;

@@ -484,22 +484,22 @@ namespace ivF1.FPA128M
 
             switch (FocalLaw.ChannelFW.CalibrationTechnique)
             {
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_2_ECOS:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE_REFERENCE:
                     // Pulse-echo doubles the path, hence the factor 2. Example: 10 mm over 100
                     // samples at 100 MHz gives 2 × 0.1 × 100 × 1000 = 20000. The sign of the
                     // sample order is dropped at the end.
                     vel = 2.0d * (distance / (sample2 - sample1)) * FocalLaw.ChannelFW.DigitalizationFrequency * 1000d;
                     break;
 
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_1_ECO:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE:
                     vel = 2.0d * (distance / (sample2 - sample1)) * FocalLaw.ChannelFW.DigitalizationFrequency * 1000d;
                     break;
 
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.IMMERSION_2_ECOS:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.IMMERSION_REFERENCE:
                     vel = (distance / (sample2 - sample1)) * FocalLaw.ChannelFW.DigitalizationFrequency * 1000d;
                     break;
 
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.IMMERSION_1_ECO:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.IMMERSION:
                     vel = (distance / (sample2 - sample1)) * FocalLaw.ChannelFW.DigitalizationFrequency * 1000d;
                     break;
 
@@ -650,12 +650,12 @@ namespace ivF1.FPA128M
 
             switch (m_focal_law.ChannelFW.CalibrationTechnique)
             {
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_2_ECOS:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE_REFERENCE:
                     v2 /= 2;
                     v1 /= 2;
                     break;
 
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_1_ECO:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE:
                     v2 /= 2;
                     v1 /= 2;
                     break;
@@ -714,12 +714,12 @@ namespace ivF1.FPA128M
 
             switch (m_focal_law.ChannelFW.CalibrationTechnique)
             {
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_2_ECOS:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE_REFERENCE:
                     v2 /= 2;
                     v1 /= 2;
                     break;
 
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_1_ECO:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE:
                     v2 /= 2;
                     v1 /= 2;
                     break;
@@ -897,22 +897,22 @@ namespace ivF1.FPA128M
 
             switch (m_focal_law.ChannelFW.CalibrationTechnique)
             {
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_2_ECOS:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE_REFERENCE:
                     // Pulse-echo sees twice the distance, hence the factor 2. Example: 10 mm
                     // between echoes, 200 samples apart at 100 MHz gives 2 × 0.05 × 1e8 = 1e7.
                     // sample2 equal to sample1 divides by zero.
                     material_speed = 2.0 * ((distance_2 - distance_1) / (sample2 - sample1)) * this.m_focal_law.ChannelFW.DigitalizationFrequency * 1000.0 * 1000.0;
                     break;
 
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_1_ECO:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE:
                     material_speed = 2.0 * ((distance_2 - distance_1) / (sample2 - sample1)) * this.m_focal_law.ChannelFW.DigitalizationFrequency * 1000.0 * 1000.0;
                     break;
 
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.IMMERSION_2_ECOS:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.IMMERSION_REFERENCE:
                     material_speed = ((distance_2 - distance_1) / (sample2 - sample1)) * this.m_focal_law.ChannelFW.DigitalizationFrequency * 1000.0 * 1000.0;
                     break;
 
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.IMMERSION_1_ECO:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.IMMERSION:
                     material_speed = ((distance_2 - distance_1) / (sample2 - sample1)) * this.m_focal_law.ChannelFW.DigitalizationFrequency * 1000.0 * 1000.0;
                     break;
 
@@ -937,11 +937,11 @@ namespace ivF1.FPA128M
             double v2 = material_speed;
             switch (FocalLaw.ChannelFW.CalibrationTechnique)
             {
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_2_ECOS:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE_REFERENCE:
                     v2 /= 2;
                     break;
 
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_1_ECO:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE:
                     v2 /= 2;
                     break;
             }
@@ -1261,11 +1261,11 @@ namespace ivF1.FPA128M
             double v2 = this.m_focal_law.ChannelFW.MaterialSoundSpeed;
             switch (m_focal_law.ChannelFW.CalibrationTechnique)
             {
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_2_ECOS:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE_REFERENCE:
                     v2 /= 2;
                     break;
 
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_1_ECO:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE:
                     v2 /= 2;
                     break;
             }
@@ -1293,11 +1293,11 @@ namespace ivF1.FPA128M
 
             switch (m_focal_law.ChannelFW.CalibrationTechnique)
             {
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_2_ECOS:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE_REFERENCE:
                     v2 /= 2;
                     break;
 
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_1_ECO:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE:
                     v2 /= 2;
                     break;
             }
@@ -1311,11 +1311,11 @@ namespace ivF1.FPA128M
 
             switch (m_focal_law.ChannelFW.CalibrationTechnique)
             {
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_2_ECOS:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE_REFERENCE:
                     v2 /= 2;
                     break;
 
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_1_ECO:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE:
                     v2 /= 2;
                     break;
             }
@@ -1330,11 +1330,11 @@ namespace ivF1.FPA128M
 
             switch (m_focal_law.ChannelFW.CalibrationTechnique)
             {
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_2_ECOS:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE_REFERENCE:
                     v2 /= 2;
                     break;
 
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_1_ECO:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE:
                     v2 /= 2;
                     break;
             }
@@ -1390,11 +1390,11 @@ namespace ivF1.FPA128M
             double v2 = this.SoundVelocity * 1000;
             switch (ChannelRAW.CalibrationTechnique)
             {
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_2_ECOS:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE_REFERENCE:
                     v2 /= 2;
                     break;
 
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_1_ECO:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE:
                     v2 /= 2;
                     break;
             }
@@ -1417,11 +1417,11 @@ namespace ivF1.FPA128M
 
             switch (m_focal_law.ChannelFW.CalibrationTechnique)
             {
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_2_ECOS:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE_REFERENCE:
                     val /= 2;
                     break;
 
-                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.ULTRASONOLOGIA_PULSO_ECO_1_ECO:
+                case ivKernel.ivACQChannel.CALIBRATION_TECHNIQUE.WEDGE:
                     val /= 2;
                     break;
             }

@@ -84,12 +84,12 @@ namespace ivF1.FTT2
         }
 
         /// <summary>
-        /// Refreshes only when a read of the filter frequency finishes, so changes made elsewhere
+        /// Refreshes when a set of the filter frequency finishes, so changes made elsewhere
         /// also show up in the panel.
         /// </summary>
         private void OnCommandFinished(object sender, ivProcessCommandFinishedEventArgs<ivF1CommandId, ivF1CommandError> e)
         {
-            if (e.CommandId == ivF1CommandId.FTT2_GET_HIGH_PASS_ANALOG_FILTER_FREQUENCY)
+            if (e.CommandId == ivF1CommandId.SetHighPassAnalogFilterFrequency)
             {
                 RefreshData();
             }
@@ -114,13 +114,13 @@ namespace ivF1.FTT2
                 if (value == null)
                 {
                     if (m_electronic_system != null)
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.FTT2_GET_HIGH_PASS_ANALOG_FILTER_FREQUENCY,OnCommandFinished);
+                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.SetHighPassAnalogFilterFrequency,OnCommandFinished);
                     m_electronic_system = null;                   
                 }
                 else
                 {
                     m_electronic_system = value;
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.FTT2_GET_HIGH_PASS_ANALOG_FILTER_FREQUENCY, OnCommandFinished);
+                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.SetHighPassAnalogFilterFrequency, OnCommandFinished);
                 }
             }
         }

@@ -28,7 +28,7 @@ namespace WivF1
         public double[] B { get; protected set; }
         public double[] A { get; protected set; }
 
-        /// <summary>Designs the filter; fills Coefficients (b then a, Q14), Amplitude (linear) and Phase (rad) over Points
+        /// <summary>Designs the filter; fills Coefficients (b then a, Q14), Amplitude (dB) and Phase (rad) over Points
         /// frequencies from 0 to half the sampling frequency. Returns 0, or -1 when the request cannot be met.</summary>
         public int Compute()
         {
@@ -93,7 +93,7 @@ namespace WivF1
                 Complex e = Complex.FromPolarCoordinates(1, -w), num = 0, den = 0, ek = 1;
                 for (int j = 0; j < B.Length; j++) { num += B[j] * ek; den += A[j] * ek; ek *= e; }
                 Complex h = num / den;
-                Amplitude[i] = (float)h.Magnitude; Phase[i] = (float)h.Phase;
+                Amplitude[i] = (float)(20 * Math.Log10(h.Magnitude)); Phase[i] = (float)h.Phase;
             }
             return 0;
         }

@@ -100,9 +100,10 @@ namespace WivF1
         // Settings
         public uint GetNumSettings() { return (uint)m_settings.Count; }
         public WivSetting GetSettingIndex(long i) { return m_settings[(int)i]; }
-        public bool AddSetting(WivSetting setting) { m_settings.Add(setting); return true; }
-        public bool RemoveSetting(WivSetting setting) { return m_settings.Remove(setting); }
-        public bool RemoveSetting(long index) { m_settings.RemoveAt((int)index); return true; }
+        public bool AddSetting(WivSetting setting) { setting.Id = (uint)m_settings.Count; m_settings.Add(setting); return true; }
+        public bool RemoveSetting(WivSetting setting) { bool removed = m_settings.Remove(setting); RenumberSettings(); return removed; }
+        public bool RemoveSetting(long index) { m_settings.RemoveAt((int)index); RenumberSettings(); return true; }
+        void RenumberSettings() { for (int i = 0; i < m_settings.Count; i++) m_settings[i].Id = (uint)i; }
         public void ClearSettings() { m_settings.Clear(); }
         public bool ProgramSettings() { return true; }
         public bool ReleaseSettings() { return true; }
@@ -453,14 +454,24 @@ namespace WivF1
             setting.GetAcquisitionWindow(ref start, ref end, default(mutKernel.TechniqueType), default(mutKernel.TechniqueType), 0);
             double dt = (end - start) / Math.Max(1, samples - 1);
             double[] times = Enumerable.Range(0, samples).Select(i => start + i * dt).ToArray();
+            // The sample of the highest amplitude between two sample positions (clamped to the trace).
+            Func<uint, uint, int> peak = (first, last) =>
+            {
+                int from = (int)Math.Min(first, (uint)(samples - 1)), to = (int)Math.Min(Math.Max(last, first), (uint)(samples - 1));
+                int best = from;
+                for (int i = from; i <= to; i++) if (Math.Abs(amplitudes[i]) > Math.Abs(amplitudes[best])) best = i;
+                return best;
+            };
+            // One peak list for the interface gate, then one per gate (empty when disabled).
+            List<int[]> peaks = new List<int[]>();
+            peaks.Add(setting.InterfaceGate.Enable ? new[] { peak(setting.InterfaceGate.Start, setting.InterfaceGate.End) } : new int[0]);
             List<mutKernel.mutEcho> echoes = new List<mutKernel.mutEcho>();
             for (uint g = 0; g < setting.GetMaxNumGates(); g++)
             {
                 WivGate gate = setting.GetGate(g);
+                peaks.Add(gate.Enable ? new[] { peak(gate.Start, gate.End) } : new int[0]);
                 if (!gate.Enable) continue;
-                int first = (int)Math.Min(gate.Start, (uint)(samples - 1)), last = (int)Math.Min(Math.Max(gate.End, gate.Start), (uint)(samples - 1));
-                int best = first;
-                for (int i = first; i <= last; i++) if (Math.Abs(amplitudes[i]) > Math.Abs(amplitudes[best])) best = i;
+                int best = peaks[peaks.Count - 1][0];
                 echoes.Add(new mutKernel.mutEcho { Amplitude = Math.Abs(amplitudes[best]), Time = times[best], Sample = best });
             }
             mutKernel.mutReconstructerFrame data = new mutKernel.mutReconstructerFrame();
@@ -469,6 +480,13 @@ namespace WivF1
             data.SoundPaths.Add(times);
             data.Ranges.Add(new double[] { -100.0, 100.0 });
             data.ValidValues.Add((uint)samples);
+            foreach (int[] p in peaks)
+            {
+                data.Amplitudes.Add(p.Select(i => amplitudes[i]).ToArray());
+                data.SoundPaths.Add(p.Select(i => times[i]).ToArray());
+                data.Ranges.Add(new double[] { -100.0, 100.0 });
+                data.ValidValues.Add((uint)p.Length);
+            }
             data.Echoes.Add(echoes.ToArray());
             data.Encoders = Enumerable.Range(0, (int)ElectronicConfiguration.GetNumEncoders()).Where(i => (ElectronicConfiguration.MachineFrame.EncoderMask & (1u << i)) != 0).Select(i => ElectronicConfiguration.GetEncoder(i).Value).ToArray();
             return data;

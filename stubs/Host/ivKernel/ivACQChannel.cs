@@ -6,15 +6,15 @@ namespace ivKernel
 {
     public class ivACQChannel : mutChannel
     {
-        /// <summary>How a channel is calibrated. Other spellings the plug-in uses are aliases.</summary>
+        /// <summary>How a channel is calibrated (the calibration panels use the value as the box index).</summary>
         public enum CALIBRATION_TECHNIQUE
         {
             NONE,
             DELAY_ONLY,
-            WEDGE, ULTRASONOLOGIA_PULSO_ECO_1_ECO = WEDGE, PULSE_ECO = WEDGE,
-            WEDGE_REFERENCE, ULTRASONOLOGIA_PULSO_ECO_2_ECOS = WEDGE_REFERENCE,
-            IMMERSION, IMMERSION_1_ECO = IMMERSION,
-            IMMERSION_REFERENCE, IMMERSION_2_ECOS = IMMERSION_REFERENCE,
+            WEDGE,
+            WEDGE_REFERENCE,
+            IMMERSION,
+            IMMERSION_REFERENCE,
             TWO_CRYSTAL_PITCH_CATCH,
             TOFD_BACKWALL,
             TOFD_LATWAVE,

@@ -101,7 +101,7 @@ namespace ivKernel
         public void RaiseAfterFocalLawsLoaded() { AfterFocalLawsLoaded?.Invoke(this, EventArgs.Empty); }
 
         /// <summary>
-        /// Creates a project named name sharing the planning's units, reference system, inspection planning and paths, with a
+        /// Creates a project named name sharing the planning's units, reference system, inspection planning, paths and probe holder, with a
         /// metachannel the factory creates; the project waits for the next commit.
         /// </summary>
         public mutMetaChannel RegisterMetaChannel(string name, mutAppObjectFactory factory)
@@ -113,6 +113,7 @@ namespace ivKernel
             project.ReferenceSystem = Planning.ReferenceSystem;
             project.InspectionPlanning = Planning.InspectionPlanning;
             project.DirectoryPaths = Planning.DirectoryPaths;
+            project.ProbeHolder = Planning.ProbeHolder;
             mutMetaChannel metachannel = factory.CreateMetaChannel(project);
             metachannel.Project = project;
             project.MetaChannel = metachannel;
