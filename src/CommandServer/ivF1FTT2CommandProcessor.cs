@@ -2862,35 +2862,57 @@ namespace ivF1.CommandServer
 
         #region SNS
         /// <summary>
-        /// Sets the SNS(Figure7\Sonicdfect) settings file. Not available for this module.
+        /// Calibrates the SNS of the channel's setting with a built-in SNSI file.
         /// </summary>
         public override ivCommandResult<ivF1CommandError> CalibrateSNSFromBuiltInFile(ivF1RequestObjectChannel channel, uint snsiFileId, double effort)
         {
-            // SNS is not supported by this module, so every SNS command returns
-            // ERR_NOT_SNS_CONFIGURED.
-            return new ivCommandResult<ivF1CommandError>(ivF1CommandError.ERR_NOT_SNS_CONFIGURED);
+            return CalibrateSNS(channel, global::ivF1.SNS.Implementations.ivF1BuiltInSNSIFileDetector.Instance.GetSNSIFileById((int)snsiFileId), effort);
         }
         /// <summary>
-        /// Sets the External SNS settings file. Not available for this module.
+        /// Calibrates the SNS of the channel's setting with an external SNSI file.
         /// </summary>
         public override ivCommandResult<ivF1CommandError> CalibrateSNSFromPath(ivF1RequestObjectChannel channel, string snsiFilePath, double effort)
         {
-            return new ivCommandResult<ivF1CommandError>(ivF1CommandError.ERR_NOT_SNS_CONFIGURED);
+            return CalibrateSNS(channel, System.IO.File.Exists(snsiFilePath) ? global::ivF1.SNS.Entities.ivF1SNSIFile.CreateSNSIFileFromPath(snsiFilePath) : null, effort);
         }
         /// <summary>
-        /// Set SNS(Figure7\Sonicdfect) enable when channel is loaded. Not available for this module.
+        /// Enables or disables the SNS of the channel's setting.
         /// </summary>
         public override ivCommandResult<ivF1CommandError> SetEnableSNS(ivF1RequestObjectChannel channel, bool enable)
         {
-            return new ivCommandResult<ivF1CommandError>(ivF1CommandError.ERR_NOT_SNS_CONFIGURED);
+            global::ivF1.SNS.Entities.ivF1SNS sns = GetSNS(channel);
+            if (sns == null)
+                return new ivCommandResult<ivF1CommandError>(ivF1CommandError.ERR_NOT_SNS_CONFIGURED);
+            return new ivCommandResult<ivF1CommandError>(sns.EnableSNS(enable) ? ivF1CommandError.ERR_SUCCESS : ivF1CommandError.ERR_DEVICE_ERROR);
         }
 
         /// <summary>
-        /// The SNS state always reads as disabled, together with the not-configured error.
+        /// Reads whether the SNS of the channel's setting is enabled.
         /// </summary>
         public override ivCommandValueResult<ivF1CommandError, bool> GetEnableSNS(ivF1RequestObjectChannel channel)
         {
-            return new ivCommandValueResult<ivF1CommandError, bool>(ivF1CommandError.ERR_NOT_SNS_CONFIGURED, false);
+            global::ivF1.SNS.Entities.ivF1SNS sns = GetSNS(channel);
+            if (sns == null)
+                return new ivCommandValueResult<ivF1CommandError, bool>(ivF1CommandError.ERR_NOT_SNS_CONFIGURED, false);
+            return new ivCommandValueResult<ivF1CommandError, bool>(ivF1CommandError.ERR_SUCCESS, sns.Enabled);
+        }
+
+        private global::ivF1.SNS.Entities.ivF1SNS GetSNS(ivF1RequestObjectChannel channel)
+        {
+            if (channel.Value < 0 || channel.Value >= m_electronic_system.PhysicalChannels.Count)
+                return null;
+            ivSettingFTT2 setting = ((ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[channel.Value]).SettingRX as ivSettingFTT2;
+            return setting == null ? null : setting.SNS;
+        }
+
+        private ivCommandResult<ivF1CommandError> CalibrateSNS(ivF1RequestObjectChannel channel, global::ivF1.SNS.Entities.ivF1SNSIFile snsiFile, double effort)
+        {
+            global::ivF1.SNS.Entities.ivF1SNS sns = GetSNS(channel);
+            if (sns == null)
+                return new ivCommandResult<ivF1CommandError>(ivF1CommandError.ERR_NOT_SNS_CONFIGURED);
+            if (snsiFile == null || effort < 0 || effort > 100)
+                return new ivCommandResult<ivF1CommandError>(ivF1CommandError.ERR_INVALID_VALUE);
+            return new ivCommandResult<ivF1CommandError>(sns.CalibrateSNS(effort, snsiFile) ? ivF1CommandError.ERR_SUCCESS : ivF1CommandError.ERR_DEVICE_ERROR);
         }
         #endregion
         #endregion

@@ -42,7 +42,7 @@ namespace WivF1
     public partial class WivSetting
     {
         /// <summary>Base sampling clock of the boards in MHz.</summary>
-        public const double BASE_SAMPLING_MHZ = 100.0;
+        public const double BASE_SAMPLING_MHZ = 125.0;
         /// <summary>Recovery time (ticks) a setting needs after its acquisition window.</summary>
         public const uint RECOVERY_TICKS = 200;
 
@@ -205,7 +205,7 @@ namespace WivF1
 
     public partial class WivFocusingFPA128M
     {
-        public WivFocusingFPA128M() { DynamicFocusingTOF = new uint[0]; }
+        public WivFocusingFPA128M() { DynamicFocusingTOF = new uint[15]; }
         public WivFocusingFPA128M(WivF1Driver driver) : this() { }
     }
 

@@ -7,7 +7,7 @@ namespace ivF1.Tests
         /// <summary>
         /// General commands from the console: a channel added and programmed becomes a physical
         /// channel; the PRF and the sound velocity are stored; the A-scan of the simulated frame
-        /// comes back; a removal is undone by discarding the changes; a bad channel answers
+        /// and the echo of an enabled gate come back; a removal is undone by discarding the changes; a bad channel answers
         /// InvalidChannel.
         /// </summary>
         [Fact]
@@ -27,6 +27,8 @@ namespace ivF1.Tests
                 string[] ascan = ChannelsTests.Command(system, "152", "0", "0").Split(' ');  // GetAscan
                 Assert.Equal("0", ascan[0]);
                 Assert.True(ascan.Length > 100);
+                Assert.Equal("0", ChannelsTests.Command(system, "83", "0", "0", "0", "true"));  // SetEnableHWGate G1
+                Assert.StartsWith("0 1 ", ChannelsTests.Command(system, "153", "0", "0"));     // GetEchoes: G1's echo
 
                 Assert.Equal("0", ChannelsTests.Command(system, "2", "0"));               // RemoveChannel
                 Assert.Equal("0 0", ChannelsTests.Command(system, "5"));

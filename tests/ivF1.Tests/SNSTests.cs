@@ -2,6 +2,7 @@ using System.Linq;
 using System.Xml;
 using ivF1.SNS.Entities;
 using ivF1.SNS.Implementations;
+using ivF1Commands.Entities;
 using Xunit;
 
 namespace ivF1.Tests
@@ -9,23 +10,24 @@ namespace ivF1.Tests
     public class SNSTests
     {
         [Fact]
-        public void ABuiltInSNSIFileCalibratesTheChannelAndItsSNSSavesAndLoads()
+        public void ABuiltInSNSIFileCalibratesTheChannelByCommandAndItsSNSSavesAndLoads()
         {
             ivF1 system = WrapperFixture.WithTwoFTT2Channels();
             try
             {
                 Assert.Equal(new[] { "Example", "Example 2" }, ivF1BuiltInSNSIFileDetector.Instance.GetBuiltInSNSIFiles().Select(f => f.Name).OrderBy(n => n));
-                ivF1SNSIFile snsi = ivF1BuiltInSNSIFileDetector.Instance.GetSNSIFileById(2);
-                ivF1SNS sns = ((ivSettingFTT2)((ivF1PhysicalChannel)system.PhysicalChannels[0]).SettingRX).SNS;
-                Assert.True(sns.CalibrateSNS(50, snsi));
-                Assert.True(sns.EnableSNS(true));
+                Assert.Equal("0", system.GetLogicCommandServer().ProcessCommand(new[] { "CMD_F1", "172", "0", "2", "50" }));   // CalibrateSNSFromBuiltInFile
+                Assert.Equal("0", system.GetLogicCommandServer().ProcessCommand(new[] { "CMD_F1", "174", "0", "true" }));      // SetEnableSNS
+                Assert.Equal("0 True", system.GetLogicCommandServer().ProcessCommand(new[] { "CMD_F1", "175", "0" }));        // GetEnableSNS
 
+                ivSettingFTT2 setting = (ivSettingFTT2)((ivF1PhysicalChannel)system.PhysicalChannels[0]).SettingRX;
+                Assert.Equal(2, setting.SNS.LastCalibrationSNSIFile.BuiltInId);
                 XmlDocument doc = new XmlDocument();
                 XmlNode root = doc.AppendChild(doc.CreateElement("Setting"));
-                sns.Serialize(root, doc);
-                ivF1SNS loaded = new ivF1SNS(new ivF1SNSElectronicManager(null), (ivSettingFTT2)((ivF1PhysicalChannel)system.PhysicalChannels[0]).SettingRX);
+                setting.SNS.Serialize(root, doc);
+                ivF1SNS loaded = new ivF1SNS(new ivF1SNSElectronicManager(null), setting);
                 loaded.DeSerialize(root);
-                Assert.Equal(sns, loaded);
+                Assert.Equal(setting.SNS, loaded);
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }

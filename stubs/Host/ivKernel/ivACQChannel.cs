@@ -6,19 +6,23 @@ namespace ivKernel
 {
     public class ivACQChannel : mutChannel
     {
-        /// <summary>How a channel is calibrated (the calibration panels use the value as the box index).</summary>
+        /// <summary>
+        /// How a channel is calibrated. The calibration panels use the value as the box index: TOFD back wall and
+        /// lateral wave are items 4 and 5 of the conventional box, and the values the plug-in sets by itself (NONE and
+        /// DELAY_ONLY on array channels, REFERENCEECHO on a new channel) lie inside the boxes.
+        /// </summary>
         public enum CALIBRATION_TECHNIQUE
         {
             NONE,
             DELAY_ONLY,
             WEDGE,
+            REFERENCEECHO,
+            TOFD_BACKWALL,
+            TOFD_LATWAVE,
             WEDGE_REFERENCE,
             IMMERSION,
             IMMERSION_REFERENCE,
             TWO_CRYSTAL_PITCH_CATCH,
-            TOFD_BACKWALL,
-            TOFD_LATWAVE,
-            REFERENCEECHO,
             KNOWNMATERIALVELOCITY,
             TWOKNOWREFLECTOR,
             KNOWNDELAYLINEMATERIALVELOCITY,

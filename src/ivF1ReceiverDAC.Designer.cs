@@ -1,6 +1,6 @@
 namespace ivF1
 {
-	partial class ivF1FPR8DAC
+	partial class ivF1ReceiverDAC
 	{
 		private System.ComponentModel.IContainer components = null;
 
@@ -250,14 +250,14 @@ namespace ivF1
 			this.DACGrid.BeforeInsert += new C1.Win.C1TrueDBGrid.CancelEventHandler(this.OnDACGridBeforeInsert);
 			this.DACGrid.PropBag = resources.GetString("DACGrid.PropBag");
 			// 
-			// ivF1FPR8DAC
+			// ivF1ReceiverDAC (named after the subclass)
 			// 
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
 			this.AutoScroll = true;
 			this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
 			this.Controls.Add(this.tableLayoutPanel1);
 			this.Font = new System.Drawing.Font("Lucida Sans Unicode", 9F);
-			this.Name = "ivF1FPR8DAC";
+			this.Name = this.GetType().Name;
 			this.Size = new System.Drawing.Size(740, 225);
 			this.tableLayoutPanel1.ResumeLayout(false);
 			this.panel1.ResumeLayout(false);

@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ivKernel;
+using mutKernel;
+using Xunit;
+
+namespace ivF1.Tests
+{
+    public class CalibrationTests
+    {
+        /// <summary>
+        /// Adds one FPR8 channel with its RAW A-scan on (the Channels grid's RAW cell) and programs it.
+        /// </summary>
+        internal static ivF1PhysicalChannel ProgramOneChannel(ivF1 system)
+        {
+            Assert.Equal("0 0", ChannelsTests.Command(system, "1", "0", "0", ""));   // AddChannel
+            ((List<ivF1ChannelTable>)typeof(ivF1).GetField("Channels", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system))[0].RawAscan = true;
+            Assert.Equal("0", ChannelsTests.Command(system, "3"));                    // ProgramChannels
+            return (ivF1PhysicalChannel)system.PhysicalChannels[0];
+        }
+
+        /// <summary>
+        /// The licensed calibration panel shows the conventional view for the programmed FPR8 channel;
+        /// the one- and two-echo commands for ACQ, RAW and interface gate set the sound-path origin,
+        /// resolution and velocity; the sound-speed calibration halves the speed for the ECHO2
+        /// techniques; two echoes are measured on the AT channel; the report and the save status.
+        /// </summary>
+        [Fact]
+        public void ConventionalChannelIsCalibratedByOneAndTwoEchoes()
+        {
+            ivF1 system = SystemFixture.Connected();
+            try
+            {
+                using (Form form = new Form())
+                {
+                    ivF1CalibrationControl panel = new ivF1CalibrationControl();
+                    panel.ElectronicSystem = system;
+                    form.Controls.Add(panel);
+                    form.Show();
+                    ivF1PhysicalChannel channel = ProgramOneChannel(system);
+                    Assert.True(ChannelsTests.Find<Control>(panel, "ivF1ConventionalChannelCalibration").Visible);
+                    Assert.False(ChannelsTests.Find<Control>(panel, "ivF1ArrayChannelCalibration").Visible);
+                    ivF1FocalLaw law = channel.ActiveFocalLaw;
+                    double fs = law.ChannelFW.DigitalizationFrequency * 1e6;
+
+                    Assert.Equal("0", ChannelsTests.Command(system, "162", "0", "5920000", "100", "10", "False"));   // CalibrateACQOneEcho
+                    Assert.Equal(5920000 / fs, law.ChannelFW.CalSoundPathResolution, 9);
+                    Assert.Equal(10 - 100 * 5920000 / fs, law.ChannelFW.SoundPathOrigin, 9);
+                    Assert.Equal("0 12500000", ChannelsTests.Command(system, "163", "0", "100", "300", "10", "30", "False"));
+                    Assert.Equal("0 0", ChannelsTests.Command(system, "168", "0"));                             // GetACQSoundPathOrigin
+                    Assert.Equal(0.1, law.ChannelAT.CalSoundPathResolution, 9);
+                    Assert.Equal("0", ChannelsTests.Command(system, "164", "0", "5920000", "100", "10"));         // RAW one echo
+                    Assert.StartsWith("0 ", ChannelsTests.Command(system, "165", "0", "100", "300", "10", "30"));
+                    Assert.Equal(10, law.ChannelRAW.SampleToSoundPath(100 * law.ChannelRAW.DigitalizationFrequency / law.ChannelFW.DigitalizationFrequency), 6);
+                    Assert.Equal("0", ChannelsTests.Command(system, "166", "0", "5920000", "100", "10"));         // IG one echo
+                    Assert.StartsWith("0 ", ChannelsTests.Command(system, "167", "0", "100", "300", "10", "30"));
+                    Assert.Equal("12", ChannelsTests.Command(system, "163", "0", "100", "100", "10", "30", "False").Split(' ')[0]);
+
+                    double distance;
+                    Assert.True(system.MeasureTwoEchoes(channel, 0, new mutEcho { Sample = 100 }, new mutEcho { Sample = 300 }, out distance, 0));
+                    Assert.Equal(20, distance, 9);
+                    Assert.True(system.CalibrateWithSoundSpeed(5920000, channel, law.ChannelFW, ivACQChannel.CALIBRATION_TECHNIQUE.AUTO_MAX_ECHO2, 0));
+                    Assert.Equal(2960000 / fs, law.ChannelFW.CalSoundPathResolution, 9);
+                    Assert.Equal(5920000, law.ChannelFW.MaterialSoundSpeed);
+
+                    // A sample and its sound path map onto each other with an extra delay too.
+                    law.ChannelFW.SoundPathExtraDelay = 3;
+                    Assert.Equal(250, law.ChannelFW.SoundPathToSample(law.ChannelFW.SampleToSoundPath(250, true), true), 9);
+
+                    Assert.Equal("0", ChannelsTests.Command(system, "26", "0", "23.5"));                           // SetAnalogGain
+                    mutCalibrationReportNode node = system.CreateCalibrationReport().Nodes.Last();
+                    Assert.Equal("125", node.Nodes.First(n => n.Id == "SAMPFREQ").Value);
+                    Assert.Equal((23.5).ToString(), node.Nodes.First(n => n.Id == "GAIN").Value);
+                    Assert.True(system.GetSaveCalibrationStatus().CanSave);
+                    panel.ElectronicSystem = null;
+                }
+            }
+            finally { system.Disconnect(); system.PhysicalDisconnected(); }
+        }
+    }
+}
