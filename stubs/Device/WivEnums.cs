@@ -1,6 +1,6 @@
 // Stand-in for the F1 hardware and its driver: the wrapper's enumerations (namespace WivF1).
-// Where the plug-in spells one value in several ways, the other spellings are aliases of that value, given the value
-// their callers' context shows. The signal modes are numbered as the AD panels list them in their signal-type boxes
+// One member per value: the plug-in lists these enums (Enum.GetValues, Enum.Parse, names shown and saved), so its callers
+// use these spellings. The signal modes are numbered as the AD panels list them in their signal-type boxes
 // (the panels use the value as the box index).
 namespace WivF1
 {
@@ -140,9 +140,6 @@ namespace WivF1
         WF1_TRIGGER_MODE_FIRST_PERIOD = 0,
         WF1_TRIGGER_MODE_BOTH_PERIODS = 1,
         WF1_TRIGGER_MODE_EXTERNAL = 2,
-        WF1_TRIGGER_MODE_INTERNAL = WF1_TRIGGER_MODE_FIRST_PERIOD,
-        MODE_WF1_SINGLE = WF1_TRIGGER_MODE_FIRST_PERIOD,
-        MODE_WF1_DUAL = WF1_TRIGGER_MODE_BOTH_PERIODS,
     }
 
     public enum WF1_ENCODER_MODE { WF1_ENCODER_MODE_QUADRATURE = 0, WF1_ENCODER_MODE_PULSE_DIRECTION = 1, WF1_ENCODER_MODE_UP_DOWN = 2 }

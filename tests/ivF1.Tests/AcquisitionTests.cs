@@ -33,7 +33,7 @@ namespace ivF1.Tests
 
                     Assert.Equal("0", ChannelsTests.Command(system, "18", "1"));     // SetAcqTriggerSource: coordinates
                     Assert.Equal(6u, trigger.TriggerSourceFlags);                    // machine + PRF2
-                    Assert.Equal(WivF1.WF1_TRIGGER_MODE.MODE_WF1_DUAL, trigger.Mode);
+                    Assert.Equal(WivF1.WF1_TRIGGER_MODE.WF1_TRIGGER_MODE_BOTH_PERIODS, trigger.Mode);
                     Assert.Equal("Trigger: Coordinates", system.GetElectronicPRFLabel());
                     Assert.Equal(1, ChannelsTests.Find<ComboBox>(panel, "TriggerSourceComboBox").SelectedIndex);
 

@@ -1,0 +1,208 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ivKernel;
+using mutKernel;
+using ivF1.FPA128M;
+using Xunit;
+
+namespace ivF1.Tests
+{
+    public class PhasedArrayTests
+    {
+        /// <summary>
+        /// The host's part for an array: its probe holder holds a 128-element example array probe
+        /// before the connection, so the FPA128M gets it on all its pins.
+        /// </summary>
+        internal static ivF1 ConnectedWithArrayProbe()
+        {
+            ivF1 system = new ivF1(1, null);
+            system.AcquisitionManager = new ivAcquisitionManager(system);
+            mutProbeModule module = new mutProbeModule { Name = "Arrays" };
+            module.AddProbe(new mutProbe { Id = 7, Name = "PA 5MHz", NumCristals = 128, Frequency = 5.0, IsExample = true });
+            system.AcquisitionManager.Planning.ProbeHolder.AddProbeModule(module);
+            system.Connect();
+            system.PhysicalConnected();
+            return system;
+        }
+
+        internal static ivFPA128M Board(ivF1 system)
+        {
+            return (ivFPA128M)system.RXTX.Values.First(p => p.Board.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M).Board;
+        }
+
+        /// <summary>The FPA128M channel: RX and TX on the board's first input, programmed from the scan given.</summary>
+        internal static ivF1PhysicalChannel ProgramArrayChannel(ivF1 system, string scanId, bool equalisation = false)
+        {
+            ivFPA128M fpa = Board(system);
+            uint input = (uint)system.RXTX.First(p => ReferenceEquals(p.Value.Board, fpa)).Key;
+            system.CreateSerialSettings(new[] { new ivF1ChannelTable { TX = input, RX = input, Frequency = 125.0, PulseWidth = 100, ACQAscan = true, AT = true, RawAscan = true,
+                ScanId = scanId, IsEqualisationScan = equalisation, RxProbe = fpa.Probes[0], TxProbe = fpa.Probes[0] } }.ToList());
+            return (ivF1PhysicalChannel)system.PhysicalChannels[0];
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control d in Descendants(c)) yield return d;
+            }
+        }
+
+        static string CreateScan(ivF1 system)
+        {
+            // CreateScan: name, pulse-echo, 4 shots, first TX/RX element 1, aperture 16/16, step 1/1, 1 mm, offset 0, wedge delay 0
+            string[] reply = ChannelsTests.Command(system, "117", "S1", "true", "4", "1", "1", "16", "16", "1", "1", "1.0", "0", "0").Split(' ');
+            Assert.Equal("0", reply[0]);
+            return reply[1];
+        }
+
+        /// <summary>Job 15: the FPA128M board tab shows the probe placed on the board, and the per-element calibration commands program the element.</summary>
+        [Fact]
+        public void BoardTabAndElementCalibrationCommands()
+        {
+            ivF1 system = ConnectedWithArrayProbe();
+            try
+            {
+                ivFPA128M fpa = Board(system);
+                ProgramArrayChannel(system, CreateScan(system));
+                using (Form form = new Form())
+                {
+                    ivF1GeneralControl panel = ChannelsTests.ShowGeneralPanel(system, form);   // its FPA128M panels show the active array channel
+                    ivFPA128MControl tab = Descendants(panel).OfType<ivFPA128MControl>().Single();
+                    tab.FPA128MBoardId = fpa.Id;                   // the board the tab looks up by its id
+                    Assert.Same(fpa, tab.Board);
+                    DataGridView grid = Descendants(tab).OfType<DataGridView>().First();   // Probes tab: probe, pins from, to
+                    Assert.Equal(new object[] { "PA 5MHz/ ", 1, 128 }, grid.Rows.Cast<DataGridViewRow>().Single().Cells.Cast<DataGridViewCell>().Select(c => c.Value));
+                    panel.ElectronicSystem = null;
+                }
+                string mac = fpa.InfoModule.MAC.ToString();
+                Assert.Equal("0", ChannelsTests.Command(system, "134", mac, "5", "1.25"));   // SetElementCalibrationGain
+                Assert.Equal("0 1.3", ChannelsTests.Command(system, "135", mac, "5"));
+                Assert.Equal("0", ChannelsTests.Command(system, "138", mac, "5", "7.9"));    // SetElementCalibrationRxDelay
+                Assert.Equal("0 7", ChannelsTests.Command(system, "139", mac, "5"));
+                Assert.Equal(13, fpa.GetChannel(5).Wrapper.CalibrationDigitalGain);
+            }
+            finally { system.Disconnect(); system.PhysicalDisconnected(); }
+        }
+
+        /// <summary>Job 16: a scan created by command shows in the scan manager tree and programs the FPA128M channel (one RX law per shot with its aperture and apodizations); saved, deleted, loaded back.</summary>
+        [Fact]
+        public void ScanCreatedByCommandProgramsTheFPA128M()
+        {
+            ivF1 system = ConnectedWithArrayProbe();
+            string file = Path.Combine(Path.GetTempPath(), "jobE-scan.xml");
+            try
+            {
+                using (Form form = new Form())
+                {
+                    FPA128M.ivF1ScanManagerControl manager = new FPA128M.ivF1ScanManagerControl();
+                    form.Controls.Add(manager);
+                    form.Show();
+                    manager.ElectronicSystem = system;
+                    CreateScan(system);
+                    Application.DoEvents();
+                    TreeNode node = Descendants(manager).OfType<TreeView>().Single().Nodes.Cast<TreeNode>().Single();   // scan > Emission/Reception > shots
+                    Assert.StartsWith("S1 (", node.Text);
+                    Assert.Equal(4, node.Nodes[1].Nodes.Count);
+                    manager.ElectronicSystem = null;
+                }
+                string id = system.ScanManager.ScanList[0].ScanId.ToString();
+                ivF1PhysicalChannel channel = ProgramArrayChannel(system, id);
+                ivSettingFPA128M rx = (ivSettingFPA128M)channel.SettingRX;
+                Assert.Equal(4, rx.FocalLawsRX.Count);
+                Assert.All(rx.FocalLawsRX, law => Assert.Equal(0xFFFFu, law.ApertureMask));                       // 16 elements open
+                Assert.Equal(Enumerable.Repeat((ushort)32767, 16), rx.FocalLawsRX[0].RXApodizationFactors.Take(16));
+                Assert.Equal("0", ChannelsTests.Command(system, "120", id, file, "false"));   // SaveScan
+                Assert.Equal("0", ChannelsTests.Command(system, "118", id));                  // DeleteScan
+                Assert.Null(system.ScanManager.GetScanById(new Guid(id)));
+                Assert.Equal("0 " + id, ChannelsTests.Command(system, "119", "S2", file));    // LoadScan
+                Assert.Equal("S2", system.ScanManager.GetScanById(new Guid(id)).Label);
+            }
+            finally { system.Disconnect(); system.PhysicalDisconnected(); File.Delete(file); }
+        }
+
+        /// <summary>Job 17: the array calibration panel over the scan's shots: a gain correction of 2.5 dB programmed on each law, saved to a .scal file and read back.</summary>
+        [Fact]
+        public void ArrayCalibrationGainSavedToScalFile()
+        {
+            ivF1 system = ConnectedWithArrayProbe();
+            string file = Path.Combine(Path.GetTempPath(), "jobE.scal");
+            try
+            {
+                ivF1PhysicalChannel channel = ProgramArrayChannel(system, CreateScan(system));
+                using (ivF1ArrayChannelCalibration panel = new ivF1ArrayChannelCalibration())
+                {
+                    panel.ElectronicSystem = system;
+                    panel.FillProperties(channel);                    // the five tabs share one scan calibration
+                    ivF1ScanCalibration calibration = panel.Calibration;
+                    double gain = 2.5;
+                    Assert.True(calibration.PresetGainCorrection(ref gain));
+                    ChannelsTests.Find<Button>(panel, "buttonConfirmCalibration").PerformClick();
+                    Assert.All(((ivSettingFPA128M)channel.SettingRX).FocalLawsRX, law => Assert.Equal(25u, law.CorrectionGain));
+                    Assert.True(new ivF1ScanCalibrationFile(calibration).SaveToFile(ivF1ScanCalibrationFile.ivF1ScanCalibrationFileOptions.ALL, file));
+                    gain = 0;
+                    calibration.PresetGainCorrection(ref gain);
+                    Assert.True(calibration.CopyDataFromScanCalibrationFile(new ivF1ScanCalibrationFile(file), ivF1ScanCalibrationFile.ivF1ScanCalibrationFileOptions.GAIN_CORRECTION));
+                    Assert.All(calibration.Shots, s => Assert.Equal(2.5, s.GainCorrection));
+                }
+            }
+            finally { system.Disconnect(); system.PhysicalDisconnected(); File.Delete(file); }
+        }
+
+        /// <summary>Job 18: electronic equalisation over an equalisation scan programs each element; the probe placement frees pins for a second probe.</summary>
+        [Fact]
+        public void ElectronicEqualisationAndProbePlacement()
+        {
+            ivF1 system = ConnectedWithArrayProbe();
+            try
+            {
+                ivFPA128M fpa = Board(system);
+                Guid scan = system.ScanManager.CreateElectronicEqualisationScan(0, 15);
+                ivF1PhysicalChannel channel = ProgramArrayChannel(system, scan.ToString(), true);
+                ivF1ElectronicEqualisation equalisation = new ivF1ElectronicEqualisation(system, channel, fpa, 0);
+                Assert.Equal(16, equalisation.Elements.Count);
+                equalisation.Elements[3].CalibrationDigitalGain = 2.5;
+                Assert.Equal(25, fpa.GetChannel(3).Wrapper.CalibrationDigitalGain);
+                equalisation.DiscardElementsChanges();
+                Assert.Equal(0, fpa.GetChannel(3).Wrapper.CalibrationDigitalGain);
+
+                Assert.False(fpa.IsRangeAvailable(65, 128, null));   // pins counted from 1
+                ivF1ArrayProbe half = (ivF1ArrayProbe)fpa.Probes[0].Clone();
+                half.PinRange = new ivDataScan.ivDataPhasedArrayChannelRange(0, 63);
+                fpa.ReplaceProbe(fpa.Probes[0], half);
+                Assert.True(fpa.IsRangeAvailable(65, 128, null));
+            }
+            finally { system.Disconnect(); system.PhysicalDisconnected(); }
+        }
+
+        /// <summary>
+        /// The FPA128M setting's XML keeps what the scan programmed: DDF times of flight above 16 bits
+        /// and the first RX focal law apart from the first TX one.
+        /// </summary>
+        [Fact]
+        public void ArraySettingXmlKeepsDDFTimesAndFirstRxLaw()
+        {
+            ivF1 system = ConnectedWithArrayProbe();
+            try
+            {
+                ivSettingFPA128M rx = (ivSettingFPA128M)ProgramArrayChannel(system, CreateScan(system)).SettingRX;
+                rx.Focusing.DynamicFocusingTOF = Enumerable.Repeat(125008u, 15).ToArray();
+                rx.Scan.FirstTXFocalLawId = 1;
+                rx.Scan.FirstRXFocalLawId = 3;
+                System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+                System.Xml.XmlNode root = doc.AppendChild(doc.CreateElement("Settings"));
+                rx.Serialize(root, doc);
+                rx.Focusing.DynamicFocusingTOF = new uint[15];
+                rx.Scan.FirstRXFocalLawId = 0;
+                rx.DeSerialize(root);
+                Assert.Equal(Enumerable.Repeat(125008u, 15), rx.Focusing.DynamicFocusingTOF);
+                Assert.Equal(3, rx.Scan.FirstRXFocalLawId);
+                Assert.Equal(1, rx.Scan.FirstTXFocalLawId);
+            }
+            finally { system.Disconnect(); system.PhysicalDisconnected(); }
+        }
+    }
+}
