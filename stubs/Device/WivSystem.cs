@@ -18,7 +18,7 @@ namespace WivF1
     {
         protected List<KeyValuePair<uint, WivSetting>> m_settings = new List<KeyValuePair<uint, WivSetting>>();
 
-        public WivTimeSlotF1() { Repetitions = 1; Duration = 1000; }
+        public WivTimeSlotF1() { Repetitions = 0; Duration = 1000; }
 
         public IEnumerable<WivSetting> Settings { get { return m_settings.Select(s => s.Value); } }
         public void AddSetting(WivSetting setting) { AddSetting(setting, setting.Id); }
@@ -31,7 +31,7 @@ namespace WivF1
     public partial class WivFSC : WivF1Module
     {
         /// <summary>Time base of the FSC in MHz: durations and periods count its ticks.</summary>
-        public const double CLOCK_MHZ = 100.0;
+        public const double CLOCK_MHZ = 62.5;
 
         protected List<WivSetting> m_settings = new List<WivSetting>();
         protected List<WivTimeSlotF1> m_time_slots = new List<WivTimeSlotF1>();
@@ -166,7 +166,7 @@ namespace WivF1
         public bool IsTimeSlotsDurationCorrect(ref uint totalDuration)
         {
             ulong total = 0;
-            foreach (WivTimeSlotF1 ts in m_time_slots) total += (ulong)ts.Duration * (ulong)Math.Max(1, ts.Repetitions);
+            foreach (WivTimeSlotF1 ts in m_time_slots) total += (ulong)ts.Duration * ((ulong)ts.Repetitions + 1);
             totalDuration = (uint)Math.Min(total, uint.MaxValue);
             return Trigger.Period1 == 0 || total <= Trigger.Period1;
         }
@@ -174,7 +174,7 @@ namespace WivF1
         public double GetMaximumPRF()
         {
             ulong total = 0;
-            foreach (WivTimeSlotF1 ts in m_time_slots) total += (ulong)Math.Max(ts.Duration, RequiredDuration(ts)) * (ulong)Math.Max(1, ts.Repetitions);
+            foreach (WivTimeSlotF1 ts in m_time_slots) total += (ulong)Math.Max(ts.Duration, RequiredDuration(ts)) * ((ulong)ts.Repetitions + 1);
             if (total == 0) return CLOCK_MHZ * 1e6;
             return CLOCK_MHZ * 1e6 / total;
         }
@@ -201,8 +201,8 @@ namespace WivF1
             ulong period = (ulong)(CLOCK_MHZ * 1e6 / prf), used = 0, repetitions = 0;
             foreach (WivTimeSlotF1 ts in m_time_slots)
             {
-                used += (ulong)RequiredDuration(ts) * (ulong)Math.Max(1, ts.Repetitions);
-                repetitions += (ulong)Math.Max(1, ts.Repetitions);
+                used += (ulong)RequiredDuration(ts) * ((ulong)ts.Repetitions + 1);
+                repetitions += ((ulong)ts.Repetitions + 1);
             }
             uint extra = (uint)((period - Math.Min(period, used)) / repetitions);
             ulong total = 0;
@@ -210,7 +210,7 @@ namespace WivF1
             {
                 ts.Duration = RequiredDuration(ts) + extra;
                 ts.FreeTimePercentage = ts.Duration == 0 ? 0 : extra * 100 / ts.Duration;
-                total += (ulong)ts.Duration * (ulong)Math.Max(1, ts.Repetitions);
+                total += (ulong)ts.Duration * ((ulong)ts.Repetitions + 1);
             }
             return total == 0 ? prf : CLOCK_MHZ * 1e6 / total;
         }
@@ -295,7 +295,7 @@ namespace WivF1
             fsc.AddModule(Board(new WivFPRHF1(m_driver), WF1_MODULE_TYPE.WF1_MODULE_FPRHF1, id++));
             fsc.AddModule(Board(new WivFPA128M(m_driver), WF1_MODULE_TYPE.WF1_MODULE_FPA128M, id++));
             WivFMI12 fmi = new WivFMI12(m_driver);
-            fmi.Populate(WF1_MODULE_TYPE.WF1_MODULE_FMI12, id, 0x00F10000 + id + 1, 2, 12, 8, 0, 4, 4); id++;
+            fmi.Populate(WF1_MODULE_TYPE.WF1_MODULE_FMI12, 0, 0x00F10000 + id + 1, 2, 12, 8, 0, 4, 4); id++;
             fsc.AddModule(fmi);
             fsc.AddModule(Board(new WivFDH4(m_driver), WF1_MODULE_TYPE.WF1_MODULE_FDH4, id++));
             fsc.CountModules();
@@ -306,9 +306,11 @@ namespace WivF1
             return true;
         }
 
-        WivF1Module Board(WivF1Module board, WF1_MODULE_TYPE type, uint id)
+        /// <summary>A board in the given slot: ids count from 0 within each module type (one board of each kind here),
+        /// the MAC follows the slot.</summary>
+        WivF1Module Board(WivF1Module board, WF1_MODULE_TYPE type, uint slot)
         {
-            board.Populate(type, id, 0x00F10000 + id + 1, 2, 4, 4, 8, 0);
+            board.Populate(type, 0, 0x00F10000 + slot + 1, 2, 4, 4, 8, 0);
             board.FSCId = 0;
             return board;
         }

@@ -72,7 +72,6 @@ namespace ivF1.Tests
                 {
                     ivF1GeneralControl panel = ChannelsTests.ShowGeneralPanel(system, form);   // its FPA128M panels show the active array channel
                     ivFPA128MControl tab = Descendants(panel).OfType<ivFPA128MControl>().Single();
-                    tab.FPA128MBoardId = fpa.Id;                   // the board the tab looks up by its id
                     Assert.Same(fpa, tab.Board);
                     DataGridView grid = Descendants(tab).OfType<DataGridView>().First();   // Probes tab: probe, pins from, to
                     Assert.Equal(new object[] { "PA 5MHz/ ", 1, 128 }, grid.Rows.Cast<DataGridViewRow>().Single().Cells.Cast<DataGridViewCell>().Select(c => c.Value));
