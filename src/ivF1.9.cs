@@ -291,6 +291,11 @@ namespace ivF1
 			//Checking if the scan is new
 			bool is_new=(!ReferenceEquals(data_scan_copy, physical_channel.DataScan));
 
+			//The probes of the module whose pins cover the scan's elements
+			ivFPA128M fpa = (ivFPA128M)setting_rx.F1Module;
+			channel.RxProbe = fpa.FindProbeInRange(physical_channel.DataScan.GetRxChannelRange(fpa.ApertureSize, true))[0];
+			channel.TxProbe = fpa.FindProbeInRange(physical_channel.DataScan.GetTxChannelRange(fpa.ApertureSize, true))[0];
+
 			//Adding the scan to the meta channel
 			if (metachannel_rf != null) metachannel_rf.ScansAdd(physical_channel.Scan);
 			if (metachannel_at != null) metachannel_at.ScansAdd(physical_channel.Scan);

@@ -123,6 +123,24 @@ namespace ivF1.Tests
             finally { system.Disconnect(); system.PhysicalDisconnected(); File.Delete(file); }
         }
 
+        /// <summary>An FPA128M channel added on the board's input with a scan and programmed by the General commands gets the probe over the scan's elements.</summary>
+        [Fact]
+        public void ArrayChannelProgrammedByGeneralCommands()
+        {
+            ivF1 system = ConnectedWithArrayProbe();
+            try
+            {
+                ivFPA128M fpa = Board(system);
+                string input = system.RXTX.First(p => ReferenceEquals(p.Value.Board, fpa)).Key.ToString();
+                Assert.Equal("0 0", ChannelsTests.Command(system, "1", input, input, CreateScan(system)));   // AddChannel
+                Assert.Equal("0", ChannelsTests.Command(system, "3"));                                      // ProgramChannels
+                ivF1PhysicalChannel channel = (ivF1PhysicalChannel)system.PhysicalChannels[0];
+                Assert.Equal(fpa.Probes[0].ProbeId, channel.RXProbeId);
+                Assert.Equal(fpa.Probes[0].ProbeId, channel.TXProbeId);
+            }
+            finally { system.Disconnect(); system.PhysicalDisconnected(); }
+        }
+
         /// <summary>Job 17: the array calibration panel over the scan's shots: a gain correction of 2.5 dB programmed on each law, saved to a .scal file and read back.</summary>
         [Fact]
         public void ArrayCalibrationGainSavedToScalFile()
