@@ -79,5 +79,27 @@ namespace ivF1.Tests
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }
+
+        /// <summary>
+        /// The save-calibration status refuses while the General panel (licensed, created here) holds an
+        /// equalisation channel; its correction deletes them and saving may go on.
+        /// </summary>
+        [Fact]
+        public void SaveIsRefusedWhileEqualisationChannelsExist()
+        {
+            ivF1 system = PhasedArrayTests.ConnectedWithArrayProbe();
+            try
+            {
+                system.AcquisitionManager.Planning.DirectoryPaths.DataPath = System.IO.Path.GetTempPath();   // as the host sets it
+                Assert.True(system.CreateControlPanels(CONTROLS_PANELS_MODE.Default));
+                ivF1GeneralControl general = system.ControlPanelsVisuals.OfType<ivF1GeneralControl>().Single();
+                Assert.NotNull(general.CreateElectronicEqualisationChannel(PhasedArrayTests.Board(system), 0, 15));
+                ivSaveCalibrationStatus status = system.GetSaveCalibrationStatus();
+                Assert.False(status.CanSave);
+                status.CorrectionAction();
+                Assert.True(system.GetSaveCalibrationStatus().CanSave);
+            }
+            finally { system.DestroyControlPanels(); system.Disconnect(); system.PhysicalDisconnected(); }
+        }
     }
 }
