@@ -146,25 +146,26 @@ namespace ivF1.FPA128M
         }
 
         /// <summary>
-        /// Determines if frame values are written when changed
+        /// Determines if frame values are written when changed. A channel whose AT or RAW A-scan is
+        /// off outside calibration mode has no metachannel for it, and that one is skipped.
         /// </summary>
         public void EnableWriteFrames(bool enable)
         {
             if (enable)
             {
-                m_metachannel_at.Project.ReconstructerManager.SetMetaChannel(m_metachannel_at);
+                if (m_metachannel_at != null) m_metachannel_at.Project.ReconstructerManager.SetMetaChannel(m_metachannel_at);
                 m_metachannel_rf.Project.ReconstructerManager.SetMetaChannel(m_metachannel_rf);
-                m_metachannel_raw.Project.ReconstructerManager.SetMetaChannel(m_metachannel_raw);
+                if (m_metachannel_raw != null) m_metachannel_raw.Project.ReconstructerManager.SetMetaChannel(m_metachannel_raw);
     
-                m_electronic_system.ReleaseWriteFrames(m_metachannel_at.Project.ReconstructerManager);
+                if (m_metachannel_at != null) m_electronic_system.ReleaseWriteFrames(m_metachannel_at.Project.ReconstructerManager);
                 m_electronic_system.ReleaseWriteFrames(m_metachannel_rf.Project.ReconstructerManager);
-                m_electronic_system.ReleaseWriteFrames(m_metachannel_raw.Project.ReconstructerManager);
+                if (m_metachannel_raw != null) m_electronic_system.ReleaseWriteFrames(m_metachannel_raw.Project.ReconstructerManager);
             }
             else
             {
-                m_electronic_system.BlockWriteFrames(m_metachannel_at.Project.ReconstructerManager);
+                if (m_metachannel_at != null) m_electronic_system.BlockWriteFrames(m_metachannel_at.Project.ReconstructerManager);
                 m_electronic_system.BlockWriteFrames(m_metachannel_rf.Project.ReconstructerManager);
-                m_electronic_system.BlockWriteFrames(m_metachannel_raw.Project.ReconstructerManager);
+                if (m_metachannel_raw != null) m_electronic_system.BlockWriteFrames(m_metachannel_raw.Project.ReconstructerManager);
             }
 
         }

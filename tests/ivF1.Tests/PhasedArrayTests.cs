@@ -169,7 +169,11 @@ namespace ivF1.Tests
             finally { system.Disconnect(); system.PhysicalDisconnected(); File.Delete(file); }
         }
 
-        /// <summary>Job 18: electronic equalisation over an equalisation scan programs each element; the probe placement frees pins for a second probe.</summary>
+        /// <summary>
+        /// Job 18, from the FPA128M board tab outside calibration mode: an equalisation channel over the 128 elements
+        /// shown (its RAW A-scan off), a gate, echoes taken and a gain correction; an element gain set afterwards is discarded back to
+        /// the equalisation's baseline. The probe placement frees pins for a second probe.
+        /// </summary>
         [Fact]
         public void ElectronicEqualisationAndProbePlacement()
         {
@@ -177,14 +181,30 @@ namespace ivF1.Tests
             try
             {
                 ivFPA128M fpa = Board(system);
-                Guid scan = system.ScanManager.CreateElectronicEqualisationScan(0, 15);
-                ivF1PhysicalChannel channel = ProgramArrayChannel(system, scan.ToString(), true);
-                ivF1ElectronicEqualisation equalisation = new ivF1ElectronicEqualisation(system, channel, fpa, 0);
-                Assert.Equal(16, equalisation.Elements.Count);
-                equalisation.Elements[3].CalibrationDigitalGain = 2.5;
-                Assert.Equal(25, fpa.GetChannel(3).Wrapper.CalibrationDigitalGain);
-                equalisation.DiscardElementsChanges();
-                Assert.Equal(0, fpa.GetChannel(3).Wrapper.CalibrationDigitalGain);
+                using (Form form = new Form())
+                {
+                    ivF1GeneralControl panel = ChannelsTests.ShowGeneralPanel(system, form);
+                    ivFPA128MElectronicEqualisationControl tab = Descendants(panel).OfType<ivFPA128MElectronicEqualisationControl>().Single();
+                    for (Control c = tab; c != null; c = c.Parent)
+                        if (c is TabPage page) ((TabControl)page.Parent).SelectedTab = page;
+                    ChannelsTests.Find<Button>(tab, "createEqualisationChannelButton").PerformClick();
+                    Assert.True(panel.ContainsEqualisationChannels());
+                    Assert.Equal(128, system.ScanManager.ElectronicEqualisationScan.Swept.Emission.Shots.Count);
+                    Assert.Null(((ivSettingFPA128M)((ivF1PhysicalChannel)system.PhysicalChannels[0]).SettingRX).MetachannelRAW);
+
+                    ChannelsTests.Find<NationalInstruments.UI.WindowsForms.NumericEdit>(tab, "textBoxEnd").Value = 40;
+                    ChannelsTests.Find<Button>(tab, "buttonSetGate").PerformClick();
+                    ChannelsTests.Find<Button>(tab, "buttonStartCalibration").PerformClick();   // Start, then Finish
+                    ChannelsTests.Find<Button>(tab, "buttonStartCalibration").PerformClick();
+                    ChannelsTests.Find<CheckBox>(tab, "checkBoxGainEqualisation").Checked = true;
+                    ChannelsTests.Find<Button>(tab, "buttonApplyCorrection").PerformClick();
+                    Assert.Equal("0", ChannelsTests.Command(system, "134", fpa.InfoModule.MAC.ToString(), "3", "2.5"));   // SetElementCalibrationGain
+                    Assert.Equal(25, fpa.GetChannel(3).Wrapper.CalibrationDigitalGain);
+                    ChannelsTests.Find<Button>(tab, "buttonDiscard").PerformClick();
+                    Assert.Equal(0, fpa.GetChannel(3).Wrapper.CalibrationDigitalGain);
+
+                    panel.ElectronicSystem = null;
+                }
 
                 Assert.False(fpa.IsRangeAvailable(65, 128, null));   // pins counted from 1
                 ivF1ArrayProbe half = (ivF1ArrayProbe)fpa.Probes[0].Clone();

@@ -341,7 +341,8 @@ namespace ivKernel
         {
             if (Shots == null || shot < 0 || shot >= Shots.Count) return ivDataScan.ivDataPhasedArrayChannelRange.Empty;
             int first = Shots[shot].FirstElement, last = first + aperture - 1;
-            if (correspondance != null) { first = correspondance.GetChannel(first); last = correspondance.GetChannel(last); }
+            // The aperture ends at the array's last element.
+            if (correspondance != null) { first = correspondance.GetChannel(first); last = correspondance.GetChannel(Math.Min(last, correspondance.NumberOfElements - 1)); }
             return new ivDataScan.ivDataPhasedArrayChannelRange(first, last);
         }
 
