@@ -99,7 +99,13 @@ namespace ivF1.Tests
                 status.CorrectionAction();
                 Assert.True(system.GetSaveCalibrationStatus().CanSave);
             }
-            finally { system.DestroyControlPanels(); system.Disconnect(); system.PhysicalDisconnected(); }
+            finally
+            {
+                List<UserControl> panels = system.ControlPanelsVisuals.ToList();   // the host disposes the panels it took
+                system.DestroyControlPanels();
+                panels.ForEach(p => p.Dispose());
+                system.Disconnect(); system.PhysicalDisconnected();
+            }
         }
     }
 }
