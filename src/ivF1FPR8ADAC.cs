@@ -19,9 +19,9 @@ namespace ivF1
 			return ((ivSettingFPR8A)setting).DAC;
 		}
 
-		protected override ivF1ACQAscan AcqASCANOf(ivSetting setting)
+		protected override ivF1ACQAscan AcqASCANOf(ivF1PhysicalChannel channel)
 		{
-			return ((ivSettingFPR8A)setting).AcqASCAN;
+			return ((ivSettingFPR8A)channel.SettingRX).AcqASCAN;
 		}
 	}
 }

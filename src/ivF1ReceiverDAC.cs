@@ -15,7 +15,8 @@ namespace ivF1
 	/// <summary>
 	/// T.C.G. (DAC) curve of the active receiver channel of one module type: enable, mode,
 	/// reference level and points; each edit goes to the command processor, which reprograms the
-	/// setting. One subclass a module.
+	/// setting. One subclass a module; it gives the module's curve, A-scan start and, if it
+	/// differs, the channel used for depth.
 	/// </summary>
 	[ToolboxItem(false)]
 	public abstract partial class ivF1ReceiverDAC : ivCustomizableFormatUserControl
@@ -51,17 +52,29 @@ namespace ivF1
 		}
 		
 
-		// The T.C.G. curve and the A-scan acquisition of a receiver setting of this panel's module type.
+		// The T.C.G. curve of a receiver setting of this panel's module type.
 		protected abstract ivF1DAC DACOf(ivSetting setting);
-		protected abstract ivF1ACQAscan AcqASCANOf(ivSetting setting);
+
+		// The A-scan acquisition whose start the point depths count from, for a physical channel of
+		// this panel's module type.
+		protected abstract ivF1ACQAscan AcqASCANOf(ivF1PhysicalChannel channel);
+
+		// The channel whose sampling converts the point times to depths, or null to leave the
+		// controls untouched. By default both the FW and AT channels must exist and FW is used.
+		protected virtual ivF1Channel DepthChannelOf(ivF1FocalLaw law)
+		{
+			if ((law.ChannelFW == null) || (law.ChannelAT == null))
+				return null;
+			return law.ChannelFW;
+		}
 
 		public void RefreshDAC(ivF1PhysicalChannel channel)
 		{
 			// Only this module's receiver settings are shown; other modules leave the controls untouched.
 			if (channel.SettingRX.ModuleType != m_module_type)
 				return;
-			ivF1FocalLaw law = channel.ActiveFocalLaw;
-			if ((law.ChannelFW == null) || (law.ChannelAT == null))
+			ivF1Channel chan = DepthChannelOf(channel.ActiveFocalLaw);
+			if (chan == null)
 				return;
 			
 			ivF1DAC dac = DACOf(channel.SettingRX);
@@ -86,7 +99,6 @@ namespace ivF1
 			this.DACGrid.Rows.Clear();
 			
 			mutUnit unit = channel.SoundPathUnit;
-			ivF1Channel chan = law.ChannelFW;
 
 			// Point times are converted to samples by this factor before the start offset is taken
 			// away, e.g. at 100 MHz sampling a point time of 10 gives 10 * 1.6 = 16 samples.
@@ -97,7 +109,7 @@ namespace ivF1
 				WDACFPR8_POINT dac_point = dac.GetPoint(i);
 				
 				double r = dac_point.Time * resolution;
-				r = chan.SampleToSoundPath(r - AcqASCANOf(channel.SettingRX).Start, true);
+				r = chan.SampleToSoundPath(r - AcqASCANOf(channel).Start, true);
 				r = chan.ConvertSoundPathToUnit(r, unit);
 
 				this.DACGrid[index, 0] = i + 1;
