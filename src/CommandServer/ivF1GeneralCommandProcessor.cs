@@ -377,12 +377,11 @@ namespace ivF1.CommandServer
                 ivF1ScanManager.ElectronicSweptDefinition definition = new ivF1ScanManager.ElectronicSweptDefinition(name, pulseEcho,
                     numberOfShots, initialElementTx, initialElementRx, apertureTx, apertureRx, elementStepTx, elementStepRx,
                     incrementXmm, offsetX, wedgeDelay);
-                ivDataScan scan = (ivDataScan)definition;
-                scan.Label = definition.Name;
-                Guid id;
-                if (!m_electronic_system.ScanManager.AddScan(scan, errorIfAreadyExists, out id))
+                if (!((ivF1ScanManager)m_electronic_system.ScanManager).AddElectronicSwept(definition, errorIfAreadyExists))
                     return new ivCommandValueResult<ivF1CommandError, string>(ivF1CommandError.InvalidValue, "") { Notes = "The scan already exists" };
-                return new ivCommandValueResult<ivF1CommandError, string>(ivF1CommandError.Ok, id.ToString());
+                // The scan manager appends the added scan to its list.
+                var scans = m_electronic_system.ScanManager.ScanList;
+                return new ivCommandValueResult<ivF1CommandError, string>(ivF1CommandError.Ok, scans[scans.Count - 1].ScanId.ToString());
             }
             catch (Exception e)
             {
@@ -504,17 +503,13 @@ namespace ivF1.CommandServer
         public override ivCommandValueResult<ivF1CommandError, ivF1ResponseObjectAscan> GetAscan(ivF1RequestObjectChannel channel, ivF1RequestObjectShot shot)
         {
             ivF1FocalLaw focal_law;
-            ivF1CommandError error = GetFocalLaw(channel, shot, out focal_law);
+            ivF1CommandError error = GetFocalLaw(channel, shot, false, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandValueResult<ivF1CommandError, ivF1ResponseObjectAscan>(error, new ivF1ResponseObjectAscan());
 
             float[][] amplitudes;
             float[][] distances;
-            int[][] frames;
-            uint[] channels;
-            bool[] hasAlarms;
-            mutReconstructerManager.GetSignalParameters parameters = new mutReconstructerManager.GetSignalParameters() { Frame = uint.MaxValue, Channel = (uint)shot.Value, IdImage = -1, StretchedSamples = 0 };
-            ((mutProject)focal_law.ProjectFW).ReconstructerManager.GetSignalFrame(ref parameters, out amplitudes, out distances, out frames, out channels, out hasAlarms);
+            GetLastSignalFrame(focal_law, shot, out amplitudes, out distances);
             if (amplitudes == null || amplitudes.Length == 0)
                 return new ivCommandValueResult<ivF1CommandError, ivF1ResponseObjectAscan>(ivF1CommandError.DataReceivedError, new ivF1ResponseObjectAscan());
 
@@ -534,17 +529,13 @@ namespace ivF1.CommandServer
         {
             List<ivF1ResponseObjectEcho> echoes = new List<ivF1ResponseObjectEcho>();
             ivF1FocalLaw focal_law;
-            ivF1CommandError error = GetFocalLaw(channel, shot, out focal_law);
+            ivF1CommandError error = GetFocalLaw(channel, shot, false, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandValueResult<ivF1CommandError, List<ivF1ResponseObjectEcho>>(error, echoes);
 
             float[][] amplitudes;
             float[][] distances;
-            int[][] frames;
-            uint[] channels;
-            bool[] hasAlarms;
-            mutReconstructerManager.GetSignalParameters parameters = new mutReconstructerManager.GetSignalParameters() { Frame = uint.MaxValue, Channel = (uint)shot.Value, IdImage = -1, StretchedSamples = 0 };
-            ((mutProject)focal_law.ProjectFW).ReconstructerManager.GetSignalFrame(ref parameters, out amplitudes, out distances, out frames, out channels, out hasAlarms);
+            GetLastSignalFrame(focal_law, shot, out amplitudes, out distances);
             if (amplitudes == null)
                 return new ivCommandValueResult<ivF1CommandError, List<ivF1ResponseObjectEcho>>(ivF1CommandError.DataReceivedError, echoes);
 
@@ -565,7 +556,7 @@ namespace ivF1.CommandServer
         public override ivCommandResult<ivF1CommandError> SetACQSoundVelocity(ivF1RequestObjectChannel channel, double soundVelocity)
         {
             ivF1FocalLaw focal_law;
-            ivF1CommandError error = GetActiveFocalLaw(channel, soundVelocity, out focal_law);
+            ivF1CommandError error = GetActiveFocalLaw(channel, soundVelocity, false, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandResult<ivF1CommandError>(error);
             // The acquisition chain is the FW channel with its AT channel.
@@ -578,7 +569,7 @@ namespace ivF1.CommandServer
         public override ivCommandValueResult<ivF1CommandError, double> GetACQSoundVelocity(ivF1RequestObjectChannel channel)
         {
             ivF1FocalLaw focal_law;
-            ivF1CommandError error = GetActiveFocalLaw(channel, 1.0, out focal_law);
+            ivF1CommandError error = GetActiveFocalLaw(channel, 1.0, false, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandValueResult<ivF1CommandError, double>(error, 0.0);
             return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.Ok, focal_law.ChannelFW.MaterialSoundSpeed);
@@ -587,9 +578,7 @@ namespace ivF1.CommandServer
         public override ivCommandResult<ivF1CommandError> SetRAWSoundVelocity(ivF1RequestObjectChannel channel, double soundVelocity)
         {
             ivF1FocalLaw focal_law;
-            ivF1CommandError error = GetActiveFocalLaw(channel, soundVelocity, out focal_law);
-            if (error == ivF1CommandError.Ok && focal_law.ChannelRAW == null)
-                error = ivF1CommandError.FrontWallMemberMissing;
+            ivF1CommandError error = GetActiveFocalLaw(channel, soundVelocity, true, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandResult<ivF1CommandError>(error);
             focal_law.ChannelRAW.MaterialSoundSpeed = soundVelocity;
@@ -599,9 +588,7 @@ namespace ivF1.CommandServer
         public override ivCommandValueResult<ivF1CommandError, double> GetRAWSoundVelocity(ivF1RequestObjectChannel channel)
         {
             ivF1FocalLaw focal_law;
-            ivF1CommandError error = GetActiveFocalLaw(channel, 1.0, out focal_law);
-            if (error == ivF1CommandError.Ok && focal_law.ChannelRAW == null)
-                error = ivF1CommandError.FrontWallMemberMissing;
+            ivF1CommandError error = GetActiveFocalLaw(channel, 1.0, true, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandValueResult<ivF1CommandError, double>(error, 0.0);
             return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.Ok, focal_law.ChannelRAW.MaterialSoundSpeed);
@@ -614,9 +601,7 @@ namespace ivF1.CommandServer
         public override ivCommandResult<ivF1CommandError> SetIGSoundVelocity(ivF1RequestObjectChannel channel, double soundVelocity)
         {
             ivF1FocalLaw focal_law;
-            ivF1CommandError error = GetActiveFocalLaw(channel, soundVelocity, out focal_law);
-            if (error == ivF1CommandError.Ok && focal_law.ChannelRAW == null)
-                error = ivF1CommandError.FrontWallMemberMissing;
+            ivF1CommandError error = GetActiveFocalLaw(channel, soundVelocity, true, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandResult<ivF1CommandError>(error);
             focal_law.ChannelRAW.InterfaceGate.MaterialVelocity = soundVelocity;
@@ -626,9 +611,7 @@ namespace ivF1.CommandServer
         public override ivCommandValueResult<ivF1CommandError, double> GetIGSoundVelocity(ivF1RequestObjectChannel channel)
         {
             ivF1FocalLaw focal_law;
-            ivF1CommandError error = GetActiveFocalLaw(channel, 1.0, out focal_law);
-            if (error == ivF1CommandError.Ok && focal_law.ChannelRAW == null)
-                error = ivF1CommandError.FrontWallMemberMissing;
+            ivF1CommandError error = GetActiveFocalLaw(channel, 1.0, true, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandValueResult<ivF1CommandError, double>(error, 0.0);
             return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.Ok, focal_law.ChannelRAW.InterfaceGate.MaterialVelocity);
@@ -640,7 +623,7 @@ namespace ivF1.CommandServer
         public override ivCommandValueResult<ivF1CommandError, int> GetACQSampleCursor(ivF1RequestObjectCursor cursor)
         {
             ivF1FocalLaw focal_law;
-            ivF1CommandError error = GetFocalLaw(cursor.Channel, cursor.Shot, out focal_law);
+            ivF1CommandError error = GetFocalLaw(cursor.Channel, cursor.Shot, false, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandValueResult<ivF1CommandError, int>(error, -1);
             return GetSampleCursor(focal_law.ChannelFW, cursor.Cursor);
@@ -649,9 +632,7 @@ namespace ivF1.CommandServer
         public override ivCommandValueResult<ivF1CommandError, int> GetRAWSampleCursor(ivF1RequestObjectCursor cursor)
         {
             ivF1FocalLaw focal_law;
-            ivF1CommandError error = GetFocalLaw(cursor.Channel, cursor.Shot, out focal_law);
-            if (error == ivF1CommandError.Ok && focal_law.ChannelRAW == null)
-                error = ivF1CommandError.FrontWallMemberMissing;
+            ivF1CommandError error = GetFocalLaw(cursor.Channel, cursor.Shot, true, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandValueResult<ivF1CommandError, int>(error, -1);
             return GetSampleCursor(focal_law.ChannelRAW, cursor.Cursor);
@@ -660,7 +641,7 @@ namespace ivF1.CommandServer
         public override ivCommandValueResult<ivF1CommandError, double> GetACQSoundPathOrigin(ivF1RequestObjectChannel channel)
         {
             ivF1FocalLaw focal_law;
-            ivF1CommandError error = GetActiveFocalLaw(channel, 1.0, out focal_law);
+            ivF1CommandError error = GetActiveFocalLaw(channel, 1.0, false, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandValueResult<ivF1CommandError, double>(error, 0.0);
             return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.Ok, focal_law.ChannelFW.SoundPathOrigin);
@@ -677,7 +658,7 @@ namespace ivF1.CommandServer
         public override ivCommandResult<ivF1CommandError> CalibrateACQOneEcho(ivF1RequestObjectChannel channel, double soundVelocity, int sample, double soundPath, bool programWedgeDelay)
         {
             ivF1FocalLaw focal_law;
-            ivF1CommandError error = GetActiveFocalLaw(channel, soundVelocity, out focal_law);
+            ivF1CommandError error = GetActiveFocalLaw(channel, soundVelocity, false, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandResult<ivF1CommandError>(error);
             focal_law.CalibrateFWOneEcho(soundVelocity, soundPath, sample, true);
@@ -692,7 +673,7 @@ namespace ivF1.CommandServer
         public override ivCommandValueResult<ivF1CommandError, double> CalibrateACQTwoEchoes(ivF1RequestObjectChannel channel, int sample1, int sample2, double soundPath1, double soundPath2, bool programWedgeDelay)
         {
             ivF1FocalLaw focal_law;
-            ivF1CommandError error = GetActiveFocalLaw(channel, 1.0, out focal_law);
+            ivF1CommandError error = GetActiveFocalLaw(channel, 1.0, false, out focal_law);
             if (error == ivF1CommandError.Ok && (sample1 == sample2 || soundPath1 == soundPath2))
                 error = ivF1CommandError.InvalidValue;
             if (error != ivF1CommandError.Ok)
@@ -707,9 +688,7 @@ namespace ivF1.CommandServer
         public override ivCommandResult<ivF1CommandError> CalibrateRAWOneEcho(ivF1RequestObjectChannel channel, double soundVelocity, int sample, double soundPath)
         {
             ivF1FocalLaw focal_law;
-            ivF1CommandError error = GetActiveFocalLaw(channel, soundVelocity, out focal_law);
-            if (error == ivF1CommandError.Ok && focal_law.ChannelRAW == null)
-                error = ivF1CommandError.FrontWallMemberMissing;
+            ivF1CommandError error = GetActiveFocalLaw(channel, soundVelocity, true, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandResult<ivF1CommandError>(error);
             focal_law.CalibrateRAWOneEcho(soundVelocity, soundPath, sample, true);
@@ -719,9 +698,7 @@ namespace ivF1.CommandServer
         public override ivCommandValueResult<ivF1CommandError, double> CalibrateRAWTwoEchoes(ivF1RequestObjectChannel channel, int sample1, int sample2, double soundPath1, double soundPath2)
         {
             ivF1FocalLaw focal_law;
-            ivF1CommandError error = GetActiveFocalLaw(channel, 1.0, out focal_law);
-            if (error == ivF1CommandError.Ok && focal_law.ChannelRAW == null)
-                error = ivF1CommandError.FrontWallMemberMissing;
+            ivF1CommandError error = GetActiveFocalLaw(channel, 1.0, true, out focal_law);
             if (error == ivF1CommandError.Ok && (sample1 == sample2 || soundPath1 == soundPath2))
                 error = ivF1CommandError.InvalidValue;
             if (error != ivF1CommandError.Ok)
@@ -734,7 +711,7 @@ namespace ivF1.CommandServer
         public override ivCommandResult<ivF1CommandError> CalibrateIGOneEcho(ivF1RequestObjectChannel channel, double soundVelocity, int sample, double soundPath)
         {
             ivF1FocalLaw focal_law;
-            ivF1CommandError error = GetActiveFocalLaw(channel, soundVelocity, out focal_law);
+            ivF1CommandError error = GetActiveFocalLaw(channel, soundVelocity, false, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandResult<ivF1CommandError>(error);
             focal_law.CalibrateInterfaceGateOneEchoNoReference(soundVelocity, soundPath, sample);
@@ -744,9 +721,7 @@ namespace ivF1.CommandServer
         public override ivCommandValueResult<ivF1CommandError, double> CalibrateIGTwoEchoes(ivF1RequestObjectChannel channel, int sample1, int sample2, double soundPath1, double soundPath2)
         {
             ivF1FocalLaw focal_law;
-            ivF1CommandError error = GetActiveFocalLaw(channel, 1.0, out focal_law);
-            if (error == ivF1CommandError.Ok && focal_law.ChannelRAW == null)
-                error = ivF1CommandError.FrontWallMemberMissing;
+            ivF1CommandError error = GetActiveFocalLaw(channel, 1.0, true, out focal_law);
             if (error == ivF1CommandError.Ok && (sample1 == sample2 || soundPath1 == soundPath2))
                 error = ivF1CommandError.InvalidValue;
             if (error != ivF1CommandError.Ok)
@@ -841,9 +816,10 @@ namespace ivF1.CommandServer
         }
 
         /// <summary>
-        /// RX focal law of a shot of a physical channel; it must have an FW channel.
+        /// RX focal law of a shot of a physical channel; it must have an FW channel and, with
+        /// needs_raw set, a RAW channel.
         /// </summary>
-        private ivF1CommandError GetFocalLaw(ivF1RequestObjectChannel channel, ivF1RequestObjectShot shot, out ivF1FocalLaw focal_law)
+        private ivF1CommandError GetFocalLaw(ivF1RequestObjectChannel channel, ivF1RequestObjectShot shot, bool needs_raw, out ivF1FocalLaw focal_law)
         {
             focal_law = null;
             if (!IsPhysicalChannel(channel))
@@ -852,23 +828,36 @@ namespace ivF1.CommandServer
             if ((shot.Value < 0) || (shot.Value >= physical_channel.Scan.Shots.Count))
                 return ivF1CommandError.InvalidShot;
             focal_law = physical_channel.Scan.Shots[shot.Value].FocalLawRX as ivF1FocalLaw;
-            if (focal_law == null || focal_law.ChannelFW == null)
+            if (focal_law == null || focal_law.ChannelFW == null || (needs_raw && focal_law.ChannelRAW == null))
                 return ivF1CommandError.FrontWallMemberMissing;
             return ivF1CommandError.Ok;
         }
 
         /// <summary>
         /// The active focal law of a physical channel, for commands that also take a velocity,
-        /// which must be positive.
+        /// which must be positive. needs_raw is as for GetFocalLaw.
         /// </summary>
-        private ivF1CommandError GetActiveFocalLaw(ivF1RequestObjectChannel channel, double soundVelocity, out ivF1FocalLaw focal_law)
+        private ivF1CommandError GetActiveFocalLaw(ivF1RequestObjectChannel channel, double soundVelocity, bool needs_raw, out ivF1FocalLaw focal_law)
         {
             focal_law = null;
             if (!IsPhysicalChannel(channel))
                 return ivF1CommandError.InvalidChannel;
             if (soundVelocity <= 0.0)
                 return ivF1CommandError.InvalidValue;
-            return GetFocalLaw(channel, m_electronic_system.PhysicalChannels[channel.Value].ActiveShot, out focal_law);
+            return GetFocalLaw(channel, m_electronic_system.PhysicalChannels[channel.Value].ActiveShot, needs_raw, out focal_law);
+        }
+
+        /// <summary>
+        /// The last frame of the shot, as the reconstructer of the focal law's FW project holds
+        /// it: amplitudes and sound paths, one array a signal (A-scan, then gates).
+        /// </summary>
+        private void GetLastSignalFrame(ivF1FocalLaw focal_law, ivF1RequestObjectShot shot, out float[][] amplitudes, out float[][] distances)
+        {
+            int[][] frames;
+            uint[] channels;
+            bool[] hasAlarms;
+            mutReconstructerManager.GetSignalParameters parameters = new mutReconstructerManager.GetSignalParameters() { Frame = uint.MaxValue, Channel = (uint)shot.Value, IdImage = -1, StretchedSamples = 0 };
+            ((mutProject)focal_law.ProjectFW).ReconstructerManager.GetSignalFrame(ref parameters, out amplitudes, out distances, out frames, out channels, out hasAlarms);
         }
 
         private ivCommandValueResult<ivF1CommandError, int> GetSampleCursor(ivF1Channel channel, int cursor)
@@ -892,10 +881,11 @@ namespace ivF1.CommandServer
             if (m_programmed_channels != null)
                 return;
             m_programmed_channels = new List<ivF1ChannelTable>();
+            FieldInfo[] fields = typeof(ivF1ChannelTable).GetFields(BindingFlags.Public | BindingFlags.Instance);
             foreach (ivF1ChannelTable channel in m_electronic_system.Channels)
             {
                 ivF1ChannelTable copy = new ivF1ChannelTable();
-                foreach (FieldInfo field in typeof(ivF1ChannelTable).GetFields(BindingFlags.Public | BindingFlags.Instance))
+                foreach (FieldInfo field in fields)
                     field.SetValue(copy, field.GetValue(channel));
                 m_programmed_channels.Add(copy);
             }
