@@ -86,13 +86,16 @@ namespace ivF1
                 if (m_electronic_system == null)
                     return;
 
-                // When the id is not found, m_board becomes null and the UI is disabled.
-                m_board = m_electronic_system.F1Configuration.ElectronicConfiguration.GetFPA128MModule(m_electronic_system.F1Configuration.ElectronicConfiguration, m_board_id);
+                // The equalisation control, which has the same system, looks the board up, enables
+                // its UI and refreshes; the board is taken from it, so only this control's own part
+                // is done here. When the id is not found, m_board becomes null and the UI is
+                // disabled.
                 m_equalisation_control.FPA128MBoardId = value;
+                m_board = m_equalisation_control.Board;
 
-                EnableUI(m_board != null);
+                EnableProbesUI(m_board != null);
 
-                RefreshValues();
+                RefreshProbes();
             }
         }
 
@@ -138,14 +141,26 @@ namespace ivF1
 
         public void EnableUI(bool enable)
         {
+            EnableProbesUI(enable);
+            m_equalisation_control.EnableUI(enable);
+        }
+
+        private void EnableProbesUI(bool enable)
+        {
             ProbesGrid.Enabled = enable;
             ButtonAddProbe.Enabled = enable;
             ButtonModifyProbe.Enabled = enable;
             ButtonRemoveProbe.Enabled = enable;
-            m_equalisation_control.EnableUI(enable);
         }
 
         public void RefreshValues()
+        {
+            RefreshProbes();
+            if (m_board != null)
+                m_equalisation_control.RefreshValues();
+        }
+
+        private void RefreshProbes()
         {
             ProbesGrid.Rows.Clear();
 
@@ -159,7 +174,6 @@ namespace ivF1
                 ProbesGrid.Rows.Add(probe.Probe == null ? probe.ProbeId.ToString() : probe.Probe.Name + "/ " + probe.Probe.Item,
                                     probe.PinRange.GetMinElement() + 1, probe.PinRange.GetMaxElement() + 1);
             }
-            m_equalisation_control.RefreshValues();
         }
 
         public void UpdateLastFrame()
