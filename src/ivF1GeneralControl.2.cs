@@ -13,6 +13,12 @@ namespace ivF1
 {
     public partial class ivF1GeneralControl : ivF1AcquisitionSystemControl, ivPanelControl, IivF1LogicChannelProvider
     {
+        /// <summary>The commands whose completion the panel follows, attached and detached together.</summary>
+        private static readonly ivF1CommandId[] s_panel_command_ids = { ivF1CommandId.SetCalPRF, ivF1CommandId.SetAcqPRF, ivF1CommandId.AddChannel,
+            ivF1CommandId.RemoveChannel, ivF1CommandId.ProgramChannels, ivF1CommandId.DiscardChannelChanges, ivF1CommandId.SetChannelsMode,
+            ivF1CommandId.SetAcqTriggerSource, ivF1CommandId.SetTxPhysicalChannel, ivF1CommandId.SetRxPhysicalChannel,
+            ivF1CommandId.SetAutoAdjustChannelsDuration, ivF1CommandId.SetChannelScan };
+
         /// <summary>
         /// Holds the acquisition system shared by this panel and every per-board panel. Setting
         /// null detaches all handlers from the current system and clears it from every child panel.
@@ -50,18 +56,8 @@ namespace ivF1
 
                         // The same handler is attached to each command id one by one, so each id
                         // has to be released on its own as well.
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.SetCalPRF, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.SetAcqPRF, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.AddChannel, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.RemoveChannel, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.ProgramChannels, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.DiscardChannelChanges, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.SetChannelsMode, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.SetAcqTriggerSource, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.SetTxPhysicalChannel, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.SetRxPhysicalChannel, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.SetAutoAdjustChannelsDuration, OnProcessCommandFinished);
-                        m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.SetChannelScan, OnProcessCommandFinished);
+                        foreach (ivF1CommandId id in s_panel_command_ids)
+                            m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(id, OnProcessCommandFinished);
                     }
 
                     // The field is cleared before being handed to the children, so each child
@@ -156,20 +152,9 @@ namespace ivF1
                     
 
                     // These commands report completion through OnProcessCommandFinished, which
-                    // lets the panel update once the hardware has applied a value. This list must
-                    // match the detach list in the null branch.
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.SetCalPRF, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.SetAcqPRF, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.AddChannel, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.RemoveChannel, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.ProgramChannels, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.DiscardChannelChanges, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.SetChannelsMode, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.SetAcqTriggerSource, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.SetTxPhysicalChannel, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.SetRxPhysicalChannel, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.SetAutoAdjustChannelsDuration, OnProcessCommandFinished);
-                    m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(ivF1CommandId.SetChannelScan, OnProcessCommandFinished);
+                    // lets the panel update once the hardware has applied a value.
+                    foreach (ivF1CommandId id in s_panel_command_ids)
+                        m_electronic_system.CommandServer.CommandProcessor.AssociateToCommandEvent(id, OnProcessCommandFinished);
                     
 
                     m_fpr8_pulser_ctrl.ElectronicSystem = m_electronic_system;

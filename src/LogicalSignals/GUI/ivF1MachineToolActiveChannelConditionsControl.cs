@@ -168,23 +168,17 @@ namespace ivF1.LogicalSignals.GUI
 
             // The master and slave boxes get identical items in the same order, so one position
             // maps to the same tool in both.
-            foreach (F1Enums.F1_MACHINE_TOOL_ENUM tool in Enum.GetValues(typeof(F1Enums.F1_MACHINE_TOOL_ENUM)))
+            foreach (F1Enums.F1_MACHINE_TOOL_ENUM tool in s_combobox_tools)
             {
-                if (tool != F1Enums.F1_MACHINE_TOOL_ENUM.F1_MT_UNKNOWN)
-                {
-                    ConditionMasterToolComboBox.Items.Add(global::ivF1.ActiveChannelCondition.Entities.ivF1MachineToolUtils.GetIndex(tool));
-                    ConditionSlaveToolComboBox.Items.Add(global::ivF1.ActiveChannelCondition.Entities.ivF1MachineToolUtils.GetIndex(tool));
-                }
+                ConditionMasterToolComboBox.Items.Add(global::ivF1.ActiveChannelCondition.Entities.ivF1MachineToolUtils.GetIndex(tool));
+                ConditionSlaveToolComboBox.Items.Add(global::ivF1.ActiveChannelCondition.Entities.ivF1MachineToolUtils.GetIndex(tool));
             }
         }
         /// <summary>
-        /// The tool at a combo box position: the items are the tools in Enum.GetValues order
-        /// without F1_MT_UNKNOWN.
+        /// The tools of the combo boxes, position by position: Enum.GetValues order without
+        /// F1_MT_UNKNOWN.
         /// </summary>
-        private static F1Enums.F1_MACHINE_TOOL_ENUM GetComboboxTool(int index)
-        {
-            return Enum.GetValues(typeof(F1Enums.F1_MACHINE_TOOL_ENUM)).Cast<F1Enums.F1_MACHINE_TOOL_ENUM>().Where(tool => tool != F1Enums.F1_MACHINE_TOOL_ENUM.F1_MT_UNKNOWN).ElementAt(index);
-        }
+        private static readonly F1Enums.F1_MACHINE_TOOL_ENUM[] s_combobox_tools = Enum.GetValues(typeof(F1Enums.F1_MACHINE_TOOL_ENUM)).Cast<F1Enums.F1_MACHINE_TOOL_ENUM>().Where(tool => tool != F1Enums.F1_MACHINE_TOOL_ENUM.F1_MT_UNKNOWN).ToArray();
         #endregion
 
         #region Event Handlers (Buttons, Comboboxes, etc...)
@@ -201,8 +195,8 @@ namespace ivF1.LogicalSignals.GUI
 
             String newConditionName = ConditionNameTextBox.Text;
             // The selected position is read as a position in the combo box item list.
-            F1Enums.F1_MACHINE_TOOL_ENUM newConditionMasterTool = GetComboboxTool(ConditionMasterToolComboBox.SelectedIndex);
-            F1Enums.F1_MACHINE_TOOL_ENUM newConditionSlaveTool = GetComboboxTool(ConditionSlaveToolComboBox.SelectedIndex);
+            F1Enums.F1_MACHINE_TOOL_ENUM newConditionMasterTool = s_combobox_tools[ConditionMasterToolComboBox.SelectedIndex];
+            F1Enums.F1_MACHINE_TOOL_ENUM newConditionSlaveTool = s_combobox_tools[ConditionSlaveToolComboBox.SelectedIndex];
 
             try
             {
@@ -271,8 +265,8 @@ namespace ivF1.LogicalSignals.GUI
             }
             // Uses the same position-to-enum mapping as AddButton_Click, so the suggested name
             // describes the tools that Add would use.
-            F1Enums.F1_MACHINE_TOOL_ENUM m_tool= GetComboboxTool(ConditionMasterToolComboBox.SelectedIndex);
-            F1Enums.F1_MACHINE_TOOL_ENUM s_tool = GetComboboxTool(ConditionSlaveToolComboBox.SelectedIndex);
+            F1Enums.F1_MACHINE_TOOL_ENUM m_tool= s_combobox_tools[ConditionMasterToolComboBox.SelectedIndex];
+            F1Enums.F1_MACHINE_TOOL_ENUM s_tool = s_combobox_tools[ConditionSlaveToolComboBox.SelectedIndex];
             ConditionNameTextBox.Text = ivF1MachineToolActiveChannelConditionNameSuggester.SuggestName(m_tool, s_tool);
         }
         #region General Form Functions
