@@ -11,10 +11,7 @@ namespace WutKernel
     /// <summary>Driver-side wrapper of a metachannel.</summary>
     public class WMetaChannelUT
     {
-        /// <summary>How many times the frame layout was handed on to the driver.</summary>
-        public int FrameDefinitionUpdates { get; private set; }
-
-        public virtual void UpdateFrameDefinition() { FrameDefinitionUpdates++; }
+        public virtual void UpdateFrameDefinition() { }
     }
 
     /// <summary>Driver-side wrapper of a world coordinates provider (a kinematics link).</summary>

@@ -125,23 +125,24 @@ namespace ivGUIKernel
         /// <summary>One item per echo of each hardware gate of the active channel.</summary>
         public void FillHWGatesEchoesSelection()
         {
-            m_hw_gates.Items.Clear();
             mutChannel channel = ActiveChannel();
-            if (channel == null) return;
-            for (int g = 0; g < channel.GatesHWCount; g++)
-                for (int e = 0; e < channel.GatesHW(g).EchoesNumber; e++)
-                    m_hw_gates.Items.Add(string.Format("HW gate {0} echo {1}", g + 1, e + 1));
+            FillGatesEchoesSelection(m_hw_gates, "HW", channel == null ? 0 : channel.GatesHWCount, g => channel.GatesHW(g));
         }
 
         /// <summary>One item per echo of each software gate of the active channel.</summary>
         public void FillSWGatesEchoesSelection()
         {
-            m_sw_gates.Items.Clear();
             mutChannel channel = ActiveChannel();
-            if (channel == null) return;
-            for (int g = 0; g < channel.GatesSWCount; g++)
-                for (int e = 0; e < channel.GatesSW(g).EchoesNumber; e++)
-                    m_sw_gates.Items.Add(string.Format("SW gate {0} echo {1}", g + 1, e + 1));
+            FillGatesEchoesSelection(m_sw_gates, "SW", channel == null ? 0 : channel.GatesSWCount, g => channel.GatesSW(g));
+        }
+
+        /// <summary>Lists in box one item per echo of each of the count gates.</summary>
+        private static void FillGatesEchoesSelection(ComboBox box, string kind, int count, Func<int, mutGate> gate)
+        {
+            box.Items.Clear();
+            for (int g = 0; g < count; g++)
+                for (int e = 0; e < gate(g).EchoesNumber; e++)
+                    box.Items.Add(string.Format("{0} gate {1} echo {2}", kind, g + 1, e + 1));
         }
     }
 

@@ -61,7 +61,6 @@ namespace ivKernel
         public bool ApplyToAllShots { get; set; }
         public double RefreshPRF { get; set; }
         public List<string> FocalLawFiles { get; set; }
-        public bool TimerRunning { get; private set; }
 
         /// <summary>The projects the acquisition writes, once committed.</summary>
         public List<mutAppProject> AcquisitionProjects { get { return m_acquisition_projects; } }
@@ -77,7 +76,6 @@ namespace ivKernel
         }
 
         public List<ivPhysicalChannel> PhysicalChannels { get { return m_acquisition_system.PhysicalChannels; } }
-        public ivPhysicalChannel ActivePhysicalChannelObject { get { return m_active_physical_channel; } }
 
         public void ActivePhysicalChannel(ivPhysicalChannel channel) { ActivePhysicalChannel(channel, false); }
 
@@ -92,13 +90,11 @@ namespace ivKernel
             ActivePhysicalChannelChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        public void StartTimer() { TimerRunning = true; }
-        public void StopTimer() { TimerRunning = false; }
+        public void StartTimer() { }
+        public void StopTimer() { }
 
         public void RaisePhysicalChannelNameChanged() { PhysicalChannelNameChanged?.Invoke(this, EventArgs.Empty); }
         public void RaisePhysicalChannelPropertiesChange(object sender, ivPhysicalChannelEventsArgs args) { PhysicalChannelPropertiesChange?.Invoke(sender, args); }
-        public void RaiseConfigurationLoaded() { ConfigurationLoaded?.Invoke(this, EventArgs.Empty); }
-        public void RaiseAfterFocalLawsLoaded() { AfterFocalLawsLoaded?.Invoke(this, EventArgs.Empty); }
 
         /// <summary>
         /// Creates a project named name sharing the planning's units, reference system, inspection planning, paths and probe holder, with a

@@ -198,7 +198,7 @@ namespace ivKernel
         public virtual bool CalibrateTwoEchoes(ref double material_speed, int gate, double distance, ivPhysicalChannel phys_channel, ivACQChannel.CALIBRATION_TECHNIQUE technique, mutEcho echo1, mutEcho echo2, int shot_id) { return false; }
         public virtual bool MeasureTwoEchoes(ivPhysicalChannel phys_channel, int gate, mutEcho echo1, mutEcho echo2, out double distance, int shot_id) { distance = 0; return false; }
         public virtual mutCalibrationReport CreateCalibrationReport() { return new mutCalibrationReport(); }
-        public virtual ivSaveCalibrationStatus GetSaveCalibrationStatus() { return new ivSaveCalibrationStatus(true, string.Empty, null); }
+        public virtual ivSaveCalibrationStatus GetSaveCalibrationStatus() { return ivSaveCalibrationStatus.AbleToSave; }
         public virtual void OnCalibrationLoaded() { }
         public virtual string GetElectronicPRFLabel() { return "Trigger: -"; }
 
@@ -229,7 +229,6 @@ namespace ivKernel
         public void OnMetachannelsCreated() { MetachannelsCreated?.Invoke(this, EventArgs.Empty); }
         public void OnActivePhysicalChannelChanged() { ActivePhysicalChannelChanged?.Invoke(this, EventArgs.Empty); }
         public void OnProbeConnexionChange() { ProbeConnexionChange?.Invoke(this, EventArgs.Empty); }
-        public void OnArrayProbeConnexionChange() { ArrayProbeConnexionChange?.Invoke(this, EventArgs.Empty); }
         public void CallUnexpectedDisconnectionDetected() { UnexpectedDisconnectionDetected?.Invoke(this, EventArgs.Empty); }
 
         public void OnActivePhysicalChannelPropertiesChanged(ivPhysicalChannel channel, ivPhysicalChannel.Changes changes, int shot = -1)

@@ -36,8 +36,6 @@ namespace ivKernel
         public int ShotId { get; set; }
         public int FocusId { get; set; }
         public bool Calibrated { get; set; }
-        public double StartAscan { get { return m_start_ascan; } set { m_start_ascan = value; } }
-        public double EndAscan { get { return m_end_ascan; } set { m_end_ascan = value; } }
         public double InterfaceGateSample { get { return m_interface_gate_sample_position; } set { m_interface_gate_sample_position = value; } }
         public bool InterfaceGateDetected { get { return m_interface_gate_detected; } set { m_interface_gate_detected = value; } }
 
@@ -64,14 +62,13 @@ namespace ivKernel
             XmlNode node = parent;
             if (node.Name != "FocalLaw")
                 node = parent.SelectSingleNode("FocalLaw") ?? parent;
-            int i;
-            bool b;
-            XmlAttribute attr = node.Attributes == null ? null : node.Attributes["ShotId"];
-            if (attr != null && int.TryParse(attr.Value, out i)) ShotId = i;
-            attr = node.Attributes == null ? null : node.Attributes["FocusId"];
-            if (attr != null && int.TryParse(attr.Value, out i)) FocusId = i;
-            attr = node.Attributes == null ? null : node.Attributes["Calibrated"];
-            if (attr != null && bool.TryParse(attr.Value, out b)) Calibrated = b;
+            if (node.Attributes == null)
+                return node;
+            int i = 0;
+            bool b = false;
+            if (mutXMLTools.AttributeToInt(node.Attributes["ShotId"], ref i)) ShotId = i;
+            if (mutXMLTools.AttributeToInt(node.Attributes["FocusId"], ref i)) FocusId = i;
+            if (mutXMLTools.AttributeToBool(node.Attributes["Calibrated"], ref b)) Calibrated = b;
             return node;
         }
     }

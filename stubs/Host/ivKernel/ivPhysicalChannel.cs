@@ -138,17 +138,16 @@ namespace ivKernel
             XmlNode node = parent;
             if (node.Name != "PhysicalChannel")
                 node = parent.SelectSingleNode("PhysicalChannel") ?? parent;
-            XmlAttribute attr = node.Attributes == null ? null : node.Attributes["Id"];
+            if (node.Attributes == null)
+                return node;
+            string s = null;
+            int i = 0;
+            bool b = false;
             uint id;
-            if (attr != null && uint.TryParse(attr.Value, out id)) m_id = id;
-            attr = node.Attributes == null ? null : node.Attributes["Name"];
-            if (attr != null) m_name = attr.Value;
-            attr = node.Attributes == null ? null : node.Attributes["GroupId"];
-            int group;
-            if (attr != null && int.TryParse(attr.Value, out group)) GroupId = group;
-            attr = node.Attributes == null ? null : node.Attributes["EnableApplyAll"];
-            bool b;
-            if (attr != null && bool.TryParse(attr.Value, out b)) EnableApplyAll = b;
+            if (mutXMLTools.AttributeToString(node.Attributes["Id"], ref s) && uint.TryParse(s, out id)) m_id = id;
+            mutXMLTools.AttributeToString(node.Attributes["Name"], ref m_name);
+            if (mutXMLTools.AttributeToInt(node.Attributes["GroupId"], ref i)) GroupId = i;
+            if (mutXMLTools.AttributeToBool(node.Attributes["EnableApplyAll"], ref b)) EnableApplyAll = b;
             return node;
         }
 

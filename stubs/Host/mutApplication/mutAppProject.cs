@@ -7,15 +7,6 @@ namespace mutApplication
     /// <summary>An acquisition project of the application; its metachannel is made by the acquisition system's factory.</summary>
     public class mutAppProject : mutProject
     {
-        public mutAppProject() { }
-
-        public mutAppProject(string name, mutObjectFactory factory)
-        {
-            Name = name;
-            MetaChannel = factory.CreateMetaChannel(this);
-            ReconstructerManager.SetMetaChannel(MetaChannel);
-        }
-
         public mutProbeHolder ProbeHolder { get; set; }
     }
 

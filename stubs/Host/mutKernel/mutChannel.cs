@@ -69,12 +69,6 @@ namespace mutKernel
             MaxAmplitude = 100;
             SamplingFrequency = 100;
             Enable = true;
-            DACHW = new mutDAC();
-            FFTFilterWindow = new mutFFTFilterWindow();
-            MeasuresCursor1Amplitude = new double[3];
-            MeasuresCursor2Amplitude = new double[3];
-            MeasuresCursor1Samples = new int[3];
-            MeasuresCursor2Samples = new int[3];
             m_wrapper = CreateWrapper();
         }
 
@@ -102,12 +96,6 @@ namespace mutKernel
             TXProbe = other.TXProbe;
             RXProbeId = other.RXProbeId;
             TXProbeId = other.TXProbeId;
-            DACHW = new mutDAC();
-            FFTFilterWindow = new mutFFTFilterWindow();
-            MeasuresCursor1Amplitude = new double[3];
-            MeasuresCursor2Amplitude = new double[3];
-            MeasuresCursor1Samples = new int[3];
-            MeasuresCursor2Samples = new int[3];
             foreach (mutGate gate in other.m_gates_hw)
                 m_gates_hw.Add(new mutGate(gate));
             m_wrapper = CreateWrapper(other);
@@ -158,8 +146,8 @@ namespace mutKernel
 
         // Hardware parts
         public mutInterfaceGate InterfaceGate { get; set; }
-        public mutDAC DACHW { get; set; }
-        public mutFFTFilterWindow FFTFilterWindow { get; set; }
+        public mutDAC DACHW { get; set; } = new mutDAC();
+        public mutFFTFilterWindow FFTFilterWindow { get; set; } = new mutFFTFilterWindow();
 
         // Cursors, indexed by CursorMode
         public CursorMode Cursor1Mode { get; set; }
@@ -171,10 +159,10 @@ namespace mutKernel
         public double SoundPathCursor2 { get; set; }
         public int SoundPathCursor1Sample { get; set; }
         public int SoundPathCursor2Sample { get; set; }
-        public double[] MeasuresCursor1Amplitude { get; set; }
-        public double[] MeasuresCursor2Amplitude { get; set; }
-        public int[] MeasuresCursor1Samples { get; set; }
-        public int[] MeasuresCursor2Samples { get; set; }
+        public double[] MeasuresCursor1Amplitude { get; set; } = new double[3];
+        public double[] MeasuresCursor2Amplitude { get; set; } = new double[3];
+        public int[] MeasuresCursor1Samples { get; set; } = new int[3];
+        public int[] MeasuresCursor2Samples { get; set; } = new int[3];
 
         #region Gates
         public int GatesHWCount { get { return m_gates_hw.Count; } }
@@ -187,7 +175,6 @@ namespace mutKernel
         public List<mutSWGate> GatesSWList() { return m_gates_sw; }
         public void GatesSWAdd(mutSWGate gate) { m_gates_sw.Add(gate); }
         public void GatesSWRemove(mutSWGate gate) { m_gates_sw.Remove(gate); }
-        public void GatesSWClear() { m_gates_sw.Clear(); }
 
         /// <summary>Writes the software gates as a "SWGates" node under parent.</summary>
         public XmlNode SerializeSWGates(XmlNode parent, XmlDocument doc)
@@ -343,7 +330,6 @@ namespace mutKernel
         public bool Array { get; set; }
         /// <summary>Whether the data units of the frames carry a saturation bit.</summary>
         public bool ContainsSaturationBit { get; set; }
-        public mutFrameDefinition FrameDefinition { get { return m_frame_definition; } }
         public List<mutUTScan> Scans { get { return m_scans; } }
 
         public int ChannelsCount() { return m_channel_list.Count; }
@@ -437,37 +423,10 @@ namespace mutKernel
 
         public List<mutFrameComponent> Components { get { return m_components; } }
 
-        public void Reset() { m_components.Clear(); Size = 0; }
+        public void Reset() { m_components.Clear(); }
 
-        /// <summary>Size in bytes of one frame with the current components.</summary>
-        public int Size { get; private set; }
-
-        /// <summary>Recomputes Size from the components.</summary>
-        public void Update()
-        {
-            int size = 0;
-            foreach (mutFrameComponent component in m_components)
-                foreach (mutFrameElement element in component.Elements)
-                    size += element.Count * ElementSize(element.DataFormat);
-            Size = size;
-        }
-
-        private static int ElementSize(mutFrameElement.TDataFormat format)
-        {
-            switch (format)
-            {
-                case mutFrameElement.TDataFormat.Single8BitU:
-                case mutFrameElement.TDataFormat.Single8BitS: return 1;
-                case mutFrameElement.TDataFormat.Single16BitU:
-                case mutFrameElement.TDataFormat.Single16BitS:
-                case mutFrameElement.TDataFormat.Compressed16BitU:
-                case mutFrameElement.TDataFormat.Compressed16BitS: return 2;
-                case mutFrameElement.TDataFormat.Single32BitU:
-                case mutFrameElement.TDataFormat.Single32BitS:
-                case mutFrameElement.TDataFormat.Float32Bit: return 4;
-                default: return 8;
-            }
-        }
+        /// <summary>Called once the components are complete; the stand-in has nothing to recompute.</summary>
+        public void Update() { }
 
         /// <summary>Adds the component and returns its index.</summary>
         public uint AddComponent(mutFrameComponent component)

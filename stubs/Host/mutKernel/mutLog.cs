@@ -1,36 +1,12 @@
 // Stand-in for the host application's framework (mutKernel): the application log.
-using System;
-using System.Collections.Generic;
-
 namespace mutKernel
 {
-    /// <summary>The application log: keeps the messages in memory and writes them to the trace listeners.</summary>
+    /// <summary>The application log: writes the messages to the trace listeners.</summary>
     public static class mutLog
     {
-        public class Entry
-        {
-            public DateTime Time;
-            public MessageTypes Type;
-            public CategoryTypes Category;
-            public string Message;
-        }
-
-        private static readonly List<Entry> s_entries = new List<Entry>();
-
-        public static List<Entry> Entries { get { lock (s_entries) return new List<Entry>(s_entries); } }
-
         public static void Add(MessageTypes type, string message, CategoryTypes category)
         {
-            Entry entry = new Entry() { Time = DateTime.Now, Type = type, Category = category, Message = message };
-            lock (s_entries)
-                s_entries.Add(entry);
             System.Diagnostics.Trace.WriteLine(string.Format("{0} [{1}] {2}", type, category, message));
-        }
-
-        public static void Clear()
-        {
-            lock (s_entries)
-                s_entries.Clear();
         }
 
         public enum MessageTypes

@@ -63,7 +63,6 @@ namespace mutKernel
         private string m_auxiliary_path = "";
         private bool m_connected;
 
-        public PROVIDER_TYPE ProviderType { get { return m_provider_type; } }
         public virtual WutKernel.WWorldCoordinatesProvider Wrapper { get { return m_base_wrapper; } set { m_base_wrapper = value; } }
         public virtual string ConfigurationFile { get { return m_configuration_file; } set { m_configuration_file = value; } }
         public virtual string AuxiliaryPath { get { return m_auxiliary_path; } set { m_auxiliary_path = value; } }

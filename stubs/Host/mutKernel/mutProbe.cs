@@ -44,10 +44,8 @@ namespace mutKernel
         private List<mutPart> m_parts = new List<mutPart>() { new mutPart() };
 
         public string Identifier { get; set; }
-        public int PartsCount { get { return m_parts.Count; } }
 
         public mutPart Parts(int index) { return m_parts[index]; }
-        public void AddPart(mutPart part) { m_parts.Add(part); }
     }
 
     public class mutProbe

@@ -54,17 +54,14 @@ namespace mutKernel
         private readonly object m_lock = new object();
         private mutMetaChannel m_meta_channel;
         private bool m_paused;
-        private int m_setup_count;
 
         public static mutFrameSource DefaultFrameSource { get; set; }
         public mutFrameSource FrameSource { get; set; }
 
         public mutMetaChannel MetaChannel { get { return m_meta_channel; } }
-        public bool Paused { get { return m_paused; } }
-        public int SetupCount { get { return m_setup_count; } }
 
         public void SetMetaChannel(mutMetaChannel meta_channel) { m_meta_channel = meta_channel; }
-        public void UpdateSetup() { m_setup_count++; }
+        public void UpdateSetup() { }
         public void Lock() { Monitor.Enter(m_lock); }
         public void Unlock() { Monitor.Exit(m_lock); }
         public void Pause() { m_paused = true; }
