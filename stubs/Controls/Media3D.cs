@@ -14,15 +14,6 @@ namespace System.Windows.Media.Media3D
         public override string ToString() { return string.Format(Globalization.CultureInfo.InvariantCulture, "{0},{1},{2}", X, Y, Z); }
     }
 
-    public struct Point3D
-    {
-        public Point3D(double x, double y, double z) { X = x; Y = y; Z = z; }
-        public double X { get; set; }
-        public double Y { get; set; }
-        public double Z { get; set; }
-        public override string ToString() { return string.Format(Globalization.CultureInfo.InvariantCulture, "{0},{1},{2}", X, Y, Z); }
-    }
-
     /// <summary>A rotation held as a unit quaternion.</summary>
     public struct Quaternion
     {

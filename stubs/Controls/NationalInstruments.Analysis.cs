@@ -20,19 +20,26 @@ namespace NationalInstruments.Analysis.Dsp
     public class ScaledWindow
     {
         readonly Func<int, double[]> m_make;
-        ScaledWindow(ScaledWindowType type, Func<int, double[]> make) { WindowType = type; m_make = make; }
+        // The window and its sums for the last length, swapped as one object so that concurrent calls stay consistent.
+        sealed class Cache
+        {
+            internal Cache(double[] w) { W = w; Sum = w.Sum(); Sum2 = w.Sum(v => v * v); }
+            internal readonly double[] W;
+            internal readonly double Sum, Sum2;
+        }
+        Cache m_cache;
 
-        public ScaledWindowType WindowType { get; }
+        ScaledWindow(Func<int, double[]> make) { m_make = make; }
 
         public void Apply(double[] data) { double cg, enbw; Apply(data, out cg, out enbw); }
         public void Apply(double[] data, out double coherentGain, out double equivalentNoiseBandwidth)
         {
             int n = data.Length;
-            double[] w = n > 1 ? m_make(n) : Enumerable.Repeat(1.0, n).ToArray();
-            for (int i = 0; i < n; i++) data[i] *= w[i];
-            double sum = w.Sum(), sum2 = w.Sum(v => v * v);
-            coherentGain = n > 0 ? sum / n : 1;
-            equivalentNoiseBandwidth = sum != 0 ? n * sum2 / (sum * sum) : 1;
+            Cache c = m_cache;
+            if (c == null || c.W.Length != n) m_cache = c = new Cache(n > 1 ? m_make(n) : Enumerable.Repeat(1.0, n).ToArray());
+            for (int i = 0; i < n; i++) data[i] *= c.W[i];
+            coherentGain = n > 0 ? c.Sum / n : 1;
+            equivalentNoiseBandwidth = c.Sum != 0 ? n * c.Sum2 / (c.Sum * c.Sum) : 1;
         }
 
         // Symmetric cosine-sum window: sum of (-1)^k a_k cos(2 pi k i / (n - 1)).
@@ -44,27 +51,27 @@ namespace NationalInstruments.Analysis.Dsp
             return w;
         }
 
-        public static ScaledWindow CreateRectangularWindow() { return new ScaledWindow(ScaledWindowType.Rectangular, Window.Dirichlet); }
-        public static ScaledWindow CreateHanningWindow() { return new ScaledWindow(ScaledWindowType.Hanning, Window.Hann); }
-        public static ScaledWindow CreateHammingWindow() { return new ScaledWindow(ScaledWindowType.Hamming, Window.Hamming); }
-        public static ScaledWindow CreateBlackmanWindow() { return new ScaledWindow(ScaledWindowType.Blackman, n => CosineSum(n, 0.42, 0.5, 0.08)); }
-        public static ScaledWindow CreateExactBlackmanWindow() { return new ScaledWindow(ScaledWindowType.ExactBlackman, n => CosineSum(n, 7938.0 / 18608, 9240.0 / 18608, 1430.0 / 18608)); }
-        public static ScaledWindow CreateBlackmanHarrisWindow() { return new ScaledWindow(ScaledWindowType.BlackmanHarris, Window.BlackmanHarris); }
-        public static ScaledWindow CreateBlackmanHarris4TermWindow() { return new ScaledWindow(ScaledWindowType.BlackmanHarris4Term, n => CosineSum(n, 0.35875, 0.48829, 0.14128, 0.01168)); }
+        public static ScaledWindow CreateRectangularWindow() { return new ScaledWindow(Window.Dirichlet); }
+        public static ScaledWindow CreateHanningWindow() { return new ScaledWindow(Window.Hann); }
+        public static ScaledWindow CreateHammingWindow() { return new ScaledWindow(Window.Hamming); }
+        public static ScaledWindow CreateBlackmanWindow() { return new ScaledWindow(Window.Blackman); }
+        public static ScaledWindow CreateExactBlackmanWindow() { return new ScaledWindow(n => CosineSum(n, 7938.0 / 18608, 9240.0 / 18608, 1430.0 / 18608)); }
+        public static ScaledWindow CreateBlackmanHarrisWindow() { return new ScaledWindow(Window.BlackmanHarris); }
+        public static ScaledWindow CreateBlackmanHarris4TermWindow() { return new ScaledWindow(Window.BlackmanHarris); }
         public static ScaledWindow CreateBlackmanHarris7TermWindow()
         {
-            return new ScaledWindow(ScaledWindowType.BlackmanHarris7Term, n => CosineSum(n, 0.27105140069342, 0.43329793923448, 0.21812299954311, 0.06592544638803, 0.01081174209837, 0.00077658482522, 0.00001388721735));
+            return new ScaledWindow(n => CosineSum(n, 0.27105140069342, 0.43329793923448, 0.21812299954311, 0.06592544638803, 0.01081174209837, 0.00077658482522, 0.00001388721735));
         }
-        public static ScaledWindow CreateBlackmanNuttallWindow() { return new ScaledWindow(ScaledWindowType.BlackmanNuttall, Window.BlackmanNuttall); }
-        public static ScaledWindow CreateFlatTopWindow() { return new ScaledWindow(ScaledWindowType.FlatTop, Window.FlatTop); }
-        public static ScaledWindow CreateLowSideLobeWindow() { return new ScaledWindow(ScaledWindowType.LowSideLobe, n => CosineSum(n, 0.323215218, 0.471492057, 0.17553428, 0.028497078, 0.001261367)); }
-        public static ScaledWindow CreateTriangleWindow() { return new ScaledWindow(ScaledWindowType.Triangle, Window.Triangular); }
+        public static ScaledWindow CreateBlackmanNuttallWindow() { return new ScaledWindow(Window.BlackmanNuttall); }
+        public static ScaledWindow CreateFlatTopWindow() { return new ScaledWindow(Window.FlatTop); }
+        public static ScaledWindow CreateLowSideLobeWindow() { return new ScaledWindow(n => CosineSum(n, 0.323215218, 0.471492057, 0.17553428, 0.028497078, 0.001261367)); }
+        public static ScaledWindow CreateTriangleWindow() { return new ScaledWindow(Window.Triangular); }
         /// <summary>Gaussian window with standard deviation 0.2 of the half length.</summary>
-        public static ScaledWindow CreateGaussianWindow() { return new ScaledWindow(ScaledWindowType.Gaussian, n => Window.Gauss(n, 0.2)); }
+        public static ScaledWindow CreateGaussianWindow() { return new ScaledWindow(n => Window.Gauss(n, 0.2)); }
         /// <summary>Kaiser window with beta 3.</summary>
         public static ScaledWindow CreateKaiserWindow()
         {
-            return new ScaledWindow(ScaledWindowType.Kaiser, n =>
+            return new ScaledWindow(n =>
             {
                 const double beta = 3;
                 double[] w = new double[n];
@@ -75,7 +82,7 @@ namespace NationalInstruments.Analysis.Dsp
         /// <summary>Dolph-Chebyshev window with 60 dB side lobes, built from its spectrum by an inverse FFT.</summary>
         public static ScaledWindow CreateDolphChebyshevWindow()
         {
-            return new ScaledWindow(ScaledWindowType.DolphChebyshev, n =>
+            return new ScaledWindow(n =>
             {
                 double beta = System.Math.Cosh(Trig.Acosh(System.Math.Pow(10, 60.0 / 20)) / (n - 1));
                 Complex[] spectrum = new Complex[n];

@@ -23,13 +23,12 @@ namespace NationalInstruments
         public DigitalState[] States { get; }
     }
 
-    /// <summary>Regular sample timing: start time and interval.</summary>
+    /// <summary>Regular sample timing; only the interval is kept, as the graph places sample k at k intervals.</summary>
     public class WaveformTiming
     {
-        WaveformTiming(TimeSpan interval, DateTime start) { SampleInterval = interval; StartTime = start; }
+        WaveformTiming(TimeSpan interval) { SampleInterval = interval; }
         public TimeSpan SampleInterval { get; }
-        public DateTime StartTime { get; }
-        public static WaveformTiming CreateWithRegularInterval(TimeSpan interval, DateTime start) { return new WaveformTiming(interval, start); }
+        public static WaveformTiming CreateWithRegularInterval(TimeSpan interval, DateTime start) { return new WaveformTiming(interval); }
     }
 
     /// <summary>A block of samples of several digital signals.</summary>
@@ -363,15 +362,14 @@ namespace NationalInstruments.UI.WindowsForms
     /// </summary>
     public class XYGraph : CaptionedControl, IGraphOwner
     {
-        bool m_default_x = true, m_default_y = true;
         int m_update_count;
         XYCursor m_dragged;
 
         public XYGraph()
         {
             Plots = new GraphPartCollection<XYPlot>(this);
-            XAxes = new AxisCollection<XAxis>(this, () => { bool d = m_default_x; m_default_x = false; return d; });
-            YAxes = new AxisCollection<YAxis>(this, () => { bool d = m_default_y; m_default_y = false; return d; });
+            XAxes = new AxisCollection<XAxis>(this);
+            YAxes = new AxisCollection<YAxis>(this);
             Cursors = new GraphPartCollection<XYCursor>(this);
             Annotations = new GraphPartCollection<XYAnnotation>(this);
             XAxes.AddDefault(new XAxis());
@@ -384,13 +382,13 @@ namespace NationalInstruments.UI.WindowsForms
         /// <summary>The axes; the first axis added replaces the default one the graph starts with.</summary>
         public class AxisCollection<T> : GraphPartCollection<T> where T : Axis
         {
-            readonly Func<bool> m_take_default;
-            bool m_adding_default;
-            internal AxisCollection(IGraphOwner owner, Func<bool> takeDefault) : base(owner) { m_take_default = takeDefault; }
-            internal void AddDefault(T axis) { m_adding_default = true; Add(axis); m_adding_default = false; }
+            // Set once the default axis is in; the next insertion clears it, replacing the default if it is still alone.
+            bool m_default_pending;
+            internal AxisCollection(IGraphOwner owner) : base(owner) { }
+            internal void AddDefault(T axis) { Add(axis); m_default_pending = true; }
             protected override void InsertItem(int index, T item)
             {
-                if (!m_adding_default && m_take_default() && Count == 1) { RemoveAt(0); index = 0; }
+                if (m_default_pending) { m_default_pending = false; if (Count == 1) { RemoveAt(0); index = 0; } }
                 base.InsertItem(index, item);
             }
         }
@@ -469,7 +467,6 @@ namespace NationalInstruments.UI.WindowsForms
             if (CaptionVisible && Caption.Length > 0)
                 TextRenderer.DrawText(g, Caption, Font, new Rectangle(0, 0, Width, Font.Height + 4), CaptionForeColor, TextFormatFlags.HorizontalCenter);
             Rectangle area = PlotArea;
-            using (SolidBrush b = new SolidBrush(BackColor)) g.FillRectangle(b, area);
             XAxis xa = XAxes.FirstOrDefault();
             YAxis ya = YAxes.FirstOrDefault(a => a.Visible) ?? YAxes.FirstOrDefault();
             if (xa != null) PaintAxis(g, area, xa, true);
@@ -536,7 +533,8 @@ namespace NationalInstruments.UI.WindowsForms
         void PaintCursor(Graphics g, Rectangle area, XYCursor c)
         {
             if (!c.Visible) return;
-            Scale xa = c.Plot != null ? (Scale)c.Plot.XAxis : XAxes.FirstOrDefault(), ya = c.Plot != null ? (Scale)c.Plot.YAxis : YAxes.FirstOrDefault();
+            Scale xa, ya;
+            CursorAxes(c, out xa, out ya);
             if (xa == null || ya == null) return;
             PointF p = ToScreen(area, xa, ya, c.XPosition, c.YPosition);
             using (Pen pen = new Pen(c.Color))
@@ -585,6 +583,13 @@ namespace NationalInstruments.UI.WindowsForms
             }
         }
 
+        // A cursor is drawn on its plot's axes, or on the graph's first axes when it has no plot.
+        void CursorAxes(XYCursor c, out Scale xa, out Scale ya)
+        {
+            xa = c.Plot != null ? (Scale)c.Plot.XAxis : XAxes.FirstOrDefault();
+            ya = c.Plot != null ? (Scale)c.Plot.YAxis : YAxes.FirstOrDefault();
+        }
+
         static float Clamp(float v) { return float.IsNaN(v) ? 0 : Math.Max(-1e5f, Math.Min(1e5f, v)); }
 
         XYCursor CursorAt(Point pt)
@@ -593,7 +598,8 @@ namespace NationalInstruments.UI.WindowsForms
             foreach (XYCursor c in Cursors)
             {
                 if (!c.Visible) continue;
-                Scale xa = c.Plot != null ? (Scale)c.Plot.XAxis : XAxes.FirstOrDefault(), ya = c.Plot != null ? (Scale)c.Plot.YAxis : YAxes.FirstOrDefault();
+                Scale xa, ya;
+                CursorAxes(c, out xa, out ya);
                 if (xa == null || ya == null) continue;
                 PointF p = ToScreen(area, xa, ya, c.XPosition, c.YPosition);
                 if (Math.Abs(p.X - pt.X) <= 5 || (c.HorizontalCrosshairMode != CursorCrosshairMode.None && Math.Abs(p.Y - pt.Y) <= 5)) return c;
@@ -604,7 +610,8 @@ namespace NationalInstruments.UI.WindowsForms
         void DragTo(XYCursor c, Point pt, Action action)
         {
             Rectangle area = PlotArea;
-            Scale xa = c.Plot != null ? (Scale)c.Plot.XAxis : XAxes.FirstOrDefault(), ya = c.Plot != null ? (Scale)c.Plot.YAxis : YAxes.FirstOrDefault();
+            Scale xa, ya;
+            CursorAxes(c, out xa, out ya);
             double fx = Math.Max(0, Math.Min(1, (pt.X - area.Left) / (double)area.Width)), fy = Math.Max(0, Math.Min(1, (area.Bottom - pt.Y) / (double)area.Height));
             c.MoveTo(xa.FromFraction(fx), ya.FromFraction(fy), false, action);
         }
@@ -630,8 +637,6 @@ namespace NationalInstruments.UI.WindowsForms
     /// <summary>Draws digital waveforms as rows of high/low traces, one row per signal plot.</summary>
     public class DigitalWaveformGraph : CaptionedControl, IGraphOwner
     {
-        DigitalWaveform[] m_waveforms = new DigitalWaveform[0];
-
         public DigitalWaveformGraph() { BackColor = Color.Black; ForeColor = Color.White; XAxis.Owner = this; }
 
         public List<DigitalWaveformPlot> Plots { get; } = new List<DigitalWaveformPlot>();
@@ -648,8 +653,7 @@ namespace NationalInstruments.UI.WindowsForms
         /// <summary>Hands waveform i to plot i and repaints.</summary>
         public void PlotWaveforms(DigitalWaveform[] waveforms)
         {
-            m_waveforms = waveforms ?? new DigitalWaveform[0];
-            for (int i = 0; i < Plots.Count; i++) Plots[i].Waveform = i < m_waveforms.Length ? m_waveforms[i] : null;
+            for (int i = 0; i < Plots.Count; i++) Plots[i].Waveform = waveforms != null && i < waveforms.Length ? waveforms[i] : null;
             Invalidate();
         }
 

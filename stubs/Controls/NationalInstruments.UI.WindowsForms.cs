@@ -97,6 +97,30 @@ namespace NationalInstruments.UI.WindowsForms
         }
     }
 
+    /// <summary>The value coercion shared by the numeric edit and the knob.</summary>
+    static class NumericCoercion
+    {
+        /// <summary>
+        /// Rounds a finite value to the interval (counted from the range minimum, or from 0 when that is infinite) and
+        /// brings it into the range; false when it is out of range and to be ignored, an exception when that is the mode.
+        /// </summary>
+        internal static bool Coerce(ref double value, Range range, NumericCoercionMode coercionMode, double interval, NumericOutOfRangeMode outOfRangeMode)
+        {
+            if (coercionMode == NumericCoercionMode.ToInterval && interval > 0 && !double.IsInfinity(value) && !double.IsNaN(value))
+            {
+                double origin = double.IsInfinity(range.Minimum) ? 0 : range.Minimum;
+                value = origin + Math.Round((value - origin) / interval) * interval;
+            }
+            if (!range.Contains(value))
+            {
+                if (outOfRangeMode == NumericOutOfRangeMode.IgnoreNewValue) return false;
+                if (outOfRangeMode == NumericOutOfRangeMode.ThrowException) throw new ArgumentOutOfRangeException("value");
+                value = Math.Max(range.Minimum, Math.Min(range.Maximum, value));
+            }
+            return true;
+        }
+    }
+
     /// <summary>A text box holding a number: range, coercion and format; typed values and arrow keys change it.</summary>
     public class NumericEdit : TextBox, ISupportInitialize
     {
@@ -125,22 +149,12 @@ namespace NationalInstruments.UI.WindowsForms
         /// <summary>Coerces the value to the interval and to the range (or ignores it) and raises AfterChangeValue with the action.</summary>
         protected void SetValue(double value, Action action)
         {
-            if (CoercionMode == NumericCoercionMode.ToInterval && CoercionInterval > 0 && !double.IsInfinity(value) && !double.IsNaN(value))
-            {
-                double origin = double.IsInfinity(m_range.Minimum) ? 0 : m_range.Minimum;
-                value = origin + Math.Round((value - origin) / CoercionInterval) * CoercionInterval;
-            }
-            if (!m_range.Contains(value))
-            {
-                if (OutOfRangeMode == NumericOutOfRangeMode.IgnoreNewValue) { ShowValue(); return; }
-                if (OutOfRangeMode == NumericOutOfRangeMode.ThrowException) throw new ArgumentOutOfRangeException("value");
-                value = Math.Max(m_range.Minimum, Math.Min(m_range.Maximum, value));
-            }
+            if (!NumericCoercion.Coerce(ref value, m_range, CoercionMode, CoercionInterval, OutOfRangeMode)) { ShowValue(); return; }
             double old = m_value;
             m_value = value;
             ShowValue();
             if (old != value && AfterChangeValue != null)
-                AfterChangeValue(this, new AfterChangeNumericValueEventArgs(old, value, action));
+                AfterChangeValue(this, new AfterChangeNumericValueEventArgs(value, action));
         }
 
         string m_shown_text;
@@ -201,18 +215,12 @@ namespace NationalInstruments.UI.WindowsForms
 
         protected void SetValue(double value, Action action)
         {
-            if (CoercionMode == NumericCoercionMode.ToInterval && CoercionInterval > 0)
-                value = m_range.Minimum + Math.Round((value - m_range.Minimum) / CoercionInterval) * CoercionInterval;
-            if (!m_range.Contains(value))
-            {
-                if (OutOfRangeMode == NumericOutOfRangeMode.IgnoreNewValue) return;
-                value = Math.Max(m_range.Minimum, Math.Min(m_range.Maximum, value));
-            }
+            if (!NumericCoercion.Coerce(ref value, m_range, CoercionMode, CoercionInterval, OutOfRangeMode)) return;
             double old = m_value;
             m_value = value;
             Invalidate();
             if (old != value && AfterChangeValue != null)
-                AfterChangeValue(this, new AfterChangeNumericValueEventArgs(old, value, action));
+                AfterChangeValue(this, new AfterChangeNumericValueEventArgs(value, action));
         }
 
         Rectangle DialBounds()
@@ -265,20 +273,18 @@ namespace NationalInstruments.UI.WindowsForms
         double Step() { return CoercionInterval > 0 ? CoercionInterval : (m_range.Maximum - m_range.Minimum) / 100; }
     }
 
-    /// <summary>An on/off switch: a click or the space key toggles it and raises StateChanged.</summary>
-    public class Switch : CaptionedControl
+    /// <summary>Common part of the switch and the LED: an on/off value and its colours; a change raises StateChanged.</summary>
+    public abstract class BooleanControl : CaptionedControl
     {
         bool m_value;
-        SwitchStyle m_style = SwitchStyle.HorizontalRocker3D;
 
-        public Switch() { CaptionPosition = CaptionPosition.Top; }
+        protected BooleanControl(Color offColor) { OffColor = offColor; }
 
         public event ActionEventHandler StateChanged;
 
         public bool Value { get { return m_value; } set { SetValue(value, Action.Programmatic); } }
         public Color OnColor { get; set; } = Color.Lime;
-        public Color OffColor { get; set; } = Color.Green;
-        public SwitchStyle SwitchStyle { get { return m_style; } set { m_style = value; Invalidate(); } }
+        public Color OffColor { get; set; }
 
         protected void SetValue(bool value, Action action)
         {
@@ -287,37 +293,41 @@ namespace NationalInstruments.UI.WindowsForms
             Invalidate();
             if (StateChanged != null) StateChanged(this, new ActionEventArgs(action));
         }
+    }
+
+    /// <summary>An on/off switch: a click or the space key toggles it and raises StateChanged.</summary>
+    public class Switch : BooleanControl
+    {
+        SwitchStyle m_style = SwitchStyle.HorizontalRocker3D;
+
+        public Switch() : base(Color.Green) { CaptionPosition = CaptionPosition.Top; }
+
+        public SwitchStyle SwitchStyle { get { return m_style; } set { m_style = value; Invalidate(); } }
 
         protected override void OnPaint(PaintEventArgs e)
         {
             using (SolidBrush back = new SolidBrush(BackColor)) e.Graphics.FillRectangle(back, ClientRectangle);
             Rectangle r = PaintCaption(e.Graphics);
             r.Inflate(-2, -2);
-            if (m_style != null) m_style.Draw(this, new SwitchStyleDrawArgs(e.Graphics, r, m_value));
+            if (m_style != null) m_style.Draw(this, new SwitchStyleDrawArgs(e.Graphics, r, Value));
             if (Focused && CanShowFocus) ControlPaint.DrawFocusRectangle(e.Graphics, ClientRectangle);
         }
 
-        protected override void OnClick(EventArgs e) { Focus(); SetValue(!m_value, Action.ByMouse); base.OnClick(e); }
-        protected override void OnKeyDown(KeyEventArgs e) { base.OnKeyDown(e); if (e.KeyCode == Keys.Space) SetValue(!m_value, Action.ByKeyboard); }
+        protected override void OnClick(EventArgs e) { Focus(); SetValue(!Value, Action.ByMouse); base.OnClick(e); }
+        protected override void OnKeyDown(KeyEventArgs e) { base.OnKeyDown(e); if (e.KeyCode == Keys.Space) SetValue(!Value, Action.ByKeyboard); }
         protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); Invalidate(); }
         protected override void OnLostFocus(EventArgs e) { base.OnLostFocus(e); Invalidate(); }
     }
 
     /// <summary>An indicator light; it can blink while on, and toggles on click when latching.</summary>
-    public class Led : CaptionedControl
+    public class Led : BooleanControl
     {
-        bool m_value;
         bool m_blink_phase;
         LedBlinkMode m_blink_mode;
         Timer m_blink_timer;
 
-        public Led() { CaptionPosition = CaptionPosition.Bottom; }
+        public Led() : base(Color.DarkGreen) { CaptionPosition = CaptionPosition.Bottom; }
 
-        public event ActionEventHandler StateChanged;
-
-        public bool Value { get { return m_value; } set { SetValue(value, Action.Programmatic); } }
-        public Color OnColor { get; set; } = Color.Lime;
-        public Color OffColor { get; set; } = Color.DarkGreen;
         public LedStyle LedStyle { get; set; }
         public BooleanInteractionMode InteractionMode { get; set; }
         public LedBlinkMode BlinkMode
@@ -330,14 +340,6 @@ namespace NationalInstruments.UI.WindowsForms
                 if (m_blink_timer == null) { m_blink_timer = new Timer { Interval = 500 }; m_blink_timer.Tick += (s, e) => { m_blink_phase = !m_blink_phase; Invalidate(); }; }
                 m_blink_timer.Start();
             }
-        }
-
-        protected void SetValue(bool value, Action action)
-        {
-            if (m_value == value) return;
-            m_value = value;
-            Invalidate();
-            if (StateChanged != null) StateChanged(this, new ActionEventArgs(action));
         }
 
         /// <summary>Copies the look of another LED (used by the LED array's item template).</summary>
@@ -354,7 +356,7 @@ namespace NationalInstruments.UI.WindowsForms
             Rectangle r = PaintCaption(e.Graphics);
             int d = Math.Max(2, Math.Min(r.Width, r.Height) - 4);
             Rectangle c = new Rectangle(r.X + (r.Width - d) / 2, r.Y + (r.Height - d) / 2, d, d);
-            bool lit = m_value && !(m_blink_mode == LedBlinkMode.BlinkWhenOn && m_blink_phase);
+            bool lit = Value && !(m_blink_mode == LedBlinkMode.BlinkWhenOn && m_blink_phase);
             using (SolidBrush b = new SolidBrush(lit ? OnColor : OffColor))
             {
                 if (LedStyle == LedStyle.Square3D) e.Graphics.FillRectangle(b, c); else e.Graphics.FillEllipse(b, c);
@@ -364,7 +366,7 @@ namespace NationalInstruments.UI.WindowsForms
 
         protected override void OnClick(EventArgs e)
         {
-            if (InteractionMode != BooleanInteractionMode.DisplayOnly) SetValue(!m_value, Action.ByMouse);
+            if (InteractionMode != BooleanInteractionMode.DisplayOnly) SetValue(!Value, Action.ByMouse);
             base.OnClick(e);
         }
 
@@ -420,8 +422,9 @@ namespace NationalInstruments.UI.WindowsForms
             }
         }
 
-        // The template may be set after the LEDs are built: its look is applied whenever the array is laid out or shown.
-        protected override void OnLayout(LayoutEventArgs levent) { base.OnLayout(levent); ApplyTemplate(); }
+        // The template may be set after the LEDs are built: its look is applied when the array is shown (or at EndInit);
+        // a layout pass only places the LEDs.
+        protected override void OnLayout(LayoutEventArgs levent) { base.OnLayout(levent); LayoutLeds(); }
         protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); ApplyTemplate(); }
     }
 }

@@ -28,8 +28,7 @@ namespace NationalInstruments.UI
 
     public class AfterChangeNumericValueEventArgs : ActionEventArgs
     {
-        public AfterChangeNumericValueEventArgs(double oldValue, double newValue, Action action) : base(action) { OldValue = oldValue; NewValue = newValue; }
-        public double OldValue { get; }
+        public AfterChangeNumericValueEventArgs(double newValue, Action action) : base(action) { NewValue = newValue; }
         public double NewValue { get; }
     }
     public delegate void AfterChangeNumericValueEventHandler(object sender, AfterChangeNumericValueEventArgs e);
