@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using ivKernel;
 using mutKernel;
@@ -15,9 +14,9 @@ namespace ivF1.Tests
         /// </summary>
         internal static ivF1PhysicalChannel ProgramOneChannel(ivF1 system)
         {
-            Assert.Equal("0 0", ChannelsTests.Command(system, "1", "0", "0", ""));   // AddChannel
-            ((List<ivF1ChannelTable>)typeof(ivF1).GetField("Channels", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system))[0].RawAscan = true;
-            Assert.Equal("0", ChannelsTests.Command(system, "3"));                    // ProgramChannels
+            Assert.Equal("0 0", SystemFixture.Command(system, "1", "0", "0", ""));   // AddChannel
+            WrapperFixture.Channels(system)[0].RawAscan = true;
+            Assert.Equal("0", SystemFixture.Command(system, "3"));                    // ProgramChannels
             return (ivF1PhysicalChannel)system.PhysicalChannels[0];
         }
 
@@ -40,23 +39,23 @@ namespace ivF1.Tests
                     form.Controls.Add(panel);
                     form.Show();
                     ivF1PhysicalChannel channel = ProgramOneChannel(system);
-                    Assert.True(ChannelsTests.Find<Control>(panel, "ivF1ConventionalChannelCalibration").Visible);
-                    Assert.False(ChannelsTests.Find<Control>(panel, "ivF1ArrayChannelCalibration").Visible);
+                    Assert.True(SystemFixture.Find<Control>(panel, "ivF1ConventionalChannelCalibration").Visible);
+                    Assert.False(SystemFixture.Find<Control>(panel, "ivF1ArrayChannelCalibration").Visible);
                     ivF1FocalLaw law = channel.ActiveFocalLaw;
                     double fs = law.ChannelFW.DigitalizationFrequency * 1e6;
 
-                    Assert.Equal("0", ChannelsTests.Command(system, "162", "0", "5920000", "100", "10", "False"));   // CalibrateACQOneEcho
+                    Assert.Equal("0", SystemFixture.Command(system, "162", "0", "5920000", "100", "10", "False"));   // CalibrateACQOneEcho
                     Assert.Equal(5920000 / fs, law.ChannelFW.CalSoundPathResolution, 9);
                     Assert.Equal(10 - 100 * 5920000 / fs, law.ChannelFW.SoundPathOrigin, 9);
-                    Assert.Equal("0 12500000", ChannelsTests.Command(system, "163", "0", "100", "300", "10", "30", "False"));
-                    Assert.Equal("0 0", ChannelsTests.Command(system, "168", "0"));                             // GetACQSoundPathOrigin
+                    Assert.Equal("0 12500000", SystemFixture.Command(system, "163", "0", "100", "300", "10", "30", "False"));
+                    Assert.Equal("0 0", SystemFixture.Command(system, "168", "0"));                             // GetACQSoundPathOrigin
                     Assert.Equal(0.1, law.ChannelAT.CalSoundPathResolution, 9);
-                    Assert.Equal("0", ChannelsTests.Command(system, "164", "0", "5920000", "100", "10"));         // RAW one echo
-                    Assert.StartsWith("0 ", ChannelsTests.Command(system, "165", "0", "100", "300", "10", "30"));
+                    Assert.Equal("0", SystemFixture.Command(system, "164", "0", "5920000", "100", "10"));         // RAW one echo
+                    Assert.StartsWith("0 ", SystemFixture.Command(system, "165", "0", "100", "300", "10", "30"));
                     Assert.Equal(10, law.ChannelRAW.SampleToSoundPath(100 * law.ChannelRAW.DigitalizationFrequency / law.ChannelFW.DigitalizationFrequency), 6);
-                    Assert.Equal("0", ChannelsTests.Command(system, "166", "0", "5920000", "100", "10"));         // IG one echo
-                    Assert.StartsWith("0 ", ChannelsTests.Command(system, "167", "0", "100", "300", "10", "30"));
-                    Assert.Equal("12", ChannelsTests.Command(system, "163", "0", "100", "100", "10", "30", "False").Split(' ')[0]);
+                    Assert.Equal("0", SystemFixture.Command(system, "166", "0", "5920000", "100", "10"));         // IG one echo
+                    Assert.StartsWith("0 ", SystemFixture.Command(system, "167", "0", "100", "300", "10", "30"));
+                    Assert.Equal("12", SystemFixture.Command(system, "163", "0", "100", "100", "10", "30", "False").Split(' ')[0]);
 
                     double distance;
                     Assert.True(system.MeasureTwoEchoes(channel, 0, new mutEcho { Sample = 100 }, new mutEcho { Sample = 300 }, out distance, 0));
@@ -69,7 +68,7 @@ namespace ivF1.Tests
                     law.ChannelFW.SoundPathExtraDelay = 3;
                     Assert.Equal(250, law.ChannelFW.SoundPathToSample(law.ChannelFW.SampleToSoundPath(250, true), true), 9);
 
-                    Assert.Equal("0", ChannelsTests.Command(system, "26", "0", "23.5"));                           // SetAnalogGain
+                    Assert.Equal("0", SystemFixture.Command(system, "26", "0", "23.5"));                           // SetAnalogGain
                     mutCalibrationReportNode node = system.CreateCalibrationReport().Nodes.Last();
                     Assert.Equal("125", node.Nodes.First(n => n.Id == "SAMPFREQ").Value);
                     Assert.Equal((23.5).ToString(), node.Nodes.First(n => n.Id == "GAIN").Value);

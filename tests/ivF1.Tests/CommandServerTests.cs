@@ -19,26 +19,26 @@ namespace ivF1.Tests
             ivF1 system = SystemFixture.Connected();
             try
             {
-                Assert.Equal("0 0", ChannelsTests.Command(system, "1", "0", "0", "-"));   // AddChannel on FPR8 input 0
-                Assert.Equal("0", ChannelsTests.Command(system, "3"));                    // ProgramChannels
-                var processor = (ivF1CommandProcessor)system.GetLogicCommandServer().GetType().GetField("CommandProcessor").GetValue(system.GetLogicCommandServer());
+                Assert.Equal("0 0", SystemFixture.Command(system, "1", "0", "0", "-"));   // AddChannel on FPR8 input 0
+                Assert.Equal("0", SystemFixture.Command(system, "3"));                    // ProgramChannels
+                ivF1CommandProcessor processor = WrapperFixture.Commands(system);
                 ivF1CommandId finished = 0;
                 processor.AssociateToCommandEvent(ivF1CommandId.SetAnalogGain, (sender, e) => finished = e.CommandId);
 
-                Assert.Equal("0", ChannelsTests.Command(system, "26", "0", "12.5"));     // SetAnalogGain
+                Assert.Equal("0", SystemFixture.Command(system, "26", "0", "12.5"));     // SetAnalogGain
                 Assert.Equal(ivF1CommandId.SetAnalogGain, finished);
-                Assert.Equal("0 12.5", ChannelsTests.Command(system, "27", "0"));         // GetAnalogGain
+                Assert.Equal("0 12.5", SystemFixture.Command(system, "27", "0"));         // GetAnalogGain
 
-                string[] modules = ChannelsTests.Command(system, "123").Split(' ');       // GetModules: code, then MAC type id firmware
+                string[] modules = SystemFixture.Command(system, "123").Split(' ');       // GetModules: code, then MAC type id firmware
                 string fsc = modules[1 + 4 * Enumerable.Range(0, modules.Length / 4).First(i => modules[2 + 4 * i] == "1")];
                 string fdh4 = modules[1 + 4 * Enumerable.Range(0, modules.Length / 4).First(i => modules[2 + 4 * i] == "8")];
-                Assert.Equal("1 False", ChannelsTests.Command(system, "149", fsc));       // GetGlobalTXEnable: NotSupported
-                Assert.Equal("1 False", ChannelsTests.Command(system, "149", fdh4));
+                Assert.Equal("1 False", SystemFixture.Command(system, "149", fsc));       // GetGlobalTXEnable: NotSupported
+                Assert.Equal("1 False", SystemFixture.Command(system, "149", fdh4));
 
                 Assert.Equal("3", system.GetLogicCommandServer().ProcessCommand(new[] { "CMD_X", "5" }));
-                Assert.Equal("4", ChannelsTests.Command(system, "999"));
-                Assert.Equal("2", ChannelsTests.Command(system, "26", "0", "abc"));
-                Assert.Equal("2", ChannelsTests.Command(system, "26", "0"));
+                Assert.Equal("4", SystemFixture.Command(system, "999"));
+                Assert.Equal("2", SystemFixture.Command(system, "26", "0", "abc"));
+                Assert.Equal("2", SystemFixture.Command(system, "26", "0"));
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }

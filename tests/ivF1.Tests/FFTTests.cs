@@ -25,14 +25,14 @@ namespace ivF1.Tests
                     form.Controls.Add(panel);
                     form.Show();
                     CalibrationTests.ProgramOneChannel(system);
-                    Assert.Equal("0", ChannelsTests.Command(system, "96", "0", "True", "5", "0", "2", "0", "0.5"));   // SetBandPassFilter
+                    Assert.Equal("0", SystemFixture.Command(system, "96", "0", "True", "5", "0", "2", "0", "0.5"));   // SetBandPassFilter
                     system.ActivePhysicalChannel = 0;
 
                     panel.UpdateLastFrame();
                     panel.RefreshLastFrame();
 
-                    Assert.Equal("5.0 Mhz", ChannelsTests.Find<Control>(panel, "MaximumTextBox").Text);
-                    Assert.NotEqual("0.0 Mhz", ChannelsTests.Find<Control>(panel, "BandWidthTextBox").Text);
+                    Assert.Equal("5.0 Mhz", SystemFixture.Find<Control>(panel, "MaximumTextBox").Text);
+                    Assert.NotEqual("0.0 Mhz", SystemFixture.Find<Control>(panel, "BandWidthTextBox").Text);
                     panel.ElectronicSystem = null;
                 }
             }

@@ -16,25 +16,25 @@ namespace ivF1.Tests
             ivF1 system = SystemFixture.Connected();
             try
             {
-                Assert.Equal("0 0", ChannelsTests.Command(system, "1", "0", "0", "-"));   // AddChannel
-                Assert.Equal("0", ChannelsTests.Command(system, "3"));                    // ProgramChannels
+                Assert.Equal("0 0", SystemFixture.Command(system, "1", "0", "0", "-"));   // AddChannel
+                Assert.Equal("0", SystemFixture.Command(system, "3"));                    // ProgramChannels
                 Assert.Single(system.PhysicalChannels);
-                Assert.Equal("0 1", ChannelsTests.Command(system, "24", "0"));            // GetNumShots
-                Assert.Equal("0", ChannelsTests.Command(system, "17", "500"));            // SetAcqPRF
-                Assert.Equal("0 500", ChannelsTests.Command(system, "21"));               // GetAcqPRF
-                Assert.Equal("0", ChannelsTests.Command(system, "154", "0", "5900"));     // SetACQSoundVelocity
-                Assert.Equal("0 5900", ChannelsTests.Command(system, "155", "0"));
-                string[] ascan = ChannelsTests.Command(system, "152", "0", "0").Split(' ');  // GetAscan
+                Assert.Equal("0 1", SystemFixture.Command(system, "24", "0"));            // GetNumShots
+                Assert.Equal("0", SystemFixture.Command(system, "17", "500"));            // SetAcqPRF
+                Assert.Equal("0 500", SystemFixture.Command(system, "21"));               // GetAcqPRF
+                Assert.Equal("0", SystemFixture.Command(system, "154", "0", "5900"));     // SetACQSoundVelocity
+                Assert.Equal("0 5900", SystemFixture.Command(system, "155", "0"));
+                string[] ascan = SystemFixture.Command(system, "152", "0", "0").Split(' ');  // GetAscan
                 Assert.Equal("0", ascan[0]);
                 Assert.True(ascan.Length > 100);
-                Assert.Equal("0", ChannelsTests.Command(system, "83", "0", "0", "0", "true"));  // SetEnableHWGate G1
-                Assert.StartsWith("0 1 ", ChannelsTests.Command(system, "153", "0", "0"));     // GetEchoes: G1's echo
+                Assert.Equal("0", SystemFixture.Command(system, "83", "0", "0", "0", "true"));  // SetEnableHWGate G1
+                Assert.StartsWith("0 1 ", SystemFixture.Command(system, "153", "0", "0"));     // GetEchoes: G1's echo
 
-                Assert.Equal("0", ChannelsTests.Command(system, "2", "0"));               // RemoveChannel
-                Assert.Equal("0 0", ChannelsTests.Command(system, "5"));
-                Assert.Equal("0", ChannelsTests.Command(system, "4"));                    // DiscardChannelChanges
-                Assert.Equal("0 1", ChannelsTests.Command(system, "5"));
-                Assert.Equal("10", ChannelsTests.Command(system, "2", "3"));
+                Assert.Equal("0", SystemFixture.Command(system, "2", "0"));               // RemoveChannel
+                Assert.Equal("0 0", SystemFixture.Command(system, "5"));
+                Assert.Equal("0", SystemFixture.Command(system, "4"));                    // DiscardChannelChanges
+                Assert.Equal("0 1", SystemFixture.Command(system, "5"));
+                Assert.Equal("10", SystemFixture.Command(system, "2", "3"));
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }

@@ -55,7 +55,7 @@ namespace ivF1.Tests
                 Assert.True(system.Connect());
                 Assert.True(system.PhysicalConnected());
                 Assert.Equal(new[] { "Channels", "Echoes", "Coordinates", "Data Files", "IO", "Logical Signals", "IG Alarms" }, Show(system.ControlPanelsVisuals, forms));
-                Assert.Equal("0 25", system.GetLogicCommandServer().ProcessCommand(new[] { "CMD_F1", "21" }));  // GetAcqPRF
+                Assert.Equal("0 25", SystemFixture.Command(system, "21"));  // GetAcqPRF
             }
             finally { system.DestroyControlPanels(); Close(forms); system.Disconnect(); system.PhysicalDisconnected(); system.Dispose(); }
         }
@@ -77,8 +77,8 @@ namespace ivF1.Tests
                 Assert.Equal(1u, system.F1Configuration.ElectronicConfiguration.FPA128MModulesNumber);
                 Assert.Equal(rxtx, system.RXTX.Count);
                 Assert.NotEmpty(system.SignalManager.GetRegisteredTypes());
-                Assert.Equal("0 0", ChannelsTests.Command(system, "1", "0", "0", ""));
-                Assert.Equal("0", ChannelsTests.Command(system, "3"));
+                Assert.Equal("0 0", SystemFixture.Command(system, "1", "0", "0", ""));
+                Assert.Equal("0", SystemFixture.Command(system, "3"));
                 Assert.True(system.Program());
                 Assert.Single(system.PhysicalChannels);
             }
@@ -92,13 +92,8 @@ namespace ivF1.Tests
         [Fact]
         public void DefaultPanelSetsBuildShowTakeFramesAndAreDestroyed()
         {
-            ivF1 system = new ivF1(1, new ivF1KUKADriver());
+            ivF1 system = SystemFixture.ConnectedWithByPlanePlanning(new ivF1KUKADriver());
             List<Form> forms = new List<Form>();
-            system.AcquisitionManager = new ivAcquisitionManager(system);
-            system.AcquisitionManager.Planning.DirectoryPaths.DataPath = System.IO.Path.GetTempPath();
-            system.AcquisitionManager.Planning.InspectionPlanning.Type = mutKernel.mutInspectionPlanning.InspectionPlanningType.BY_PLANE;
-            system.Connect();
-            system.PhysicalConnected();
             try
             {
                 Assert.True(system.CreateControlPanels(CONTROLS_PANELS_MODE.Default));

@@ -10,8 +10,6 @@ namespace ivF1.Tests
     /// </summary>
     public class ModulesTests
     {
-        static string Command(ivF1 system, params string[] words) { return ChannelsTests.Command(system, words); }
-
         /// <summary>A connected system with one channel (with a RAW A-scan) on each conventional board.</summary>
         internal static ivF1 FourModuleChannels()
         {
@@ -25,17 +23,17 @@ namespace ivF1.Tests
         {
             for (int i = 0; i < lines.Length; i += 2)
             {
-                Assert.Equal("0", Command(system, lines[i]));
+                Assert.Equal("0", SystemFixture.Command(system, lines[i]));
                 string[] get = lines[i + 1].Take(lines[i + 1].Length - 1).ToArray();
-                Assert.Equal("0 " + lines[i + 1].Last(), Command(system, get));
+                Assert.Equal("0 " + lines[i + 1].Last(), SystemFixture.Command(system, get));
             }
         }
 
         /// <summary>Sets an amplitude and reads it back: the register holds a whole percentage, so dB values come back within half a dB.</summary>
         static void SetAndGetAmplitude(ivF1 system, string[] set, string[] get)
         {
-            Assert.Equal("0", Command(system, set));
-            string[] reply = Command(system, get).Split(' ');
+            Assert.Equal("0", SystemFixture.Command(system, set));
+            string[] reply = SystemFixture.Command(system, get).Split(' ');
             Assert.Equal("0", reply[0]);
             Assert.InRange(double.Parse(reply[1], System.Globalization.CultureInfo.InvariantCulture), double.Parse(set.Last()) - 0.5, double.Parse(set.Last()) + 0.5);
         }
@@ -107,14 +105,14 @@ namespace ivF1.Tests
                 // With the interface gate off, the FPR8A gates panel shows the gate start with the
                 // post-trigger offset (post-trigger x 2 / prescaler), as the read-back command does.
                 SetAndGet(system, new[] { "49", "1", "4" }, new[] { "50", "1", "4" }, new[] { "42", "1", "8" }, new[] { "43", "1", "8" });
-                Assert.Equal("0", Command(system, "68", "1", "0", "0", "40"));
-                double delay = double.Parse(Command(system, "69", "1", "0", "0").Split(' ')[1], System.Globalization.CultureInfo.InvariantCulture);
+                Assert.Equal("0", SystemFixture.Command(system, "68", "1", "0", "0", "40"));
+                double delay = double.Parse(SystemFixture.Command(system, "69", "1", "0", "0").Split(' ')[1], System.Globalization.CultureInfo.InvariantCulture);
                 Assert.InRange(delay, 39, 41);
                 using (ivF1FPR8AGates panel = new ivF1FPR8AGates())
                 {
                     panel.ElectronicSystem = system;
                     panel.FillGates((ivF1PhysicalChannel)system.PhysicalChannels[1]);
-                    C1.Win.C1TrueDBGrid.C1TrueDBGrid grid = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)Field(panel, "GatesGrid");
+                    C1.Win.C1TrueDBGrid.C1TrueDBGrid grid = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)SystemFixture.Get(panel, "GatesGrid");
                     Assert.Equal(delay.ToString("F1", System.Globalization.CultureInfo.InvariantCulture) + " mm", grid[0, 4].ToString());
                 }
             }
@@ -136,26 +134,26 @@ namespace ivF1.Tests
                 foreach (string c in new[] { "0", "1", "2" })
                 {
                     SetAndGet(system, new[] { "92", c, "true" }, new[] { "93", c, "True" });
-                    Assert.Equal("0", Command(system, "94", c, "true", "2", "2", "1", "0"));     // high pass 2 MHz, order 2, Butterworth
+                    Assert.Equal("0", SystemFixture.Command(system, "94", c, "true", "2", "2", "1", "0"));     // high pass 2 MHz, order 2, Butterworth
                     int[] highPass = Coefficients(Setting(system, int.Parse(c)));
                     Assert.Contains(highPass, k => k != 0);
-                    Assert.Equal("0", Command(system, "96", c, "true", "5", "1", "2", "1", "0"));  // band pass 5 MHz, narrow
+                    Assert.Equal("0", SystemFixture.Command(system, "96", c, "true", "5", "1", "2", "1", "0"));  // band pass 5 MHz, narrow
                     Assert.NotEqual(highPass, Coefficients(Setting(system, int.Parse(c))));
                 }
                 // The FPR8 IIR panel shows the band-pass design; a click on "High pass" sends the
                 // high-pass design at the panel's cutoff, which replaces the coefficients.
-                Assert.Equal("0", Command(system, "6", "0", "0"));          // active channel 0 (FPR8)
+                Assert.Equal("0", SystemFixture.Command(system, "6", "0", "0"));          // active channel 0 (FPR8)
                 using (Form form = new Form())
                 {
                     ivF1FPR8IIRFilters panel = new ivF1FPR8IIRFilters();
                     form.Controls.Add(panel);
                     panel.ElectronicSystem = system;
                     form.Show();
-                    panel.GetType().GetMethod("RefreshFilters", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(panel, new object[] { system.PhysicalChannels[0] });
-                    Assert.True(((CheckBox)Field(panel, "BandPassCheckButton")).Checked);
-                    Assert.Equal(5.0, ((NationalInstruments.UI.WindowsForms.NumericEdit)Field(panel, "BandPassEdit")).Value);
+                    SystemFixture.Call(panel, "RefreshFilters", system.PhysicalChannels[0]);
+                    Assert.True(((CheckBox)SystemFixture.Get(panel, "BandPassCheckButton")).Checked);
+                    Assert.Equal(5.0, ((NationalInstruments.UI.WindowsForms.NumericEdit)SystemFixture.Get(panel, "BandPassEdit")).Value);
                     int[] bandPass = Coefficients(Setting(system, 0));
-                    CheckBox high = (CheckBox)Field(panel, "HighPassCheckButton");
+                    CheckBox high = (CheckBox)SystemFixture.Get(panel, "HighPassCheckButton");
                     typeof(CheckBox).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(high, new object[] { System.EventArgs.Empty });
                     ivIIRFilterFPR8 filter = ((ivSettingFPR8)Setting(system, 0)).IIRFilter;
                     Assert.True(filter.HighPass && !filter.PassBand);
@@ -182,13 +180,13 @@ namespace ivF1.Tests
                 foreach (string c in new[] { "0", "1", "2" })
                 {
                     SetAndGet(system, new[] { "97", c, "true" }, new[] { "98", c, "True" }, new[] { "99", c, "1", "50" }, new[] { "100", c, "1 50" });
-                    Assert.Equal("0 0", Command(system, "105", c));
-                    Assert.Equal("0", Command(system, "101", c));
-                    Assert.Equal("0", Command(system, "101", c));
-                    Assert.Equal("0 2", Command(system, "105", c));
+                    Assert.Equal("0 0", SystemFixture.Command(system, "105", c));
+                    Assert.Equal("0", SystemFixture.Command(system, "101", c));
+                    Assert.Equal("0", SystemFixture.Command(system, "101", c));
+                    Assert.Equal("0 2", SystemFixture.Command(system, "105", c));
                     SetAndGet(system, new[] { "103", c, "1", "6", "60" }, new[] { "104", c, "1", "6 60" });
-                    Assert.Equal("0", Command(system, "102", c, "1"));
-                    Assert.Equal("0 1", Command(system, "105", c));
+                    Assert.Equal("0", SystemFixture.Command(system, "102", c, "1"));
+                    Assert.Equal("0 1", SystemFixture.Command(system, "105", c));
                 }
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
@@ -230,12 +228,11 @@ namespace ivF1.Tests
                     panel.ProbeHolder = system.ProbeHolder;
                     form.Show();
                     panel.RefreshValues();
-                    ivFPR8AChannelControl input0 = ((System.Collections.Generic.List<ivFPR8AChannelControl>)Field(panel, "m_channels_ctrl"))[0];
-                    ContextMenuStrip menu = (ContextMenuStrip)Field(input0, "ProbeContextMenuStrip");
+                    ivFPR8AChannelControl input0 = ((System.Collections.Generic.List<ivFPR8AChannelControl>)SystemFixture.Get(panel, "m_channels_ctrl"))[0];
+                    ContextMenuStrip menu = (ContextMenuStrip)SystemFixture.Get(input0, "ProbeContextMenuStrip");
                     foreach (string image in new[] { "OnTXImageMouseClick", "OnRXImageMouseClick" })    // right click on the image, then the probe
                     {
-                        input0.GetType().GetMethod(image, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                            .Invoke(input0, new object[] { null, new MouseEventArgs(MouseButtons.Right, 1, 2, 2, 0) });
+                        SystemFixture.Call(input0, image, null, new MouseEventArgs(MouseButtons.Right, 1, 2, 2, 0));
                         menu.Items.OfType<ToolStripButton>().Single(b => b.Text == "P7").PerformClick();
                     }
                     ivF1PhysicalChannel channel = (ivF1PhysicalChannel)system.PhysicalChannels[1];
@@ -249,10 +246,5 @@ namespace ivF1.Tests
         }
 
         static string Mac(ivF1 system, int key) { return system.RXTX[key].Board.InfoModule.MAC.ToString(); }
-
-        static object Field(object owner, string name)
-        {
-            return owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
-        }
     }
 }

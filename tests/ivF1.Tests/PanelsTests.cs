@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -9,29 +8,6 @@ namespace ivF1.Tests
 {
     public class PanelsTests
     {
-        static object Get(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (f != null) return f.GetValue(o);
-            }
-            throw new MissingFieldException(name);
-        }
-
-        static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
-        }
-
-        static string Command(ivF1 system, params string[] words)
-        {
-            string[] line = new string[words.Length + 1];
-            line[0] = "CMD_F1";
-            words.CopyTo(line, 1);
-            return system.GetLogicCommandServer().ProcessCommand(line);
-        }
-
         /// <summary>Answers the modal dialogs a click opens: a message is closed, a file dialog gets the path, then Save/Open/OK is pressed.</summary>
         static Timer Answer(string path)
         {
@@ -62,11 +38,11 @@ namespace ivF1.Tests
         /// <summary>One conventional channel (A-scan and AT, as the Channels tab sets them) added and programmed through the General commands.</summary>
         static ivF1 Programmed(ivF1 system)
         {
-            Assert.Equal("0 0", Command(system, "1", "0", "0", "x"));
-            ivF1ChannelTable channel = ((System.Collections.Generic.List<ivF1ChannelTable>)Get(system, "Channels"))[0];
+            Assert.Equal("0 0", SystemFixture.Command(system, "1", "0", "0", "x"));
+            ivF1ChannelTable channel = WrapperFixture.Channels(system)[0];
             channel.ACQAscan = true;
             channel.AT = true;
-            Assert.Equal("0", Command(system, "3"));
+            Assert.Equal("0", SystemFixture.Command(system, "3"));
             return system;
         }
 
@@ -79,15 +55,15 @@ namespace ivF1.Tests
                 panel.ElectronicSystem = system;
                 panel.CreateControl();
                 Programmed(system);
-                var leds = (System.Collections.Generic.List<NationalInstruments.UI.WindowsForms.Led>)Get(panel, "m_leds");
+                var leds = (System.Collections.Generic.List<NationalInstruments.UI.WindowsForms.Led>)SystemFixture.Get(panel, "m_leds");
                 ivF1PhysicalChannel channel = (ivF1PhysicalChannel)Assert.Single(system.PhysicalChannels);
                 Assert.Single(leds);
                 channel.ActiveFocalLaw.InterfaceGate.EnableHW = true;
                 channel.HWInterfaceGateDetected = false;
-                Call(panel, "OnTimerTick", null, EventArgs.Empty);
+                SystemFixture.Call(panel, "OnTimerTick", null, EventArgs.Empty);
                 Assert.True(leds[0].Value);
                 Assert.Equal(NationalInstruments.UI.LedBlinkMode.BlinkWhenOn, leds[0].BlinkMode);
-                Call(panel, "OnLeedClick", leds[0], EventArgs.Empty);
+                SystemFixture.Call(panel, "OnLeedClick", leds[0], EventArgs.Empty);
                 Assert.True(channel.HWInterfaceGateDetectedACK);
                 Assert.False(leds[0].Value);
                 panel.ElectronicSystem = null;
@@ -111,17 +87,17 @@ namespace ivF1.Tests
             using (ivF1DataFileControl panel = new ivF1DataFileControl())
             {
                 panel.ElectronicSystem = system;
-                ((ComboBox)Get(panel, "FileFolderComboBox")).Text = data;
-                Call(panel, "OnFileFolderKeyDown", null, new KeyEventArgs(Keys.Return));
+                ((ComboBox)SystemFixture.Get(panel, "FileFolderComboBox")).Text = data;
+                SystemFixture.Call(panel, "OnFileFolderKeyDown", null, new KeyEventArgs(Keys.Return));
                 Assert.Equal(data, system.AcquisitionManager.Planning.DirectoryPaths.DataPath);
                 string folder = data + "\\P1\\D1\\";
                 Assert.Equal(folder + project.Name + "." + metachannel.Technique + ".iaf", metachannel.FileName);
                 Assert.True(System.IO.Directory.Exists(System.IO.Path.Combine(data, "P1", "D1")));
 
-                C1.Win.C1TrueDBGrid.C1TrueDBGrid grid = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)Get(panel, "MetaChannelGrid");
+                C1.Win.C1TrueDBGrid.C1TrueDBGrid grid = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)SystemFixture.Get(panel, "MetaChannelGrid");
                 grid.Row = 0;
                 grid[0, 0] = "Renamed";
-                Call(panel, "OnMetaChannelGridAfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(0, null));
+                SystemFixture.Call(panel, "OnMetaChannelGridAfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(0, null));
                 Assert.Equal("Renamed", project.Name);
                 Assert.Equal(folder + "Renamed." + metachannel.Technique + ".iaf", metachannel.FileName);
                 Assert.Equal(System.IO.Path.GetFileName(metachannel.FileName), grid[0, 4]);
@@ -143,8 +119,8 @@ namespace ivF1.Tests
             {
                 panel.ElectronicSystem = system;
                 panel.CreateControl();
-                Call(panel, "OnTimer", null, EventArgs.Empty);
-                TabControl tabs = (TabControl)Get(panel, "BoardsTabControl");
+                SystemFixture.Call(panel, "OnTimer", null, EventArgs.Empty);
+                TabControl tabs = (TabControl)SystemFixture.Get(panel, "BoardsTabControl");
                 Assert.Equal("FSC#1", tabs.TabPages[0].Text);
                 NationalInstruments.UI.WindowsForms.LedArray leds = (NationalInstruments.UI.WindowsForms.LedArray)tabs.TabPages[0].Controls[0];
                 Assert.Equal(fsc.DigitalInputs.Count, leds.Count);
@@ -156,15 +132,15 @@ namespace ivF1.Tests
             {
                 panel.ElectronicSystem = system;
                 panel.CreateControl();
-                C1.Win.C1TrueDBGrid.C1TrueDBGrid inputs = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)Get(panel, "DigitalInputsGrid");
+                C1.Win.C1TrueDBGrid.C1TrueDBGrid inputs = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)SystemFixture.Get(panel, "DigitalInputsGrid");
                 inputs.Row = 0;
                 inputs[0, 6] = 20u;
-                Call(panel, "OnDigitalInputsGridAfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(6, null));
+                SystemFixture.Call(panel, "OnDigitalInputsGridAfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(6, null));
                 Assert.Equal(15u, system.DigitalInputs[0].Input.Filter);
-                C1.Win.C1TrueDBGrid.C1TrueDBGrid outputs = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)Get(panel, "DigitalOutputsGrid");
+                C1.Win.C1TrueDBGrid.C1TrueDBGrid outputs = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)SystemFixture.Get(panel, "DigitalOutputsGrid");
                 outputs.Row = 0;
                 outputs[0, 6] = 2u;
-                Call(panel, "OnDigitalOutputsGridAfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(6, null));
+                SystemFixture.Call(panel, "OnDigitalOutputsGridAfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(6, null));
                 Assert.Equal(125u, system.DigitalOutputs[0].Output.PulseDelay);
                 Assert.Equal(2u, outputs[0, 6]);
                 panel.ElectronicSystem = null;
@@ -178,21 +154,21 @@ namespace ivF1.Tests
         public void DiagnosticSwitchesReachTheDriverWrapper()
         {
             ivF1 system = SystemFixture.Connected();
-            WivF1.WivF1 wrapper = (WivF1.WivF1)Get(system, "m_wrapper");
+            WivF1.WivF1 wrapper = WrapperFixture.Wrapper(system);
             using (ivF1DiagnosticControl panel = new ivF1DiagnosticControl())
             {
                 panel.ElectronicSystem = system;
-                ((CheckBox)Get(panel, "StoreRawCheckBox")).Checked = true;
-                ((CheckBox)Get(panel, "StoreDMACheckBox")).Checked = true;
-                ((CheckBox)Get(panel, "StoreWaitForFramesCheckBox")).Checked = true;
+                ((CheckBox)SystemFixture.Get(panel, "StoreRawCheckBox")).Checked = true;
+                ((CheckBox)SystemFixture.Get(panel, "StoreDMACheckBox")).Checked = true;
+                ((CheckBox)SystemFixture.Get(panel, "StoreWaitForFramesCheckBox")).Checked = true;
                 Assert.True(wrapper.RawFramesEnabled);
                 Assert.True(wrapper.DMATransferFramesEnabled);
                 Assert.True(wrapper.WaitForFramesEnabled);
                 string raw = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ivF1Raw" + Guid.NewGuid().ToString("N") + ".raw");
                 using (Answer(raw))
-                    Call(panel, "OnRawFile", null, EventArgs.Empty);
+                    SystemFixture.Call(panel, "OnRawFile", null, EventArgs.Empty);
                 Assert.Equal(raw, wrapper.RawFileName);
-                Assert.Equal(raw, ((TextBox)Get(panel, "RawFileNameTextBox")).Text);
+                Assert.Equal(raw, ((TextBox)SystemFixture.Get(panel, "RawFileNameTextBox")).Text);
             }
             system.Disconnect();
             system.PhysicalDisconnected();
@@ -203,31 +179,26 @@ namespace ivF1.Tests
         public void KUKAPanelDrivesTheFSDHandedInAsWorldCoordinatesProviderAndTheMachinePositionIsShown()
         {
             ivF1KUKADriver kuka = new ivF1KUKADriver();
-            ivF1 system = new ivF1(1, kuka);
-            system.AcquisitionManager = new ivKernel.ivAcquisitionManager(system);
-            system.AcquisitionManager.Planning.DirectoryPaths.DataPath = System.IO.Path.GetTempPath();
-            system.AcquisitionManager.Planning.InspectionPlanning.Type = mutKernel.mutInspectionPlanning.InspectionPlanningType.BY_PLANE;
-            system.Connect();
-            system.PhysicalConnected();
+            ivF1 system = SystemFixture.ConnectedWithByPlanePlanning(kuka);
             Programmed(system);
             Assert.True(system.CreateControlPanels(ivKernel.CONTROLS_PANELS_MODE.Reduced));
             ivKUKAControl panel = Assert.Single(system.ControlPanelsVisuals.OfType<ivKUKAControl>());
             ivF1MachinePositionControl position = Assert.Single(system.ControlPanelsVisuals.OfType<ivF1MachinePositionControl>());
 
             panel.CreateControl();
-            Call(panel, "OnConnect", Get(panel, "ConnectCheckBox"), EventArgs.Empty);
-            ((CheckBox)Get(panel, "EnableFSDCheckBox")).Checked = true;
-            Call(panel, "OnSyncronizeKUKAFSD", null, EventArgs.Empty);
+            SystemFixture.Call(panel, "OnConnect", SystemFixture.Get(panel, "ConnectCheckBox"), EventArgs.Empty);
+            ((CheckBox)SystemFixture.Get(panel, "EnableFSDCheckBox")).Checked = true;
+            SystemFixture.Call(panel, "OnSyncronizeKUKAFSD", null, EventArgs.Empty);
             Assert.True(kuka.IsConnected() && kuka.IsEnabled() && kuka.IsSyncronized());
 
             system.Encoders[1].Encoder.Enable = true;
             system.Encoders[2].Encoder.Enable = true;
-            ((ComboBox)Get(panel, "ComboBoxClock")).SelectedIndex = 1;
-            Call(panel, "OnEncoderClock", null, EventArgs.Empty);
-            ((ComboBox)Get(panel, "ComboBoxTrigger")).SelectedIndex = 2;
-            Call(panel, "OnEncoderTrigger", null, EventArgs.Empty);
-            ((ComboBox)Get(panel, "ComboBoxActiveScan")).SelectedIndex = 0;
-            Call(panel, "OnInputActiveScan", null, EventArgs.Empty);
+            ((ComboBox)SystemFixture.Get(panel, "ComboBoxClock")).SelectedIndex = 1;
+            SystemFixture.Call(panel, "OnEncoderClock", null, EventArgs.Empty);
+            ((ComboBox)SystemFixture.Get(panel, "ComboBoxTrigger")).SelectedIndex = 2;
+            SystemFixture.Call(panel, "OnEncoderTrigger", null, EventArgs.Empty);
+            ((ComboBox)SystemFixture.Get(panel, "ComboBoxActiveScan")).SelectedIndex = 0;
+            SystemFixture.Call(panel, "OnInputActiveScan", null, EventArgs.Empty);
             Assert.Same(system.Encoders[1], kuka.Clock);
             Assert.Equal(2, kuka.TriggerEncoderId);
             Assert.Equal(0, kuka.ClockFramePosition);
@@ -235,15 +206,15 @@ namespace ivF1.Tests
             Assert.Same(system.DigitalInputs[0], kuka.ScanActive);
 
             // An encoder on another board than the clock is refused and the selection cleared.
-            ComboBox other = (ComboBox)Get(panel, "ComboBoxTrigger");
+            ComboBox other = (ComboBox)SystemFixture.Get(panel, "ComboBoxTrigger");
             other.SelectedIndex = system.Encoders.Count - 1;
-            Call(panel, "OnEncoderTrigger", null, EventArgs.Empty);
+            SystemFixture.Call(panel, "OnEncoderTrigger", null, EventArgs.Empty);
             Assert.Equal(-1, other.SelectedIndex);
             Assert.Same(system.Encoders[2], kuka.Trigger);
 
-            ((ComboBox)Get(panel, "AcqModeComboBox")).SelectedItem = WivF1.WivF1KUKADriver.WFSD_ACQ_MODE.WFSD_ACQ_MODE_PERIOD;
-            ((ComboBox)Get(panel, "ACQPeriodComboBox")).SelectedIndex = 2;
-            ((TextBox)Get(panel, "PositionGridTextBox")).Text = "5";
+            ((ComboBox)SystemFixture.Get(panel, "AcqModeComboBox")).SelectedItem = WivF1.WivF1KUKADriver.WFSD_ACQ_MODE.WFSD_ACQ_MODE_PERIOD;
+            ((ComboBox)SystemFixture.Get(panel, "ACQPeriodComboBox")).SelectedIndex = 2;
+            ((TextBox)SystemFixture.Get(panel, "PositionGridTextBox")).Text = "5";
             Assert.Equal(WivF1.WivF1KUKADriver.WFSD_ACQ_MODE.WFSD_ACQ_MODE_PERIOD, kuka.ACQMode);
             Assert.Equal(6u, kuka.ACQPeriod);
             Assert.Equal(5u, kuka.PositionGrid);
@@ -254,7 +225,7 @@ namespace ivF1.Tests
             project.ReconstructerManager.FrameSource = (metachannel, frame, channel) => new mutKernel.mutReconstructerFrame { Positions = new[] { 100.0, 1.5, 20.0 }, Encoders = new[] { 7, 8 } };
             position.CreateControl();
             position.RefreshLastFrame();
-            ivF1WCPCylindricalMachinePositionControl shown = (ivF1WCPCylindricalMachinePositionControl)Get(position, "WCPCylindricalMachinePositionControl");
+            ivF1WCPCylindricalMachinePositionControl shown = (ivF1WCPCylindricalMachinePositionControl)SystemFixture.Get(position, "WCPCylindricalMachinePositionControl");
             Assert.Equal(100.0, shown.RhoPosition);
             Assert.Equal(1.5, shown.ThetaPosition);
             Assert.Equal(20.0, shown.ZetaPosition);
@@ -264,7 +235,7 @@ namespace ivF1.Tests
             coordinates.CreateControl();
             coordinates.UpdateLastFrame();
             coordinates.RefreshLastFrame();
-            Assert.Equal(new[] { 7, 8 }, ((ivF1WCPControl)Get(coordinates, "m_wcp_control")).Coordinates);
+            Assert.Equal(new[] { 7, 8 }, ((ivF1WCPControl)SystemFixture.Get(coordinates, "m_wcp_control")).Coordinates);
 
             system.DestroyControlPanels();
             system.Disconnect();
@@ -295,53 +266,53 @@ namespace ivF1.Tests
             {
                 panel.ElectronicSystem = system;
                 panel.CreateControl();
-                TreeView tree = (TreeView)Get(panel, "ConfigurationTreeView");
+                TreeView tree = (TreeView)SystemFixture.Get(panel, "ConfigurationTreeView");
                 Assert.Equal("FSC", tree.Nodes[0].Text);
                 Assert.Equal(new[] { "FPR8", "FPR8A", "FTT2", "FPRHF1", "FPA128M", "FMI12", "FDH4" },
                     tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
-                PropertyGrid grid = (PropertyGrid)Get(panel, "ConfigurationBoardGrid");
+                PropertyGrid grid = (PropertyGrid)SystemFixture.Get(panel, "ConfigurationBoardGrid");
                 Assert.Same(system.F1Configuration.ElectronicConfiguration, grid.SelectedObject);
 
                 ivF1Encoder edited = system.Encoders[0].Encoder, other = system.Encoders[1].Encoder;
                 edited.TriggerGrid = 0;
                 other.TriggerGrid = 0;
-                Call(panel, "OnBoardValueChanged", grid, new PropertyValueChangedEventArgs(new Item(0u, new Item(edited, null)), 1u));
+                SystemFixture.Call(panel, "OnBoardValueChanged", grid, new PropertyValueChangedEventArgs(new Item(0u, new Item(edited, null)), 1u));
                 Assert.Equal(1u, edited.TriggerGrid);
                 Assert.Equal(0u, other.TriggerGrid);
 
-                Call(panel, "OnGetConfiguration", null, EventArgs.Empty);
-                Assert.Equal(7, ((TreeView)Get(panel, "BoardTreeView")).Nodes[0].Nodes.Count);
+                SystemFixture.Call(panel, "OnGetConfiguration", null, EventArgs.Empty);
+                Assert.Equal(7, ((TreeView)SystemFixture.Get(panel, "BoardTreeView")).Nodes[0].Nodes.Count);
                 ivFSC before = system.F1Configuration.ElectronicConfiguration;
-                Call(panel, "OnCopyDiscoveredToConfiguration", null, EventArgs.Empty);
+                SystemFixture.Call(panel, "OnCopyDiscoveredToConfiguration", null, EventArgs.Empty);
                 Assert.NotSame(before, system.F1Configuration.ElectronicConfiguration);
                 Assert.Same(system.F1Configuration.ElectronicConfiguration, tree.Nodes[0].Tag);
 
                 // Statistics: one row per channel of every acquisition project; the resets clear the counters.
-                Call(panel, "FillChannelsStatistics");
-                Assert.Equal(2, ((C1.Win.C1TrueDBGrid.C1TrueDBGrid)Get(panel, "ChannelsStatisticsGrid")).RowCount);
+                SystemFixture.Call(panel, "FillChannelsStatistics");
+                Assert.Equal(2, ((C1.Win.C1TrueDBGrid.C1TrueDBGrid)SystemFixture.Get(panel, "ChannelsStatisticsGrid")).RowCount);
                 ivF1Channel counted = (ivF1Channel)system.AcquisitionManager.AcquisitionProjects[0].MetaChannel.Channels(0);
                 counted.LostAcqFrames = 3;
                 counted.FramesACQFlow = 1024 * 1024;
-                Call(panel, "OnResetLosts", null, EventArgs.Empty);
-                Call(panel, "OnResetStatics", null, EventArgs.Empty);
+                SystemFixture.Call(panel, "OnResetLosts", null, EventArgs.Empty);
+                SystemFixture.Call(panel, "OnResetStatics", null, EventArgs.Empty);
                 Assert.Equal(0u, counted.LostAcqFrames);
                 Assert.Equal(0.0, counted.FramesACQFlow);
 
                 // Setting up: saved, changed, opened again.
                 ivF1Encoder encoder = system.Encoders[0].Encoder;
                 encoder.Filter = 3;
-                Call(panel, "SaveSettingsUpButton_Click", null, EventArgs.Empty);
+                SystemFixture.Call(panel, "SaveSettingsUpButton_Click", null, EventArgs.Empty);
                 encoder.Filter = 5;
-                Call(panel, "OpenSettingUpButton_Click", null, EventArgs.Empty);
+                SystemFixture.Call(panel, "OpenSettingUpButton_Click", null, EventArgs.Empty);
                 Assert.Equal(3, system.Encoders[0].Encoder.Filter);
 
                 // Versions tab and specific settings tab.
-                Assert.NotEqual(0, ((TreeView)Get(Get(panel, "ivF1SystemVersionPanel1"), "versionTreeView")).Nodes.Count);
-                ivF1SpecificSettingsControl specific = (ivF1SpecificSettingsControl)Get(panel, "m_f1_specific_settings_control");
-                object shown = ((PropertyGrid)Get(specific, "propertyGrid1")).SelectedObject;
-                Call(specific, "defaultButton_Click", null, EventArgs.Empty);
+                Assert.NotEqual(0, ((TreeView)SystemFixture.Get(SystemFixture.Get(panel, "ivF1SystemVersionPanel1"), "versionTreeView")).Nodes.Count);
+                ivF1SpecificSettingsControl specific = (ivF1SpecificSettingsControl)SystemFixture.Get(panel, "m_f1_specific_settings_control");
+                object shown = ((PropertyGrid)SystemFixture.Get(specific, "propertyGrid1")).SelectedObject;
+                SystemFixture.Call(specific, "defaultButton_Click", null, EventArgs.Empty);
                 Assert.NotSame(shown, system.SpecificF1Settings);
-                Assert.Same(system.SpecificF1Settings, ((PropertyGrid)Get(specific, "propertyGrid1")).SelectedObject);
+                Assert.Same(system.SpecificF1Settings, ((PropertyGrid)SystemFixture.Get(specific, "propertyGrid1")).SelectedObject);
                 panel.ElectronicSystem = null;
             }
             system.Disconnect();
@@ -361,20 +332,20 @@ namespace ivF1.Tests
             {
                 general.ElectronicSystem = system;
                 general.CreateControl();
-                C1.Win.C1TrueDBGrid.C1TrueDBGrid grid = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)Get(general, "EncodersGrid");
+                C1.Win.C1TrueDBGrid.C1TrueDBGrid grid = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)SystemFixture.Get(general, "EncodersGrid");
                 Assert.Equal(system.Encoders.Count, grid.RowCount);
                 grid.Row = 0;
                 grid[0, 2] = true;
-                Call(general, "OnEncodersGridAfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(2, null));
+                SystemFixture.Call(general, "OnEncodersGridAfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(2, null));
                 Assert.True(system.Encoders[0].Encoder.Enable);
                 Assert.Equal(1u, system.F1Configuration.ElectronicConfiguration.MachineFrame.EncoderMask & 1u);
                 grid[0, 3] = 30;
-                Call(general, "OnEncodersGridAfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(3, null));
+                SystemFixture.Call(general, "OnEncodersGridAfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(3, null));
                 Assert.Equal(30, system.Encoders[0].Encoder.Value);
             }
             general.ElectronicSystem = null;
             general.Dispose();
-            Assert.Equal("0", Command(system, "115", "0", "10"));
+            Assert.Equal("0", SystemFixture.Command(system, "115", "0", "10"));
             Assert.Equal(10u, axis.TriggerGrid);
             Assert.Equal(5.0, plan.ScanRes);
             Assert.Equal(21u, plan.ScanNumber);
@@ -383,13 +354,13 @@ namespace ivF1.Tests
             {
                 panel.ElectronicSystem = system;
                 panel.CreateControl();
-                ivF1EncoderControl shown = (ivF1EncoderControl)Assert.Single(((Control)Get(panel, "FlowLayoutPanel")).Controls);
+                ivF1EncoderControl shown = (ivF1EncoderControl)Assert.Single(((Control)SystemFixture.Get(panel, "FlowLayoutPanel")).Controls);
                 panel.UpdateLastFrame();
                 panel.RefreshLastFrame();
                 Assert.Equal(30, shown.Value);
-                Assert.Equal("Encoder 1", ((GroupBox)Get(shown, "EncoderGroupBox")).Text);
+                Assert.Equal("Encoder 1", ((GroupBox)SystemFixture.Get(shown, "EncoderGroupBox")).Text);
                 Assert.Equal(axis.PulsesToUnits, shown.EncoderConversor.ConversionFactor);
-                Assert.Equal(system.AcquisitionManager.Planning.ReferenceSystem.Axes[0].Unit.FromBaseToString(15.0, true), ((TextBox)Get(shown, "PositionTextBox")).Text);
+                Assert.Equal(system.AcquisitionManager.Planning.ReferenceSystem.Axes[0].Unit.FromBaseToString(15.0, true), ((TextBox)SystemFixture.Get(shown, "PositionTextBox")).Text);
                 panel.ElectronicSystem = null;
             }
             system.Disconnect();
@@ -407,8 +378,8 @@ namespace ivF1.Tests
             general.CreateControl();
             mutKernel.mutSWGate first = system.AddNewGateSW(pc, 10, 20, 0, 50, 0);
             mutKernel.mutSWGate last = system.AddNewGateSW(pc, 30, 40, 0, 50, 0);
-            Call(general, "FillSWGates", pc);
-            C1.Win.C1TrueDBGrid.C1TrueDBGrid grid = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)Get(general, "GatesSWGrid");
+            SystemFixture.Call(general, "FillSWGates", pc);
+            C1.Win.C1TrueDBGrid.C1TrueDBGrid grid = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)SystemFixture.Get(general, "GatesSWGrid");
             Assert.Equal(2, grid.RowCount);
 
             // Two echoes on the first gate: its detection type, read from its row, goes to that gate.
@@ -416,7 +387,7 @@ namespace ivF1.Tests
             grid.Row = 0;
             grid[0, 2] = 2u;
             grid[0, 9] = "Maximum";
-            Call(general, "OnSWGatesGridAfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(2, null));
+            SystemFixture.Call(general, "OnSWGatesGridAfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(2, null));
             Assert.Equal(2u, first.EchoesNumber);
             Assert.Equal(mutKernel.mutSWGate.Detection.Maximum, first.DetectionType);
             Assert.Equal(mutKernel.mutSWGate.Detection.Minimum, last.DetectionType);
@@ -425,37 +396,37 @@ namespace ivF1.Tests
             pc.ActiveFocalLaw.ChannelFW.Logarithmic = false;
             pc.AmplitudeUnit = new mutKernel.mutUnit { SubType = mutKernel.mutUnit.SubTypeUnit.dB_Prefered, ConversionFactorToBase = 1, Label = "dB" };
             grid[0, 7] = "94 dB";
-            Call(general, "OnSWGatesGridAfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(7, null));
+            SystemFixture.Call(general, "OnSWGatesGridAfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(7, null));
             Assert.Equal(50.1, first.UpperThreshold, 1);
 
             // The colour picked in the dialog goes to the gate.
             grid[0, 6] = System.Drawing.Color.Red.ToArgb();
             using (Answer(null))
-                Call(general, "OnSWGatesGridButtonClick", null, new C1.Win.C1TrueDBGrid.ColEventArgs(6, null));
+                SystemFixture.Call(general, "OnSWGatesGridButtonClick", null, new C1.Win.C1TrueDBGrid.ColEventArgs(6, null));
             Assert.Equal(System.Drawing.Color.Red.ToArgb(), first.Color.ToArgb());
 
             // The back-wall grid lists the gates losing synchronisation on the back wall and edits them.
             last.EchoLossOfSyncStartOfGate = mutKernel.mutSWGate.EchoLossOfSynchronization.BACKWALL;
-            Call(general, "FillSWGatesBackWallFilteringParameters", pc);
-            C1.Win.C1TrueDBGrid.C1TrueDBGrid backwall = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)Get(general, "GridBackWallFilteringParameters");
+            SystemFixture.Call(general, "FillSWGatesBackWallFilteringParameters", pc);
+            C1.Win.C1TrueDBGrid.C1TrueDBGrid backwall = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)SystemFixture.Get(general, "GridBackWallFilteringParameters");
             Assert.Equal(1, backwall.RowCount);
             backwall.Row = 0;
             backwall[0, 3] = 4u;
-            Call(general, "OnGridBackWallFilteringAfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(3, null));
+            SystemFixture.Call(general, "OnGridBackWallFilteringAfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(3, null));
             Assert.Equal(4u, last.PreviousValuesBwEchoNumber);
 
             // Deleting the first row removes its gate.
             grid.Delete(0, 1);
-            Call(general, "OnSWGatesGridAfterDelete", null, EventArgs.Empty);
+            SystemFixture.Call(general, "OnSWGatesGridAfterDelete", null, EventArgs.Empty);
             Assert.Same(last, Assert.Single(pc.ActiveFocalLaw.ChannelFW.GatesSWList()));
 
             // The gate file saved from the tab loads back into the channel.
             string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "SwGates" + Guid.NewGuid().ToString("N") + ".xml");
             using (Answer(file))
-                Call(general, "buttonSaveSwGates_Click", null, EventArgs.Empty);
+                SystemFixture.Call(general, "buttonSaveSwGates_Click", null, EventArgs.Empty);
             last.Start = 35;
             using (Answer(file))
-                Call(general, "buttonLoadSwGates_Click", null, EventArgs.Empty);
+                SystemFixture.Call(general, "buttonLoadSwGates_Click", null, EventArgs.Empty);
             System.IO.File.Delete(file);
             Assert.Equal(30.0, Assert.Single(pc.ActiveFocalLaw.ChannelFW.GatesSWList()).Start);
             Assert.Equal(1, grid.RowCount);

@@ -9,15 +9,6 @@ namespace ivF1.Tests
 {
     public class PersistenceTests
     {
-        static ivF1 ConnectedWithKUKA()
-        {
-            ivF1 system = new ivF1(1, new ivF1KUKADriver());
-            system.AcquisitionManager = new ivAcquisitionManager(system);
-            system.Connect();
-            system.PhysicalConnected();
-            return system;
-        }
-
         /// <summary>
         /// A configured system (two channels in serial mode, PRF, KUKA encoders, a logical signal) saved with
         /// ivF1Configuration.SaveFile and ivF1.Serialize loads back into a new system with the same configuration.
@@ -28,14 +19,14 @@ namespace ivF1.Tests
             string file = Path.Combine(Path.GetTempPath(), "ivF1PersistenceTest.cfg");
             XmlDocument doc = new XmlDocument();
             XmlNode root = doc.AppendChild(doc.CreateElement("Calibration"));
-            ivF1 saved = ConnectedWithKUKA();
+            ivF1 saved = SystemFixture.Connected(new ivF1KUKADriver());
             try
             {
                 saved.AcquisitionManager.CalibrationMode = true;   // calibrations are edited and saved in calibration mode
-                Assert.Equal("0 0", ChannelsTests.Command(saved, "1", "0", "0", ""));
-                Assert.Equal("0 1", ChannelsTests.Command(saved, "1", "8", "8", ""));
-                Assert.Equal("0", ChannelsTests.Command(saved, "3"));           // ProgramChannels
-                Assert.Equal("0", ChannelsTests.Command(saved, "17", "200"));   // SetAcqPRF
+                Assert.Equal("0 0", SystemFixture.Command(saved, "1", "0", "0", ""));
+                Assert.Equal("0 1", SystemFixture.Command(saved, "1", "8", "8", ""));
+                Assert.Equal("0", SystemFixture.Command(saved, "3"));           // ProgramChannels
+                Assert.Equal("0", SystemFixture.Command(saved, "17", "200"));   // SetAcqPRF
                 ((ivF1KUKADriver)saved.WPCProvider).ClockEncoderId = 1;
                 ivF1LogicalSignalType up = saved.SignalManager.GetRegisteredTypes().First(t => t.UniqueId == ivF1LogicalSignalType.Id.ChannelSelectorUp);
                 saved.SignalManager.AddLogicalSignal(new ivF1LogicalSignal(up, "up", new ivF1PhysicalSignalRange(3, 3)));
@@ -45,7 +36,7 @@ namespace ivF1.Tests
             }
             finally { saved.Disconnect(); saved.PhysicalDisconnected(); saved.Dispose(); }
 
-            ivF1 loaded = ConnectedWithKUKA();
+            ivF1 loaded = SystemFixture.Connected(new ivF1KUKADriver());
             try
             {
                 Assert.True(loaded.F1Configuration.LoadFile(file));

@@ -33,12 +33,12 @@ namespace ivF1.Tests
         }
 
         /// <summary>The FPA128M channel: RX and TX on the board's first input, programmed from the scan given.</summary>
-        internal static ivF1PhysicalChannel ProgramArrayChannel(ivF1 system, string scanId, bool equalisation = false)
+        internal static ivF1PhysicalChannel ProgramArrayChannel(ivF1 system, string scanId)
         {
             ivFPA128M fpa = Board(system);
             uint input = (uint)system.RXTX.First(p => ReferenceEquals(p.Value.Board, fpa)).Key;
             system.CreateSerialSettings(new[] { new ivF1ChannelTable { TX = input, RX = input, Frequency = 125.0, PulseWidth = 100, ACQAscan = true, AT = true, RawAscan = true,
-                ScanId = scanId, IsEqualisationScan = equalisation, RxProbe = fpa.Probes[0], TxProbe = fpa.Probes[0] } }.ToList());
+                ScanId = scanId, RxProbe = fpa.Probes[0], TxProbe = fpa.Probes[0] } }.ToList());
             return (ivF1PhysicalChannel)system.PhysicalChannels[0];
         }
 
@@ -54,7 +54,7 @@ namespace ivF1.Tests
         static string CreateScan(ivF1 system)
         {
             // CreateScan: name, pulse-echo, 4 shots, first TX/RX element 1, aperture 16/16, step 1/1, 1 mm, offset 0, wedge delay 0
-            string[] reply = ChannelsTests.Command(system, "117", "S1", "true", "4", "1", "1", "16", "16", "1", "1", "1.0", "0", "0").Split(' ');
+            string[] reply = SystemFixture.Command(system, "117", "S1", "true", "4", "1", "1", "16", "16", "1", "1", "1.0", "0", "0").Split(' ');
             Assert.Equal("0", reply[0]);
             return reply[1];
         }
@@ -70,7 +70,7 @@ namespace ivF1.Tests
                 ProgramArrayChannel(system, CreateScan(system));
                 using (Form form = new Form())
                 {
-                    ivF1GeneralControl panel = ChannelsTests.ShowGeneralPanel(system, form);   // its FPA128M panels show the active array channel
+                    ivF1GeneralControl panel = SystemFixture.ShowGeneralPanel(system, form);   // its FPA128M panels show the active array channel
                     ivFPA128MControl tab = Descendants(panel).OfType<ivFPA128MControl>().Single();
                     Assert.Same(fpa, tab.Board);
                     DataGridView grid = Descendants(tab).OfType<DataGridView>().First();   // Probes tab: probe, pins from, to
@@ -78,10 +78,10 @@ namespace ivF1.Tests
                     panel.ElectronicSystem = null;
                 }
                 string mac = fpa.InfoModule.MAC.ToString();
-                Assert.Equal("0", ChannelsTests.Command(system, "134", mac, "5", "1.25"));   // SetElementCalibrationGain
-                Assert.Equal("0 1.3", ChannelsTests.Command(system, "135", mac, "5"));
-                Assert.Equal("0", ChannelsTests.Command(system, "138", mac, "5", "7.9"));    // SetElementCalibrationRxDelay
-                Assert.Equal("0 7", ChannelsTests.Command(system, "139", mac, "5"));
+                Assert.Equal("0", SystemFixture.Command(system, "134", mac, "5", "1.25"));   // SetElementCalibrationGain
+                Assert.Equal("0 1.3", SystemFixture.Command(system, "135", mac, "5"));
+                Assert.Equal("0", SystemFixture.Command(system, "138", mac, "5", "7.9"));    // SetElementCalibrationRxDelay
+                Assert.Equal("0 7", SystemFixture.Command(system, "139", mac, "5"));
                 Assert.Equal(13, fpa.GetChannel(5).Wrapper.CalibrationDigitalGain);
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
@@ -114,10 +114,10 @@ namespace ivF1.Tests
                 Assert.Equal(4, rx.FocalLawsRX.Count);
                 Assert.All(rx.FocalLawsRX, law => Assert.Equal(0xFFFFu, law.ApertureMask));                       // 16 elements open
                 Assert.Equal(Enumerable.Repeat((ushort)32767, 16), rx.FocalLawsRX[0].RXApodizationFactors.Take(16));
-                Assert.Equal("0", ChannelsTests.Command(system, "120", id, file, "false"));   // SaveScan
-                Assert.Equal("0", ChannelsTests.Command(system, "118", id));                  // DeleteScan
+                Assert.Equal("0", SystemFixture.Command(system, "120", id, file, "false"));   // SaveScan
+                Assert.Equal("0", SystemFixture.Command(system, "118", id));                  // DeleteScan
                 Assert.Null(system.ScanManager.GetScanById(new Guid(id)));
-                Assert.Equal("0 " + id, ChannelsTests.Command(system, "119", "S2", file));    // LoadScan
+                Assert.Equal("0 " + id, SystemFixture.Command(system, "119", "S2", file));    // LoadScan
                 Assert.Equal("S2", system.ScanManager.GetScanById(new Guid(id)).Label);
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); File.Delete(file); }
@@ -132,8 +132,8 @@ namespace ivF1.Tests
             {
                 ivFPA128M fpa = Board(system);
                 string input = system.RXTX.First(p => ReferenceEquals(p.Value.Board, fpa)).Key.ToString();
-                Assert.Equal("0 0", ChannelsTests.Command(system, "1", input, input, CreateScan(system)));   // AddChannel
-                Assert.Equal("0", ChannelsTests.Command(system, "3"));                                      // ProgramChannels
+                Assert.Equal("0 0", SystemFixture.Command(system, "1", input, input, CreateScan(system)));   // AddChannel
+                Assert.Equal("0", SystemFixture.Command(system, "3"));                                      // ProgramChannels
                 ivF1PhysicalChannel channel = (ivF1PhysicalChannel)system.PhysicalChannels[0];
                 Assert.Equal(fpa.Probes[0].ProbeId, channel.RXProbeId);
                 Assert.Equal(fpa.Probes[0].ProbeId, channel.TXProbeId);
@@ -157,7 +157,7 @@ namespace ivF1.Tests
                     ivF1ScanCalibration calibration = panel.Calibration;
                     double gain = 2.5;
                     Assert.True(calibration.PresetGainCorrection(ref gain));
-                    ChannelsTests.Find<Button>(panel, "buttonConfirmCalibration").PerformClick();
+                    SystemFixture.Find<Button>(panel, "buttonConfirmCalibration").PerformClick();
                     Assert.All(((ivSettingFPA128M)channel.SettingRX).FocalLawsRX, law => Assert.Equal(25u, law.CorrectionGain));
                     Assert.True(new ivF1ScanCalibrationFile(calibration).SaveToFile(ivF1ScanCalibrationFile.ivF1ScanCalibrationFileOptions.ALL, file));
                     gain = 0;
@@ -183,24 +183,24 @@ namespace ivF1.Tests
                 ivFPA128M fpa = Board(system);
                 using (Form form = new Form())
                 {
-                    ivF1GeneralControl panel = ChannelsTests.ShowGeneralPanel(system, form);
+                    ivF1GeneralControl panel = SystemFixture.ShowGeneralPanel(system, form);
                     ivFPA128MElectronicEqualisationControl tab = Descendants(panel).OfType<ivFPA128MElectronicEqualisationControl>().Single();
                     for (Control c = tab; c != null; c = c.Parent)
                         if (c is TabPage page) ((TabControl)page.Parent).SelectedTab = page;
-                    ChannelsTests.Find<Button>(tab, "createEqualisationChannelButton").PerformClick();
+                    SystemFixture.Find<Button>(tab, "createEqualisationChannelButton").PerformClick();
                     Assert.True(panel.ContainsEqualisationChannels());
                     Assert.Equal(128, system.ScanManager.ElectronicEqualisationScan.Swept.Emission.Shots.Count);
                     Assert.Null(((ivSettingFPA128M)((ivF1PhysicalChannel)system.PhysicalChannels[0]).SettingRX).MetachannelRAW);
 
-                    ChannelsTests.Find<NationalInstruments.UI.WindowsForms.NumericEdit>(tab, "textBoxEnd").Value = 40;
-                    ChannelsTests.Find<Button>(tab, "buttonSetGate").PerformClick();
-                    ChannelsTests.Find<Button>(tab, "buttonStartCalibration").PerformClick();   // Start, then Finish
-                    ChannelsTests.Find<Button>(tab, "buttonStartCalibration").PerformClick();
-                    ChannelsTests.Find<CheckBox>(tab, "checkBoxGainEqualisation").Checked = true;
-                    ChannelsTests.Find<Button>(tab, "buttonApplyCorrection").PerformClick();
-                    Assert.Equal("0", ChannelsTests.Command(system, "134", fpa.InfoModule.MAC.ToString(), "3", "2.5"));   // SetElementCalibrationGain
+                    SystemFixture.Find<NationalInstruments.UI.WindowsForms.NumericEdit>(tab, "textBoxEnd").Value = 40;
+                    SystemFixture.Find<Button>(tab, "buttonSetGate").PerformClick();
+                    SystemFixture.Find<Button>(tab, "buttonStartCalibration").PerformClick();   // Start, then Finish
+                    SystemFixture.Find<Button>(tab, "buttonStartCalibration").PerformClick();
+                    SystemFixture.Find<CheckBox>(tab, "checkBoxGainEqualisation").Checked = true;
+                    SystemFixture.Find<Button>(tab, "buttonApplyCorrection").PerformClick();
+                    Assert.Equal("0", SystemFixture.Command(system, "134", fpa.InfoModule.MAC.ToString(), "3", "2.5"));   // SetElementCalibrationGain
                     Assert.Equal(25, fpa.GetChannel(3).Wrapper.CalibrationDigitalGain);
-                    ChannelsTests.Find<Button>(tab, "buttonDiscard").PerformClick();
+                    SystemFixture.Find<Button>(tab, "buttonDiscard").PerformClick();
                     Assert.Equal(0, fpa.GetChannel(3).Wrapper.CalibrationDigitalGain);
 
                     panel.ElectronicSystem = null;

@@ -16,9 +16,9 @@ namespace ivF1.Tests
             try
             {
                 Assert.Equal(new[] { "Example", "Example 2" }, ivF1BuiltInSNSIFileDetector.Instance.GetBuiltInSNSIFiles().Select(f => f.Name).OrderBy(n => n));
-                Assert.Equal("0", system.GetLogicCommandServer().ProcessCommand(new[] { "CMD_F1", "172", "0", "2", "50" }));   // CalibrateSNSFromBuiltInFile
-                Assert.Equal("0", system.GetLogicCommandServer().ProcessCommand(new[] { "CMD_F1", "174", "0", "true" }));      // SetEnableSNS
-                Assert.Equal("0 True", system.GetLogicCommandServer().ProcessCommand(new[] { "CMD_F1", "175", "0" }));        // GetEnableSNS
+                Assert.Equal("0", SystemFixture.Command(system, "172", "0", "2", "50"));   // CalibrateSNSFromBuiltInFile
+                Assert.Equal("0", SystemFixture.Command(system, "174", "0", "true"));      // SetEnableSNS
+                Assert.Equal("0 True", SystemFixture.Command(system, "175", "0"));        // GetEnableSNS
 
                 ivSettingFTT2 setting = (ivSettingFTT2)((ivF1PhysicalChannel)system.PhysicalChannels[0]).SettingRX;
                 Assert.Equal(2, setting.SNS.LastCalibrationSNSIFile.BuiltInId);

@@ -1,8 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using System.Xml;
 using ivF1.LogicalSignals.Entities;
 using ivF1.LogicalSignals.Exceptions;
@@ -10,41 +7,6 @@ using Xunit;
 
 namespace ivF1.Tests
 {
-    /// <summary>Reaches what the plug-in keeps internal: its wrapper, its command processor and its channel table.</summary>
-    static class WrapperFixture
-    {
-        public static WivF1.WivF1 Wrapper(ivF1 system)
-        {
-            return (WivF1.WivF1)typeof(ivF1).GetField("m_wrapper", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system);
-        }
-
-        public static CommandServer.ivF1CommandProcessor Commands(ivF1 system)
-        {
-            object server = system.GetLogicCommandServer();
-            return (CommandServer.ivF1CommandProcessor)server.GetType().GetField("CommandProcessor").GetValue(server);
-        }
-
-        /// <summary>Connected system with one A-scan channel per FTT2 receiver (table keys 16, 17), programmed.</summary>
-        public static ivF1 WithTwoFTT2Channels()
-        {
-            ivF1 system = SystemFixture.Connected();
-            CommandServer.ivF1CommandProcessor commands = Commands(system);
-            commands.AddChannel(16, 16, "");
-            commands.AddChannel(17, 17, "");
-            foreach (ivF1ChannelTable channel in (List<ivF1ChannelTable>)typeof(ivF1).GetField("Channels", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system))
-                channel.ACQAscan = true;
-            commands.ProgramChannels();
-            return system;
-        }
-
-        public static bool WaitFor(Func<bool> condition)
-        {
-            for (int i = 0; i < 200 && !condition(); i++)
-                Thread.Sleep(10);
-            return condition();
-        }
-    }
-
     public class SignalsTests
     {
         [Fact]
@@ -92,7 +54,7 @@ namespace ivF1.Tests
                 ((System.Windows.Forms.ComboBox)panel.Controls.Find("PhysicalSignalFirstComboBox", true).Single()).SelectedIndex = 5;
                 ((System.Windows.Forms.ComboBox)panel.Controls.Find("PhysicalSignalLastComboBox", true).Single()).SelectedIndex = 5;
                 panel.Controls.Find("LogicalSignalNameTextBox", true).Single().Text = "store off";
-                typeof(LogicalSignals.GUI.ivF1LogicalSignalsControl).GetMethod("AddButton_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { null, EventArgs.Empty });
+                SystemFixture.Call(panel, "AddButton_Click", null, EventArgs.Empty);
 
                 Assert.Equal(ivF1LogicalSignalType.Id.StoreOff, system.SignalManager.GetLogicalSignals().Single().Type.UniqueId);
                 ivF1Module board = system.F1Configuration.ElectronicConfiguration.GetAllModules()[1];

@@ -27,18 +27,18 @@ namespace ivF1.Tests
                     form.Controls.Add(panel);
                     form.Show();
                     ivF1PhysicalChannel channel = CalibrationTests.ProgramOneChannel(system);
-                    Assert.Equal("0", ChannelsTests.Command(system, "154", "0", "5920000"));   // SetACQSoundVelocity
+                    Assert.Equal("0", SystemFixture.Command(system, "154", "0", "5920000"));   // SetACQSoundVelocity
                     system.ActivePhysicalChannel = 0;
-                    CheckBox detector = ChannelsTests.Find<CheckBox>(panel, "CheckBoxPeakDetetctor");
+                    CheckBox detector = SystemFixture.Find<CheckBox>(panel, "CheckBoxPeakDetetctor");
                     typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(detector, new object[] { EventArgs.Empty });
 
                     panel.UpdateLastFrame();
                     panel.RefreshLastFrame();
 
-                    Assert.Equal("5.0 Mhz", ChannelsTests.Find<Control>(panel, "MaximumTextBox").Text);
-                    Assert.Equal("0.59 mm", ChannelsTests.Find<Control>(panel, "ThicknessTextBox").Text);
+                    Assert.Equal("5.0 Mhz", SystemFixture.Find<Control>(panel, "MaximumTextBox").Text);
+                    Assert.Equal("0.59 mm", SystemFixture.Find<Control>(panel, "ThicknessTextBox").Text);
                     // The refined peak halves the speed only for the wedge and pitch-catch techniques.
-                    Assert.Equal("1.18 mm", ChannelsTests.Find<Control>(panel, "InterpolatedThicknessTextBox").Text);
+                    Assert.Equal("1.18 mm", SystemFixture.Find<Control>(panel, "InterpolatedThicknessTextBox").Text);
                     panel.ElectronicSystem = null;
                 }
             }

@@ -90,12 +90,12 @@ namespace ivF1.Tests
             {
                 using (Form form = new Form())
                 {
-                    ivF1GeneralControl panel = ChannelsTests.ShowGeneralPanel(system, form);
+                    ivF1GeneralControl panel = SystemFixture.ShowGeneralPanel(system, form);
                     system.ActiveChannelConditionManager.AddCondition(new ivF1MachineToolActiveChannelCondition("T1", F1Enums.F1_MACHINE_TOOL_ENUM.F1_MT_TOOL_1, F1Enums.F1_MACHINE_TOOL_ENUM.ANY));
                     system.ActiveChannelConditionManager.AddCondition(new ivF1MachineToolActiveChannelCondition("T2", F1Enums.F1_MACHINE_TOOL_ENUM.F1_MT_TOOL_2, F1Enums.F1_MACHINE_TOOL_ENUM.ANY));
-                    ChannelsTests.Find<Button>(panel, "NewChannelStripButton").PerformClick();
-                    ChannelsTests.Find<Button>(panel, "NewChannelStripButton").PerformClick();
-                    Assert.Equal("0", ChannelsTests.Command(system, "19", "3"));   // SetChannelsMode: Advanced
+                    SystemFixture.Find<Button>(panel, "NewChannelStripButton").PerformClick();
+                    SystemFixture.Find<Button>(panel, "NewChannelStripButton").PerformClick();
+                    Assert.Equal("0", SystemFixture.Command(system, "19", "3"));   // SetChannelsMode: Advanced
 
                     // The manual association dialog is modal: a timer fills it in and presses Ok.
                     Timer timer = new Timer { Interval = 50 };
@@ -105,16 +105,16 @@ namespace ivF1.Tests
                         if (dialog == null)
                             return;
                         timer.Stop();
-                        List<ivF1LogicChannelTimeslotAssociationTableItem> items = ((IEnumerable<ivF1LogicChannelTimeslotAssociationTableItem>)ChannelsTests.Find<DataGridView>(dialog, "dataGridView1").DataSource).ToList();
+                        List<ivF1LogicChannelTimeslotAssociationTableItem> items = ((IEnumerable<ivF1LogicChannelTimeslotAssociationTableItem>)SystemFixture.Find<DataGridView>(dialog, "dataGridView1").DataSource).ToList();
                         items[1].Timeslot = 1;
                         items[0].ConditionName = "T1";
                         items[1].ConditionName = "T2";
-                        ChannelsTests.Find<Button>(dialog, "buttonOk").PerformClick();
+                        SystemFixture.Find<Button>(dialog, "buttonOk").PerformClick();
                     };
                     timer.Start();
-                    ChannelsTests.Find<Button>(panel, "buttonManualMode").PerformClick();
+                    SystemFixture.Find<Button>(panel, "buttonManualMode").PerformClick();
                     timer.Dispose();
-                    ChannelsTests.Find<Button>(panel, "ApplyChannelsButton").PerformClick();
+                    SystemFixture.Find<Button>(panel, "ApplyChannelsButton").PerformClick();
 
                     ivTimeSlotF1 slot = system.F1Configuration.ElectronicConfiguration.TimeSlots.Single();
                     Assert.Equal(2, slot.Settings.Count);
@@ -123,9 +123,9 @@ namespace ivF1.Tests
                     ivSetting second = ((ivF1PhysicalChannel)system.PhysicalChannels[1]).SettingRX;
                     Assert.NotEqual(first.Id, second.Id);
 
-                    Assert.Equal("0", ChannelsTests.Command(system, "171", "0", "8"));  // SetActiveTool: master tool 1, any slave
+                    Assert.Equal("0", SystemFixture.Command(system, "171", "0", "8"));  // SetActiveTool: master tool 1, any slave
                     Assert.Equal(new[] { first.Id }, slot.Wrapper.Settings.Select(setting => setting.Id));
-                    Assert.Equal("0", ChannelsTests.Command(system, "171", "1", "8"));  // master tool 2
+                    Assert.Equal("0", SystemFixture.Command(system, "171", "1", "8"));  // master tool 2
                     Assert.Equal(new[] { second.Id }, slot.Wrapper.Settings.Select(setting => setting.Id));
                     panel.ElectronicSystem = null;
                 }
