@@ -57,27 +57,31 @@ namespace WivF1
     public static class WivAScanSynthesizer
     {
         /// <summary>
-        /// Samples of the A-scan of setting: an interface echo at 20 % of the window and a back-wall echo at 70 %,
-        /// each a 5 MHz burst under a Gaussian envelope; times follow from the window the setting's registers give.
+        /// Samples of the A-scan of setting in % of full screen, with the time (us) of each sample in times: an interface
+        /// echo at 20 % of the window and a back-wall echo at 70 %, each a 5 MHz burst under a Gaussian envelope; times
+        /// follow from the window the setting's registers give (a window of one sample or less stays flat).
         /// </summary>
-        public static double[] Synthesize(WivSetting setting, int samples)
+        public static double[] Synthesize(WivSetting setting, int samples, out double[] times)
         {
             double start = 0, end = 0;
             setting.GetAcquisitionWindow(ref start, ref end, default(mutKernel.TechniqueType), default(mutKernel.TechniqueType), 0);
             double[] data = new double[Math.Max(0, samples)];
-            if (samples <= 1 || end <= start) return data;
-            double dt = (end - start) / (samples - 1);
+            times = new double[data.Length];
+            double dt = (end - start) / Math.Max(1, samples - 1);
+            bool flat = samples <= 1 || end <= start;
             double[] echoes = { start + 0.2 * (end - start), start + 0.7 * (end - start) };
             double[] amplitudes = { 0.9, 0.5 };
             const double f = 5.0, width = 0.3;
             for (int i = 0; i < samples; i++)
             {
-                double t = start + i * dt;
-                for (int k = 0; k < echoes.Length; k++)
+                double t = start + i * dt, a = 0;
+                times[i] = t;
+                for (int k = 0; k < echoes.Length && !flat; k++)
                 {
                     double x = t - echoes[k];
-                    data[i] += amplitudes[k] * Math.Exp(-x * x / (2 * width * width)) * Math.Cos(2 * Math.PI * f * x);
+                    a += amplitudes[k] * Math.Exp(-x * x / (2 * width * width)) * Math.Cos(2 * Math.PI * f * x);
                 }
+                data[i] = a * 100.0;
             }
             return data;
         }

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Numerics;
+using MathNet.Numerics;
 
 namespace WivF1
 {
@@ -23,10 +24,6 @@ namespace WivF1
             Points = 1000; Order = 2; SamplingFrequency = 100; UpperFrequency = 10; LowerFrequency = 1; Ripple = 1;
             Coefficients = new int[0]; Amplitude = new float[0]; Phase = new float[0];
         }
-
-        /// <summary>Numerator (b) and denominator (a) of the last design, a[0] = 1.</summary>
-        public double[] B { get; protected set; }
-        public double[] A { get; protected set; }
 
         /// <summary>Designs the filter; fills Coefficients (b then a, Q14), Amplitude (dB) and Phase (rad) over Points
         /// frequencies from 0 to half the sampling frequency. Returns 0, or -1 when the request cannot be met.</summary>
@@ -81,17 +78,18 @@ namespace WivF1
             List<Complex> zd = z.Select(x => (f2 + x) / (f2 - x)).ToList();
             List<Complex> pd = p.Select(x => (f2 + x) / (f2 - x)).ToList();
             while (zd.Count < pd.Count) zd.Add(-Complex.One);
-            B = Poly(zd).Select(c => c.Real * kd).ToArray();
-            A = Poly(pd).Select(c => c.Real).ToArray();
+            // Numerator (b) and denominator (a), a[0] = 1.
+            double[] b = Poly(zd).Select(c => c.Real * kd).ToArray();
+            double[] a = Poly(pd).Select(c => c.Real).ToArray();
 
-            Coefficients = B.Concat(A).Select(c => (int)Math.Round(c * COEFFICIENT_SCALE)).ToArray();
+            Coefficients = b.Concat(a).Select(c => (int)Math.Round(c * COEFFICIENT_SCALE)).ToArray();
             int points = Math.Max(1, Points);
             Amplitude = new float[points]; Phase = new float[points];
             for (int i = 0; i < points; i++)
             {
                 double w = Math.PI * i / Math.Max(1, points - 1);
                 Complex e = Complex.FromPolarCoordinates(1, -w), num = 0, den = 0, ek = 1;
-                for (int j = 0; j < B.Length; j++) { num += B[j] * ek; den += A[j] * ek; ek *= e; }
+                for (int j = 0; j < b.Length; j++) { num += b[j] * ek; den += a[j] * ek; ek *= e; }
                 Complex h = num / den;
                 Amplitude[i] = (float)(20 * Math.Log10(h.Magnitude)); Phase[i] = (float)h.Phase;
             }
@@ -107,7 +105,7 @@ namespace WivF1
             {
                 case WFILTER_TYPES.WFILTER_TYPE_CHEBYSHEV_I:
                     {
-                        double eps = Math.Sqrt(Math.Pow(10, ripple / 10) - 1), mu = Asinh(1 / eps) / n;
+                        double eps = Math.Sqrt(Math.Pow(10, ripple / 10) - 1), mu = Trig.Asinh(1 / eps) / n;
                         for (int i = 0; i < n; i++)
                         {
                             double t = Math.PI * (2 * i + 1) / (2 * n);
@@ -121,7 +119,7 @@ namespace WivF1
                     {
                         // Ripple is read as the stop-band attenuation in dB (at least 20 dB).
                         double rs = Math.Max(20, ripple);
-                        double eps = 1 / Math.Sqrt(Math.Pow(10, rs / 10) - 1), mu = Asinh(1 / eps) / n;
+                        double eps = 1 / Math.Sqrt(Math.Pow(10, rs / 10) - 1), mu = Trig.Asinh(1 / eps) / n;
                         for (int i = 0; i < n; i++)
                         {
                             double t = Math.PI * (2 * i + 1) / (2 * n);
@@ -135,8 +133,8 @@ namespace WivF1
                     {
                         // Roots of the reverse Bessel polynomial, scaled so the high-frequency asymptote matches Butterworth.
                         double[] c = new double[n + 1];
-                        for (int i = 0; i <= n; i++) c[i] = Fact(2 * n - i) / (Math.Pow(2, n - i) * Fact(i) * Fact(n - i));
-                        p = Roots(c);
+                        for (int i = 0; i <= n; i++) c[i] = SpecialFunctions.Factorial(2 * n - i) / (Math.Pow(2, n - i) * SpecialFunctions.Factorial(i) * SpecialFunctions.Factorial(n - i));
+                        p = FindRoots.Polynomial(c).ToList();
                         double scale = Math.Pow(c[0], 1.0 / n);
                         p = p.Select(x => x / scale).ToList();
                         k = Prod(p.Select(x => -x)).Real;
@@ -149,8 +147,6 @@ namespace WivF1
             }
         }
 
-        static double Asinh(double x) { return Math.Log(x + Math.Sqrt(x * x + 1)); }
-        static double Fact(int n) { double r = 1; for (int i = 2; i <= n; i++) r *= i; return r; }
         static Complex Prod(IEnumerable<Complex> l) { Complex r = 1; foreach (Complex c in l) r *= c; return r; }
 
         /// <summary>Coefficients (highest power first) of the polynomial with the given roots.</summary>
@@ -164,23 +160,6 @@ namespace WivF1
                 c = n;
             }
             return c;
-        }
-
-        /// <summary>Roots of sum c[i] s^i by Durand-Kerner iteration.</summary>
-        static List<Complex> Roots(double[] c)
-        {
-            int n = c.Length - 1;
-            Complex[] r = new Complex[n];
-            for (int i = 0; i < n; i++) r[i] = Complex.Pow(new Complex(0.4, 0.9), i) * Math.Pow(c[0], 1.0 / n);
-            for (int it = 0; it < 500; it++)
-                for (int i = 0; i < n; i++)
-                {
-                    Complex num = 0, den = c[n];
-                    for (int j = n; j >= 0; j--) num = num * r[i] + c[j];
-                    for (int j = 0; j < n; j++) if (j != i) den *= r[i] - r[j];
-                    r[i] -= num / den;
-                }
-            return r.ToList();
         }
     }
 }

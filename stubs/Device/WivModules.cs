@@ -151,7 +151,7 @@ namespace WivF1
     }
 
     /// <summary>Pulser/receiver boards with one pulse-echo switch per physical input.</summary>
-    public class WivPulserBoard : WivF1Module
+    public partial class WivPulserBoard : WivF1Module
     {
         protected bool[] m_pulse_echo = new bool[8];
 

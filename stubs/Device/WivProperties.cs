@@ -153,24 +153,18 @@ namespace WivF1
 
     public partial class WivFPR8
     {
-        public bool GlobalTXEnable { get; set; }
-        public bool HighVoltageOff { get; set; }
         public bool NearFieldMatchinOn { get; set; }
         public uint PulserVoltage { get; set; }
     }
 
     public partial class WivFPR8A
     {
-        public bool GlobalTXEnable { get; set; }
-        public bool HighVoltageOff { get; set; }
         public bool NearFieldMatchinOn { get; set; }
         public uint PulserVoltage { get; set; }
     }
 
     public partial class WivFPRHF1
     {
-        public bool GlobalTXEnable { get; set; }
-        public bool HighVoltageOff { get; set; }
         public WF1_FPRHF1_PULSE_ENERGY PulserEnergy { get; set; }
     }
 
@@ -209,8 +203,6 @@ namespace WivF1
 
     public partial class WivFTT2
     {
-        public bool GlobalTXEnable { get; set; }
-        public bool HighVoltageOff { get; set; }
         public uint PulserBurstCycles { get; set; }
         public bool PulserBurstEnable { get; set; }
         public WF1_PULSE_MODE PulserMode { get; set; }
@@ -325,6 +317,12 @@ namespace WivF1
     {
         public bool Enable { get; set; }
         public uint Length { get; set; }
+    }
+
+    public partial class WivPulserBoard
+    {
+        public bool GlobalTXEnable { get; set; }
+        public bool HighVoltageOff { get; set; }
     }
 
     public partial class WivRawAscan

@@ -16,13 +16,14 @@ namespace WivF1
 
     public partial class WivTimeSlotF1
     {
-        protected List<KeyValuePair<uint, WivSetting>> m_settings = new List<KeyValuePair<uint, WivSetting>>();
+        protected List<WivSetting> m_settings = new List<WivSetting>();
 
         public WivTimeSlotF1() { Repetitions = 0; Duration = 1000; }
 
-        public IEnumerable<WivSetting> Settings { get { return m_settings.Select(s => s.Value); } }
-        public void AddSetting(WivSetting setting) { AddSetting(setting, setting.Id); }
-        public void AddSetting(WivSetting setting, uint id) { m_settings.Add(new KeyValuePair<uint, WivSetting>(id, setting)); }
+        public IEnumerable<WivSetting> Settings { get { return m_settings; } }
+        public void AddSetting(WivSetting setting) { m_settings.Add(setting); }
+        /// <summary>As AddSetting(setting): the driver API takes the setting's id too, the simulated board does not keep it.</summary>
+        public void AddSetting(WivSetting setting, uint id) { AddSetting(setting); }
         public void RemoveSetting(long index) { m_settings.RemoveAt((int)index); }
         public void ClearSettings() { m_settings.Clear(); }
     }
@@ -35,7 +36,6 @@ namespace WivF1
 
         protected List<WivSetting> m_settings = new List<WivSetting>();
         protected List<WivTimeSlotF1> m_time_slots = new List<WivTimeSlotF1>();
-        protected HashSet<int> m_sync_out_time_slots = new HashSet<int>();
 
         public WivFSC(WivF1Driver driver) : base(driver)
         {
@@ -87,7 +87,7 @@ namespace WivF1
             FMI12ModulesNumber = CountModules(WF1_MODULE_TYPE.WF1_MODULE_FMI12);
             FDH4ModulesNumber = CountModules(WF1_MODULE_TYPE.WF1_MODULE_FDH4);
         }
-        static IEnumerable<WivF1Module> AllModules(WivF1Module m)
+        internal static IEnumerable<WivF1Module> AllModules(WivF1Module m)
         {
             for (uint i = 0; i < m.GetNumModules(); i++)
             {
@@ -166,15 +166,19 @@ namespace WivF1
         public bool IsTimeSlotsDurationCorrect(ref uint totalDuration)
         {
             ulong total = 0;
-            foreach (WivTimeSlotF1 ts in m_time_slots) total += (ulong)ts.Duration * ((ulong)ts.Repetitions + 1);
+            foreach (WivTimeSlotF1 ts in m_time_slots) total += SlotTicks(ts, ts.Duration);
             totalDuration = (uint)Math.Min(total, uint.MaxValue);
             return Trigger.Period1 == 0 || total <= Trigger.Period1;
         }
+        /// <summary>Ticks a time slot takes in a period: duration ticks for each of its Repetitions + 1 shots.</summary>
+        static ulong SlotTicks(WivTimeSlotF1 ts, uint duration) { return (ulong)duration * ((ulong)ts.Repetitions + 1); }
         /// <summary>Highest PRF (Hz) at which every time slot still fits.</summary>
-        public double GetMaximumPRF()
+        public double GetMaximumPRF() { return MaximumPRF(m_time_slots.Select(RequiredDuration).ToArray()); }
+        /// <summary>GetMaximumPRF with the RequiredDuration of each time slot already known.</summary>
+        double MaximumPRF(uint[] required)
         {
             ulong total = 0;
-            foreach (WivTimeSlotF1 ts in m_time_slots) total += (ulong)Math.Max(ts.Duration, RequiredDuration(ts)) * ((ulong)ts.Repetitions + 1);
+            for (int i = 0; i < m_time_slots.Count; i++) total += SlotTicks(m_time_slots[i], Math.Max(m_time_slots[i].Duration, required[i]));
             if (total == 0) return CLOCK_MHZ * 1e6;
             return CLOCK_MHZ * 1e6 / total;
         }
@@ -197,26 +201,28 @@ namespace WivF1
         public double AdjustTimeSlotsFreeTime(double prf)
         {
             if (prf <= 0 || m_time_slots.Count == 0) return prf;
-            prf = Math.Min(prf, GetMaximumPRF());
+            uint[] required = m_time_slots.Select(RequiredDuration).ToArray();
+            prf = Math.Min(prf, MaximumPRF(required));
             ulong period = (ulong)(CLOCK_MHZ * 1e6 / prf), used = 0, repetitions = 0;
-            foreach (WivTimeSlotF1 ts in m_time_slots)
+            for (int i = 0; i < m_time_slots.Count; i++)
             {
-                used += (ulong)RequiredDuration(ts) * ((ulong)ts.Repetitions + 1);
-                repetitions += ((ulong)ts.Repetitions + 1);
+                used += SlotTicks(m_time_slots[i], required[i]);
+                repetitions += ((ulong)m_time_slots[i].Repetitions + 1);
             }
             uint extra = (uint)((period - Math.Min(period, used)) / repetitions);
             ulong total = 0;
-            foreach (WivTimeSlotF1 ts in m_time_slots)
+            for (int i = 0; i < m_time_slots.Count; i++)
             {
-                ts.Duration = RequiredDuration(ts) + extra;
+                WivTimeSlotF1 ts = m_time_slots[i];
+                ts.Duration = required[i] + extra;
                 ts.FreeTimePercentage = ts.Duration == 0 ? 0 : extra * 100 / ts.Duration;
-                total += (ulong)ts.Duration * ((ulong)ts.Repetitions + 1);
+                total += SlotTicks(ts, ts.Duration);
             }
             return total == 0 ? prf : CLOCK_MHZ * 1e6 / total;
         }
 
-        public bool EnableTimeSlotSyncOut(int timeSlotId) { return m_sync_out_time_slots.Add(timeSlotId) || true; }
-        public bool DisableTimeSlotsSyncOut() { m_sync_out_time_slots.Clear(); return true; }
+        public bool EnableTimeSlotSyncOut(int timeSlotId) { return true; }
+        public bool DisableTimeSlotsSyncOut() { return true; }
 
         public bool ProgramTrigger() { return true; }
         public bool ProgramSyncIn() { return true; }
@@ -233,30 +239,24 @@ namespace WivF1
     public class WivF1 : IDisposable
     {
         protected WivF1Driver m_driver = new WivF1Driver();
-        protected WutKernel.WWorldCoordinatesProvider m_kinematics;
         protected int m_simulation;
         protected bool m_acquiring;
         protected bool m_retain_commands;
         protected Queue<F1.F1_STANDARD_MESSAGE_S> m_messages = new Queue<F1.F1_STANDARD_MESSAGE_S>();
-        protected List<bool> m_signal_levels = new List<bool>();
         protected List<bool> m_signal_snapshot = new List<bool>();
         protected List<bool> m_signal_previous = new List<bool>();
         protected HashSet<KeyValuePair<uint, uint>> m_store_off_signals = new HashSet<KeyValuePair<uint, uint>>();
         protected Dictionary<byte, uint> m_message_sequence = new Dictionary<byte, uint>();
         protected bool m_unexpected_disconnection;
-        protected int m_log_level;
         protected uint m_frame_counter;
 
         public WivF1(int simulation, WutKernel.WWorldCoordinatesProvider kinematics)
         {
             m_simulation = simulation;
-            m_kinematics = kinematics;
             m_driver.Simulation = simulation != 0;
             ElectronicConfiguration = new WivFSC(m_driver);
             DiscoveredSystem = new WivFSC(m_driver);
             Name = "F1";
-            if (simulation != 0 && mutKernel.mutReconstructerManager.DefaultFrameSource == null)
-                mutKernel.mutReconstructerManager.DefaultFrameSource = GetFrame;
         }
 
         public WivF1Driver Driver { get { return m_driver; } }
@@ -300,9 +300,9 @@ namespace WivF1
             fsc.AddModule(Board(new WivFDH4(m_driver), WF1_MODULE_TYPE.WF1_MODULE_FDH4, id++));
             fsc.CountModules();
             DiscoveredSystem = fsc;
-            m_signal_levels = Enumerable.Repeat(false, (int)AllDigitalInputs().Count()).ToList();
-            m_signal_snapshot = new List<bool>(m_signal_levels);
-            m_signal_previous = new List<bool>(m_signal_levels);
+            List<bool> levels = Enumerable.Repeat(false, ReadSignals().Count).ToList();
+            m_signal_snapshot = new List<bool>(levels);
+            m_signal_previous = new List<bool>(levels);
             return true;
         }
 
@@ -328,7 +328,6 @@ namespace WivF1
         public bool Program() { return m_driver.IsConnected; }
         public bool StartACQ() { m_acquiring = m_driver.IsConnected; return m_acquiring; }
         public bool StopACQ() { m_acquiring = false; return true; }
-        public bool IsAcquiring { get { return m_acquiring; } }
         public void BlockWriteFrames() { }
         public void ReleaseWriteFrames() { }
         public void FlushFramesBuffer() { }
@@ -344,7 +343,7 @@ namespace WivF1
         public bool SetRetainCommandMode(bool retain) { m_retain_commands = retain; return true; }
         public bool IsRetainCommandModeEnabled() { return m_retain_commands; }
         public bool ForceStopReleasingCommands() { m_retain_commands = false; return true; }
-        public bool SetDriverServerLogLevel(int level) { m_log_level = level; return true; }
+        public bool SetDriverServerLogLevel(int level) { return true; }
 
         /// <summary>Version of the simulated driver server (1.0.0.0, not beta).</summary>
         public bool GetServerVersion(ref ushort major, ref ushort minor, ref ushort build, ref ushort privatePart, ref ushort isBeta)
@@ -356,21 +355,16 @@ namespace WivF1
         public void SetMasterTool(F1Enums.F1_MACHINE_TOOL_ENUM tool) { MasterTool = tool; }
         public void SetSlaveTool(F1Enums.F1_MACHINE_TOOL_ENUM tool) { SlaveTool = tool; }
 
-        // Physical signals: the digital inputs of every discovered board, in board order.
-        IEnumerable<WivDigitalInputF1> AllDigitalInputs()
+        // Physical signals: the levels of the digital inputs of every discovered board, in board order.
+        List<bool> ReadSignals()
         {
-            for (uint i = 0; i < DiscoveredSystem.GetNumDigitalInputs(); i++) yield return DiscoveredSystem.GetDigitalInput(i);
-            for (uint m = 0; m < DiscoveredSystem.GetNumModules(); m++)
-            {
-                WivF1Module b = DiscoveredSystem.GetModule(m);
-                for (uint i = 0; i < b.GetNumDigitalInputs(); i++) yield return b.GetDigitalInput(i);
-            }
+            return new WivF1Module[] { DiscoveredSystem }.Concat(WivFSC.AllModules(DiscoveredSystem)).SelectMany(m => m.ReadDigitalInputs()).ToList();
         }
         /// <summary>Takes a snapshot of the physical signals; edges compare it with the previous snapshot.</summary>
         public void RefreshSignalStatus()
         {
             m_signal_previous = m_signal_snapshot;
-            m_signal_snapshot = AllDigitalInputs().Select(d => d.Value != 0).ToList();
+            m_signal_snapshot = ReadSignals();
         }
         public int GetNumberOfSignals() { return m_signal_snapshot.Count; }
         public bool IsPhysicalSignalActive(int i) { return m_signal_snapshot[i]; }
@@ -417,14 +411,12 @@ namespace WivF1
         public bool GetCommandsDescription(string path)
         {
             F1Information.F1Information info = new F1Information.F1Information();
-            uint id = 1;
             foreach (F1.DRVF1_COMMAND_T c in Enum.GetValues(typeof(F1.DRVF1_COMMAND_T)))
             {
                 F1Information.Command cmd = new F1Information.Command { Id = (int)c, Name = c.ToString(), IsValid = true };
                 cmd.DataStructure.Type = c == F1.DRVF1_COMMAND_T.DRVF1_COMMAND_FTT2M_RX_PROBE_PREAMPLIFIER_SUPPLY_ON || c == F1.DRVF1_COMMAND_T.DRVF1_COMMAND_SET_SNS_ENABLE
                     ? F1Information.DataStructureType.CarteBool : F1Information.DataStructureType.CarteUint;
                 info.Commands.Add(cmd);
-                id++;
             }
             XmlSerializer serializer = new XmlSerializer(typeof(F1Information.F1Information));
             using (FileStream stream = new FileStream(path, FileMode.Create))
@@ -451,11 +443,8 @@ namespace WivF1
             if (m_acquiring)
                 m_frame_counter++;
             int samples = (int)Math.Max(16, Math.Min(8192, setting.AcqASCAN.End > setting.AcqASCAN.Start ? setting.AcqASCAN.End - setting.AcqASCAN.Start : 1000));
-            double[] amplitudes = WivAScanSynthesizer.Synthesize(setting, samples).Select(a => a * 100.0).ToArray();
-            double start = 0, end = 0;
-            setting.GetAcquisitionWindow(ref start, ref end, default(mutKernel.TechniqueType), default(mutKernel.TechniqueType), 0);
-            double dt = (end - start) / Math.Max(1, samples - 1);
-            double[] times = Enumerable.Range(0, samples).Select(i => start + i * dt).ToArray();
+            double[] times;
+            double[] amplitudes = WivAScanSynthesizer.Synthesize(setting, samples, out times);
             // The sample of the highest amplitude between two sample positions (clamped to the trace).
             Func<uint, uint, int> peak = (first, last) =>
             {
