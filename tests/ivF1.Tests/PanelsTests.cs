@@ -58,6 +58,7 @@ namespace ivF1.Tests
                 var leds = (System.Collections.Generic.List<NationalInstruments.UI.WindowsForms.Led>)SystemFixture.Get(panel, "m_leds");
                 ivF1PhysicalChannel channel = (ivF1PhysicalChannel)Assert.Single(system.PhysicalChannels);
                 Assert.Single(leds);
+                Assert.Equal("Channel 1", ((System.Collections.Generic.List<Label>)SystemFixture.Get(panel, "m_labels"))[0].Text);
                 channel.ActiveFocalLaw.InterfaceGate.EnableHW = true;
                 channel.HWInterfaceGateDetected = false;
                 SystemFixture.Call(panel, "OnTimerTick", null, EventArgs.Empty);

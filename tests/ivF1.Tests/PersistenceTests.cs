@@ -10,8 +10,9 @@ namespace ivF1.Tests
     public class PersistenceTests
     {
         /// <summary>
-        /// A configured system (two channels in serial mode, PRF, KUKA encoders, a logical signal) saved with
-        /// ivF1Configuration.SaveFile and ivF1.Serialize loads back into a new system with the same configuration.
+        /// A configured system (two channels in serial mode with their gains, PRF, KUKA encoders, a logical signal) saved with
+        /// ivF1Configuration.SaveFile, ivF1.Serialize and each physical channel's Serialize loads back into a new system
+        /// with the same configuration, and its physical channels answer their settings by command.
         /// </summary>
         [Fact]
         public void ASavedCalibrationLoadsBackIntoANewSystem()
@@ -26,13 +27,16 @@ namespace ivF1.Tests
                 Assert.Equal("0 0", SystemFixture.Command(saved, "1", "0", "0", ""));
                 Assert.Equal("0 1", SystemFixture.Command(saved, "1", "8", "8", ""));
                 Assert.Equal("0", SystemFixture.Command(saved, "3"));           // ProgramChannels
+                Assert.Equal("0", SystemFixture.Command(saved, "26", "0", "23.5"));   // SetAnalogGain
+                Assert.Equal("0", SystemFixture.Command(saved, "26", "1", "41"));
                 Assert.Equal("0", SystemFixture.Command(saved, "17", "200"));   // SetAcqPRF
                 ((ivF1KUKADriver)saved.WPCProvider).ClockEncoderId = 1;
                 ivF1LogicalSignalType up = saved.SignalManager.GetRegisteredTypes().First(t => t.UniqueId == ivF1LogicalSignalType.Id.ChannelSelectorUp);
                 saved.SignalManager.AddLogicalSignal(new ivF1LogicalSignal(up, "up", new ivF1PhysicalSignalRange(3, 3)));
                 Assert.True(saved.F1Configuration.SaveFile(file));
                 saved.Serialize(root, doc);
-                saved.PhysicalChannels[1].Serialize(root, doc);
+                foreach (ivPhysicalChannel channel in saved.PhysicalChannels)
+                    channel.Serialize(root, doc);
             }
             finally { saved.Disconnect(); saved.PhysicalDisconnected(); saved.Dispose(); }
 
@@ -41,6 +45,12 @@ namespace ivF1.Tests
             {
                 Assert.True(loaded.F1Configuration.LoadFile(file));
                 loaded.DeSerialize(root);
+                foreach (XmlNode node in root.SelectNodes("PhysicalChannel"))
+                {
+                    ivF1PhysicalChannel channel = new ivF1PhysicalChannel(loaded, loaded.AcquisitionManager.Planning.MeasureUnits);
+                    channel.DeSerialize(node);
+                    loaded.PhysicalChannels.Add(channel);
+                }
                 loaded.SolveIdentifiers();
                 Assert.True(loaded.Program());
                 ivFSC fsc = loaded.F1Configuration.ElectronicConfiguration;
@@ -49,9 +59,8 @@ namespace ivF1.Tests
                 Assert.Equal(2, fsc.TimeSlots.Count);
                 Assert.Equal(1, ((ivF1KUKADriver)loaded.WPCProvider).ClockEncoderId);
                 Assert.Equal("up", loaded.SignalManager.GetLogicalSignals().Single().Name);
-                ivF1PhysicalChannel channel = new ivF1PhysicalChannel(loaded, new mutKernel.mutMeasureUnits());
-                channel.DeSerialize(root);
-                Assert.Equal(root["PhysicalChannel"]["F1PhysicalChannel"].Attributes["SettingRxId"].Value, channel.RXId.ToString());
+                Assert.Equal("0 23.5", SystemFixture.Command(loaded, "27", "0"));   // GetAnalogGain of each loaded channel
+                Assert.Equal("0 41", SystemFixture.Command(loaded, "27", "1"));
             }
             finally { loaded.Disconnect(); loaded.PhysicalDisconnected(); loaded.Dispose(); File.Delete(file); }
         }

@@ -225,7 +225,16 @@ namespace ivKernel
         public void OnAfterProgram() { AfterProgram?.Invoke(this, EventArgs.Empty); }
         public void OnStartAcquisition() { StartedAcquisition?.Invoke(this, EventArgs.Empty); }
         public void OnStopAcquisition() { StopedAcquisition?.Invoke(this, EventArgs.Empty); }
-        public void OnPhysicalChannelsCreated() { PhysicalChannelsCreated?.Invoke(this, EventArgs.Empty); }
+        /// <summary>The channels the system holds belong to it: each takes its id, and a name where it has none.</summary>
+        public void OnPhysicalChannelsCreated()
+        {
+            foreach (ivPhysicalChannel channel in m_physical_channels)
+            {
+                channel.ACQSysId = (uint)m_id;
+                if (string.IsNullOrEmpty(channel.Name)) channel.Name = "Channel " + (channel.ID + 1);
+            }
+            PhysicalChannelsCreated?.Invoke(this, EventArgs.Empty);
+        }
         public void OnMetachannelsCreated() { MetachannelsCreated?.Invoke(this, EventArgs.Empty); }
         public void OnActivePhysicalChannelChanged() { ActivePhysicalChannelChanged?.Invoke(this, EventArgs.Empty); }
         public void OnProbeConnexionChange() { ProbeConnexionChange?.Invoke(this, EventArgs.Empty); }
