@@ -16,7 +16,7 @@ namespace ivF1
     using global::ivF1.LogicalSignals.Implementations;
     using global::ivF1.Messages.Implementations;
 
-    public partial class ivF1 : ivAcquisitionSystem, IivF1PhysicalSignalHighLevelStatusProvider
+    public partial class ivF1 : ivAcquisitionSystem, IivF1PhysicalSignalHighLevelStatusProvider, IivF1LogicChannelProvider
     {
         /// <summary>
         /// Builds or reuses the FTT2 setting for one table channel and links it to its physical
@@ -901,6 +901,44 @@ namespace ivF1
         public void RemoveStoreOffSignal(UInt32 mac, UInt32 digitalInput)
         {
             m_wrapper.RemoveStoreOffSignal(mac, digitalInput);
+        }
+
+        public uint GetMacOfPhysicalChannel(int channel)
+        {
+            // The channel number counts from 1, while the RXTX index counts from 0.
+            return RXTX[channel - 1].Board.InfoModule.MAC;
+        }
+
+        public string GetModuleNameOfPhysicalChannel(int channel)
+        {
+            ivF1Module module = RXTX[channel - 1].Board;
+            // The name is the module type with the MODULE_ prefix removed, followed by the Id
+            // counting from 1. For example, MODULE_X with Id 2 gives "X#3".
+            return module.ModuleType.ToString().Replace("MODULE_", "") + "#" + (module.Id + 1).ToString();
+        }
+
+        public IEnumerable<ivF1LogicChannelTimeslotAssociationTableItem> GetLogicalChannelList()
+        {
+            List<ivF1LogicChannelTimeslotAssociationTableItem> result = new List<ivF1LogicChannelTimeslotAssociationTableItem>();
+            string condition = null;
+            bool txOn = false;
+
+            for (int i = 0; i < Channels.Count; i++)
+            {
+                // A channel with no association entry reuses the condition and TX state read for
+                // the channel before it. If no channel before it had an entry, it gets null and
+                // false.
+                if (F1Configuration.TimeslotsAssociation != null && F1Configuration.TimeslotsAssociation.Channels.Count > i)
+                {
+                    condition = F1Configuration.TimeslotsAssociation.Channels[i].ConditionName;
+                    txOn      = F1Configuration.TimeslotsAssociation.Channels[i].TxOn;
+                }
+                // The channel number and the TX and RX numbers are shown counting from 1. The
+                // timeslot is passed unchanged.
+                result.Add(new ivF1LogicChannelTimeslotAssociationTableItem(this, i + 1, Channels[i].Label, (int)Channels[i].TX + 1, (int)Channels[i].RX + 1, (int)Channels[i].TimeSlot, txOn, ActiveChannelConditionManager, condition));
+            }
+
+            return result;
         }
 
         internal ivF1MessageManager MessageManager

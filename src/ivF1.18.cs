@@ -340,6 +340,50 @@ namespace ivF1
         }
 
         /// <summary>
+        /// Brings the time-slot association up to the channel table, as the General panel does on
+        /// every change of the table or the mode. The reset parameter decides whether the
+        /// association is rebuilt or only refreshed for the given programming mode.
+        /// </summary>
+        public void UpdateTimeslotsAssociation(ivF1Configuration.F1_PROGRAMMING_MODE mode, bool reset)
+        {
+            ivF1Configuration cfg = F1Configuration;
+            // A reset, or a table missing or made for another channel list, builds a new
+            // association table with the serial auto-association. The selected mode below is then
+            // applied on top of it. Otherwise the existing table keeps its slots and is only
+            // re-pointed at the current manager and provider.
+            if (reset || cfg.TimeslotsAssociation == null || cfg.TimeslotsAssociation.Channels.Count != Channels.Count)
+            {
+                cfg.TimeslotsAssociation = new ivF1LogicChannelTimeslotAssociationTable(this, ActiveChannelConditionManager);
+                cfg.TimeslotsAssociation.AutoAssociateSerialMode();
+            }
+            else
+            {
+                cfg.TimeslotsAssociation.ActiveChannelConditionManager = ActiveChannelConditionManager;
+                cfg.TimeslotsAssociation.ChannelProvider = this;
+            }
+            switch (mode)
+            {
+                case ivF1Configuration.F1_PROGRAMMING_MODE.PROGRAMM_SERIAL:
+                    cfg.TimeslotsAssociation.AutoAssociateSerialMode();
+                    break;
+                case ivF1Configuration.F1_PROGRAMMING_MODE.PROGRAMM_PARALLEL:
+                    cfg.TimeslotsAssociation.AutoAssociateParallelMode(false);
+                    break;
+                case ivF1Configuration.F1_PROGRAMMING_MODE.PROGRAMM_PARALLEL_DDR:
+                    cfg.TimeslotsAssociation.AutoAssociateParallelMode(true);
+                    break;
+                case ivF1Configuration.F1_PROGRAMMING_MODE.PROGRAMM_ADVANCED:
+                    // Advanced mode cannot survive a reset: the DDR parallel association is
+                    // applied. Without a reset, the manual assignment is left as it is.
+                    if (reset)
+                    {
+                        cfg.TimeslotsAssociation.AutoAssociateParallelMode(true);
+                    }
+                    break;
+            }
+        }
+
+        /// <summary>
         /// Adjust the number of time slots to the current assignments
         /// </summary>
         /// <param name="association"></param>

@@ -212,6 +212,10 @@ namespace ivF1
         Dictionary<ivTimeSlotF1, List<ivF1LogicChannelTimeslotAssociationTableItem>> GroupChannelsByTimeslots(IivF1ActiveChannelCondition condition)
         {
             Dictionary<ivTimeSlotF1, List<ivF1LogicChannelTimeslotAssociationTableItem>> timeslots = new Dictionary<ivTimeSlotF1, List<ivF1LogicChannelTimeslotAssociationTableItem>>();
+            // Without an association table no channel table was programmed into this
+            // configuration, so no channel belongs to the condition.
+            if (F1Configuration.TimeslotsAssociation == null)
+                return timeslots;
             foreach (var channel in F1Configuration.TimeslotsAssociation.Channels.Where(channel => channel.ConditionName == condition.Name))
             {
                 var timeslot = GetAssociatedTimeSlot(channel);

@@ -418,47 +418,18 @@ namespace ivF1
 
         /// <summary>
         /// The reset parameter decides whether the time-slot association is rebuilt or only
-        /// refreshed for the current programming mode.
+        /// refreshed for the programming mode of the combo.
         /// </summary>
         private void UpdateTimeSlotTable(bool reset)
         {
             if (this.m_configuration != null)
             {
-                // A reset, or a missing table, builds a new association table with the serial
-                // auto-association. The selected mode below is then applied on top of it. Without
-                // a reset, the existing table keeps its slots and is only re-pointed at the
-                // current manager and provider.
-                if (reset || this.m_configuration.TimeslotsAssociation == null)
+                this.m_electronic_system.UpdateTimeslotsAssociation((ivF1Configuration.F1_PROGRAMMING_MODE)this.ComboModeSettings.SelectedIndex, reset);
+                // Advanced mode cannot survive a reset: the combo is moved to index 2, the DDR
+                // parallel association the reset applied.
+                if (reset && this.ComboModeSettings.SelectedIndex == (int)ivF1Configuration.F1_PROGRAMMING_MODE.PROGRAMM_ADVANCED)
                 {
-                    this.m_configuration.TimeslotsAssociation = new ivF1LogicChannelTimeslotAssociationTable(this, m_electronic_system.ActiveChannelConditionManager);
-                    this.m_configuration.TimeslotsAssociation.AutoAssociateSerialMode();
-                }
-                else
-                {
-                    this.m_configuration.TimeslotsAssociation.ActiveChannelConditionManager = this.m_electronic_system.ActiveChannelConditionManager;
-                    this.m_configuration.TimeslotsAssociation.ChannelProvider = this;
-                }
-                switch ((ivF1Configuration.F1_PROGRAMMING_MODE)this.ComboModeSettings.SelectedIndex)
-                {
-                    case ivF1Configuration.F1_PROGRAMMING_MODE.PROGRAMM_SERIAL:
-                        this.m_configuration.TimeslotsAssociation.AutoAssociateSerialMode();
-                        break;
-                    case ivF1Configuration.F1_PROGRAMMING_MODE.PROGRAMM_PARALLEL:
-                        this.m_configuration.TimeslotsAssociation.AutoAssociateParallelMode(false);
-                        break;
-                    case ivF1Configuration.F1_PROGRAMMING_MODE.PROGRAMM_PARALLEL_DDR:
-                        this.m_configuration.TimeslotsAssociation.AutoAssociateParallelMode(true);
-                        break;
-                    case ivF1Configuration.F1_PROGRAMMING_MODE.PROGRAMM_ADVANCED:
-                        // Advanced mode cannot survive a reset. The combo is moved to index 2 and
-                        // the DDR parallel association is applied. Without a reset, the manual
-                        // assignment is left as it is.
-                        if (reset)
-                        {
-                            this.ComboModeSettings.SelectedIndex = 2;
-                            this.m_configuration.TimeslotsAssociation.AutoAssociateParallelMode(true);
-                        }
-                        break;
+                    this.ComboModeSettings.SelectedIndex = 2;
                 }
                 // A red Apply button marks that the time slots have been rebuilt and the channels
                 // still need to be programmed.

@@ -675,40 +675,17 @@ namespace ivF1
 
         public uint GetMacOfPhysicalChannel(int channel)
         {
-            // The channel number counts from 1, while the RXTX index counts from 0.
-            return m_electronic_system.RXTX[channel - 1].Board.InfoModule.MAC;
+            return m_electronic_system.GetMacOfPhysicalChannel(channel);
         }
 
         public string GetModuleNameOfPhysicalChannel(int channel)
         {
-            ivF1Module module = m_electronic_system.RXTX[channel - 1].Board;
-            // The name is the module type with the MODULE_ prefix removed, followed by the Id
-            // counting from 1. For example, MODULE_X with Id 2 gives "X#3".
-            return module.ModuleType.ToString().Replace("MODULE_", "") + "#" + (module.Id + 1).ToString();
+            return m_electronic_system.GetModuleNameOfPhysicalChannel(channel);
         }
 
         public IEnumerable<ivF1LogicChannelTimeslotAssociationTableItem> GetLogicalChannelList()
         {
-            List<ivF1LogicChannelTimeslotAssociationTableItem> result = new List<ivF1LogicChannelTimeslotAssociationTableItem>();
-            string condition = null;
-            bool txOn = false;
-
-            for (int i = 0; i < m_electronic_system.Channels.Count; i++)
-            {
-                // A channel with no association entry reuses the condition and TX state read for
-                // the channel before it. If no channel before it had an entry, it gets null and
-                // false.
-                if (m_electronic_system.F1Configuration.TimeslotsAssociation != null && m_electronic_system.F1Configuration.TimeslotsAssociation.Channels.Count > i)
-                {
-                    condition = m_electronic_system.F1Configuration.TimeslotsAssociation.Channels[i].ConditionName;
-                    txOn      = m_electronic_system.F1Configuration.TimeslotsAssociation.Channels[i].TxOn;
-                }
-                // The channel number and the TX and RX numbers are shown counting from 1. The
-                // timeslot is passed unchanged.
-                result.Add(new ivF1LogicChannelTimeslotAssociationTableItem(this, i + 1, m_electronic_system.Channels[i].Label, (int)m_electronic_system.Channels[i].TX + 1, (int)m_electronic_system.Channels[i].RX + 1, (int)m_electronic_system.Channels[i].TimeSlot, txOn, m_electronic_system.ActiveChannelConditionManager, condition));
-            }
-
-            return result;
+            return m_electronic_system.GetLogicalChannelList();
         }
 
         private void buttonSaveSwGates_Click(object sender, EventArgs e)

@@ -79,7 +79,11 @@ namespace ivF1.CommandServer
         /// </summary>
         public override ivCommandResult<ivF1CommandError> ProgramChannels()
         {
-            if (m_electronic_system.F1Configuration.ProgrammingMode == ivF1Configuration.F1_PROGRAMMING_MODE.PROGRAMM_SERIAL)
+            // The time slots are associated first, before anything is taken down: the
+            // auto-association of the mode, or the manual one of Advanced mode.
+            ivF1Configuration.F1_PROGRAMMING_MODE mode = m_electronic_system.F1Configuration.ProgrammingMode;
+            m_electronic_system.UpdateTimeslotsAssociation(mode, mode != ivF1Configuration.F1_PROGRAMMING_MODE.PROGRAMM_ADVANCED);
+            if (mode == ivF1Configuration.F1_PROGRAMMING_MODE.PROGRAMM_SERIAL)
                 m_electronic_system.CreateSerialSettings(m_electronic_system.Channels);
             else
                 m_electronic_system.CreateParallelSettings(m_electronic_system.Channels);

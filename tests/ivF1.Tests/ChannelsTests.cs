@@ -1,4 +1,6 @@
+using System.Linq;
 using System.Windows.Forms;
+using ivF1.MachineTool.Implementations;
 using Xunit;
 
 namespace ivF1.Tests
@@ -62,6 +64,32 @@ namespace ivF1.Tests
                 Assert.Empty(system.PhysicalChannels);
                 Assert.Empty(system.F1Configuration.ElectronicConfiguration.Settings);
                 Assert.Empty(system.F1Configuration.ElectronicConfiguration.TimeSlots);
+            }
+            finally { system.Disconnect(); system.PhysicalDisconnected(); }
+        }
+
+        /// <summary>
+        /// The console alone, no General panel: a tool condition before any channel table does
+        /// not stop Program(); two channels on different boards programmed in Parallel, then in
+        /// Parallel DDR, share one time slot, and each metachannel keeps one entry per channel.
+        /// </summary>
+        [Fact]
+        public void ProgramChannelsCommandInParallelModesSharesOneTimeSlot()
+        {
+            ivF1 system = SystemFixture.Connected();
+            try
+            {
+                system.ActiveChannelConditionManager.AddCondition(new ivF1MachineToolActiveChannelCondition("T1", F1Enums.F1_MACHINE_TOOL_ENUM.F1_MT_TOOL_1, F1Enums.F1_MACHINE_TOOL_ENUM.ANY));
+                Assert.True(system.Program());
+                Assert.Equal("0 0", SystemFixture.Command(system, "1", "0", "0", ""));   // AddChannel: FPR8 input 1
+                Assert.Equal("0 1", SystemFixture.Command(system, "1", "8", "8", ""));   // AddChannel: FPR8A input 1
+                foreach (string mode in new[] { "1", "2" })                               // SetChannelsMode: Parallel, Parallel DDR
+                {
+                    Assert.Equal("0", SystemFixture.Command(system, "19", mode));
+                    Assert.Equal("0", SystemFixture.Command(system, "3"));                // ProgramChannels
+                    Assert.Equal(2, system.F1Configuration.ElectronicConfiguration.TimeSlots.Single().Settings.Count);
+                }
+                Assert.All(system.AcquisitionManager.AcquisitionProjects, project => Assert.Equal(2, project.MetaChannel.ChannelsCount()));
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }

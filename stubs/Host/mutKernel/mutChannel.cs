@@ -335,7 +335,8 @@ namespace mutKernel
         public int ChannelsCount() { return m_channel_list.Count; }
         public List<mutChannel> ChannelsList() { return m_channel_list; }
         public mutChannel Channels(int index) { return m_channel_list[index]; }
-        public void ChannelsAdd(mutChannel channel) { m_channel_list.Add(channel); }
+        /// <summary>Adds the channel unless the metachannel holds it already: a channel's position in the list is its ID.</summary>
+        public void ChannelsAdd(mutChannel channel) { if (!m_channel_list.Contains(channel)) m_channel_list.Add(channel); }
         public void ChannelsRemove(mutChannel channel) { m_channel_list.Remove(channel); }
         public void ScansAdd(mutUTScan scan) { if (!m_scans.Contains(scan)) m_scans.Add(scan); }
 
