@@ -141,6 +141,10 @@ namespace ivF1
             if (channel.SettingRX.ModuleType != WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                 return;
 
+            ivF1FocalLaw focallaw = channel.ActiveFocalLaw;
+            if (focallaw.ChannelRAW == null)
+                return;
+
             this.UseWaitCursor = true;
             global::ivF1.CommandServer.ivF1CommandProcessor ce = m_electronic_system.CommandServer.CommandProcessor;
             ce.SetEnableRawASCAN(m_electronic_system.ActivePhysicalChannel, RawEnableSwitch.Value);

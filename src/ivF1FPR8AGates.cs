@@ -236,12 +236,12 @@ namespace ivF1
 						{
 							if (unit_a.SubType == mutUnit.SubTypeUnit.PERCENT)
 							{
-								double percent = max_a + 20 * Math.Log10(gate.Threshold / 100);
+								double percent = max_a + 20 * Math.Log10(gate.Threshold / 100d);
 								temp = percent;
 							}
 							else if (unit_a.SubType == mutUnit.SubTypeUnit.VOLTAGE)
 							{
-								double voltage = 20 * Math.Log10(gate.Threshold / 100);
+								double voltage = 20 * Math.Log10(gate.Threshold / 100d);
 								temp = voltage;
 							}
 						}

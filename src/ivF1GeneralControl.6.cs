@@ -213,7 +213,7 @@ namespace ivF1
                 flag = 1;
                 switch (encoder_in_board.Board.ModuleType)
                 {
-                    case WF1_MODULE_TYPE.FENCODERS: ;
+                    case WF1_MODULE_TYPE.WF1_MODULE_FMI12: ;
                         flag = flag << (ushort)((ivFMI12)encoder_in_board.Board).Encoders.IndexOf(encoder_in_board.Encoder);
                         if ((((ivFMI12)encoder_in_board.Board).MachineFrame.EncoderMask & flag) != 0)
                             EncodersGrid[i, 2] = true;
@@ -868,7 +868,7 @@ namespace ivF1
                         e.CellStyle.Locked = false;
                         break;
 
-                    case WF1_MODULE_TYPE.FENCODERS:
+                    case WF1_MODULE_TYPE.WF1_MODULE_FMI12:
                         break;
                     case WF1_MODULE_TYPE.FFBS:
                         break;

@@ -396,9 +396,9 @@ namespace ivF1
     private void updateButton_Click(object sender, System.EventArgs e)
     {
       MessageForm.ShowMessageForm(this, "Jalrotor-F1 UPnP Web Configuration will be opened. Please, remember to disconnect IV-ACQ from JalrotorF1 before upgrading the system.");
-      // Opens F1.htm on the host named by ElectronicSystem at UPNP_PORT, and falls back to this
-      // machine when ElectronicSystem is null. The message is shown before the browser starts.
-      Process.Start("IExplore.exe", String.Format("http://{0}:{1}/F1.htm",ElectronicSystem==null?"localhost":ElectronicSystem.Name, UPNP_PORT));
+      // Opens F1.htm on the host named by ElectronicSystem at UPNP_PORT, and falls back to a fixed
+      // address when ElectronicSystem is null. The message is shown before the browser starts.
+      Process.Start("IExplore.exe", String.Format("http://{0}:{1}/F1.htm",ElectronicSystem==null?"192.168.1.1":ElectronicSystem.Name, UPNP_PORT));
     }
   }
 }

@@ -309,7 +309,7 @@ namespace ivF1
             ivF1CommandProcessor cmd_proc = m_electronic_system.CommandServer.CommandProcessor;
             // The board's stored state is pushed back into the switch after the command. The
             // switch therefore shows what the board holds, not what was clicked.
-            cmd_proc.SetNearFieldMatchingOn(m_board.InfoModule.MAC, !NearFieldSwitch.Value);
+            cmd_proc.SetNearFieldMatchingOn(m_board.InfoModule.MAC, NearFieldSwitch.Value);
             NearFieldSwitch.Value = m_board.NearFieldMatchinOn;
         }
 

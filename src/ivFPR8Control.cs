@@ -374,9 +374,9 @@ namespace ivF1
             if (m_board == null) return;
             if (m_electronic_system == null) return;
             ivF1CommandProcessor processor = m_electronic_system.CommandServer.CommandProcessor;
-            // The command receives the negation of the switch value. The read-back below then
-            // shows the board's actual state.
-            processor.SetNearFieldMatchingOn(m_board.InfoModule.MAC, !NearFieldSwitch.Value);
+            // The command receives the switch's new value. The read-back below then shows the
+            // board's actual state.
+            processor.SetNearFieldMatchingOn(m_board.InfoModule.MAC, NearFieldSwitch.Value);
             NearFieldSwitch.Value = m_board.NearFieldMatchinOn;
         }
 

@@ -114,6 +114,7 @@ namespace ivF1.Tests
                     panel.FillGates((ivF1PhysicalChannel)system.PhysicalChannels[1]);
                     C1.Win.C1TrueDBGrid.C1TrueDBGrid grid = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)SystemFixture.Get(panel, "GatesGrid");
                     Assert.Equal(delay.ToString("F1", System.Globalization.CultureInfo.InvariantCulture) + " mm", grid[0, 4].ToString());
+                    Assert.InRange(double.Parse(grid[0, 7].ToString().Split(' ')[0], System.Globalization.CultureInfo.InvariantCulture), -6.5, -5.5);    // threshold set at -6 dB
                 }
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
@@ -131,6 +132,7 @@ namespace ivF1.Tests
             {
                 foreach (string c in new[] { "0", "1", "2", "3" })
                     SetAndGet(system, new[] { "86", c, "true" }, new[] { "87", c, "True" }, new[] { "88", c, "1" }, new[] { "89", c, "1" }, new[] { "90", c, "3" }, new[] { "91", c, "3" });
+                Assert.Equal(WivF1.WF1_FPR8_ITERATIVE_FILTER_MODE.WF1_FPR8_ITERATIVE_FILTER_MODE_AVERAGE, ((ivSettingFPR8A)Setting(system, 1)).IterativeFilter.Mode);   // type 1 is "AVERAGE" in the panels
                 foreach (string c in new[] { "0", "1", "2" })
                 {
                     SetAndGet(system, new[] { "92", c, "true" }, new[] { "93", c, "True" });
@@ -195,8 +197,9 @@ namespace ivF1.Tests
         /// <summary>
         /// Board settings by board MAC (pulser voltage, HV off, TX enable, near field, single
         /// probe; FTT2 pulser mode, burst cycles, analog high-pass and pre-amplifier supply), then
-        /// the FPR8A board panel: a TX probe chosen from an input's connector menu reaches the
-        /// physical channel on that input and turns its UT path by the probe's angle.
+        /// the FPR8A board panel: a click on the near-field switch turns it off; a TX probe chosen
+        /// from an input's connector menu reaches the physical channel on that input and turns its
+        /// UT path by the probe's angle.
         /// </summary>
         [Fact]
         public void BoardSettingsAndProbeAssignment()
@@ -228,6 +231,8 @@ namespace ivF1.Tests
                     panel.ProbeHolder = system.ProbeHolder;
                     form.Show();
                     panel.RefreshValues();
+                    SystemFixture.Call(SystemFixture.Get(panel, "NearFieldSwitch"), "OnClick", System.EventArgs.Empty);      // near field on -> off
+                    Assert.False(((ivFPR8A)system.RXTX[8].Board).NearFieldMatchinOn);
                     ivFPR8AChannelControl input0 = ((System.Collections.Generic.List<ivFPR8AChannelControl>)SystemFixture.Get(panel, "m_channels_ctrl"))[0];
                     ContextMenuStrip menu = (ContextMenuStrip)SystemFixture.Get(input0, "ProbeContextMenuStrip");
                     foreach (string image in new[] { "OnTXImageMouseClick", "OnRXImageMouseClick" })    // right click on the image, then the probe

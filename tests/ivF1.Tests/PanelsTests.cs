@@ -334,6 +334,7 @@ namespace ivF1.Tests
                 general.CreateControl();
                 C1.Win.C1TrueDBGrid.C1TrueDBGrid grid = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)SystemFixture.Get(general, "EncodersGrid");
                 Assert.Equal(system.Encoders.Count, grid.RowCount);
+                Assert.Equal<object>(false, grid[grid.RowCount - 1, 2]);      // the last encoder, on the FMI12, is off
                 grid.Row = 0;
                 grid[0, 2] = true;
                 SystemFixture.Call(general, "OnEncodersGridAfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(2, null));

@@ -137,6 +137,10 @@ namespace ivF1.Tests
                 ivF1PhysicalChannel channel = (ivF1PhysicalChannel)system.PhysicalChannels[0];
                 Assert.Equal(fpa.Probes[0].ProbeId, channel.RXProbeId);
                 Assert.Equal(fpa.Probes[0].ProbeId, channel.TXProbeId);
+                Assert.Equal("0", SystemFixture.Command(system, "6", "0", "0"));          // active channel 0; the RAW switch, with no RAW A-scan, changes nothing
+                using (ivF1FPA128MRAW raw = new ivF1FPA128MRAW { ElectronicSystem = system })
+                    SystemFixture.Call(SystemFixture.Get(raw, "RawEnableSwitch"), "OnClick", EventArgs.Empty);
+                Assert.False(((ivSettingFPA128M)channel.SettingRX).RawSCAN.Enable);
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }
