@@ -383,7 +383,8 @@ namespace ivF1
             switch (CalibrationModeComboBox.SelectedIndex)
             {
                 case (int)ivF1Channel.CALIBRATION_MODE.CAL_ONE_ECHO:
-                    velocity = VelocityTextBox.Value;
+                    // The typed velocity goes to base units (mm/s) and on to the commands in m/s.
+                    velocity = velUnit.ConvertToBase(VelocityTextBox.Value) / 1000.0;
                     switch (channel.CalibrationTechnique)
                     {
                         // For TOFD the known echo position is the TOFD distance in base units, not

@@ -42,7 +42,7 @@ namespace ivF1
 					// Maps PostRectifiedSmoothing 1..100 onto 10..1, rounding up in tenths. For
 					// example, 1 gives ceil(100)/10 = 10 and 100 gives ceil(10)/10 = 1. 50 gives
 					// 100 - 90*49/99 = 55.45, which rounds up to 56 and is reported as 5.6.
-					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.SMOOTHING.ToString(), ( Math.Ceiling( 100 - 90 * ( setting.PostRectifiedSmoothing - 1 ) / ( 100.0 - 1 ) ) / 10.0 ).ToString() ) );
+					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.SMOOTHING.ToString(), ( Math.Ceiling( 100 - 90 * ( setting.PostRectifiedSmoothing - 1.0 ) / ( 100.0 - 1 ) ) / 10.0 ).ToString() ) );
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.ASCANMODE8BITS.ToString(), setting.AcqASCAN.Mode8BitsOn.ToString() ) );
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.ASCANMODECOMPRESSION.ToString(), setting.AcqASCAN.CompressionOn.ToString() ) );
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.ASCANPREESCALER.ToString(), setting.AcqASCAN.Preescaler.ToString() ) );
@@ -56,7 +56,7 @@ namespace ivF1
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.SAMPFREQ.ToString(), ( 125.0 / setting.FrequencyPreescaler ).ToString() ) );
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.GAIN.ToString(), ( setting.Gain / 10.0 ).ToString() ) );
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.DIGITALGAIN.ToString(), ( setting.DigitalGain / 10.0 ).ToString() ) );
-					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.SMOOTHING.ToString(), ( Math.Ceiling( 100 - 90 * ( setting.PostRectifiedSmoothing - 1 ) / ( 100.0 - 1 ) ) / 10.0 ).ToString() ) );
+					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.SMOOTHING.ToString(), ( Math.Ceiling( 100 - 90 * ( setting.PostRectifiedSmoothing - 1.0 ) / ( 100.0 - 1 ) ) / 10.0 ).ToString() ) );
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.ASCANMODE8BITS.ToString(), setting.AcqASCAN.Mode8BitsOn.ToString() ) );
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.ASCANMODECOMPRESSION.ToString(), setting.AcqASCAN.CompressionOn.ToString() ) );
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.ASCANPREESCALER.ToString(), setting.AcqASCAN.Preescaler.ToString() ) );
@@ -69,7 +69,7 @@ namespace ivF1
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.RXMODE.ToString(), setting.SignalMode.ToString() ) );
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.SAMPFREQ.ToString(), ( 125.0 / setting.FrequencyPreescaler ).ToString() ) );
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.DIGITALGAIN.ToString(), ( setting.DigitalGain / 10.0 ).ToString() ) );
-					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.SMOOTHING.ToString(), ( Math.Ceiling( 100 - 90 * ( setting.PostRectifiedSmoothing - 1 ) / ( 100.0 - 1 ) ) / 10.0 ).ToString() ) );
+					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.SMOOTHING.ToString(), ( Math.Ceiling( 100 - 90 * ( setting.PostRectifiedSmoothing - 1.0 ) / ( 100.0 - 1 ) ) / 10.0 ).ToString() ) );
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.ASCANMODE8BITS.ToString(), setting.AcqASCAN.Mode8BitsOn.ToString() ) );
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.ASCANMODECOMPRESSION.ToString(), setting.AcqASCAN.CompressionOn.ToString() ) );
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.ASCANPREESCALER.ToString(), setting.AcqASCAN.Preescaler.ToString() ) );
@@ -82,7 +82,7 @@ namespace ivF1
 					// prescaler 4 gives 500.
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.SAMPFREQ.ToString(), ( 2000.0 / setting.FrequencyPreescaler ).ToString() ) );
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.GAIN.ToString(), ( setting.Gain / 10.0 ).ToString() ) );
-					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.SMOOTHING.ToString(), ( Math.Ceiling( 100 - 90 * ( setting.PostRectifiedSmoothing - 1 ) / ( 100.0 - 1 ) ) / 10.0 ).ToString() ) );
+					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.SMOOTHING.ToString(), ( Math.Ceiling( 100 - 90 * ( setting.PostRectifiedSmoothing - 1.0 ) / ( 100.0 - 1 ) ) / 10.0 ).ToString() ) );
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.ASCANMODE8BITS.ToString(), setting.AcqASCAN.Mode8BitsOn.ToString() ) );
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.ASCANMODECOMPRESSION.ToString(), setting.AcqASCAN.CompressionOn.ToString() ) );
 					node_channel.Add( new mutCalibrationReportNode( CALIBRATION_REPORT_ID.ASCANPREESCALER.ToString(), setting.AcqASCAN.Preescaler.ToString() ) );

@@ -553,6 +553,12 @@ namespace ivF1.CommandServer
 
         #region Sound velocity and cursors
 
+        /// <summary>
+        /// The commands give and take sound velocities in m/s; the channels hold them in the base
+        /// unit, mm/s, as the calibrations compute with them.
+        /// </summary>
+        private const double m_velocity_to_base = 1000.0;
+
         public override ivCommandResult<ivF1CommandError> SetACQSoundVelocity(ivF1RequestObjectChannel channel, double soundVelocity)
         {
             ivF1FocalLaw focal_law;
@@ -560,9 +566,9 @@ namespace ivF1.CommandServer
             if (error != ivF1CommandError.Ok)
                 return new ivCommandResult<ivF1CommandError>(error);
             // The acquisition chain is the FW channel with its AT channel.
-            focal_law.ChannelFW.MaterialSoundSpeed = soundVelocity;
+            focal_law.ChannelFW.MaterialSoundSpeed = soundVelocity * m_velocity_to_base;
             if (focal_law.ChannelAT != null)
-                focal_law.ChannelAT.MaterialSoundSpeed = soundVelocity;
+                focal_law.ChannelAT.MaterialSoundSpeed = soundVelocity * m_velocity_to_base;
             return new ivCommandResult<ivF1CommandError>(ivF1CommandError.Ok);
         }
 
@@ -572,7 +578,7 @@ namespace ivF1.CommandServer
             ivF1CommandError error = GetActiveFocalLaw(channel, 1.0, false, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandValueResult<ivF1CommandError, double>(error, 0.0);
-            return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.Ok, focal_law.ChannelFW.MaterialSoundSpeed);
+            return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.Ok, focal_law.ChannelFW.MaterialSoundSpeed / m_velocity_to_base);
         }
 
         public override ivCommandResult<ivF1CommandError> SetRAWSoundVelocity(ivF1RequestObjectChannel channel, double soundVelocity)
@@ -581,7 +587,7 @@ namespace ivF1.CommandServer
             ivF1CommandError error = GetActiveFocalLaw(channel, soundVelocity, true, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandResult<ivF1CommandError>(error);
-            focal_law.ChannelRAW.MaterialSoundSpeed = soundVelocity;
+            focal_law.ChannelRAW.MaterialSoundSpeed = soundVelocity * m_velocity_to_base;
             return new ivCommandResult<ivF1CommandError>(ivF1CommandError.Ok);
         }
 
@@ -591,7 +597,7 @@ namespace ivF1.CommandServer
             ivF1CommandError error = GetActiveFocalLaw(channel, 1.0, true, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandValueResult<ivF1CommandError, double>(error, 0.0);
-            return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.Ok, focal_law.ChannelRAW.MaterialSoundSpeed);
+            return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.Ok, focal_law.ChannelRAW.MaterialSoundSpeed / m_velocity_to_base);
         }
 
         /// <summary>
@@ -604,7 +610,7 @@ namespace ivF1.CommandServer
             ivF1CommandError error = GetActiveFocalLaw(channel, soundVelocity, true, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandResult<ivF1CommandError>(error);
-            focal_law.ChannelRAW.InterfaceGate.MaterialVelocity = soundVelocity;
+            focal_law.ChannelRAW.InterfaceGate.MaterialVelocity = soundVelocity * m_velocity_to_base;
             return new ivCommandResult<ivF1CommandError>(ivF1CommandError.Ok);
         }
 
@@ -614,7 +620,7 @@ namespace ivF1.CommandServer
             ivF1CommandError error = GetActiveFocalLaw(channel, 1.0, true, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandValueResult<ivF1CommandError, double>(error, 0.0);
-            return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.Ok, focal_law.ChannelRAW.InterfaceGate.MaterialVelocity);
+            return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.Ok, focal_law.ChannelRAW.InterfaceGate.MaterialVelocity / m_velocity_to_base);
         }
 
         /// <summary>
@@ -661,14 +667,14 @@ namespace ivF1.CommandServer
             ivF1CommandError error = GetActiveFocalLaw(channel, soundVelocity, false, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandResult<ivF1CommandError>(error);
-            focal_law.CalibrateFWOneEcho(soundVelocity, soundPath, sample, true);
+            focal_law.CalibrateFWOneEcho(soundVelocity * m_velocity_to_base, soundPath, sample, true);
             if (focal_law.ChannelAT != null)
-                focal_law.CalibrateATOneEcho(soundVelocity, soundPath, sample, true);
+                focal_law.CalibrateATOneEcho(soundVelocity * m_velocity_to_base, soundPath, sample, true);
             return new ivCommandResult<ivF1CommandError>(ivF1CommandError.Ok);
         }
 
         /// <summary>
-        /// Two-echo calibration of the acquisition chain. The value is the velocity found.
+        /// Two-echo calibration of the acquisition chain. The value is the velocity found, in m/s.
         /// </summary>
         public override ivCommandValueResult<ivF1CommandError, double> CalibrateACQTwoEchoes(ivF1RequestObjectChannel channel, int sample1, int sample2, double soundPath1, double soundPath2, bool programWedgeDelay)
         {
@@ -682,7 +688,7 @@ namespace ivF1.CommandServer
             if (focal_law.ChannelAT != null)
                 focal_law.CalibrateTwoEchoesAT(ref material_speed, soundPath1, soundPath2, sample1, sample2);
             focal_law.CalibrateTwoEchoesFW(ref material_speed, soundPath1, soundPath2, sample1, sample2);
-            return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.Ok, material_speed);
+            return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.Ok, material_speed / m_velocity_to_base);
         }
 
         public override ivCommandResult<ivF1CommandError> CalibrateRAWOneEcho(ivF1RequestObjectChannel channel, double soundVelocity, int sample, double soundPath)
@@ -691,7 +697,7 @@ namespace ivF1.CommandServer
             ivF1CommandError error = GetActiveFocalLaw(channel, soundVelocity, true, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandResult<ivF1CommandError>(error);
-            focal_law.CalibrateRAWOneEcho(soundVelocity, soundPath, sample, true);
+            focal_law.CalibrateRAWOneEcho(soundVelocity * m_velocity_to_base, soundPath, sample, true);
             return new ivCommandResult<ivF1CommandError>(ivF1CommandError.Ok);
         }
 
@@ -705,7 +711,7 @@ namespace ivF1.CommandServer
                 return new ivCommandValueResult<ivF1CommandError, double>(error, 0.0);
             double material_speed = focal_law.ChannelRAW.MaterialSoundSpeed;
             focal_law.CalibrateTwoEchoesRAW(ref material_speed, soundPath1, soundPath2, sample1, sample2);
-            return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.Ok, material_speed);
+            return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.Ok, material_speed / m_velocity_to_base);
         }
 
         public override ivCommandResult<ivF1CommandError> CalibrateIGOneEcho(ivF1RequestObjectChannel channel, double soundVelocity, int sample, double soundPath)
@@ -714,7 +720,7 @@ namespace ivF1.CommandServer
             ivF1CommandError error = GetActiveFocalLaw(channel, soundVelocity, false, out focal_law);
             if (error != ivF1CommandError.Ok)
                 return new ivCommandResult<ivF1CommandError>(error);
-            focal_law.CalibrateInterfaceGateOneEchoNoReference(soundVelocity, soundPath, sample);
+            focal_law.CalibrateInterfaceGateOneEchoNoReference(soundVelocity * m_velocity_to_base, soundPath, sample);
             return new ivCommandResult<ivF1CommandError>(ivF1CommandError.Ok);
         }
 
@@ -728,7 +734,7 @@ namespace ivF1.CommandServer
                 return new ivCommandValueResult<ivF1CommandError, double>(error, 0.0);
             double material_speed = focal_law.ChannelRAW.InterfaceGate.MaterialVelocity;
             focal_law.CalibrateInterfaceGateTwoEchoesNoReference(ref material_speed, soundPath1, soundPath2, sample1, sample2);
-            return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.Ok, material_speed);
+            return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.Ok, material_speed / m_velocity_to_base);
         }
 
         #endregion

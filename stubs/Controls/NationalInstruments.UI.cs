@@ -11,10 +11,11 @@ namespace NationalInstruments.UI
         Programmatic = 0,
         ByKeyboard = 1,
         ByMouse = 2,
+        // A step by the arrows; not what code does, so a change made in code is no step.
+        Arrowing = 3,
         ProgrammaticChange = Programmatic, SetPropertyValue = Programmatic, ValuePropertyChanged = Programmatic,
         InitializeComplete = Programmatic, DataChanging = Programmatic, Coercion = Programmatic, Error = Programmatic,
         MouseLeave = Programmatic, Cancel = Programmatic, DiscardChanges = Programmatic, ScrollFinished = Programmatic,
-        Arrowing = Programmatic,
         KeyEdit = ByKeyboard, KeyPress = ByKeyboard, Accept = ByKeyboard, Commit = ByKeyboard, ValueCommit = ByKeyboard,
         UserAction = ByKeyboard, UserInitiated = ByKeyboard, Undefined = ByKeyboard,
     }

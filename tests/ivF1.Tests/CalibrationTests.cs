@@ -21,9 +21,9 @@ namespace ivF1.Tests
         }
 
         /// <summary>
-        /// The licensed calibration panel shows the conventional view for the programmed FPR8 channel;
-        /// the one- and two-echo commands for ACQ, RAW and interface gate set the sound-path origin,
-        /// resolution and velocity; the sound-speed calibration halves the speed for the ECHO2
+        /// The licensed calibration panel shows the conventional view for the programmed FPR8 channel and
+        /// calibrates it by one echo with the typed velocity; the one- and two-echo commands (velocities
+        /// in m/s) for ACQ, RAW and interface gate set the sound-path origin, resolution and velocity; the sound-speed calibration halves the speed for the ECHO2
         /// techniques; two echoes are measured on the AT channel; the report and the save status.
         /// </summary>
         [Fact]
@@ -44,16 +44,26 @@ namespace ivF1.Tests
                     ivF1FocalLaw law = channel.ActiveFocalLaw;
                     double fs = law.ChannelFW.DigitalizationFrequency * 1e6;
 
-                    Assert.Equal("0", SystemFixture.Command(system, "162", "0", "5920000", "100", "10", "False"));   // CalibrateACQOneEcho
+                    // On the panel: 3230 m/s typed, the echo at sample 200 lies at 25 mm; the base unit is mm/s.
+                    Control conventional = SystemFixture.Find<Control>(panel, "ivF1ConventionalChannelCalibration");
+                    SystemFixture.Find<ComboBox>(conventional, "CalibrationModeComboBox").SelectedIndex = 0;   // one echo
+                    SystemFixture.Call(conventional, "OnCalibrationMode", null, System.EventArgs.Empty);
+                    SystemFixture.Find<NationalInstruments.UI.WindowsForms.NumericEdit>(conventional, "VelocityTextBox").Value = 3230;
+                    SystemFixture.Find<NationalInstruments.UI.WindowsForms.NumericEdit>(conventional, "SampleEchoNumericUpDown").Value = 200;
+                    SystemFixture.Find<Control>(conventional, "PositionEchoTextBox").Text = "25";
+                    SystemFixture.Call(conventional, "OnCalibrate", null, System.EventArgs.Empty);
+                    Assert.Equal(3230000 / fs, law.ChannelFW.CalSoundPathResolution, 9);
+
+                    Assert.Equal("0", SystemFixture.Command(system, "162", "0", "5920", "100", "10", "False"));   // CalibrateACQOneEcho, m/s
                     Assert.Equal(5920000 / fs, law.ChannelFW.CalSoundPathResolution, 9);
                     Assert.Equal(10 - 100 * 5920000 / fs, law.ChannelFW.SoundPathOrigin, 9);
-                    Assert.Equal("0 12500000", SystemFixture.Command(system, "163", "0", "100", "300", "10", "30", "False"));
+                    Assert.Equal("0 12500", SystemFixture.Command(system, "163", "0", "100", "300", "10", "30", "False"));
                     Assert.Equal("0 0", SystemFixture.Command(system, "168", "0"));                             // GetACQSoundPathOrigin
                     Assert.Equal(0.1, law.ChannelAT.CalSoundPathResolution, 9);
-                    Assert.Equal("0", SystemFixture.Command(system, "164", "0", "5920000", "100", "10"));         // RAW one echo
+                    Assert.Equal("0", SystemFixture.Command(system, "164", "0", "5920", "100", "10"));         // RAW one echo
                     Assert.StartsWith("0 ", SystemFixture.Command(system, "165", "0", "100", "300", "10", "30"));
                     Assert.Equal(10, law.ChannelRAW.SampleToSoundPath(100 * law.ChannelRAW.DigitalizationFrequency / law.ChannelFW.DigitalizationFrequency), 6);
-                    Assert.Equal("0", SystemFixture.Command(system, "166", "0", "5920000", "100", "10"));         // IG one echo
+                    Assert.Equal("0", SystemFixture.Command(system, "166", "0", "5920", "100", "10"));         // IG one echo
                     Assert.StartsWith("0 ", SystemFixture.Command(system, "167", "0", "100", "300", "10", "30"));
                     Assert.Equal("12", SystemFixture.Command(system, "163", "0", "100", "100", "10", "30", "False").Split(' ')[0]);
 
@@ -72,6 +82,7 @@ namespace ivF1.Tests
                     mutCalibrationReportNode node = system.CreateCalibrationReport().Nodes.Last();
                     Assert.Equal("125", node.Nodes.First(n => n.Id == "SAMPFREQ").Value);
                     Assert.Equal((23.5).ToString(), node.Nodes.First(n => n.Id == "GAIN").Value);
+                    Assert.Equal((10.1).ToString(), node.Nodes.First(n => n.Id == "SMOOTHING").Value);   // smoothing 0, as the AD panel shows it
                     Assert.True(system.GetSaveCalibrationStatus().CanSave);
                     panel.ElectronicSystem = null;
                 }

@@ -8,7 +8,7 @@ namespace ivF1.Tests
         /// <summary>
         /// The licensed FFT panel shows the amplitude spectrum of the active channel's frame (the
         /// simulated echoes are 5 MHz bursts) and, for a 5 MHz band-pass IIR setting, the width of
-        /// the designed response at the -3 dB cursor level.
+        /// the designed response at the -3 dB cursor level and at a reference level set to -10 dB.
         /// </summary>
         [Fact]
         public void SpectrumPeakAndFilterBandwidth()
@@ -32,7 +32,9 @@ namespace ivF1.Tests
                     panel.RefreshLastFrame();
 
                     Assert.Equal("5.0 Mhz", SystemFixture.Find<Control>(panel, "MaximumTextBox").Text);
-                    Assert.NotEqual("0.0 Mhz", SystemFixture.Find<Control>(panel, "BandWidthTextBox").Text);
+                    Assert.Equal("6.4 Mhz", SystemFixture.Find<Control>(panel, "BandWidthTextBox").Text);
+                    SystemFixture.Find<NationalInstruments.UI.WindowsForms.NumericEdit>(panel, "BandWidthNumericEdit").Value = -10;
+                    Assert.Equal("11.9 Mhz", SystemFixture.Find<Control>(panel, "BandWidthTextBox").Text);
                     panel.ElectronicSystem = null;
                 }
             }

@@ -6,8 +6,9 @@ namespace ivF1.Tests
     {
         /// <summary>
         /// General commands from the console: a channel added and programmed becomes a physical
-        /// channel; the PRF and the sound velocity are stored; the A-scan of the simulated frame
-        /// and the echo of an enabled gate come back; a removal is undone by discarding the changes; a bad channel answers
+        /// channel; the PRF and the sound velocity are stored, the velocity in m/s as the two-echo
+        /// calibration answers it; the A-scan of the simulated frame and the echo of an enabled gate
+        /// come back; a removal is undone by discarding the changes; a bad channel answers
         /// InvalidChannel.
         /// </summary>
         [Fact]
@@ -24,6 +25,8 @@ namespace ivF1.Tests
                 Assert.Equal("0 500", SystemFixture.Command(system, "21"));               // GetAcqPRF
                 Assert.Equal("0", SystemFixture.Command(system, "154", "0", "5900"));     // SetACQSoundVelocity
                 Assert.Equal("0 5900", SystemFixture.Command(system, "155", "0"));
+                Assert.Equal("0 2960", SystemFixture.Command(system, "163", "0", "100", "350", "10", "15.92", "False"));   // CalibrateACQTwoEchoes, m/s
+                Assert.Equal("0 2960", SystemFixture.Command(system, "155", "0"));
                 string[] ascan = SystemFixture.Command(system, "152", "0", "0").Split(' ');  // GetAscan
                 Assert.Equal("0", ascan[0]);
                 Assert.True(ascan.Length > 100);

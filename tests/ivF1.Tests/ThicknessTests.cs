@@ -27,7 +27,7 @@ namespace ivF1.Tests
                     form.Controls.Add(panel);
                     form.Show();
                     ivF1PhysicalChannel channel = CalibrationTests.ProgramOneChannel(system);
-                    Assert.Equal("0", SystemFixture.Command(system, "154", "0", "5920000"));   // SetACQSoundVelocity
+                    Assert.Equal("0", SystemFixture.Command(system, "154", "0", "5920"));      // SetACQSoundVelocity, m/s
                     system.ActivePhysicalChannel = 0;
                     CheckBox detector = SystemFixture.Find<CheckBox>(panel, "CheckBoxPeakDetetctor");
                     typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(detector, new object[] { EventArgs.Empty });

@@ -213,8 +213,9 @@ namespace mutKernel
             Add(m_sound_path, mutUnit.UnitsType.utSoundPath, mutUnit.SubTypeUnit.subUF2PathTime, "nanosecond", "ns", 0.000000001, 0, false);
             Add(m_sound_path, mutUnit.UnitsType.utSoundPath, mutUnit.SubTypeUnit.subUF2PathSample, "sample", "sample", 1, 0, false);
 
-            Add(m_velocity, mutUnit.UnitsType.Velocity, mutUnit.SubTypeUnit.subUF2PathSoundPath, "meter/second", "m/s", 1, 0, true);
-            Add(m_velocity, mutUnit.UnitsType.Velocity, mutUnit.SubTypeUnit.subUF2PathSoundPath, "inch/microsecond", "in/µs", 25400, 0, false);
+            // The base velocity is mm/s, as the plug-in computes with it (sound paths in mm, times in s).
+            Add(m_velocity, mutUnit.UnitsType.Velocity, mutUnit.SubTypeUnit.subUF2PathSoundPath, "meter/second", "m/s", 1000, 0, true);
+            Add(m_velocity, mutUnit.UnitsType.Velocity, mutUnit.SubTypeUnit.subUF2PathSoundPath, "inch/microsecond", "in/µs", 25400000, 0, false);
             Add(m_length, mutUnit.UnitsType.LENGTH, mutUnit.SubTypeUnit.subUF2PathSoundPath, "milimeter", "mm", 1, 0, true);
             Add(m_length, mutUnit.UnitsType.LENGTH, mutUnit.SubTypeUnit.subUF2PathSoundPath, "inch", "in", 25.4, 0, false);
             Add(m_angular, mutUnit.UnitsType.ANGULAR, mutUnit.SubTypeUnit.subUF2PathSoundPath, "degree", "º", 1, 0, true);
