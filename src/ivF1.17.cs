@@ -571,13 +571,13 @@ namespace ivF1
                         }
                     }
 
-                    // Only FPA128M receivers get a scan and probe IDs. RxProbe and TxProbe must be
-                    // non-null for these channels.
+                    // Only FPA128M receivers get a scan and probe IDs; a channel with no probe over
+                    // its scan gets -1 (no probe).
                     if (m_rx_tx[(int)channel.RX].Board.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPA128M)
                     {
                         ProgramScan(physical_channel, channel, channel_ascan, channel_at, channel_raw);
-                        physical_channel.RXProbeId = channel.RxProbe.ProbeId;
-                        physical_channel.TXProbeId = channel.TxProbe.ProbeId;
+                        physical_channel.RXProbeId = channel.RxProbe?.ProbeId ?? -1;
+                        physical_channel.TXProbeId = channel.TxProbe?.ProbeId ?? -1;
                     }
 
                     // The properties and channel projects are refreshed after both settings and

@@ -280,9 +280,9 @@ namespace ivF1
                 {
                     // Program scan in WF1
                     this.ProgramScan(phys_channel, channel, metachannel_fw, metachannel_at, metachannel_ra);
-                    // Requires both probes to be set for array channels, or this throws.
-                    phys_channel.RXProbeId = channel.RxProbe.ProbeId;
-                    phys_channel.TXProbeId = channel.TxProbe.ProbeId;
+                    // -1 (no probe) where no probe lies over the scan.
+                    phys_channel.RXProbeId = channel.RxProbe?.ProbeId ?? -1;
+                    phys_channel.TXProbeId = channel.TxProbe?.ProbeId ?? -1;
                 }
 
                 phys_channel.UpdateProperties();

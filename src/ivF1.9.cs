@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 using mutApplication;
 
@@ -291,10 +292,13 @@ namespace ivF1
 			//Checking if the scan is new
 			bool is_new=(!ReferenceEquals(data_scan_copy, physical_channel.DataScan));
 
-			//The probes of the module whose pins cover the scan's elements
+			//The probes of the module whose pins cover the scan's elements; without a scan or a probe over it, the probes given stay
 			ivFPA128M fpa = (ivFPA128M)setting_rx.F1Module;
-			channel.RxProbe = fpa.FindProbeInRange(physical_channel.DataScan.GetRxChannelRange(fpa.ApertureSize, true))[0];
-			channel.TxProbe = fpa.FindProbeInRange(physical_channel.DataScan.GetTxChannelRange(fpa.ApertureSize, true))[0];
+			if (physical_channel.DataScan != null)
+			{
+				channel.RxProbe = fpa.FindProbeInRange(physical_channel.DataScan.GetRxChannelRange(fpa.ApertureSize, true)).FirstOrDefault() ?? channel.RxProbe;
+				channel.TxProbe = fpa.FindProbeInRange(physical_channel.DataScan.GetTxChannelRange(fpa.ApertureSize, true)).FirstOrDefault() ?? channel.TxProbe;
+			}
 
 			//Adding the scan to the meta channel
 			if (metachannel_rf != null) metachannel_rf.ScansAdd(physical_channel.Scan);

@@ -255,8 +255,8 @@ namespace ivF1
             for (int i = 0; i < definition.NumberOfShots; i++)
             {
               scan.Swept.Emission.Shots.Add(new ivKernel.ivDataEmissionShot());
-              // The per-shot first element advances by one for each shot index.
-              scan.Swept.Emission.Shots[i].FirstElement = definition.InitialElementTx - 1 + i;
+              // The per-shot first element advances by the element step for each shot index.
+              scan.Swept.Emission.Shots[i].FirstElement = definition.InitialElementTx - 1 + i * definition.ElementStepTx;
               scan.Swept.Emission.Shots[i].FocalLaw = scan.Swept.GetFocalLawById(0);
               scan.Swept.Emission.Shots[i].WedgeDelay = 0;
               // One Matrix3D is reused, so SetIdentity before each Translate stops offsets from
@@ -288,7 +288,7 @@ namespace ivF1
             for (int i = 0; i < definition.NumberOfShots; i++)
             {
               scan.Swept.Reception.Shots.Add(new ivKernel.ivDataReceptionShot());
-              scan.Swept.Reception.Shots[i].FirstElement = definition.InitialElementRx - 1 + i;
+              scan.Swept.Reception.Shots[i].FirstElement = definition.InitialElementRx - 1 + i * definition.ElementStepRx;
               scan.Swept.Reception.Shots[i].WedgeDelay = 0;
               scan.Swept.Reception.Shots[i].ApertureCenterDelay = 0;
 

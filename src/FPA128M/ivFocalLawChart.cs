@@ -65,15 +65,13 @@ namespace ivF1.FPA128M
             }
             set
             {
-                // Assigning the same scan again has no effect; a new scan resets to shot 1, focus
-                // 1 and emission view. The labels are not updated, so they keep their previous
-                // text.
+                // Assigning the same scan again has no effect; a new scan is drawn at the shot,
+                // focus and view already chosen, which the caller sets through their properties.
                 if (!ReferenceEquals(m_data_scan, value))
                 {
                     m_data_scan = value;
                     if (m_data_scan != null)
                     {
-                        m_current_shot = 1;
                         // The focus-point label is meaningful only with dynamic focusing, so it is
                         // hidden otherwise.
                         if (Scan.Swept.DynamicFocusing)
@@ -86,8 +84,6 @@ namespace ivF1.FPA128M
                             this.label1.Visible = false;
                             this.labelCurrentFocalizationPoint.Visible = false;
                         }
-                        m_current_focalization_point = 1;
-                        m_is_emission_selected = true;
                         this.SelectFocalLaws();
                     }
                 }

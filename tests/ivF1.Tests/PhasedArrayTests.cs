@@ -87,7 +87,8 @@ namespace ivF1.Tests
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }
 
-        /// <summary>Job 16: a scan created by command shows in the scan manager tree and programs the FPA128M channel (one RX law per shot with its aperture and apodizations); saved, deleted, loaded back.</summary>
+        /// <summary>Job 16: a scan created by command shows in the scan manager tree, a shot clicked there is charted with its elements, and the
+        /// scan programs the FPA128M channel (one RX law per shot with its aperture and apodizations); saved, deleted, loaded back.</summary>
         [Fact]
         public void ScanCreatedByCommandProgramsTheFPA128M()
         {
@@ -102,10 +103,18 @@ namespace ivF1.Tests
                     form.Show();
                     manager.ElectronicSystem = system;
                     CreateScan(system);
+                    Assert.StartsWith("0 ", SystemFixture.Command(system, "117", "S3", "true", "4", "20", "20", "8", "8", "2", "2", "1.0", "0", "0"));   // first elements 20, step 2
                     Application.DoEvents();
-                    TreeNode node = Descendants(manager).OfType<TreeView>().Single().Nodes.Cast<TreeNode>().Single();   // scan > Emission/Reception > shots
+                    TreeView tree = Descendants(manager).OfType<TreeView>().Single();
+                    TreeNode node = tree.Nodes[0];   // scan > Emission/Reception > shots
                     Assert.StartsWith("S1 (", node.Text);
                     Assert.Equal(4, node.Nodes[1].Nodes.Count);
+                    FPA128M.ivFocalLawChart chart = Descendants(manager).OfType<FPA128M.ivFocalLawChart>().Single();
+                    tree.SelectedNode = node.Nodes[1].Nodes[2];             // S1 reception shot 3
+                    Assert.Equal(3, chart.CurrentShot);
+                    Assert.False(chart.IsEmissionSelected);
+                    tree.SelectedNode = tree.Nodes[1].Nodes[1].Nodes[2];    // S3 reception shot 3: elements from 19 + 2 * 2, counted from 0
+                    Assert.Equal(23, Descendants(chart).OfType<System.Windows.Forms.DataVisualization.Charting.Chart>().Single().Series[0].Points[0].XValue);
                     manager.ElectronicSystem = null;
                 }
                 string id = system.ScanManager.ScanList[0].ScanId.ToString();
@@ -170,9 +179,9 @@ namespace ivF1.Tests
         }
 
         /// <summary>
-        /// Job 18, from the FPA128M board tab outside calibration mode: an equalisation channel over the 128 elements
-        /// shown (its RAW A-scan off), a gate, echoes taken and a gain correction; an element gain set afterwards is discarded back to
-        /// the equalisation's baseline. The probe placement frees pins for a second probe.
+        /// Job 18: the probe placement frees pins for a second probe; then, from the FPA128M board tab outside calibration mode,
+        /// an equalisation channel over the 128 elements (only half of them under the probe) shown (its RAW A-scan off), a gate,
+        /// echoes taken and a gain correction; an element gain set afterwards is discarded back to the equalisation's baseline.
         /// </summary>
         [Fact]
         public void ElectronicEqualisationAndProbePlacement()
@@ -181,6 +190,11 @@ namespace ivF1.Tests
             try
             {
                 ivFPA128M fpa = Board(system);
+                Assert.False(fpa.IsRangeAvailable(65, 128, null));   // pins counted from 1
+                ivF1ArrayProbe half = (ivF1ArrayProbe)fpa.Probes[0].Clone();
+                half.PinRange = new ivDataScan.ivDataPhasedArrayChannelRange(0, 63);
+                fpa.ReplaceProbe(fpa.Probes[0], half);
+                Assert.True(fpa.IsRangeAvailable(65, 128, null));
                 using (Form form = new Form())
                 {
                     ivF1GeneralControl panel = SystemFixture.ShowGeneralPanel(system, form);
@@ -205,12 +219,6 @@ namespace ivF1.Tests
 
                     panel.ElectronicSystem = null;
                 }
-
-                Assert.False(fpa.IsRangeAvailable(65, 128, null));   // pins counted from 1
-                ivF1ArrayProbe half = (ivF1ArrayProbe)fpa.Probes[0].Clone();
-                half.PinRange = new ivDataScan.ivDataPhasedArrayChannelRange(0, 63);
-                fpa.ReplaceProbe(fpa.Probes[0], half);
-                Assert.True(fpa.IsRangeAvailable(65, 128, null));
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }
