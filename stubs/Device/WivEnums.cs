@@ -16,7 +16,6 @@ namespace WivF1
         WF1_MODULE_FMI12 = 7,
         WF1_MODULE_FDH4 = 8,
         WF1_MODULE_NOBOARD = 9,
-        FENCODERS = 10,
         FFBS = 11,
         FPA128M_HV = 12,
         FPA128M_T = 13,
