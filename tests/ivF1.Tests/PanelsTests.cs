@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -263,59 +264,64 @@ namespace ivF1.Tests
         public void AdvancedPanelShowsTheModuleTreeAndReprogramsTheEditedResourceOnly()
         {
             ivF1 system = Programmed(SystemFixture.Connected());
-            using (ivF1AdvancedF1Control panel = new ivF1AdvancedF1Control())
+            string settingsUp = SystemFixture.SettingsUpFile();
+            try
             {
-                panel.ElectronicSystem = system;
-                panel.CreateControl();
-                TreeView tree = (TreeView)SystemFixture.Get(panel, "ConfigurationTreeView");
-                Assert.Equal("FSC", tree.Nodes[0].Text);
-                Assert.Equal(new[] { "FPR8", "FPR8A", "FTT2", "FPRHF1", "FPA128M", "FMI12", "FDH4" },
-                    tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
-                PropertyGrid grid = (PropertyGrid)SystemFixture.Get(panel, "ConfigurationBoardGrid");
-                Assert.Same(system.F1Configuration.ElectronicConfiguration, grid.SelectedObject);
+                using (ivF1AdvancedF1Control panel = new ivF1AdvancedF1Control())
+                {
+                    panel.ElectronicSystem = system;
+                    panel.CreateControl();
+                    TreeView tree = (TreeView)SystemFixture.Get(panel, "ConfigurationTreeView");
+                    Assert.Equal("FSC", tree.Nodes[0].Text);
+                    Assert.Equal(new[] { "FPR8", "FPR8A", "FTT2", "FPRHF1", "FPA128M", "FMI12", "FDH4" },
+                        tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                    PropertyGrid grid = (PropertyGrid)SystemFixture.Get(panel, "ConfigurationBoardGrid");
+                    Assert.Same(system.F1Configuration.ElectronicConfiguration, grid.SelectedObject);
 
-                ivF1Encoder edited = system.Encoders[0].Encoder, other = system.Encoders[1].Encoder;
-                edited.TriggerGrid = 0;
-                other.TriggerGrid = 0;
-                SystemFixture.Call(panel, "OnBoardValueChanged", grid, new PropertyValueChangedEventArgs(new Item(0u, new Item(edited, null)), 1u));
-                Assert.Equal(1u, edited.TriggerGrid);
-                Assert.Equal(0u, other.TriggerGrid);
+                    ivF1Encoder edited = system.Encoders[0].Encoder, other = system.Encoders[1].Encoder;
+                    edited.TriggerGrid = 0;
+                    other.TriggerGrid = 0;
+                    SystemFixture.Call(panel, "OnBoardValueChanged", grid, new PropertyValueChangedEventArgs(new Item(0u, new Item(edited, null)), 1u));
+                    Assert.Equal(1u, edited.TriggerGrid);
+                    Assert.Equal(0u, other.TriggerGrid);
 
-                SystemFixture.Call(panel, "OnGetConfiguration", null, EventArgs.Empty);
-                Assert.Equal(7, ((TreeView)SystemFixture.Get(panel, "BoardTreeView")).Nodes[0].Nodes.Count);
-                ivFSC before = system.F1Configuration.ElectronicConfiguration;
-                SystemFixture.Call(panel, "OnCopyDiscoveredToConfiguration", null, EventArgs.Empty);
-                Assert.NotSame(before, system.F1Configuration.ElectronicConfiguration);
-                Assert.Same(system.F1Configuration.ElectronicConfiguration, tree.Nodes[0].Tag);
+                    SystemFixture.Call(panel, "OnGetConfiguration", null, EventArgs.Empty);
+                    Assert.Equal(7, ((TreeView)SystemFixture.Get(panel, "BoardTreeView")).Nodes[0].Nodes.Count);
+                    ivFSC before = system.F1Configuration.ElectronicConfiguration;
+                    SystemFixture.Call(panel, "OnCopyDiscoveredToConfiguration", null, EventArgs.Empty);
+                    Assert.NotSame(before, system.F1Configuration.ElectronicConfiguration);
+                    Assert.Same(system.F1Configuration.ElectronicConfiguration, tree.Nodes[0].Tag);
 
-                // Statistics: one row per channel of every acquisition project; the resets clear the counters.
-                SystemFixture.Call(panel, "FillChannelsStatistics");
-                Assert.Equal(2, ((C1.Win.C1TrueDBGrid.C1TrueDBGrid)SystemFixture.Get(panel, "ChannelsStatisticsGrid")).RowCount);
-                ivF1Channel counted = (ivF1Channel)system.AcquisitionManager.AcquisitionProjects[0].MetaChannel.Channels(0);
-                counted.LostAcqFrames = 3;
-                counted.FramesACQFlow = 1024 * 1024;
-                SystemFixture.Call(panel, "OnResetLosts", null, EventArgs.Empty);
-                SystemFixture.Call(panel, "OnResetStatics", null, EventArgs.Empty);
-                Assert.Equal(0u, counted.LostAcqFrames);
-                Assert.Equal(0.0, counted.FramesACQFlow);
+                    // Statistics: one row per channel of every acquisition project; the resets clear the counters.
+                    SystemFixture.Call(panel, "FillChannelsStatistics");
+                    Assert.Equal(2, ((C1.Win.C1TrueDBGrid.C1TrueDBGrid)SystemFixture.Get(panel, "ChannelsStatisticsGrid")).RowCount);
+                    ivF1Channel counted = (ivF1Channel)system.AcquisitionManager.AcquisitionProjects[0].MetaChannel.Channels(0);
+                    counted.LostAcqFrames = 3;
+                    counted.FramesACQFlow = 1024 * 1024;
+                    SystemFixture.Call(panel, "OnResetLosts", null, EventArgs.Empty);
+                    SystemFixture.Call(panel, "OnResetStatics", null, EventArgs.Empty);
+                    Assert.Equal(0u, counted.LostAcqFrames);
+                    Assert.Equal(0.0, counted.FramesACQFlow);
 
-                // Setting up: saved, changed, opened again.
-                ivF1Encoder encoder = system.Encoders[0].Encoder;
-                encoder.Filter = 3;
-                SystemFixture.Call(panel, "SaveSettingsUpButton_Click", null, EventArgs.Empty);
-                encoder.Filter = 5;
-                SystemFixture.Call(panel, "OpenSettingUpButton_Click", null, EventArgs.Empty);
-                Assert.Equal(3, system.Encoders[0].Encoder.Filter);
+                    // Setting up: saved, changed, opened again.
+                    ivF1Encoder encoder = system.Encoders[0].Encoder;
+                    encoder.Filter = 3;
+                    SystemFixture.Call(panel, "SaveSettingsUpButton_Click", null, EventArgs.Empty);
+                    encoder.Filter = 5;
+                    SystemFixture.Call(panel, "OpenSettingUpButton_Click", null, EventArgs.Empty);
+                    Assert.Equal(3, system.Encoders[0].Encoder.Filter);
 
-                // Versions tab and specific settings tab.
-                Assert.NotEqual(0, ((TreeView)SystemFixture.Get(SystemFixture.Get(panel, "ivF1SystemVersionPanel1"), "versionTreeView")).Nodes.Count);
-                ivF1SpecificSettingsControl specific = (ivF1SpecificSettingsControl)SystemFixture.Get(panel, "m_f1_specific_settings_control");
-                object shown = ((PropertyGrid)SystemFixture.Get(specific, "propertyGrid1")).SelectedObject;
-                SystemFixture.Call(specific, "defaultButton_Click", null, EventArgs.Empty);
-                Assert.NotSame(shown, system.SpecificF1Settings);
-                Assert.Same(system.SpecificF1Settings, ((PropertyGrid)SystemFixture.Get(specific, "propertyGrid1")).SelectedObject);
-                panel.ElectronicSystem = null;
+                    // Versions tab and specific settings tab.
+                    Assert.NotEqual(0, ((TreeView)SystemFixture.Get(SystemFixture.Get(panel, "ivF1SystemVersionPanel1"), "versionTreeView")).Nodes.Count);
+                    ivF1SpecificSettingsControl specific = (ivF1SpecificSettingsControl)SystemFixture.Get(panel, "m_f1_specific_settings_control");
+                    object shown = ((PropertyGrid)SystemFixture.Get(specific, "propertyGrid1")).SelectedObject;
+                    SystemFixture.Call(specific, "defaultButton_Click", null, EventArgs.Empty);
+                    Assert.NotSame(shown, system.SpecificF1Settings);
+                    Assert.Same(system.SpecificF1Settings, ((PropertyGrid)SystemFixture.Get(specific, "propertyGrid1")).SelectedObject);
+                    panel.ElectronicSystem = null;
+                }
             }
+            finally { File.Delete(settingsUp); }
             system.Disconnect();
             system.PhysicalDisconnected();
             system.Dispose();

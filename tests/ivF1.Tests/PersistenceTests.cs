@@ -69,8 +69,7 @@ namespace ivF1.Tests
         [Fact]
         public void TheSettingsUpFileIsReadOnAConnectInCalibrationMode()
         {
-            string folder = Path.Combine(System.Windows.Forms.Application.StartupPath, "Equipments");
-            Directory.CreateDirectory(folder);   // the host's installation folder of the driver
+            string file = SystemFixture.SettingsUpFile();
             ivF1 saved = SystemFixture.Connected();
             try
             {
@@ -88,7 +87,7 @@ namespace ivF1.Tests
                 loaded.PhysicalConnected();
                 Assert.Equal(7u, loaded.F1Configuration.ElectronicConfiguration.DigitalInputs[2].Filter);
             }
-            finally { loaded.Disconnect(); loaded.PhysicalDisconnected(); loaded.Dispose(); File.Delete(Path.Combine(folder, "SettingsUp.setting")); }
+            finally { loaded.Disconnect(); loaded.PhysicalDisconnected(); loaded.Dispose(); File.Delete(file); }
         }
     }
 }

@@ -37,6 +37,17 @@ namespace ivF1.Tests
             return system;
         }
 
+        /// <summary>
+        /// The SettingsUp file in the host's installation folder of the driver (Equipments, beside the running program),
+        /// the folder made where it is missing.
+        /// </summary>
+        public static string SettingsUpFile()
+        {
+            string folder = System.IO.Path.Combine(Application.StartupPath, "Equipments");
+            System.IO.Directory.CreateDirectory(folder);
+            return System.IO.Path.Combine(folder, "SettingsUp.setting");
+        }
+
         /// <summary>Sends one text command, as the host's console does, and gives the reply.</summary>
         public static string Command(ivF1 system, params string[] words)
         {
