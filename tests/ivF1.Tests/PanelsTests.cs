@@ -9,9 +9,15 @@ namespace ivF1.Tests
 {
     public class PanelsTests
     {
-        /// <summary>Answers the modal dialogs a click opens: a message is closed, a file dialog gets the path, then Save/Open/OK is pressed.</summary>
-        static Timer Answer(string path)
+        /// <summary>
+        /// Answers the modal dialogs a click opens: a message is closed, a file dialog gets the path, then Save/Open/OK is pressed.
+        /// The given file dialog opens in the path's folder: Mono's would otherwise open in the folder it used last, which
+        /// may be gone, and then refuse every path.
+        /// </summary>
+        static Timer Answer(string path, FileDialog dialog = null)
         {
+            if (dialog != null)
+                dialog.InitialDirectory = System.IO.Path.GetDirectoryName(path);
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate
             {
@@ -167,7 +173,7 @@ namespace ivF1.Tests
                 Assert.True(wrapper.DMATransferFramesEnabled);
                 Assert.True(wrapper.WaitForFramesEnabled);
                 string raw = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ivF1Raw" + Guid.NewGuid().ToString("N") + ".raw");
-                using (Answer(raw))
+                using (Answer(raw, (FileDialog)SystemFixture.Get(panel, "SaveFileDialog")))
                     SystemFixture.Call(panel, "OnRawFile", null, EventArgs.Empty);
                 Assert.Equal(raw, wrapper.RawFileName);
                 Assert.Equal(raw, ((TextBox)SystemFixture.Get(panel, "RawFileNameTextBox")).Text);
@@ -430,10 +436,10 @@ namespace ivF1.Tests
 
             // The gate file saved from the tab loads back into the channel.
             string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "SwGates" + Guid.NewGuid().ToString("N") + ".xml");
-            using (Answer(file))
+            using (Answer(file, (FileDialog)SystemFixture.Get(general, "SaveFileDialog")))
                 SystemFixture.Call(general, "buttonSaveSwGates_Click", null, EventArgs.Empty);
             last.Start = 35;
-            using (Answer(file))
+            using (Answer(file, (FileDialog)SystemFixture.Get(general, "OpenFileDialog")))
                 SystemFixture.Call(general, "buttonLoadSwGates_Click", null, EventArgs.Empty);
             System.IO.File.Delete(file);
             Assert.Equal(30.0, Assert.Single(pc.ActiveFocalLaw.ChannelFW.GatesSWList()).Start);
