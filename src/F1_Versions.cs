@@ -471,7 +471,9 @@ namespace ivF1
 				}
 
 				// FirmwareCompatibility is null until a firmware compatibility message has arrived
-				// for this module. The list is created together with it.
+				// for this module. In that case an Unknown entry is created to hold the list.
+				if (info.FirmwareCompatibility == null)
+					info.FirmwareCompatibility = new ivF1ModuleVersionInfo.FWCompatibility(ivF1CompatibilityLevel.Unknown, null);
 				info.FirmwareCompatibility.NotAvailableFunctions.Add(text);
 				NotifyChanges();
 			}

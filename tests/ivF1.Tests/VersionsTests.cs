@@ -26,6 +26,11 @@ namespace ivF1.Tests
                 Assert.Equal(ivF1CompatibilitySublevel.MustHDriverVersion, info.GetDriverCompatibility().Sublevel);
                 Assert.Equal(ivF1CompatibilityLevel.Incompatible, manager.GetModuleInfoGlobalCompatibilityLevel());
 
+                // A function-not-available message before any firmware compatibility message is kept.
+                wrapper.PushStandardMessage(new F1.F1_STANDARD_MESSAGE_S { id = (uint)F1.F1_STANDARD_MESSAGE_ID_T.F1_STM_ID_H2H_FUNCTION_NOT_AVAIABLE, intParam0 = (int)module.InfoModule.MAC, intParam3 = (int)F1.F1_FUNCTIONALITY_TYPE_T.F1_FT_ALARMS });
+                Assert.True(WrapperFixture.WaitFor(() => info.FirmwareCompatibility != null));
+                Assert.Equal("Not supported: Alarms", Assert.Single(info.FirmwareCompatibility.NotAvailableFunctions));
+
                 using (ivF1SystemVersionPanel panel = new ivF1SystemVersionPanel { ElectronicSystem = system })
                 {
                     panel.UpdateVersionTree(manager);
