@@ -217,7 +217,7 @@ namespace ivF1.FPA128M
                 this.Elements[elementIndex].NotifyChanges = false;
                 if (!this.Elements[elementIndex].Disable)
                 {
-                    this.Elements[elementIndex].CalibrationDigitalGain = Math.Max(0, (new_gains[elementIndex] - minimumGain) / 10.0);
+                    this.Elements[elementIndex].CalibrationDigitalGain = Math.Min(120, new_gains[elementIndex] - minimumGain) / 10.0;
                 }
                 this.Elements[elementIndex].NotifyChanges = true;
             }
