@@ -59,10 +59,13 @@ namespace ivF1.FPA128M
             }
             set
             {
-                // Rounded to tenths and capped at 120 (12 dB); e.g. 13.2 dB is stored as 120.
+                // Rounded to tenths and kept within 0..120 (12 dB); e.g. 13.2 dB is stored as 120
+                // and -0.5 dB as 0.
                 int tmp_value = System.Convert.ToInt32(Math.Round(value * 10));
                 if(tmp_value > 120)
                     m_physical_channel.CalibrationDigitalGain = 120;
+                else if (tmp_value < 0)
+                    m_physical_channel.CalibrationDigitalGain = 0;
                 else
                     m_physical_channel.CalibrationDigitalGain = tmp_value;
                 if (m_auto_set_calibration) m_fpa128M.Program(m_physical_channel);

@@ -220,6 +220,9 @@ namespace ivF1.Tests
                     Assert.Equal(25, fpa.GetChannel(3).Wrapper.CalibrationDigitalGain);
                     SystemFixture.Find<Button>(tab, "buttonDiscard").PerformClick();
                     Assert.Equal(0, fpa.GetChannel(3).Wrapper.CalibrationDigitalGain);
+                    ((ivF1ElectronicEqualisation)SystemFixture.Get(tab, "m_equalisation")).Elements[3].CalibrationDigitalGain = -0.5;   // below 0 dB, then confirmed
+                    SystemFixture.Find<Button>(tab, "buttonConfirm").PerformClick();
+                    Assert.Equal(0, fpa.GetChannel(3).Wrapper.CalibrationDigitalGain);
 
                     panel.ElectronicSystem = null;
                 }
