@@ -1102,15 +1102,16 @@ namespace ivF1.FPA128M
                     m_shots[i].NotifyChanges = false;
 
                     // Every total is lowered by the overflow amount, and the origin is moved back
-                    // by the same time so the calibrated distances stay consistent. This branch
-                    // does not call ProgramPostTrigger or AdaptRaw.
+                    // by the same time so the calibrated distances stay consistent.
                     newTotalDelays[i] = (newTotalDelays[i] - ((maxValue - 16000000)));
                     Shots[i].DelayCorrection = newTotalDelays[i] - (int)Shots[i].BaseDelay;
                     Shots[i].SoundPathOrigin -= Shots[i].ConvertNsToSoundPathUnit(maxValue - 16000000);
+                    Shots[i].ProgramPostTrigger();
                     Shots[i].UpdateCalSoundPathOrigin();
                     Shots[i].Calibrated = true;
                     m_shots[i].NotifyChanges = true;
                 }
+                AdaptRaw();
                 if (OnCalibrationChanged != null) OnCalibrationChanged(this);
                 return true;
             }
@@ -1131,6 +1132,7 @@ namespace ivF1.FPA128M
                     Shots[i].Calibrated = true;
                     m_shots[i].NotifyChanges = true;
                 }
+                AdaptRaw();
                 if (OnCalibrationChanged != null) OnCalibrationChanged(this);
                 return true;
             }

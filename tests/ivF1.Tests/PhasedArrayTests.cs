@@ -154,7 +154,7 @@ namespace ivF1.Tests
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }
 
-        /// <summary>Job 17: the array calibration panel over the scan's shots: a gain correction of 2.5 dB programmed on each law, saved to a .scal file and read back.</summary>
+        /// <summary>Job 17: the array calibration panel over the scan's shots: a gain correction of 2.5 dB programmed on each law, saved to a .scal file and read back; a time calibration past the 16 ms delay limit programs the lowered delays.</summary>
         [Fact]
         public void ArrayCalibrationGainSavedToScalFile()
         {
@@ -177,6 +177,12 @@ namespace ivF1.Tests
                     calibration.PresetGainCorrection(ref gain);
                     Assert.True(calibration.CopyDataFromScanCalibrationFile(new ivF1ScanCalibrationFile(file), ivF1ScanCalibrationFile.ivF1ScanCalibrationFileOptions.GAIN_CORRECTION));
                     Assert.All(calibration.Shots, s => Assert.Equal(2.5, s.GainCorrection));
+
+                    // A time calibration that would push the delays past the 16 ms limit programs the lowered delays.
+                    uint baseDelay = 15999000;
+                    calibration.PresetBaseDelay(ref baseDelay);
+                    Assert.True(calibration.ScanTimeCalibration(ivF1DistanceFocalLawCalibrationControl.CalibrationReflector.SDH, 10, false, 0, calibration.SoundVelocity));
+                    Assert.All(calibration.Shots, s => Assert.Equal(16000000u, s.FocalLaw.FocalLaw.PostTrigger));
                 }
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); File.Delete(file); }
