@@ -53,6 +53,7 @@ namespace ivF1.FPA128M
                         m_electronic_system.ScanManager.ScanAdded -= new ivScanManager.ivF1ScanDelegate(ScanManager_ScanAdded);
                         m_electronic_system.ScanManager.ScanDeleted -= new ivScanManager.ivF1ScanDelegate(ScanManager_ScanDeleted);
                         m_electronic_system.AcquisitionManager.ConfigurationLoaded -= new EventHandler(OnConfigurationLoaded);
+                        m_electronic_system.AcquisitionManager.AfterFocalLawsLoaded -= new EventHandler(OnCalibrationManagerCreated);
                         m_electronic_system.Connected -= new EventHandler(OnElectronicSystemConnected);
 
                         m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.eCommandCreateScan, OnProcessCommandFinished);
@@ -60,6 +61,8 @@ namespace ivF1.FPA128M
                         m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.eCommandSaveScan, OnProcessCommandFinished);
                         m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.eCommandLoadScan, OnProcessCommandFinished);
                         m_electronic_system.CommandServer.CommandProcessor.DeassociateToCommandEvent(ivF1CommandId.eCommandLoadScanFromDB, OnProcessCommandFinished);
+
+                        m_electronic_system = null;
                     }
                 }
                 else if (!ReferenceEquals(m_electronic_system, value))
