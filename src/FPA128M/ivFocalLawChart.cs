@@ -204,7 +204,11 @@ namespace ivF1.FPA128M
             // Both focal laws must be set; SelectFocalLaws clears them when the shot index is past
             // the emission shot list or the focus index is past NumberOfFocuses.
             if (m_emission_focal_law == null || m_reception_focal_law == null)
+            {
+                chartFocalLaw.Series.Clear();
+                this.chartFocalLaw.ChartAreas[0].AxisY.StripLines.Clear();
                 return;
+            }
 
             double txMax = 0d, rxMax = 0d;
             this.chartFocalLaw.ChartAreas[0].AxisY.Title = radioButtonDelays.Checked ? "Delays (us)" : "Apod. Factor";
