@@ -48,8 +48,8 @@ namespace ivF1.LogicalSignals.Entities
             XmlAttribute attributeName = mutXMLTools.CreateAttribute("Name", nodeObject, doc);
             attributeName.Value = this.Name;
             
-            // Range and Type are written only when set, yet AssignMembers dereferences both, so a
-            // signal saved without either fails on reload.
+            // Range and Type are written only when set, and AssignMembers leaves a missing one
+            // null on reload.
             if (Range != null)
             {
                 Range.Serialize(nodeObject, doc);
@@ -85,12 +85,18 @@ namespace ivF1.LogicalSignals.Entities
             this.Name = aName;
 
             Range = mutXMLTools.CreateObjectFromNode(node, "PhysicalSignalRange") as LogicalSignals.Entities.ivF1PhysicalSignalRange;
-            Range.DeSerialize(node);
+            if (Range != null)
+            {
+                Range.DeSerialize(node);
+            }
 
             // Type is rebuilt from its UniqueId alone; the manager replaces it with the registered
             // type of that id, which carries the Action, detection type and flags.
             Type = mutXMLTools.CreateObjectFromNode(node, "LogicalSignalType") as LogicalSignals.Entities.ivF1LogicalSignalType;
-            Type.DeSerialize(node);
+            if (Type != null)
+            {
+                Type.DeSerialize(node);
+            }
         }
 
         #endregion
