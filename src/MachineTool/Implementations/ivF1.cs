@@ -581,7 +581,7 @@ namespace ivF1
 						dest_raw_scan.Enable = raw_scan.Enable;
 						dest_raw_scan.Start = raw_scan.Start;
 						dest_raw_scan.End = raw_scan.End;
-						dest_raw_scan.LengthAfterCompression = dest_raw_scan.LengthAfterCompression;
+						dest_raw_scan.LengthAfterCompression = raw_scan.LengthAfterCompression;
 
 						switch (channel.SettingRX.ModuleType)
 						{
