@@ -28,6 +28,16 @@ namespace ivF1.Tests
                 ivF1SNS loaded = new ivF1SNS(new ivF1SNSElectronicManager(null), setting);
                 loaded.DeSerialize(root);
                 Assert.Equal(setting.SNS, loaded);
+
+                // Enabled on a channel never calibrated: the saved state has no SNSI/SNSO and must load again.
+                ivSettingFTT2 other = (ivSettingFTT2)((ivF1PhysicalChannel)system.PhysicalChannels[1]).SettingRX;
+                Assert.Equal("0", SystemFixture.Command(system, "174", "1", "true"));
+                XmlNode otherRoot = doc.DocumentElement.AppendChild(doc.CreateElement("Other"));
+                other.SNS.Serialize(otherRoot, doc);
+                ivF1SNS otherLoaded = new ivF1SNS(new ivF1SNSElectronicManager(null), other);
+                otherLoaded.DeSerialize(otherRoot);
+                Assert.Equal(other.SNS, otherLoaded);
+                Assert.True(otherLoaded.Enabled);
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }

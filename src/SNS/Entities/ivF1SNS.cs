@@ -113,7 +113,7 @@ namespace ivF1.SNS.Entities
 
         /// <summary>
         /// If the feature is enabled, the saved state must contain both the SNSI and the SNSO
-        /// child; a disabled state may leave either one out.
+        /// child or neither of them; a disabled state may leave either one out.
         /// </summary>
         private void AssignMembers(XmlNode node)
         {
@@ -137,7 +137,7 @@ namespace ivF1.SNS.Entities
             XmlNode snsiNode = node.SelectSingleNode("SNSI");
             if (snsiNode == null)
             {
-                if(Enabled)
+                if(Enabled && node.SelectSingleNode("SNSO") != null)
                     throw new mutXMLFileException(string.Format("ivF1SNS: SNS enabled but SNSI not found"));
 
                 LastCalibrationSNSIFile = null;
@@ -153,7 +153,7 @@ namespace ivF1.SNS.Entities
             XmlNode snsoNode = node.SelectSingleNode("SNSO");
             if (snsoNode == null)
             {
-                if (Enabled)
+                if (Enabled && snsiNode != null)
                     throw new mutXMLFileException(string.Format("ivF1SNS: SNS enabled but SNSO not found"));
 
                 LastCalibrationSNSOFile = null;
