@@ -55,10 +55,8 @@ namespace ivF1.SNS.Entities
         {
             if (Path == null)
             {
-                // Seeding with the current millisecond gives only 1000 seeds, so two files written
-                // within the same millisecond get the same temp name.
-                Random random = new Random(DateTime.Now.Millisecond);
-                string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), string.Format("Name{0}.{1}", random.Next(), ivF1SNS.CalibrationOutputFileExtension));
+                // A new GUID gives each written file its own temp name.
+                string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), string.Format("Name{0}.{1}", Guid.NewGuid().ToString("N"), ivF1SNS.CalibrationOutputFileExtension));
 
                 try
                 {
