@@ -66,8 +66,8 @@ namespace ivF1
 
 			logicalGate.Enable = g1.EnableHW;
 			// Ceiling rounds positions up, so a start at 10.2 samples becomes 11.
-			logicalGate.Start = (UInt32)(Math.Ceiling(soundPathStart));
-			logicalGate.End = (UInt32)(Math.Ceiling(soundPathEnd));
+			logicalGate.Start = (UInt32)(Math.Ceiling(Math.Max(soundPathStart, 0.0)));
+			logicalGate.End = (UInt32)(Math.Ceiling(Math.Max(soundPathEnd, 0.0)));
 
 			// The hardware counts echoes from zero: one echo is stored as 0, and nine echoes as 8.
 			logicalGate.NumberOfEchoes = (g1.EchoesNumber - 1);
@@ -135,7 +135,6 @@ namespace ivF1
 
 			//Programa el objeto de usuario para el gate físico
 			mutGate g = rx_focal_law_ivF1.ChannelAT.GatesHW(gate_programming);
-			mutGate g2 = rx_focal_law_ivF1.ChannelFW.GatesHW(gate_programming);
 
 			// The physical gates are rebuilt from the clamped logical gate, so what is shown
 			// matches what was programmed, not what was asked for.
@@ -168,14 +167,18 @@ namespace ivF1
 			}
 
 			// The FW gate mirrors the AT gate field by field, keeping both views in step.
-			g2.EnableHW = g.EnableHW;
-			g2.EnableSW = g.EnableSW;
-			g2.EchoesNumber = g.EchoesNumber;
-			g2.Start = g.Start;
-			g2.End = g.End;
-			g2.UpperThreshold = g.UpperThreshold;
-			g2.LowerThreshold = g.LowerThreshold;
-			g2.Polarity = g.Polarity;
+			if (rx_focal_law_ivF1.ChannelFW != null)
+			{
+				mutGate g2 = rx_focal_law_ivF1.ChannelFW.GatesHW(gate_programming);
+				g2.EnableHW = g.EnableHW;
+				g2.EnableSW = g.EnableSW;
+				g2.EchoesNumber = g.EchoesNumber;
+				g2.Start = g.Start;
+				g2.End = g.End;
+				g2.UpperThreshold = g.UpperThreshold;
+				g2.LowerThreshold = g.LowerThreshold;
+				g2.Polarity = g.Polarity;
+			}
 
 			// Other shots get the already clamped values. The law just programmed is skipped, so
 			// it is not sent twice.
@@ -206,7 +209,6 @@ namespace ivF1
 
 						//Programa el objeto de usuario para el gate físico
 						g = rx_focal_law_ivF1.ChannelAT.GatesHW(gate_programming);
-						g2 = rx_focal_law_ivF1.ChannelFW.GatesHW(gate_programming);
 
 						soundPathStart = rx_focal_law_ivF1.ChannelAT.SampleToSoundPath(logicalGateAux.Start);
 						soundPathEnd = rx_focal_law_ivF1.ChannelAT.SampleToSoundPath(logicalGateAux.End);
@@ -240,14 +242,18 @@ namespace ivF1
 								break;
 						}
 
-						g2.EnableHW = g.EnableHW;
-						g2.EnableSW = g.EnableSW;
-						g2.EchoesNumber = g.EchoesNumber;
-						g2.Start = g.Start;
-						g2.End = g.End;
-						g2.UpperThreshold = g.UpperThreshold;
-						g2.LowerThreshold = g.LowerThreshold;
-						g2.Polarity = g.Polarity;
+						if (rx_focal_law_ivF1.ChannelFW != null)
+						{
+							mutGate g2 = rx_focal_law_ivF1.ChannelFW.GatesHW(gate_programming);
+							g2.EnableHW = g.EnableHW;
+							g2.EnableSW = g.EnableSW;
+							g2.EchoesNumber = g.EchoesNumber;
+							g2.Start = g.Start;
+							g2.End = g.End;
+							g2.UpperThreshold = g.UpperThreshold;
+							g2.LowerThreshold = g.LowerThreshold;
+							g2.Polarity = g.Polarity;
+						}
 					}
 				}
 			}
@@ -302,6 +308,7 @@ namespace ivF1
 			rx_focal_law_ivF1.ChannelAT.UpdateDAC();
 
 			rx_focal_law_ivF1.ProjectFW.MetaChannel.UpdateFrameDefinition(m_acquisition_manager.CalibrationMode);
+			rx_focal_law_ivF1.ProjectAT.MetaChannel.UpdateFrameDefinition(m_acquisition_manager.CalibrationMode);
 			rx_focal_law_ivF1.ProjectAT.ReconstructerManager.SetMetaChannel(rx_focal_law_ivF1.ProjectAT.MetaChannel);
 			rx_focal_law_ivF1.ProjectFW.ReconstructerManager.SetMetaChannel(rx_focal_law_ivF1.ProjectFW.MetaChannel);
 

@@ -150,6 +150,11 @@ namespace ivF1.Tests
                 using (ivF1FPA128MRAW raw = new ivF1FPA128MRAW { ElectronicSystem = system })
                     SystemFixture.Call(SystemFixture.Get(raw, "RawEnableSwitch"), "OnClick", EventArgs.Empty);
                 Assert.False(((ivSettingFPA128M)channel.SettingRX).RawSCAN.Enable);
+                // With AT but no A-scan, so with no FW channel, the array channel takes a gate too.
+                system.CreateSerialSettings(new[] { new ivF1ChannelTable { TX = uint.Parse(input), RX = uint.Parse(input), Frequency = 125.0, PulseWidth = 100, AT = true, RawAscan = true,
+                    ScanId = channel.DataScan.ScanId.ToString(), RxProbe = fpa.Probes[0], TxProbe = fpa.Probes[0] } }.ToList());
+                Assert.Null(((ivF1PhysicalChannel)system.PhysicalChannels[0]).ActiveFocalLaw.ChannelFW);
+                system.ProgramGate(system.PhysicalChannels[0], 0, false, 0);
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }
