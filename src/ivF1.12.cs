@@ -428,6 +428,7 @@ namespace ivF1
             }
             // this will update numpoints field in module:
             ((ivF1Channel)setting.ChannelFW).UpateFieldFromSetting(true);
+            ((mutAppProject)prev_focallaw.ProjectFW).MetaChannel.UpdateFrameDefinition(m_acquisition_manager.CalibrationMode);
             ((mutAppProject)prev_focallaw.ProjectFW).ReconstructerManager.SetMetaChannel(((mutAppProject)prev_focallaw.ProjectFW).MetaChannel);
 
             ((ivF1Channel)setting.ChannelRAW).UpateFieldFromSetting(true);
@@ -460,7 +461,7 @@ namespace ivF1
             ivF1FocalLaw prev_focallaw = channel.ActiveFocalLaw;
             ivSettingFTT2 setting = (ivSettingFTT2)channel.SettingRX;
             BlockWriteFrames(((mutAppProject)prev_focallaw.ProjectAT).ReconstructerManager);
-            BlockWriteFrames(((mutAppProject)prev_focallaw.ProjectFW).ReconstructerManager);
+            BlockWriteFrames(((mutAppProject)prev_focallaw.ProjectFW)?.ReconstructerManager);
             // validate gate:
             if (gate.NumberOfEchoes > 8)
                 gate.NumberOfEchoes = 8;
@@ -499,9 +500,11 @@ namespace ivF1
                 // into the AT channel's gate at this index and then copied to the FW channel, so
                 // both views show the same gate.
                 mutGate g = ((mutChannel)prev_focallaw.ChannelAT).GatesHW(gate_index);
-                // update channel coordinates unit: sample
-                double gate_start = ((mutChannel)prev_focallaw.ChannelAT).SampleToSoundPath(gate.Start);
-                double gate_end = ((mutChannel)prev_focallaw.ChannelAT).SampleToSoundPath(gate.End);
+                // update channel coordinates unit: sample. The post-trigger shift the caller took
+                // off (none with the interface gate on) is added back.
+                double post_trigger_shift = setting.InterfaceGate.Enable ? 0 : setting.PostTrigger * (2.0 / setting.FrequencyPreescaler);
+                double gate_start = ((mutChannel)prev_focallaw.ChannelAT).SampleToSoundPath(gate.Start + post_trigger_shift);
+                double gate_end = ((mutChannel)prev_focallaw.ChannelAT).SampleToSoundPath(gate.End + post_trigger_shift);
                 // update local gates: never for calibration (gateCal)
                 g.EnableHW = gate.Enable;
                 // The hardware interface counts echoes from zero, so the channel gate stores one
@@ -536,24 +539,27 @@ namespace ivF1
 
                 // Named gAT but taken from ChannelFW. It receives a copy of every field set on the
                 // AT gate, including EnableSW, which this method does not change.
-                mutGate gAT = ((mutChannel)prev_focallaw.ChannelFW).GatesHW(gate_index);
-                gAT.EnableHW = g.EnableHW;
-                gAT.EnableSW = g.EnableSW;
-                gAT.EchoesNumber = g.EchoesNumber;
-                gAT.Start = g.Start;
-                gAT.End = g.End;
-                gAT.UpperThreshold = g.UpperThreshold;
-                gAT.LowerThreshold = g.LowerThreshold;
-                gAT.Polarity = g.Polarity;
+                if (prev_focallaw.ChannelFW != null)
+                {
+                    mutGate gAT = ((mutChannel)prev_focallaw.ChannelFW).GatesHW(gate_index);
+                    gAT.EnableHW = g.EnableHW;
+                    gAT.EnableSW = g.EnableSW;
+                    gAT.EchoesNumber = g.EchoesNumber;
+                    gAT.Start = g.Start;
+                    gAT.End = g.End;
+                    gAT.UpperThreshold = g.UpperThreshold;
+                    gAT.LowerThreshold = g.LowerThreshold;
+                    gAT.Polarity = g.Polarity;
+                }
                 // update gates fields from channels gates
                 prev_focallaw.ChannelAT.UpdateGatesField(true);
                 ((mutAppProject)prev_focallaw.ProjectAT).ReconstructerManager.SetMetaChannel(((mutAppProject)prev_focallaw.ProjectAT).MetaChannel);
-                ((mutAppProject)prev_focallaw.ProjectFW).ReconstructerManager.SetMetaChannel(((mutAppProject)prev_focallaw.ProjectFW).MetaChannel);
+                ((mutAppProject)prev_focallaw.ProjectFW)?.ReconstructerManager.SetMetaChannel(((mutAppProject)prev_focallaw.ProjectFW).MetaChannel);
             }
             // Gate changes can change the acquisition length, so the time slots are adjusted again
             // before frames resume.
             AutoAdjustTimeSlotsDuration(true);
-            ReleaseWriteFrames(((mutAppProject)prev_focallaw.ProjectFW).ReconstructerManager);
+            ReleaseWriteFrames(((mutAppProject)prev_focallaw.ProjectFW)?.ReconstructerManager);
             ReleaseWriteFrames(((mutAppProject)prev_focallaw.ProjectAT).ReconstructerManager);
             OnActivePhysicalChannelPropertiesChanged(channel, ivPhysicalChannel.Changes.Gates, 0);
         }

@@ -80,6 +80,10 @@ namespace ivF1.Tests
                         new[] { "52", c, "true" }, new[] { "53", c, "True" }, new[] { "54", c, "2" }, new[] { "55", c, "2" }, new[] { "56", c, "4" }, new[] { "57", c, "4" });
                     SetAndGetAmplitude(system, new[] { "58", c, c == "3" ? "40" : "-6" }, new[] { "59", c });
                 }
+                // FTT2 compression factor 4: the A-scan read from the board shrinks to ceil(samples / 4) 16-bit values.
+                SetAndGet(system, new[] { "64", "2", "0", "true" }, new[] { "65", "2", "0", "True" }, new[] { "66", "2", "0", "4" }, new[] { "67", "2", "0", "4" });
+                ivSettingFTT2 ftt2 = (ivSettingFTT2)Setting(system, 2);
+                Assert.Equal((int)System.Math.Ceiling((ftt2.AcqASCAN.End - ftt2.AcqASCAN.Start + 1) / 4.0) * 2, ((ivF1Channel)ftt2.ChannelFW).FrameRXSize);
                 // The polarity is kept where the signal mode allows it: RF (waveform 1) on the FPR8 and FPR8A.
                 SetAndGet(system, new[] { "40", "0", "1" }, new[] { "41", "0", "1" }, new[] { "40", "1", "1" }, new[] { "41", "1", "1" }, new[] { "60", "0", "1" }, new[] { "61", "0", "1" }, new[] { "60", "1", "2" }, new[] { "61", "1", "2" });
             }
