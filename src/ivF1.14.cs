@@ -146,7 +146,9 @@ namespace ivF1
             ((ivF1Channel)setting.ChannelFW).UpdateDAC();
             ((ivF1Channel)setting.ChannelAT).UpdateDAC();
             focallaw.ProjectFW.MetaChannel.UpdateFrameDefinition(m_acquisition_manager.CalibrationMode);
+            focallaw.ProjectAT.MetaChannel.UpdateFrameDefinition(m_acquisition_manager.CalibrationMode);
             focallaw.ProjectFW.ReconstructerManager.SetMetaChannel(focallaw.ProjectFW.MetaChannel);
+            focallaw.ProjectAT.ReconstructerManager.SetMetaChannel(focallaw.ProjectAT.MetaChannel);
             AutoAdjustTimeSlotsDuration(true);
             ReleaseWriteFrames(focallaw.ProjectAT.ReconstructerManager);
             ReleaseWriteFrames(focallaw.ProjectFW.ReconstructerManager);
@@ -219,10 +221,11 @@ namespace ivF1
             if (setting.FrequencyPreescaler > 16)
                 setting.FrequencyPreescaler = 16;
 
-            // All three reconstructers are paused because the divider changes the sample timing
-            // that every view depends on.
+            // All three reconstructers (the raw one only where the law has a raw project) are
+            // paused because the divider changes the sample timing that every view depends on.
             BlockWriteFrames(focallaw.ProjectFW.ReconstructerManager);
-            BlockWriteFrames(focallaw.ProjectRAW.ReconstructerManager);
+            if (focallaw.ProjectRAW != null)
+                BlockWriteFrames(focallaw.ProjectRAW.ReconstructerManager);
             BlockWriteFrames(focallaw.ProjectAT.ReconstructerManager);
             setting.ProgramFrequencyPreescaler(setting.FrequencyPreescaler);
             // Frequency-derived properties are recomputed from the forward channel's current
@@ -242,7 +245,8 @@ namespace ivF1
             focallaw.ProjectAT.ReconstructerManager.SetMetaChannel(focallaw.ProjectAT.MetaChannel);
             AutoAdjustTimeSlotsDuration(true);
             ReleaseWriteFrames(focallaw.ProjectFW.ReconstructerManager);
-            ReleaseWriteFrames(focallaw.ProjectRAW.ReconstructerManager);
+            if (focallaw.ProjectRAW != null)
+                ReleaseWriteFrames(focallaw.ProjectRAW.ReconstructerManager);
             ReleaseWriteFrames(focallaw.ProjectAT.ReconstructerManager);
             OnActivePhysicalChannelPropertiesChanged(channel, iv.ivPhysicalChannel.Changes.Channel, 0);
         }
