@@ -108,10 +108,11 @@ namespace ivF1
                     setting_array = channel.Channel.SettingRX as ivSettingFPA128M;
                     // Slot duration divided by shot count, minus a margin of 10, gives the largest
                     // PRF value the slot allows per shot. For example, 10000 / 4 - 10 = 2490. The
-                    // division is unsigned, so if Duration / Shots is below 10 the subtraction
-                    // wraps to a very large value, and a Shots of zero throws.
+                    // division is unsigned, so if Duration / Shots is 10 or less the result is held
+                    // at zero, and a Shots of zero throws.
                     prf_max = setting_array.TimeSlot.Duration;
-                    prf_max = prf_max / setting_array.Scan.Shots - 10;
+                    prf_max = prf_max / setting_array.Scan.Shots;
+                    prf_max = prf_max > 10 ? prf_max - 10 : 0;
                     // The value is raised to the computed maximum only when it is at or below it.
                     // A PRF already above the maximum is left as it is.
                     if (setting_array.Scan.PRF <= prf_max)
@@ -122,7 +123,7 @@ namespace ivF1
                     // When TX and RX are separate setting objects, the TX scan must carry the same
                     // PRF as the RX scan. This overload uses <= while the configuration-based
                     // overload uses <, so an equal value is rewritten here but not there.
-                    if (!ReferenceEquals(channel.Channel.SettingTX, channel.Channel.SettingRX))
+                    if (channel.Channel.SettingTX is ivSettingFPA128M && !ReferenceEquals(channel.Channel.SettingTX, channel.Channel.SettingRX))
                     {
                         (channel.Channel.SettingTX as ivSettingFPA128M).Scan.PRF = setting_array.Scan.PRF;
                     }
@@ -145,7 +146,8 @@ namespace ivF1
                 if (setting_array != null && setting_array.IsReceptionSetting())
                 {
                     prf_max = setting_array.TimeSlot.Duration;
-                    prf_max = prf_max / setting_array.Scan.Shots - 10;
+                    prf_max = prf_max / setting_array.Scan.Shots;
+                    prf_max = prf_max > 10 ? prf_max - 10 : 0;
                     if (setting_array.Scan.PRF < prf_max)
                     {
                         setting_array.Scan.PRF = prf_max;
@@ -153,7 +155,7 @@ namespace ivF1
 
                     // PhysicalChannel may be null for a setting with no channel, so it is checked
                     // before the TX setting is reached.
-                    if (setting_array.PhysicalChannel != null && !ReferenceEquals(setting_array.PhysicalChannel.SettingTX, setting_array))
+                    if (setting_array.PhysicalChannel != null && setting_array.PhysicalChannel.SettingTX is ivSettingFPA128M && !ReferenceEquals(setting_array.PhysicalChannel.SettingTX, setting_array))
                     {
                         (setting_array.PhysicalChannel.SettingTX as ivSettingFPA128M).Scan.PRF = setting_array.Scan.PRF;
                     }
@@ -227,10 +229,14 @@ namespace ivF1
                 }
 
                 // An RX index past the end of the board list is clamped to the last board. The TX
-                // index gets no such clamp before it is used to index m_rx_tx.
+                // index is clamped the same way before it is used to index m_rx_tx.
                 if (channel.RX >= m_rx_tx.Count)
                 {
                     channel.RX = (uint)(m_rx_tx.Count - 1);
+                }
+                if (channel.TX >= m_rx_tx.Count)
+                {
+                    channel.TX = (uint)(m_rx_tx.Count - 1);
                 }
 
                 switch (m_rx_tx[(int)channel.RX].Board.ModuleType)
