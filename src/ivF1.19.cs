@@ -650,7 +650,7 @@ namespace ivF1
                 // Blocks AT and then FW. The releases at the end run in reverse order, FW and then
                 // AT, so the locks nest.
                 BlockWriteFrames(((mutProject)fl.ProjectAT).ReconstructerManager);
-                BlockWriteFrames(((mutProject)fl.ProjectFW).ReconstructerManager);
+                BlockWriteFrames(((mutProject)fl.ProjectFW)?.ReconstructerManager);
                 //We are modifying the gates in the active shot
                 switch (pChannel.SettingRX.ModuleType)
                 {
@@ -687,7 +687,7 @@ namespace ivF1
                                 foreach (mutShot shot in channel.Scan.Shots)
                                 {
                                     ivF1FocalLaw fl_shot = shot.FocalLawRX as ivF1FocalLaw;
-                                    if (fl != fl_shot)
+                                    if (fl != fl_shot && fl_shot.ChannelAT != null)
                                         fl_shot.ChannelAT.UpdateGatesField(true);
                                 }
                             }
@@ -699,7 +699,7 @@ namespace ivF1
                 fl.ChannelAT.UpdateGatesField(true);
 
                 ((mutProject)fl.ProjectAT).ReconstructerManager.SetMetaChannel(((mutProject)fl.ProjectAT).MetaChannel);
-                ((mutProject)fl.ProjectFW).ReconstructerManager.SetMetaChannel(((mutProject)fl.ProjectFW).MetaChannel);
+                ((mutProject)fl.ProjectFW)?.ReconstructerManager.SetMetaChannel(((mutProject)fl.ProjectFW).MetaChannel);
 
                 // Time slot lengths are recomputed after the gates change, before listeners are
                 // told.
@@ -707,7 +707,7 @@ namespace ivF1
                 OnActivePhysicalChannelPropertiesChanged(channel, ivPhysicalChannel.Changes.Gates, shot_id);
 
                 // Release order is the reverse of the blocking order above.
-                ReleaseWriteFrames(((mutProject)fl.ProjectFW).ReconstructerManager);
+                ReleaseWriteFrames(((mutProject)fl.ProjectFW)?.ReconstructerManager);
                 ReleaseWriteFrames(((mutProject)fl.ProjectAT).ReconstructerManager);
             }
         }
