@@ -553,6 +553,7 @@ namespace ivF1
 			((ivF1Channel)setting.ChannelFW).UpdateDAC();
 			((ivF1Channel)setting.ChannelAT).UpdateDAC();
 			((mutProject)(focalLaw.ProjectFW)).MetaChannel.UpdateFrameDefinition(m_acquisition_manager.CalibrationMode);
+			((mutProject)(focalLaw.ProjectAT)).MetaChannel.UpdateFrameDefinition(m_acquisition_manager.CalibrationMode);
 			((mutProject)(focalLaw.ProjectAT)).ReconstructerManager.SetMetaChannel(((mutProject)(focalLaw.ProjectAT)).MetaChannel);
 			((mutProject)(focalLaw.ProjectFW)).ReconstructerManager.SetMetaChannel(((mutProject)(focalLaw.ProjectFW)).MetaChannel);
 
@@ -681,13 +682,14 @@ namespace ivF1
 			*/
 
 			mutGate gateAT = ((mutChannel)focalLaw.ChannelAT).GatesHW(gate_programming);
-			mutGate gateFW2 = ((mutChannel)focalLaw.ChannelFW).GatesHW(gate_programming);
 
 			// The clamped hardware values are converted back to sound path before being written to
 			// the AT gate, so the displayed gate matches what the hardware actually received,
-			// including any clamping, rounding and post-trigger shift.
-			start = ((mutChannel)focalLaw.ChannelAT).SampleToSoundPath(gateHW.Start);
-			end = ((mutChannel)focalLaw.ChannelAT).SampleToSoundPath(gateHW.End);
+			// including any clamping and rounding; the post-trigger shift taken off above (none with
+			// the interface gate on) is added back.
+			double post_trigger_shift = setting.InterfaceGate.Enable ? 0 : setting.PostTrigger * (focalLaw.ChannelAT.DigitalizationFrequency / focalLaw.ChannelRAW.DigitalizationFrequency);
+			start = ((mutChannel)focalLaw.ChannelAT).SampleToSoundPath(gateHW.Start + post_trigger_shift);
+			end = ((mutChannel)focalLaw.ChannelAT).SampleToSoundPath(gateHW.End + post_trigger_shift);
 
 			// Actualizar la puerta en el metachannel AT
 			gateAT.EnableHW = gateHW.Enable;
@@ -717,14 +719,18 @@ namespace ivF1
 
 			// Actualizar la puerta en el metachannel FW
 
-			gateFW2.EnableHW = gateAT.EnableHW;
-			gateFW2.EnableSW = gateAT.EnableSW;
-			gateFW2.EchoesNumber = gateAT.EchoesNumber;
-			gateFW2.Start = gateAT.Start;
-			gateFW2.End = gateAT.End;
-			gateFW2.UpperThreshold = gateAT.UpperThreshold;
-			gateFW2.LowerThreshold = gateAT.LowerThreshold;
-			gateFW2.Polarity = gateAT.Polarity;
+			if (focalLaw.ChannelFW != null)
+			{
+				mutGate gateFW2 = ((mutChannel)focalLaw.ChannelFW).GatesHW(gate_programming);
+				gateFW2.EnableHW = gateAT.EnableHW;
+				gateFW2.EnableSW = gateAT.EnableSW;
+				gateFW2.EchoesNumber = gateAT.EchoesNumber;
+				gateFW2.Start = gateAT.Start;
+				gateFW2.End = gateAT.End;
+				gateFW2.UpperThreshold = gateAT.UpperThreshold;
+				gateFW2.LowerThreshold = gateAT.LowerThreshold;
+				gateFW2.Polarity = gateAT.Polarity;
+			}
 		}
 		#endregion
 		#region Extension range

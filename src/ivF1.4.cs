@@ -550,6 +550,7 @@ namespace ivF1
             ((ivF1Channel)setting_rx.ChannelAT).UpdateDAC();
 
             ((mutKernel.mutProject)focal_law.ProjectFW).MetaChannel.UpdateFrameDefinition(m_acquisition_manager.CalibrationMode);
+            ((mutKernel.mutProject)focal_law.ProjectAT).MetaChannel.UpdateFrameDefinition(m_acquisition_manager.CalibrationMode);
             ((mutKernel.mutProject)focal_law.ProjectAT).ReconstructerManager.SetMetaChannel(((mutKernel.mutProject)focal_law.ProjectAT).MetaChannel);
             ((mutKernel.mutProject)focal_law.ProjectFW).ReconstructerManager.SetMetaChannel(((mutKernel.mutProject)focal_law.ProjectFW).MetaChannel);
             AutoAdjustTimeSlotsDuration(true);
