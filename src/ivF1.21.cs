@@ -157,13 +157,12 @@ namespace ivF1
 
                         gate.Enable = true;
                         // Math.Ceiling rounds up to the next whole sample before the cast to uint.
-                        // A negative path wraps around in the cast instead of going to 0, so the
-                        // Start < 0 test below can never be true. Such a value is instead caught
-                        // by the 32766 clamp.
-                        gate.Start = (uint)Math.Ceiling(gate_start_path);
-                        // The gate spans 100 samples after its start. Example: a start of 1200.3
-                        // rounds to Start 1201 and End 1301.
-                        gate.End = (uint)Math.Ceiling(gate_end_path) + 100;
+                        // A negative path is held at 0 before the cast, so the gate starts at the
+                        // first sample.
+                        gate.Start = (uint)Math.Max(0, Math.Ceiling(gate_start_path));
+                        // The gate ends 100 samples after the requested start, and not below 0.
+                        // Example: a start of 1200.3 rounds to Start 1201 and End 1301.
+                        gate.End = (uint)Math.Max(0, Math.Ceiling(gate_end_path) + 100);
                         gate.NumberOfEchoes = 1;
                         // Polarity follows the signal mode. Negative RF uses negative mode,
                         // interface RF uses both, and every other listed mode uses positive. A
@@ -249,8 +248,8 @@ namespace ivF1
                         }
 
                         gate.Enable = true;
-                        gate.Start = (uint)Math.Ceiling(gate_start_path);
-                        gate.End = (uint)Math.Ceiling(gate_end_path) + 100;
+                        gate.Start = (uint)Math.Max(0, Math.Ceiling(gate_start_path));
+                        gate.End = (uint)Math.Max(0, Math.Ceiling(gate_end_path) + 100);
                         gate.NumberOfEchoes = 1;
                         switch (setting_fw.SignalMode)
                         {
@@ -319,8 +318,8 @@ namespace ivF1
                         }
 
                         gate.Enable = true;
-                        gate.Start = (uint)Math.Ceiling(gate_start_path);
-                        gate.End = (uint)Math.Ceiling(gate_end_path) + 100;
+                        gate.Start = (uint)Math.Max(0, Math.Ceiling(gate_start_path));
+                        gate.End = (uint)Math.Max(0, Math.Ceiling(gate_end_path) + 100);
                         gate.NumberOfEchoes = 1;
                         switch (setting_fw.SignalMode)
                         {
@@ -390,10 +389,10 @@ namespace ivF1
                         }
 
                         gate.Enable = true;
-                        gate.Start = (uint)Math.Ceiling(gate_start_path);
+                        gate.Start = (uint)Math.Max(0, Math.Ceiling(gate_start_path));
                         // FPRHF1 uses a 1000-sample width instead of 100. The Start and End clamps
                         // below still apply.
-                        gate.End = (uint)Math.Ceiling(gate_end_path) + 1000;
+                        gate.End = (uint)Math.Max(0, Math.Ceiling(gate_end_path) + 1000);
                         gate.NumberOfEchoes = 1;
 
                         // Only four FPRHF1 modes are mapped. Any other mode leaves the slot's
@@ -465,8 +464,8 @@ namespace ivF1
                         }
 
                         gate.Enable = true;
-                        gate.Start = (uint)Math.Ceiling(gate_start_path);
-                        gate.End = (uint)Math.Ceiling(gate_end_path) + 100;
+                        gate.Start = (uint)Math.Max(0, Math.Ceiling(gate_start_path));
+                        gate.End = (uint)Math.Max(0, Math.Ceiling(gate_end_path) + 100);
                         gate.NumberOfEchoes = 1;
 
                         switch (setting_fw.SignalMode)
