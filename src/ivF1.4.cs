@@ -589,10 +589,10 @@ namespace ivF1
             ivF1Gate gate = setting_rx.Gates[gate_programming];
             gate.Enable = gate_123.EnableHW;
             // Both ends are rounded up to whole samples, so a fractional start never moves ahead
-            // of the requested sound path. The cast to uint happens before the range checks below,
-            // so the "Start < 0" check can never fire for a value that was already negative.
-            gate.Start = (uint)System.Math.Ceiling(gate_start_sample);
-            gate.End = (uint)System.Math.Ceiling(gate_end_sample);
+            // of the requested sound path. Negative sample positions are raised to 0 before the
+            // cast to uint, so they cannot wrap to large values.
+            gate.Start = (uint)System.Math.Ceiling(System.Math.Max(0.0, gate_start_sample));
+            gate.End = (uint)System.Math.Ceiling(System.Math.Max(0.0, gate_end_sample));
             // The hardware counts echoes after the first, while the channel gate counts all of
             // them. An EchoesNumber of 1 is therefore programmed as 0, and the +1 when writing
             // back restores the channel's convention.
@@ -637,10 +637,11 @@ namespace ivF1
             // IMPORTANTE. Las puertas en el canal programador y en el código maestro son distintas, por 
             // lo que si se quieren actualizar se debe usar el código al efecto, si no, no se actualizan. 
             mutKernel.mutGate gate_123_t = focal_law.ChannelAT.GatesHW(gate_programming);
-            mutKernel.mutGate gate_123_r = focal_law.ChannelFW.GatesHW(gate_programming);
 
-            double gate_start = focal_law.ChannelAT.SampleToSoundPath(gate.Start);
-            double gate_end = focal_law.ChannelAT.SampleToSoundPath(gate.End);
+            // The post-trigger shift taken off above (none with the interface gate on) is added back.
+            double post_trigger_shift = setting_rx.InterfaceGate.Enable ? 0 : setting_rx.PostTrigger * (focal_law.ChannelAT.DigitalizationFrequency / focal_law.ChannelRAW.DigitalizationFrequency);
+            double gate_start = focal_law.ChannelAT.SampleToSoundPath(gate.Start + post_trigger_shift);
+            double gate_end = focal_law.ChannelAT.SampleToSoundPath(gate.End + post_trigger_shift);
 
             gate_123_t.EnableHW = gate.Enable;
             gate_123_t.EchoesNumber = gate.NumberOfEchoes + 1;
@@ -667,14 +668,18 @@ namespace ivF1
             }
             // The FW gate is copied field by field from the AT gate, including EnableSW, which
             // this method never sets, so the two channels stay identical.
-            gate_123_r.EnableHW = gate_123_t.EnableHW;
-            gate_123_r.EnableSW = gate_123_t.EnableSW;
-            gate_123_r.EchoesNumber = gate_123_t.EchoesNumber;
-            gate_123_r.Start = gate_123_t.Start;
-            gate_123_r.End = gate_123_t.End;
-            gate_123_r.UpperThreshold = gate_123_t.UpperThreshold;
-            gate_123_r.LowerThreshold = gate_123_t.LowerThreshold;
-            gate_123_r.Polarity = gate_123_t.Polarity;
+            if (focal_law.ChannelFW != null)
+            {
+                mutKernel.mutGate gate_123_r = focal_law.ChannelFW.GatesHW(gate_programming);
+                gate_123_r.EnableHW = gate_123_t.EnableHW;
+                gate_123_r.EnableSW = gate_123_t.EnableSW;
+                gate_123_r.EchoesNumber = gate_123_t.EchoesNumber;
+                gate_123_r.Start = gate_123_t.Start;
+                gate_123_r.End = gate_123_t.End;
+                gate_123_r.UpperThreshold = gate_123_t.UpperThreshold;
+                gate_123_r.LowerThreshold = gate_123_t.LowerThreshold;
+                gate_123_r.Polarity = gate_123_t.Polarity;
+            }
 
         }
 
