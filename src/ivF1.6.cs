@@ -358,7 +358,7 @@ namespace ivF1
                     channel_fw.SettingRX = setting_p;
                 }
                 setting_p.ChannelFW = channel_fw;
-                if ((mode & CreateSettingMode.TX) == CreateSettingMode.TX)
+                if ((mode & CreateSettingMode.TX) == CreateSettingMode.TX && channel_fw != null)
                 {
                     channel_fw.SettingTX = setting_p;
                 }
@@ -602,6 +602,7 @@ namespace ivF1
             ((ivF1Channel)setting_p.ChannelAT).UpdateDAC();
 
             ((mutAppProject)focal_law.ProjectFW).MetaChannel.UpdateFrameDefinition(m_acquisition_manager.CalibrationMode);
+            ((mutAppProject)focal_law.ProjectAT).MetaChannel.UpdateFrameDefinition(m_acquisition_manager.CalibrationMode);
             ((mutAppProject)focal_law.ProjectAT).ReconstructerManager.SetMetaChannel(((mutAppProject)focal_law.ProjectAT).MetaChannel);
             ((mutAppProject)focal_law.ProjectFW).ReconstructerManager.SetMetaChannel(((mutAppProject)focal_law.ProjectFW).MetaChannel);
             // Time slots are re-sized after the new window is programmed, and only then are frame
@@ -639,8 +640,8 @@ namespace ivF1
 
             ivF1Gate setting_gate = setting_p.Gates[gate_programming];
             setting_gate.Enable = gate.EnableHW;
-            setting_gate.Start = (uint)Math.Ceiling(start_ns);
-            setting_gate.End = (uint)Math.Ceiling(end_ns);
+            setting_gate.Start = (uint)Math.Ceiling(Math.Max(0.0, start_ns));
+            setting_gate.End = (uint)Math.Ceiling(Math.Max(0.0, end_ns));
             // The hardware counts extra echoes, so a gate with N echoes is sent as N-1. The count
             // is clamped to 0..8 below and read back as +1.
             setting_gate.NumberOfEchoes = gate.EchoesNumber - 1;
@@ -708,12 +709,14 @@ namespace ivF1
             }
 
             mutGate gate_at = focal_law.ChannelAT.GatesHW(gate_programming);
-            mutGate gate_fw = focal_law.ChannelFW.GatesHW(gate_programming);
 
             // The AT gate is read back from the clamped sample positions. Any post-trigger shift
-            // applied above is not re-added here.
-            start_ns = focal_law.ChannelAT.SampleToSoundPath(setting_gate.Start);
-            end_ns = focal_law.ChannelAT.SampleToSoundPath(setting_gate.End);
+            // applied above is re-added here.
+            double post_trigger_shift = 0;
+            if (!setting_p.InterfaceGate.Enable)
+                post_trigger_shift = setting_p.PostTrigger * (focal_law.ChannelAT.DigitalizationFrequency / 2000);
+            start_ns = focal_law.ChannelAT.SampleToSoundPath(setting_gate.Start + post_trigger_shift);
+            end_ns = focal_law.ChannelAT.SampleToSoundPath(setting_gate.End + post_trigger_shift);
 
             gate_at.EnableHW = setting_gate.Enable;
             gate_at.EchoesNumber = setting_gate.NumberOfEchoes + 1;
@@ -740,14 +743,18 @@ namespace ivF1
             }
 
             // Update FW gate
-            gate_fw.EnableHW = gate_at.EnableHW;
-            gate_fw.EnableSW = gate_at.EnableSW;
-            gate_fw.EchoesNumber = gate_at.EchoesNumber;
-            gate_fw.Start = gate_at.Start;
-            gate_fw.End = gate_at.End;
-            gate_fw.UpperThreshold = gate_at.UpperThreshold;
-            gate_fw.LowerThreshold = gate_at.LowerThreshold;
-            gate_fw.Polarity = gate_at.Polarity;
+            if (focal_law.ChannelFW != null)
+            {
+                mutGate gate_fw = focal_law.ChannelFW.GatesHW(gate_programming);
+                gate_fw.EnableHW = gate_at.EnableHW;
+                gate_fw.EnableSW = gate_at.EnableSW;
+                gate_fw.EchoesNumber = gate_at.EchoesNumber;
+                gate_fw.Start = gate_at.Start;
+                gate_fw.End = gate_at.End;
+                gate_fw.UpperThreshold = gate_at.UpperThreshold;
+                gate_fw.LowerThreshold = gate_at.LowerThreshold;
+                gate_fw.Polarity = gate_at.Polarity;
+            }
         }
 
         /// <summary>

@@ -123,6 +123,13 @@ namespace ivF1.Tests
                     Assert.Equal(delay.ToString("F1", System.Globalization.CultureInfo.InvariantCulture) + " mm", grid[0, 4].ToString());
                     Assert.InRange(double.Parse(grid[0, 7].ToString().Split(' ')[0], System.Globalization.CultureInfo.InvariantCulture), -6.5, -5.5);    // threshold set at -6 dB
                 }
+                // After a post-trigger, the FPRHF1 gate reprogrammed from the channel gate sits at
+                // the same place on the AT and FW channels.
+                Assert.Equal("0", SystemFixture.Command(system, "42", "3", "4"));
+                Assert.Equal("0", SystemFixture.Command(system, "68", "3", "0", "0", "40"));
+                ivF1FocalLaw hf1 = ((ivF1PhysicalChannel)system.PhysicalChannels[3]).ActiveFocalLaw;
+                system.ProgramGate(system.PhysicalChannels[3], 0, false, 0);
+                Assert.Equal(hf1.ChannelAT.GatesHW(0).Start, hf1.ChannelFW.GatesHW(0).Start, 6);
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }
