@@ -387,8 +387,8 @@ namespace ivF1
 				setting.InterfaceGate.Threshold = 100u;
 			}
 			setting.CheckInterfacePolarityAccordingSignalMode();
-			// The gate is sent to hardware only through the TX setting when it differs from RX;
-			// when RX and TX are the same object, nothing here programs the gate.
+			// CheckInterfacePolarityAccordingSignalMode has programmed the gate through the RX
+			// setting; the TX setting is programmed as well when it differs from RX.
 			if (channel.SettingRX != channel.SettingTX)
 			{
 				ivSettingFPRHF1 settingTX = (ivSettingFPRHF1)channel.SettingTX;
