@@ -33,7 +33,7 @@ namespace ivF1
 			// released at the end even when Program fails, so the block and release calls must
 			// stay paired.
 			BlockWriteFrames(focal_law.ProjectAT.ReconstructerManager);
-			BlockWriteFrames(focal_law.ProjectFW.ReconstructerManager);
+			BlockWriteFrames(focal_law.ProjectFW?.ReconstructerManager);
 
 			// The clamps below bring the gate into the range the module accepts before Program;
 			// they also change the caller's gate object.
@@ -87,8 +87,10 @@ namespace ivF1
 				}
 
 				mutGate gate_at = focal_law.ChannelAT.GatesHW(gate_index);
-				double gate_start = focal_law.ChannelAT.SampleToSoundPath(gate.Start);
-				double gate_end = focal_law.ChannelAT.SampleToSoundPath(gate.End);
+				// The post-trigger shift (none with the interface gate on) is added back.
+				double post_trigger_shift = setting.InterfaceGate.Enable ? 0 : setting.PostTrigger * (focal_law.ChannelAT.DigitalizationFrequency / 2000);
+				double gate_start = focal_law.ChannelAT.SampleToSoundPath(gate.Start + post_trigger_shift);
+				double gate_end = focal_law.ChannelAT.SampleToSoundPath(gate.End + post_trigger_shift);
 
 				gate_at.EnableHW = gate.Enable;
 				// The AT gate echo count is one more than the hardware echo count, so a clamped
@@ -118,22 +120,25 @@ namespace ivF1
 
 				// The FW channel copies from the AT gate after it is filled, so this must come
 				// after the polarity switch.
-				mutGate gate_fw = focal_law.ChannelFW.GatesHW(gate_index);
-				gate_fw.EnableHW = gate_at.EnableHW;
-				gate_fw.EnableSW = gate_at.EnableSW;
-				gate_fw.EchoesNumber = gate_at.EchoesNumber;
-				gate_fw.Start = gate_at.Start;
-				gate_fw.End = gate_at.End;
-				gate_fw.UpperThreshold = gate_at.UpperThreshold;
-				gate_fw.LowerThreshold = gate_at.LowerThreshold;
-				gate_fw.Polarity = gate_at.Polarity;
+				if (focal_law.ChannelFW != null)
+				{
+					mutGate gate_fw = focal_law.ChannelFW.GatesHW(gate_index);
+					gate_fw.EnableHW = gate_at.EnableHW;
+					gate_fw.EnableSW = gate_at.EnableSW;
+					gate_fw.EchoesNumber = gate_at.EchoesNumber;
+					gate_fw.Start = gate_at.Start;
+					gate_fw.End = gate_at.End;
+					gate_fw.UpperThreshold = gate_at.UpperThreshold;
+					gate_fw.LowerThreshold = gate_at.LowerThreshold;
+					gate_fw.Polarity = gate_at.Polarity;
+				}
 
 				// Gate fields are refreshed before the meta channels are set again, so the
 				// reconstructers get the new gate positions.
 				focal_law.ChannelAT.UpdateGatesField(true);
 
 				focal_law.ProjectAT.ReconstructerManager.SetMetaChannel(focal_law.ProjectAT.MetaChannel);
-				focal_law.ProjectFW.ReconstructerManager.SetMetaChannel(focal_law.ProjectFW.MetaChannel);
+				focal_law.ProjectFW?.ReconstructerManager.SetMetaChannel(focal_law.ProjectFW.MetaChannel);
 
 				OnActivePhysicalChannelPropertiesChanged(channel, ivPhysicalChannel.Changes.ATGATES, 0);
 			}
@@ -142,7 +147,7 @@ namespace ivF1
 			// settings.
 			AutoAdjustTimeSlotsDuration(true);
 
-			ReleaseWriteFrames(focal_law.ProjectFW.ReconstructerManager);
+			ReleaseWriteFrames(focal_law.ProjectFW?.ReconstructerManager);
 			ReleaseWriteFrames(focal_law.ProjectAT.ReconstructerManager);
 		}
 
@@ -469,7 +474,7 @@ namespace ivF1
 
 				setting.ChannelRF = channel_fw;
 
-				if ((mode & CreateSettingMode.TX) == CreateSettingMode.TX)
+				if ((mode & CreateSettingMode.TX) == CreateSettingMode.TX && channel_fw != null)
 					channel_fw.SettingTX = setting;
 
 				if ((mode & CreateSettingMode.RX) == CreateSettingMode.RX)
