@@ -46,7 +46,7 @@ namespace ivF1
 
     public override int GetHashCode()
     {
-      return (ProbeId.GetHashCode() ^ PinRange.GetHashCode() ^ Probe.GetHashCode());
+      return (ProbeId.GetHashCode() ^ PinRange.GetHashCode() ^ (Probe == null ? 0 : Probe.GetHashCode()));
     }
     
     /// <summary>
