@@ -295,9 +295,8 @@ namespace ivF1
             {
                 m_setting_rx = value;
 
-                // The stored id is this channel's Id, not the setting's id; Serialize writes the
-                // setting's own Id instead.
-                m_setting_rx_id = Id;
+                // The stored id is the setting's own Id, the same value Serialize writes.
+                m_setting_rx_id = value != null ? (uint)value.Id : 0u;
             }
         }
 
@@ -307,7 +306,7 @@ namespace ivF1
             set
             {
                 m_setting_tx = value;
-                m_setting_tx_id = Id;
+                m_setting_tx_id = value != null ? (uint)value.Id : 0u;
             }
         }
 
