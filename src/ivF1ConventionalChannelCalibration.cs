@@ -280,7 +280,7 @@ namespace ivF1
 
                 if (acqchannel != null)
                 {
-                    m_physical_channel.CalibrationMode = acqchannel.CalibrationMode;
+                    m_physical_channel.CalibrationMode = (m_calibration_channel == ivF1ConventionalChannelCalibration.CALIBRATIONCHANNEL.IG) ? (acqchannel.InterfaceGate as ivF1InterfaceGate).CalibrationMode : acqchannel.CalibrationMode;
                     // The wedge delay is the sound path converted at 0 minus the same conversion
                     // at SoundPathOrigin. For example, an origin that converts to 12.5 and a zero
                     // that converts to 0 give -12.5. DelayEdit's range is 0 to infinity with

@@ -24,7 +24,7 @@ namespace ivF1.Tests
         /// The licensed calibration panel shows the conventional view for the programmed FPR8 channel and
         /// calibrates it by one echo with the typed velocity; the one- and two-echo commands (velocities
         /// in m/s) for ACQ, RAW and interface gate set the sound-path origin, resolution and velocity; the sound-speed calibration halves the speed for the ECHO2
-        /// techniques; two echoes are measured on the AT channel; the report and the save status.
+        /// techniques; two echoes are measured on the AT channel; the report and the save status; the interface gate target shows the gate's own echo mode.
         /// </summary>
         [Fact]
         public void ConventionalChannelIsCalibratedByOneAndTwoEchoes()
@@ -84,6 +84,14 @@ namespace ivF1.Tests
                     Assert.Equal((23.5).ToString(), node.Nodes.First(n => n.Id == "GAIN").Value);
                     Assert.Equal((10.1).ToString(), node.Nodes.First(n => n.Id == "SMOOTHING").Value);   // smoothing 0, as the AD panel shows it
                     Assert.True(system.GetSaveCalibrationStatus().CanSave);
+
+                    // With the interface gate on, the IG target shows the gate's two echoes although RAW is in one echo.
+                    ((ivSettingFPR8)channel.SettingRX).InterfaceGate.Enable = true;
+                    law.ChannelRAW.CalibrationMode = ivF1Channel.CALIBRATION_MODE.CAL_ONE_ECHO;
+                    ((ivF1InterfaceGate)law.ChannelRAW.InterfaceGate).CalibrationMode = ivF1Channel.CALIBRATION_MODE.CAl_TWO_ECHOES;
+                    SystemFixture.Find<ComboBox>(conventional, "ComboBoxChannelCalibrated").SelectedIndex = 2;   // IG
+                    SystemFixture.Call(conventional, "ComboBoxChannelCalibrated_SelectionChangeCommitted", null, System.EventArgs.Empty);
+                    Assert.Equal(2, SystemFixture.Find<Control>(conventional, "EchoPanels").Controls.Count);
                     panel.ElectronicSystem = null;
                 }
             }
