@@ -655,7 +655,9 @@ namespace ivF1
             // a handler left on a replaced instance.
             if (object.ReferenceEquals(sender, m_calibration))
             {
-                VelocityTextBox.Value = m_calibration.SoundVelocity;
+                ivF1PhysicalChannel physicalChannel = (ivF1PhysicalChannel)m_electronic_system.PhysicalChannels[m_electronic_system.ActivePhysicalChannel];
+                mutUnit unit = ((mutProject)physicalChannel.ActiveFocalLaw.MainProject).MeasureUnits.GetDefault(mutUnit.UnitsType.MATERIAL_VELOCITY);
+                VelocityTextBox.Value = unit.ConvertFromBase(m_calibration.SoundVelocity * 1000);
             }
         }
         private void pictureBox1_Click(object sender, EventArgs e)
