@@ -305,7 +305,8 @@ namespace ivF1
 
 
 			// After writing is released, the board is programmed again from the encoder mask
-			// alone. Here a zero mask clears the trigger flags regardless of digital inputs.
+			// and digital inputs. Here a zero mask clears the trigger flags only when no digital
+			// input is enabled.
 			switch ( encoder.Board.ModuleType )
 			{
 			case WF1_MODULE_TYPE.WF1_MODULE_FSC:
@@ -316,8 +317,17 @@ namespace ivF1
 					board1.Program( board1.MachineFrame );
 				} else // si no está activo ningún encoder
 				{
-					board1.MachineFrame.TriggerFlags = 0;
-					board1.Program( board1.MachineFrame );
+					int dig = 0;
+					for ( int i = 0; i < board1.DigitalInputs.Count; i++ )
+					{
+						if ( board1.DigitalInputs[i].Enable )
+							dig++;
+					}
+					if ( dig == 0 )
+					{
+						board1.MachineFrame.TriggerFlags = 0;
+						board1.Program( board1.MachineFrame );
+					}
 				}
 				break;
 
@@ -329,8 +339,17 @@ namespace ivF1
 					board.Program( board.MachineFrame );
 				} else // si no está activo ningún encoder
 				{
-					board.MachineFrame.TriggerFlags = 0;
-					board.Program( ( ( ivFMI12 )encoder.Board ).MachineFrame );
+					int dig = 0;
+					for ( int i = 0; i < board.DigitalInputs.Count; i++ )
+					{
+						if ( board.DigitalInputs[i].Enable )
+							dig++;
+					}
+					if ( dig == 0 )
+					{
+						board.MachineFrame.TriggerFlags = 0;
+						board.Program( ( ( ivFMI12 )encoder.Board ).MachineFrame );
+					}
 				}
 				break;
 			}
@@ -425,7 +444,7 @@ namespace ivF1
 			ivF1FocalLaw focal_law = ivf1_channel.Scan.Shots[shot_id].FocalLawRX as ivF1FocalLaw;
 			// The gate index must address an existing hardware gate on the AT channel, and that
 			// gate must report at least two echoes.
-			if ( focal_law.ChannelAT == null || gate < 0 || gate >= focal_law.ChannelAT.GatesHWCount || focal_law.ChannelAT.GatesHW( gate ).EchoesNumber < 2 )
+			if ( focal_law == null || focal_law.ChannelAT == null || gate < 0 || gate >= focal_law.ChannelAT.GatesHWCount || focal_law.ChannelAT.GatesHW( gate ).EchoesNumber < 2 )
 			{
 				mutLog.Add( mutLog.MessageTypes.Error, "Calibrating with two echoes: No valid Physical Channel", mutLog.CategoryTypes.Equipment );	// "No valid Physical Channel"
 				return false;

@@ -136,6 +136,13 @@ namespace ivF1.Tests
                 Assert.True(leds[1].Value);
                 panel.ElectronicSystem = null;
             }
+            // Switching the last encoder off keeps the trigger while a digital input of the board is on.
+            system.CreateSerialSettings(new ivF1ChannelTable[0].ToList());    // trigger source: PRF1
+            fsc.DigitalInputs[0].Enable = true;
+            ivF1EncoderInBoard encoder = system.Encoders.First(e => e.Board == fsc);
+            system.EnableEncoder(encoder, true);
+            system.EnableEncoder(encoder, false);
+            Assert.NotEqual(0u, fsc.MachineFrame.TriggerFlags);
             using (ivF1AdvancedF1Control panel = new ivF1AdvancedF1Control())
             {
                 panel.ElectronicSystem = system;
