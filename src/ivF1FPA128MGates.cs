@@ -221,7 +221,7 @@ namespace ivF1
 					textValue = tokens[0];
 					if(ivCultureHelper.TryParseDouble(textValue, out dValue))
 					{
-						double dGateDelay_us = dValue;
+						double dGateDelay_us = ch.ConvertSoundPathToBase(dValue, unitSP);
 						processor.SetHWGateDelay(m_electronic_system.ActivePhysicalChannel, channel.ActiveShot, GatesGrid.Row, dGateDelay_us);
 					}
 					break;

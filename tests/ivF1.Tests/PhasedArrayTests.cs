@@ -150,6 +150,17 @@ namespace ivF1.Tests
                 using (ivF1FPA128MRAW raw = new ivF1FPA128MRAW { ElectronicSystem = system })
                     SystemFixture.Call(SystemFixture.Get(raw, "RawEnableSwitch"), "OnClick", EventArgs.Empty);
                 Assert.False(((ivSettingFPA128M)channel.SettingRX).RawSCAN.Enable);
+                // A gate start typed in the gates panel in microseconds reads back as typed.
+                channel.SoundPathUnit = new mutUnit { Type = mutUnit.UnitsType.utSoundPath, SubType = mutUnit.SubTypeUnit.subUF2PathTime, ConversionFactorToBase = 0.000001, Label = "µs" };
+                using (ivF1FPA128MGates gates = new ivF1FPA128MGates { ElectronicSystem = system })
+                {
+                    C1.Win.C1TrueDBGrid.C1TrueDBGrid grid = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)SystemFixture.Get(gates, "GatesGrid");
+                    gates.FillGates(channel);
+                    grid[0, 4] = "5.0 µs";
+                    SystemFixture.Call(gates, "OnGatesGridAfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(4, null));
+                    gates.FillGates(channel);
+                    Assert.InRange(double.Parse(grid[0, 4].ToString().Split(' ')[0], System.Globalization.CultureInfo.InvariantCulture), 4.9, 5.1);
+                }
                 // With AT but no A-scan, so with no FW channel, the array channel takes a gate too.
                 system.CreateSerialSettings(new[] { new ivF1ChannelTable { TX = uint.Parse(input), RX = uint.Parse(input), Frequency = 125.0, PulseWidth = 100, AT = true, RawAscan = true,
                     ScanId = channel.DataScan.ScanId.ToString(), RxProbe = fpa.Probes[0], TxProbe = fpa.Probes[0] } }.ToList());
