@@ -219,9 +219,14 @@ namespace ivF1
                 {
                     this.ACQ8BitsModeSwitch.Caption = "16 Bit Mode";
                 }
-                if (setting.AcqASCAN.Mode8BitsOn && (this.ACQCompressSwitch.Enabled == false))
+                if (setting.AcqASCAN.Mode8BitsOn && this.ACQCompressSwitch.Enabled)
                 {
                     this.ACQCompressSwitch.Enabled = false;
+                }
+                else if (!setting.AcqASCAN.Mode8BitsOn)
+                {
+                    // Out of 8-bit mode the switch follows EnableUI again, as the frequency list does.
+                    this.ACQCompressSwitch.Enabled = this.FrequencyComboBox.Enabled;
                 }
                 this.ACQCompressSwitch.Value = setting.AcqASCAN.CompressionOn;
                 this.ASCANDecimationEdit.Value = setting.AcqASCAN.Preescaler;
@@ -624,7 +629,7 @@ namespace ivF1
                             // Uses the same level-to-setting formula as the smoothing edit, with
                             // the probe frequency as the level. A 5 MHz probe gives ceil(1 + 55) =
                             // 56.
-                            value = (uint) Math.Ceiling((double) 1.0 + (11.0 * (10.0 - objectToUpdate.RXProbe.Frequency)));
+                            value = (uint) Math.Ceiling((double) 1.0 + (11.0 * (10.0 - Math.Min(10.0, (double) objectToUpdate.RXProbe.Frequency))));
                         }
                         else
                         {

@@ -264,6 +264,14 @@ namespace ivF1.Tests
                     Assert.Equal(7, channel.TXProbeId);
                     Assert.Equal(7, channel.RXProbeId);
                     Assert.Equal("1,0,0", string.Join(",", new[] { channel.Scan.Shots[0].UTPath.Orientation.X, channel.Scan.Shots[0].UTPath.Orientation.Y, channel.Scan.Shots[0].UTPath.Orientation.Z }.Select(v => System.Math.Round(v, 6).ToString(System.Globalization.CultureInfo.InvariantCulture))));
+                    // Post-rectifier on with a 15 MHz RX probe: above 10 MHz the AD panel sends the lightest smoothing, 1.
+                    channel.RXProbe = new mutKernel.mutProbe { Frequency = 15 };
+                    system.ActivePhysicalChannel = 1;
+                    ivF1FPR8AAD ad = new ivF1FPR8AAD();
+                    form.Controls.Add(ad);
+                    ad.ElectronicSystem = system;
+                    SystemFixture.Call(SystemFixture.Get(ad, "SwitchPostRectifier"), "OnClick", System.EventArgs.Empty);
+                    Assert.Equal(1u, ((ivSettingFPR8A)Setting(system, 1)).PostRectifiedSmoothing);
                     panel.ElectronicSystem = null;
                 }
             }
