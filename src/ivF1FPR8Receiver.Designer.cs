@@ -274,7 +274,7 @@ namespace ivF1
             this.NumericEditDigitalDB.Location = new System.Drawing.Point(95, 187);
             this.NumericEditDigitalDB.Name = "NumericEditDigitalDB";
             this.NumericEditDigitalDB.OutOfRangeMode = NationalInstruments.UI.NumericOutOfRangeMode.CoerceValue;
-            this.NumericEditDigitalDB.Range = new NationalInstruments.UI.Range(0D, 80D);
+            this.NumericEditDigitalDB.Range = new NationalInstruments.UI.Range(0D, 40D);
             this.NumericEditDigitalDB.Size = new System.Drawing.Size(75, 26);
             this.NumericEditDigitalDB.TabIndex = 7;
             this.NumericEditDigitalDB.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
