@@ -117,8 +117,11 @@ namespace ivF1
         LabelUnit5.Text = unit.Label;
       }
 
-      if (fprhf1_setting_rx.AcqASCAN.Mode8BitsOn && !ACQCompressSwitch.Enabled)
+      if (fprhf1_setting_rx.AcqASCAN.Mode8BitsOn && ACQCompressSwitch.Enabled)
         ACQCompressSwitch.Enabled = false;
+      // Out of 8-bit mode the switch follows EnableUI again, as the frequency list does.
+      else if (!fprhf1_setting_rx.AcqASCAN.Mode8BitsOn)
+        ACQCompressSwitch.Enabled = FrequencyComboBox.Enabled;
 
       ACQCompressSwitch.Value = fprhf1_setting_rx.AcqASCAN.CompressionOn;
       ASCANDecimationEdit.Value = fprhf1_setting_rx.AcqASCAN.Preescaler;
