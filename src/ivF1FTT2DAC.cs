@@ -50,9 +50,9 @@ namespace ivF1
 			if (channel.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FTT2)
 				return;
 			ivF1FocalLaw law = channel.ActiveFocalLaw;
-			// Both channels of the active law must exist before the curve can be drawn; FW is
+			// At least one channel of the active law must exist before the curve can be drawn; FW is
 			// preferred below for the time-to-depth conversion.
-			if ((law.ChannelFW == null) || (law.ChannelAT == null))
+			if ((law.ChannelFW == null) && (law.ChannelAT == null))
 				return;
 			
 			ivSettingFTT2 setting = (ivSettingFTT2)channel.SettingRX;
