@@ -1542,10 +1542,10 @@ namespace ivF1
             double sample_period_fw1 = sample1 / (this.ChannelFW.DigitalizationFrequency * 1e6);
             double sample_period_fw2 = sample2 / (this.ChannelFW.DigitalizationFrequency * 1e6);
 
-            // This overload does not divide by the compression factor, unlike the overload without
-            // ref.
-            double sample_period_ch1 = sample_period_fw1 * (ChannelRAW.DigitalizationFrequency * 1e6);
-            double sample_period_ch2 = sample_period_fw2 * (ChannelRAW.DigitalizationFrequency * 1e6);
+            // Both echoes are converted from FW samples to stored RAW samples, as in the overload
+            // without ref.
+            double sample_period_ch1 = (sample_period_fw1 * (ChannelRAW.DigitalizationFrequency * 1e6)) / ChannelRAW.CurrentFactorCompression;
+            double sample_period_ch2 = (sample_period_fw2 * (ChannelRAW.DigitalizationFrequency * 1e6)) / ChannelRAW.CurrentFactorCompression;
 
             CalibrateTwoEchoesRAWNoReference(ref material_speed, sound_path_1, sound_path_2, sample_period_ch1, sample_period_ch2);
         }

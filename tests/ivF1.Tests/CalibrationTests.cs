@@ -62,7 +62,7 @@ namespace ivF1.Tests
                     Assert.Equal(0.1, law.ChannelAT.CalSoundPathResolution, 9);
                     Assert.Equal("0", SystemFixture.Command(system, "164", "0", "5920", "100", "10"));         // RAW one echo
                     Assert.StartsWith("0 ", SystemFixture.Command(system, "165", "0", "100", "300", "10", "30"));
-                    Assert.Equal(10, law.ChannelRAW.SampleToSoundPath(100 * law.ChannelRAW.DigitalizationFrequency / law.ChannelFW.DigitalizationFrequency), 6);
+                    Assert.Equal(10, law.ChannelRAW.SampleToSoundPath(100 * law.ChannelRAW.DigitalizationFrequency / law.ChannelFW.DigitalizationFrequency / law.ChannelRAW.CurrentFactorCompression), 6);
                     Assert.Equal("0", SystemFixture.Command(system, "166", "0", "5920", "100", "10"));         // IG one echo
                     Assert.StartsWith("0 ", SystemFixture.Command(system, "167", "0", "100", "300", "10", "30"));
                     Assert.Equal("12", SystemFixture.Command(system, "163", "0", "100", "100", "10", "30", "False").Split(' ')[0]);
