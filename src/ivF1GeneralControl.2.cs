@@ -351,6 +351,7 @@ namespace ivF1
             for (int i = 0; i < FPRTabControl.TabPages.Count; i++)
             {
                 TabPage page = FPRTabControl.TabPages[i];
+                if (page.Controls.Count == 0) continue;
 
                 if (page.Controls[0] is ivFPR8Control)
                 {
