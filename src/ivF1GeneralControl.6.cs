@@ -35,7 +35,7 @@ namespace ivF1
         private void CreateNewChannels()
         {
             // if there are no modules, then we cannot create new channels
-            if (m_electronic_system.RXTX.Count == 0)
+            if (m_electronic_system != null && m_electronic_system.RXTX.Count == 0)
             {
                 MessageForm.ShowMessageForm(this, "No modules connected. Cannot create new channels");
                 return;
@@ -51,8 +51,7 @@ namespace ivF1
                 return;
             }
 
-            // This null check runs after RXTX has already been read above, so it only guards the
-            // code below it.
+            // With no electronic system loaded the field is reset to 0 and nothing else changes.
             if (m_electronic_system == null)
             {
                 NumbersOfChannels.Text = string.Format("{0}", 0);
@@ -72,11 +71,11 @@ namespace ivF1
                 return;
 
             }
-            // 128 is the upper bound on logical channels; a larger request resets the field to 0
-            // and changes nothing.
-            if (number_of_channels > 128)
+            // 128 is the upper bound on logical channels; a larger or negative request restores
+            // the field to the current count and changes nothing.
+            if (number_of_channels > 128 || number_of_channels < 0)
             {
-                NumbersOfChannels.Text = string.Format("{0}", 0);
+                NumbersOfChannels.Text = string.Format("{0}", m_electronic_system.Channels.Count);
                 return;
             }
 

@@ -26,6 +26,10 @@ namespace ivF1.Tests
                     SystemFixture.Find<Button>(panel, "NewChannelStripButton").PerformClick();
                     SystemFixture.Find<Button>(panel, "NewChannelStripButton").PerformClick();
                     Assert.Equal("2", SystemFixture.Find<Control>(panel, "NumbersOfChannels").Text);
+                    SystemFixture.Find<Control>(panel, "NumbersOfChannels").Text = "200";   // above 128: refused with Return, then the field is left
+                    SystemFixture.Call(panel, "NumbersOfChannels_KeyDown", null, new KeyEventArgs(Keys.Return));
+                    SystemFixture.Call(panel, "OnNumbersOfChannelsLeave", null, System.EventArgs.Empty);
+                    Assert.Equal(2, WrapperFixture.Channels(system).Count);
                     Assert.Equal("0", SystemFixture.Command(system, "10", "1", "8"));   // SetRxPhysicalChannel: channel 2 on FPR8A input 1
                     Assert.Equal("0", SystemFixture.Command(system, "8", "1", "8"));    // SetTxPhysicalChannel
                     Assert.Equal("0", SystemFixture.Command(system, "19", "1"));        // SetChannelsMode: Parallel No DDR
