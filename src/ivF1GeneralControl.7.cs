@@ -562,7 +562,7 @@ namespace ivF1
                         // values back into the grid does not count as a user edit and send them
                         // again.
                         ChannelsGrid.AfterColEdit -= new C1.Win.C1TrueDBGrid.ColEventHandler(OnChannelsSerialModeAfterColEdit);
-                        FillSerialChannel(changedChannel, ChannelsGrid.Row);
+                        FillSerialChannel(changedChannel, changedChannelNumber);
                         ChannelsGrid.AfterColEdit += new C1.Win.C1TrueDBGrid.ColEventHandler(OnChannelsSerialModeAfterColEdit);
                         UpdateTimeSlotTable();
                     }
@@ -584,7 +584,8 @@ namespace ivF1
                         ivF1ChannelTable channel = m_electronic_system.Channels[channelNumber];
                         C1.Win.C1TrueDBGrid.C1DataColumn gridDataColumn = this.ChannelsGrid.Columns[4];
 
-                        m_electronic_system.ScanManager.GetScanById(new Guid(channel.ScanId));
+                        if (channel.ScanId != null)
+                            m_electronic_system.ScanManager.GetScanById(new Guid(channel.ScanId));
                         // A null scan id is shown as an empty cell.
                         gridDataColumn.Value = channel.ScanId ?? string.Empty;
                     }
