@@ -53,7 +53,15 @@ namespace ivF1
 
                     // Deserializamos las puertas de fallos desde xml
                     XmlDocument xmlDoc = new XmlDocument();
-                    xmlDoc.Load(OpenFileDialog.FileName);
+                    try
+                    {
+                        xmlDoc.Load(OpenFileDialog.FileName);
+                    }
+                    catch (Exception)
+                    {
+                        CustomControls.MessageForm.ShowMessageForm(TopLevelControl, Properties.Resources.ivF1GeneralControlLoadSWGatesFailMessage, "", CustomControls.MessageForm.MessageFormButtons.OK);
+                        return;
+                    }
 
                     // Only mutXMLFileException from deserialization is reported to the user. Any
                     // other exception leaves this handler unhandled.
