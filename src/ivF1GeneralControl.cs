@@ -549,7 +549,14 @@ namespace ivF1
             if (!m_electronic_equalisation_rows.ContainsKey(fpa))
                 return;
 
-            DeleteChannel(m_electronic_equalisation_rows[fpa]);
+            int deleted_row = m_electronic_equalisation_rows[fpa];
+            string deleted_scan_id = m_electronic_system.Channels[deleted_row].ScanId;
+            DeleteChannel(deleted_row);
+            foreach (ivFPA128M key in new List<ivFPA128M>(m_electronic_equalisation_rows.Keys))
+            {
+                if (m_electronic_equalisation_rows[key] > deleted_row)
+                    m_electronic_equalisation_rows[key]--;
+            }
             // Column 0 holds the one-based channel number, so after a removal the rows are
             // renumbered 1..N. For example, deleting row 2 of 4 leaves the numbers 1, 2, 3.
             for (int i = 0; i < ChannelsGrid.Rows.Count; i++)
@@ -564,11 +571,10 @@ namespace ivF1
             // until OnApplyChannels resets the flag.
             ChannelsChanged = true;
             OnApplyChannels(null, null);
-            // Deletes the scan held in ElectronicEqualisationScan, not a scan looked up by board,
-            // so with several boards the scan removed may not be the one tied to fpa.
-            if (m_electronic_system.ScanManager.ElectronicEqualisationScan != null)
+            // Deletes the scan that was created for the equalisation channel of fpa.
+            if (!String.IsNullOrEmpty(deleted_scan_id))
             {
-                m_electronic_system.ScanManager.DeleteScan(m_electronic_system.ScanManager.ElectronicEqualisationScan);
+                m_electronic_system.ScanManager.DeleteScan(new Guid(deleted_scan_id));
             }
             m_electronic_equalisation_rows.Remove(fpa);
         }
