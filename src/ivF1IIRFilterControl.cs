@@ -591,8 +591,14 @@ namespace ivF1
                 return;
             }
 
-            RefreshSignal();
-            Monitor.Exit(this);
+            try
+            {
+                RefreshSignal();
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
             return;
         }
 
@@ -638,7 +644,7 @@ namespace ivF1
             mutUnit amplitude_unit = m_physical_channel.AmplitudeUnit;
 
 
-            if (m_signals_ok)
+            if (m_signals_ok && m_rf_channel != null)
             {
                 #region calculo de las senales rf
                 // calculando el rango de la señal inicio y fin
@@ -1614,8 +1620,8 @@ namespace ivF1
 
         /// <summary>
         /// Enter turns the typed sound path, in the channel's unit, into a sample index relative to
-        /// the first acquired sample. The window is then redrawn even when parsing throws, and the
-        /// exception still propagates.
+        /// the first acquired sample. The window is then redrawn even when parsing fails; an
+        /// unparsable number is ignored.
         /// </summary>
         private void StartSignalTextBox_KeyDown(object sender, KeyEventArgs e)
         {
@@ -1661,6 +1667,9 @@ namespace ivF1
                     {
                         m_rf_channel.FFTFilterWindow.Enable = false;
                     }
+                }
+                catch (FormatException)
+                {
                 }
                 finally
                 {
@@ -1711,6 +1720,9 @@ namespace ivF1
                         m_rf_channel.FFTFilterWindow.Enable = false;
                     }
                 }
+                catch (FormatException)
+                {
+                }
                 finally
                 {
                     DrawFilterWindow();
@@ -1720,7 +1732,8 @@ namespace ivF1
 
         /// <summary>
         /// Enter stores the typed lower frequency in MHz without checking it against the upper
-        /// frequency. The window is redrawn whether or not parsing succeeds.
+        /// frequency. The window is redrawn whether or not parsing succeeds; an unparsable number is
+        /// ignored.
         /// </summary>
         private void LowerFrequencyTextBox_KeyDown(object sender, KeyEventArgs e)
         {
@@ -1735,6 +1748,9 @@ namespace ivF1
                 {
                     double freq = Convert.ToDouble(LowerFrequencyTextBox.Text);
                     m_rf_channel.FFTFilterWindow.StartFreq = freq;
+                }
+                catch (FormatException)
+                {
                 }
                 finally
                 {
@@ -1760,6 +1776,9 @@ namespace ivF1
                 {
                     double freq = Convert.ToDouble(UpperFrequencyTextBox.Text);
                     m_rf_channel.FFTFilterWindow.EndFreq = freq;
+                }
+                catch (FormatException)
+                {
                 }
                 finally
                 {
