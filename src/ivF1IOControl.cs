@@ -567,6 +567,18 @@ namespace ivF1
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                System.Threading.Interlocked.Exchange(ref m_disconnect, 1);
+                IOTimer.Stop();
+                IOTimer.Tick -= new EventHandler(OnTimer);
+                IOTimer.Dispose();
+                if (m_electronic_system != null)
+                {
+                    m_electronic_system.Connected -= OnElectronicSystemConnected;
+                    m_electronic_system.Disconnected -= OnElectronicSystemDisconnected;
+                }
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
