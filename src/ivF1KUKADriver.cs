@@ -296,9 +296,8 @@ namespace ivF1
         /// <returns>True if the syncronization was succesfull</returns>
         public override bool Syncronize()
         {
-            ((WivF1.WivF1KUKADriver)m_wrapper).Syncronize();
-            // Always reports success; the wrapper's own result is not checked.
-            return true;
+            // Reports the wrapper's own result.
+            return ((WivF1.WivF1KUKADriver)m_wrapper).Syncronize();
 
         }
 

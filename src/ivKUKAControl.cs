@@ -257,10 +257,9 @@ namespace ivF1
         private void OnSyncronizeKUKAFSD(object sender, EventArgs e)
         {
             ivF1KUKADriver driver = (ivF1KUKADriver)(m_electronic_system.WPCProvider);
-            driver.Syncronize();
-            // The light is set straight away; the next timer tick replaces it with the driver's
-            // reported state.
-            ledSyncronize.Value = true;
+            // The light shows the result straight away; the next timer tick replaces it with the
+            // driver's reported state.
+            ledSyncronize.Value = driver.Syncronize();
 
         }
 

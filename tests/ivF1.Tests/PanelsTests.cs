@@ -201,6 +201,7 @@ namespace ivF1.Tests
             ivF1MachinePositionControl position = Assert.Single(system.ControlPanelsVisuals.OfType<ivF1MachinePositionControl>());
 
             panel.CreateControl();
+            Assert.False(kuka.Syncronize());   // not connected yet: the failed synchronization is reported
             SystemFixture.Call(panel, "OnConnect", SystemFixture.Get(panel, "ConnectCheckBox"), EventArgs.Empty);
             ((CheckBox)SystemFixture.Get(panel, "EnableFSDCheckBox")).Checked = true;
             SystemFixture.Call(panel, "OnSyncronizeKUKAFSD", null, EventArgs.Empty);
