@@ -206,14 +206,16 @@ namespace ivF1
         }
 
         /// <summary>
-        /// Mirror of the add handler. Only the combo item is removed; a row whose bound
-        /// ConditionName still holds the removed name is not changed here.
+        /// Mirror of the add handler. The combo item is removed; a row whose bound
+        /// ConditionName holds the removed name is reset to the empty entry.
         /// </summary>
         void m_activeChannelConditionManager_ConditionRemoved(IivF1ActiveChannelCondition condition)
         {
             for (int i = 0; i < dataGridView1.Rows.Count; i++)
             {
                 var combobox = dataGridView1.Rows[i].Cells[(int)TimeslotColumns.COL_CONDITIONS];
+                if (object.Equals(combobox.Value, condition.Name))
+                    combobox.Value = "";
                 (combobox as DataGridViewComboBoxCell).Items.Remove(condition.Name);
             }
             dataGridView1.Columns[(int)TimeslotColumns.COL_CONDITIONS].Visible = (m_activeChannelConditionManager.GetConditions().Count() > 0);
