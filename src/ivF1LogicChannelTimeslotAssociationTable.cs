@@ -36,6 +36,9 @@ namespace ivF1
             get { return m_activeChannelConditionManager; }
             set
             {
+                if (m_activeChannelConditionManager != null)
+                    m_activeChannelConditionManager.ConditionRemoved -= OnConditionRemoved;
+
                 if (m_channels != null)
                     foreach (var channel in m_channels)
                     {
@@ -43,6 +46,9 @@ namespace ivF1
                     }
 
                 m_activeChannelConditionManager = value;
+
+                if (m_activeChannelConditionManager != null)
+                    m_activeChannelConditionManager.ConditionRemoved += OnConditionRemoved;
             }
         }
 
@@ -397,7 +403,7 @@ namespace ivF1
                                 ch => !string.IsNullOrEmpty(ch.ConditionName))
                                       .ToArray();
 
-                        if (sharingReceptionChannelsWithConditions.Any())
+                        if (sharingReceptionChannelsWithConditions.Any() && !string.IsNullOrEmpty(channel.ConditionName))
                         {
                             if (!EachChannelHasADifferentCondition(sharingReceptionChannelsWithConditions.Concat(new[] { channel })))
                             {
@@ -549,6 +555,7 @@ namespace ivF1
             {
                 channel.ConditionName = String.Empty;
                 channel.Timeslot = autoTimeslot;
+                channel.TxOn = true;
                 autoTimeslot++;
             }
         }

@@ -127,6 +127,20 @@ namespace ivF1.Tests
                     Assert.Equal(new[] { first.Id }, slot.Wrapper.Settings.Select(setting => setting.Id));
                     Assert.Equal("0", SystemFixture.Command(system, "171", "1", "8"));  // master tool 2
                     Assert.Equal(new[] { second.Id }, slot.Wrapper.Settings.Select(setting => setting.Id));
+
+                    // A loaded table given the manager later still forgets a removed condition.
+                    ivF1LogicChannelTimeslotAssociationTable table = system.F1Configuration.TimeslotsAssociation;
+                    System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+                    table.Serialize(doc.AppendChild(doc.CreateElement("Configuration")), doc);
+                    ivF1LogicChannelTimeslotAssociationTable loaded = new ivF1LogicChannelTimeslotAssociationTable();
+                    loaded.DeSerialize(doc.DocumentElement);
+                    loaded.ActiveChannelConditionManager = system.ActiveChannelConditionManager;
+                    system.ActiveChannelConditionManager.RemoveCondition(system.ActiveChannelConditionManager.GetConditionByName("T1"));
+                    Assert.All(loaded.Channels, channel => Assert.Empty(channel.ConditionName));
+                    // Removing a condition puts each channel alone in its slot, emitting.
+                    table.Channels[1].TxOn = false;
+                    system.ActiveChannelConditionManager.RemoveCondition(system.ActiveChannelConditionManager.GetConditionByName("T2"));
+                    Assert.Empty(table.Validate());
                     panel.ElectronicSystem = null;
                 }
             }
