@@ -259,9 +259,15 @@ namespace ivF1
         /// <returns>Cloned object</returns>
         public object Clone()
         {
-            // The provider and condition manager are shared with the clone, not copied. Passing
-            // them through the full constructor re-checks the condition against the manager as it
-            // is now, so the clone can throw if that condition has since been removed.
+            // The provider and condition manager are shared with the clone, not copied. When both
+            // are set, passing them through the full constructor re-checks the condition against
+            // the manager as it is now, so the clone can throw if that condition has since been removed.
+            if (m_channel_provider == null || m_activeChannelConditionManager == null)
+            {
+                ivF1LogicChannelTimeslotAssociationTableItem copy = (ivF1LogicChannelTimeslotAssociationTableItem)this.MemberwiseClone();
+                copy.PropertyChanged = null;
+                return copy;
+            }
             return new ivF1LogicChannelTimeslotAssociationTableItem(this.m_channel_provider,
                 this.m_logic_channel,
                 this.m_logic_channel_name,
