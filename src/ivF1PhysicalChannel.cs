@@ -857,7 +857,7 @@ namespace ivF1
         {
             if (DataScan != null)
             {
-                ivFPA128M f1_module = (SettingRX.F1Module as ivFPA128M);
+                ivFPA128M f1_module = (SettingTX.F1Module as ivFPA128M);
                 ivDataScan.ivDataPhasedArrayChannelRange range = DataScan.GetTxChannelRange(f1_module.ApertureSize, true);
 
                 List<ivF1ArrayProbe> probes = f1_module.FindProbeInRange(range);
