@@ -50,7 +50,10 @@ namespace ivF1
                     m_calibration = value;
                     // FillData reads m_calibration straight away, so a calibration must be
                     // assigned before the grid can fill.
-                    this.FillData();
+                    if (m_calibration != null)
+                    {
+                        this.FillData();
+                    }
                 }
             } 
         }
@@ -285,8 +288,12 @@ namespace ivF1
                 MessageForm.ShowMessageForm(this, "This tool is only available when interface gate is not enabled");
                 return;
             }
-            // A value that rounds to less than zero cannot become a uint, and Convert.ToUInt32
-            // throws OverflowException.
+            // A value that rounds to less than zero cannot become a uint, so it is refused here.
+            if (Math.Round(this.baseDelaySetTextBox.Value) < 0)
+            {
+                MessageForm.ShowMessageForm(this, "The base delay cannot be negative");
+                return;
+            }
             uint baseDelay = Convert.ToUInt32(Math.Round(this.baseDelaySetTextBox.Value));
             this.Cursor = Cursors.WaitCursor;
             
