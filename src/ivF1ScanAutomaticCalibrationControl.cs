@@ -610,6 +610,12 @@ namespace ivF1
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && m_timer != null)
+            {
+                m_timer.Stop();
+                m_timer.Dispose();
+                m_timer = null;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
