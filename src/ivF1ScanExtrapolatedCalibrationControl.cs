@@ -46,7 +46,8 @@ namespace ivF1
                         value.OnCalibrationChanged += new ivF1ScanCalibration.ivF1ScanCalibrationChanged(m_calibration_OnCalibrationChanged);
 
                     m_calibration = value;
-                    FillData();
+                    if (m_calibration != null)
+                        FillData();
                 }
             }
             get { return m_calibration; }
@@ -87,8 +88,7 @@ namespace ivF1
 
         /// <summary>
         /// Requires m_calibration to be non-null with at least one shot, because Shots[0] is read
-        /// directly. The Calibration setter calls this even when the value is null, which throws
-        /// here.
+        /// directly. The Calibration setter calls this only when the value is not null.
         /// </summary>
         private void FillData()
         {
@@ -366,14 +366,13 @@ namespace ivF1
                     if (CustomControls.MessageForm.ShowMessageForm(this, string.Format("The adjusment has not been totally performed becase it overtakes the electronic limits. Do you want to cancel the operation? (not confirmed modifications over the calibration will be lost)"), "Warning", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
                         m_calibration.DiscardShotChanges();
-                        // The reconstruction setup is updated only when the RX setting has a
-                        // metachannel. The active-channel notification is sent on both the discard
-                        // path and the success path. If the user keeps a partial result, no
-                        // refresh is sent.
-                        if ((m_calibration.Channel.SettingRX as ivSettingFPA128M).MetachannelFW != null)
-                            (m_calibration.Channel.SettingRX as ivSettingFPA128M).MetachannelFW.Project.ReconstructerManager.UpdateSetup();
-                        m_electronic_system.OnActivePhysicalChannelPropertiesChanged(m_calibration.Channel, ivKernel.ivPhysicalChannel.Changes.PropertiesSection, -1);
                     }
+                    // The reconstruction setup is updated only when the RX setting has a
+                    // metachannel. The active-channel notification is sent whether the user
+                    // discards or keeps the partial result, and on the success path.
+                    if ((m_calibration.Channel.SettingRX as ivSettingFPA128M).MetachannelFW != null)
+                        (m_calibration.Channel.SettingRX as ivSettingFPA128M).MetachannelFW.Project.ReconstructerManager.UpdateSetup();
+                    m_electronic_system.OnActivePhysicalChannelPropertiesChanged(m_calibration.Channel, ivKernel.ivPhysicalChannel.Changes.PropertiesSection, -1);
                 }
                 else
                 {
