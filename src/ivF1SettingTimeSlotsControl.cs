@@ -244,8 +244,8 @@ namespace ivF1
                             break;
                         case WF1_MODULE_TYPE.WF1_MODULE_FPA128M:
                             // Only reception settings of this module get a window. For the rest,
-                            // continue jumps past s++ below.
-                            if (((ivSettingFPA128M)setting).IsReceptionSetting() == false) continue;
+                            // start and end stay 0, so the row stays low but keeps its index.
+                            if (((ivSettingFPA128M)setting).IsReceptionSetting() == false) break;
                             decimation = 0.0625 * (double)total_samples_number / (double)electronic_configuration.Trigger.Period1;
                             ((ivSettingFPA128M)setting).GetStartEndTime(ref start, ref end);
                             break;
