@@ -30,7 +30,8 @@ namespace ivF1
                     }
                 }
 
-                // A null value leaves the current system and the grid contents unchanged.
+                // A null value detaches the current system, so assigning it again subscribes
+                // again; the grid contents are left unchanged.
                 if (value != null)
                 {
                     m_electronic_system = value;
@@ -39,6 +40,10 @@ namespace ivF1
                     {
                         propertyGrid1.SelectedObject = m_electronic_system.SpecificF1Settings;
                     }
+                }
+                else
+                {
+                    m_electronic_system = null;
                 }
             }
         }
