@@ -448,7 +448,7 @@ namespace ivF1
 
             switch (e.ColIndex)
             {
-                case 1: // Enable
+                case 12: // Enable
                     // Both rows of one alarm must show the same value, so the edit is copied to
                     // the sibling row before the alarm is programmed.
                     if( rowtest == 0)
@@ -461,7 +461,7 @@ namespace ivF1
                     m_board.Program(alarm);
                     this.m_electronic_system.OnAfterProgram();
                     break;
-                case 2:
+                case 11:
                     if (rowtest == 0)
                         GateAlarmsGrid[rowIndex + 1, 11] = GateAlarmsGrid[rowIndex, 11];
                     else
@@ -484,7 +484,7 @@ namespace ivF1
                     this.m_electronic_system.OnAfterProgram();
                     break;
 
-                case 3: // Persistence filter
+                case 2: // Persistence filter
                     if( rowtest == 0)
                         GateAlarmsGrid[ rowIndex + 1 , 2] = GateAlarmsGrid[rowIndex,2];
                     else
@@ -494,24 +494,24 @@ namespace ivF1
                     m_board.Program(alarm);
                     this.m_electronic_system.OnAfterProgram();
                    break;
-                case 4: // Empty
+                case 1: // And/Or mask
                     break;
+                case 3:
+                case 4:
                 case 5:
                 case 6:
                 case 7:
                 case 8:
                 case 9:
                 case 10:
-                case 11:
-                case 12:
                     
              // Even rows edit the AND mask and odd rows edit the OR mask. Each change is
              // programmed into the board right away.
              if (rowtest == 0)
                     {
                         int value = (int )e.Column.DataColumn.Value;
-                        // Columns 5 to 12 map to bits 0 to 7, so column 7 gives bit 2, mask 0x04.
-                        int bitNumber = e.ColIndex - 5;
+                        // Columns 3 to 10 map to bits 0 to 7, so column 5 gives bit 2, mask 0x04.
+                        int bitNumber = e.ColIndex - 3;
                         uint mask = 1;
                         switch (value)
                         {
@@ -537,7 +537,7 @@ namespace ivF1
              else
                     {
                         int value = (int)e.Column.DataColumn.Value;
-                        int bitNumber = e.ColIndex - 5;
+                        int bitNumber = e.ColIndex - 3;
                         uint mask = 1;
                         switch (value)
                         {
