@@ -14,10 +14,10 @@ namespace ivF1 {
       if(disposing && (components != null)) {
         components.Dispose();
       }
-      if(!InputsGrid.IsDisposed) {
+      if(disposing && !InputsGrid.IsDisposed) {
         InputsGrid.Dispose();
       }
-      if(!GateAlarmsGrid.IsDisposed) {
+      if(disposing && !GateAlarmsGrid.IsDisposed) {
         GateAlarmsGrid.Dispose();
       }
       base.Dispose(disposing);
