@@ -256,6 +256,7 @@ namespace ivF1
 
         private void OnSyncronizeKUKAFSD(object sender, EventArgs e)
         {
+            if (m_electronic_system == null || !(m_electronic_system.WPCProvider is ivF1KUKADriver)) { return; }
             ivF1KUKADriver driver = (ivF1KUKADriver)(m_electronic_system.WPCProvider);
             // The light shows the result straight away; the next timer tick replaces it with the
             // driver's reported state.
@@ -266,6 +267,7 @@ namespace ivF1
 
         private void OnEnableKUKAFSD(object sender, EventArgs e)
         {
+            if (m_electronic_system == null || !(m_electronic_system.WPCProvider is ivF1KUKADriver)) { return; }
             ivF1KUKADriver driver = (ivF1KUKADriver)(m_electronic_system.WPCProvider);
             driver.EnableFSD((sender as CheckBox).Checked);
             ledEnabled.Value = (sender as CheckBox).Checked;
@@ -336,6 +338,7 @@ namespace ivF1
 
         private void OnConnect(object sender, EventArgs e)
         {
+            if (m_electronic_system == null || !(m_electronic_system.WPCProvider is ivF1KUKADriver)) { return; }
             ivF1KUKADriver driver = (ivF1KUKADriver)(m_electronic_system.WPCProvider);
             // A link that is not fully connected but has left the disconnected state is also torn
             // down, so a click always moves toward the disconnected state first.
@@ -365,6 +368,7 @@ namespace ivF1
 
         private void ACQPeriodComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (m_electronic_system == null || !(m_electronic_system.WPCProvider is ivF1KUKADriver)) { return; }
             ivF1KUKADriver driver = (ivF1KUKADriver)(m_electronic_system.WPCProvider);
             // Stays 2 when no item is selected (index -1), so the driver receives the 2 ms period
             // rather than an undefined value.
@@ -406,6 +410,7 @@ namespace ivF1
 
         private void PositionGridTextBox_TextChanged(object sender, EventArgs e)
         {
+            if (m_electronic_system == null || !(m_electronic_system.WPCProvider is ivF1KUKADriver)) { return; }
             ivF1KUKADriver driver = (ivF1KUKADriver)(m_electronic_system.WPCProvider);
             uint value;
             // Only whole non-negative numbers are passed on; partial or invalid text such as "-"
