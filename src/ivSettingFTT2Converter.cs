@@ -333,8 +333,8 @@ namespace ivF1
 
             // TimeSlot
             al_attribute = mutKernel.mutXMLTools.CreateAttribute("TimeSlot", node, doc);
-            // Requires TimeSlot to be assigned, because serializing without it throws.
-            al_attribute.Value = TimeSlot.ID.ToString();
+            // Uses the stored TimeSlotId when no TimeSlot is assigned.
+            al_attribute.Value = (TimeSlot != null) ? TimeSlot.ID.ToString() : TimeSlotId.ToString();
 
             // ModuleId
             al_attribute = mutKernel.mutXMLTools.CreateAttribute("ModuleId", node, doc);
