@@ -179,12 +179,20 @@ namespace ivF1
         /// <param name="right">Time slot to copy</param>
         public ivTimeSlotF1(ivTimeSlotF1 right)
         {
-            // The copy shares the wrapper of right, so its ID, duration and other wrapper values
-            // are the same object as the source's, but it starts with empty settings and ids
-            // rather than copies of them.
-            this.m_wrapper = right.Wrapper;
+            // The copy gets its own wrapper with the values of right, and the settings of right
+            // are associated to it in the same order.
+            this.m_wrapper = new WivF1.WivTimeSlotF1();
             this.m_settings = new ivElectronicList<ivSetting>();
             this.m_settings_id = new List<uint>();
+            this.ID = right.ID;
+            this.Duration = right.Duration;
+            this.Repetitions = right.Repetitions;
+            this.EnableSyncOut = right.EnableSyncOut;
+            this.FreeTimePercentage = right.FreeTimePercentage;
+            foreach (ivSetting set in right.m_settings)
+            {
+                this.AddSetting(set);
+            }
 
         }
 
