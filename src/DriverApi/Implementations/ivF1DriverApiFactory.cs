@@ -389,6 +389,12 @@ namespace ivF1.DriverApi.Implementations
 
             DRVF1_ERROR_T error = (DRVF1_ERROR_T)W_DrvF1_StructCommand((uint)access, (uint)commandId, providerId, 
                 index, (uint)size, ptr, timeout);
+            // Copy what the driver wrote back into the caller's object; boxed value types cannot
+            // be updated in place and are left as they are.
+            if (!structObject.GetType().IsValueType)
+            {
+                Marshal.PtrToStructure(ptr, structObject);
+            }
             // Freed only after the native call returns, so the driver never reads released memory.
             Marshal.FreeHGlobal(ptr);
 
