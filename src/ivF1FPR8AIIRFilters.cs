@@ -123,6 +123,8 @@ namespace ivF1
                 this.FilterEnableSwitch.Enabled = true;
             if (!this.ConfigurationComboBox.Enabled)
                 this.ConfigurationComboBox.Enabled = true;
+            if (!this.OrderNumericUpDown.Enabled)
+                this.OrderNumericUpDown.Enabled = true;
 
             // A cutoff edit is editable only while its band is active in the stored settings.
             this.HighPassEdit.Enabled = current_settings.IIRFilter.HighPass;
