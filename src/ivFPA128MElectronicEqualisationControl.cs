@@ -246,8 +246,8 @@ namespace ivF1
         protected override void OnHandleDestroyed(EventArgs e)
         {
             base.OnHandleDestroyed(e);
-            // The board reference is dropped when the handle goes away, and the timer is left
-            // running.
+            // The board reference is dropped when the handle goes away; the timer runs on until
+            // Dispose releases it.
             m_board = null;
         }
 
@@ -350,6 +350,7 @@ namespace ivF1
                 if (m_equalisation != null)
                     m_equalisation.ClearCalibrationGate();
                 buttonStartCalibration.Enabled = false;
+                buttonSetGate.Enabled = buttonDeleteGate.Enabled = buttonApplyCorrection.Enabled = false;
                 ElectronicEqualisationChannelDeleted(m_board);
 
                 // Only the changed handler is removed; the gate-enabled handler stays attached to
@@ -554,6 +555,13 @@ namespace ivF1
         {
             if (disposing && components != null)
                 components.Dispose();
+            if (disposing && m_timer != null)
+            {
+                m_timer.Stop();
+                m_timer.Elapsed -= new ElapsedEventHandler(OnTimedEvent);
+                m_timer.Dispose();
+                m_timer = null;
+            }
             base.Dispose(disposing);
         }
 

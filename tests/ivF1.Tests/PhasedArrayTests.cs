@@ -245,6 +245,10 @@ namespace ivF1.Tests
                     ((ivF1ElectronicEqualisation)SystemFixture.Get(tab, "m_equalisation")).Elements[3].CalibrationDigitalGain = -0.5;   // below 0 dB, then confirmed
                     SystemFixture.Find<Button>(tab, "buttonConfirm").PerformClick();
                     Assert.Equal(0, fpa.GetChannel(3).Wrapper.CalibrationDigitalGain);
+                    system.AcquisitionManager.CalibrationMode = true;   // the board tab is editable: the channel is deleted from it
+                    system.OnActivePhysicalChannelChanged();
+                    SystemFixture.Find<Button>(tab, "deleteEqualisationChannelButton").PerformClick();
+                    SystemFixture.Find<Button>(tab, "buttonSetGate").PerformClick();   // the channel is gone: nothing to set a gate on
 
                     panel.ElectronicSystem = null;
                 }
