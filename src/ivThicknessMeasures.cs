@@ -454,8 +454,11 @@ namespace ivF1 {
                     Monitor.Exit(this);
                     return;
                 }
-                RefreshSignal();
-                Monitor.Exit(this);
+                try {
+                    RefreshSignal();
+                } finally {
+                    Monitor.Exit(this);
+                }
             }
         }
 
@@ -1064,8 +1067,8 @@ namespace ivF1 {
         /// <summary>
         /// On Enter, converts the typed sound path to a sample index relative to the first acquired
         /// sample and stores it as the window start. DrawFilterWindow runs in finally so the boxes
-        /// always show the stored values. An unparsable number escapes the handler after that
-        /// redraw.
+        /// always show the stored values. An unparsable number is ignored and the stored values are
+        /// redrawn.
         /// </summary>
         private void StartSignalTextBox_KeyDown(object sender, KeyEventArgs e) {
             if ((m_rf_channel == null) || (m_rf_channel.FFTFilterWindow == null)) {
@@ -1102,6 +1105,9 @@ namespace ivF1 {
                     {
                         m_rf_channel.FFTFilterWindow.Enable = false;
                     }
+                }
+                catch (FormatException)
+                {
                 }
                 finally
                 {
@@ -1141,6 +1147,7 @@ namespace ivF1 {
                     {
                         m_rf_channel.FFTFilterWindow.Enable = false;
                     }
+                } catch (FormatException) {
                 } finally {
                     DrawFilterWindow();
                 }
@@ -1165,6 +1172,7 @@ namespace ivF1 {
                         start = 1;
                     }
                     m_rf_channel.FFTFilterWindow.StartFreq = start;
+                } catch (FormatException) {
                 } finally {
                     DrawFilterWindow();
                 }
@@ -1187,6 +1195,7 @@ namespace ivF1 {
                     }
                     m_rf_channel.FFTFilterWindow.EndFreq = end;
 
+                } catch (FormatException) {
                 } finally {
                     DrawFilterWindow();
                 }

@@ -39,6 +39,10 @@ namespace ivF1.Tests
                     Assert.Equal("0.59 mm", SystemFixture.Find<Control>(panel, "ThicknessTextBox").Text);
                     // The refined peak halves the speed only for the wedge and pitch-catch techniques.
                     Assert.Equal("1.18 mm", SystemFixture.Find<Control>(panel, "InterpolatedThicknessTextBox").Text);
+                    // An unparsable window start typed with Enter is ignored.
+                    Control start = SystemFixture.Find<Control>(panel, "StartSignalTextBox");
+                    start.Text = "abc";
+                    SystemFixture.Call(panel, "StartSignalTextBox_KeyDown", start, new KeyEventArgs(Keys.Return));
                     panel.ElectronicSystem = null;
                 }
             }
