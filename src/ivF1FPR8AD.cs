@@ -219,8 +219,11 @@ namespace ivF1
 			else
 				ACQ8BitsModeSwitch.Caption = "16 Bit Mode";
 
-            if ( settings.AcqASCAN.Mode8BitsOn && ACQCompressSwitch.Enabled == false ) 
+            if ( settings.AcqASCAN.Mode8BitsOn && ACQCompressSwitch.Enabled ) 
                 ACQCompressSwitch.Enabled = false;
+            // Out of 8-bit mode the switch follows EnableUI again, as the frequency list does.
+            else if ( !settings.AcqASCAN.Mode8BitsOn ) 
+                ACQCompressSwitch.Enabled = FrequencyComboBox.Enabled;
             
 			ACQCompressSwitch.Value = settings.AcqASCAN.CompressionOn;
 			ASCANDecimationEdit.Value = settings.AcqASCAN.Preescaler;
@@ -1416,7 +1419,7 @@ namespace ivF1
 			if ( SwitchPostRectifier.Value == true ) 
 			{
 				if ( channel.RXProbe != null )
-					factor = (UInt32)( System.Math.Ceiling( 1 + 11 * ( 10 - channel.RXProbe.Frequency ) ) );
+					factor = (UInt32)( System.Math.Ceiling( 1 + 11 * ( 10 - System.Math.Min( 10.0, channel.RXProbe.Frequency ) ) ) );
 				else factor=1;
 			}
 
