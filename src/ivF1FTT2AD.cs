@@ -195,8 +195,11 @@ namespace ivF1
             else
                 ACQ8BitsModeSwitch.Caption = "16 Bit Mode";
 
-            if (setting_r_d.AcqASCAN.Mode8BitsOn == true && ACQCompressSwitch.Enabled == false)
+            if (setting_r_d.AcqASCAN.Mode8BitsOn == true && ACQCompressSwitch.Enabled == true)
                 ACQCompressSwitch.Enabled = false;
+            // Out of 8-bit mode the switch follows EnableUI again, as the frequency list does.
+            else if (setting_r_d.AcqASCAN.Mode8BitsOn == false)
+                ACQCompressSwitch.Enabled = FrequencyComboBox.Enabled;
 
             ACQCompressSwitch.Value = setting_r_d.AcqASCAN.CompressionOn;
             ASCANDecimationEdit.Value = setting_r_d.AcqASCAN.Preescaler;
@@ -643,10 +646,10 @@ namespace ivF1
             if (SwitchPostRectifier.Value == true)
             {
                 // Turning smoothing on uses the same level-to-smoothing formula, with the probe
-                // frequency taken as the level. For example, 5 gives 56. With no probe, 1 is used,
+                // frequency (at most 10) taken as the level. For example, 5 gives 56. With no probe, 1 is used,
                 // which the refresh shows as level 10.0.
                 if (channel.RXProbe != null)
-                    aux_smooth = (uint)Math.Ceiling(  1 + 11 * (10 - channel.RXProbe.Frequency) );
+                    aux_smooth = (uint)Math.Ceiling(  1 + 11 * (10 - Math.Min(10.0, channel.RXProbe.Frequency)) );
                 else
                     aux_smooth = 1;
             }

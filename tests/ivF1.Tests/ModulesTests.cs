@@ -264,14 +264,16 @@ namespace ivF1.Tests
                     Assert.Equal(7, channel.TXProbeId);
                     Assert.Equal(7, channel.RXProbeId);
                     Assert.Equal("1,0,0", string.Join(",", new[] { channel.Scan.Shots[0].UTPath.Orientation.X, channel.Scan.Shots[0].UTPath.Orientation.Y, channel.Scan.Shots[0].UTPath.Orientation.Z }.Select(v => System.Math.Round(v, 6).ToString(System.Globalization.CultureInfo.InvariantCulture))));
-                    // Post-rectifier on with a 15 MHz RX probe: above 10 MHz the AD panel sends the lightest smoothing, 1.
-                    channel.RXProbe = new mutKernel.mutProbe { Frequency = 15 };
-                    system.ActivePhysicalChannel = 1;
-                    ivF1FPR8AAD ad = new ivF1FPR8AAD();
-                    form.Controls.Add(ad);
-                    ad.ElectronicSystem = system;
-                    SystemFixture.Call(SystemFixture.Get(ad, "SwitchPostRectifier"), "OnClick", System.EventArgs.Empty);
-                    Assert.Equal(1u, ((ivSettingFPR8A)Setting(system, 1)).PostRectifiedSmoothing);
+                    // Post-rectifier on with a 15 MHz RX probe on the FPR8, FPR8A and FTT2 AD panels: above 10 MHz the lightest smoothing, 1, is sent.
+                    foreach (int ch in new[] { 0, 1, 2 })
+                    {
+                        ((ivF1PhysicalChannel)system.PhysicalChannels[ch]).RXProbe = new mutKernel.mutProbe { Frequency = 15 };
+                        system.ActivePhysicalChannel = ch;
+                        Control ad = ch == 0 ? new ivF1FPR8AD { ElectronicSystem = system } : ch == 1 ? new ivF1FPR8AAD { ElectronicSystem = system } : (Control)new ivF1FTT2AD { ElectronicSystem = system };
+                        form.Controls.Add(ad);
+                        SystemFixture.Call(SystemFixture.Get(ad, "SwitchPostRectifier"), "OnClick", System.EventArgs.Empty);
+                        Assert.Equal(1u, ch == 0 ? ((ivSettingFPR8)Setting(system, 0)).PostRectifiedSmoothing : ch == 1 ? ((ivSettingFPR8A)Setting(system, 1)).PostRectifiedSmoothing : ((ivSettingFTT2)Setting(system, 2)).PostRectifiedSmoothing);
+                    }
                     panel.ElectronicSystem = null;
                 }
             }
