@@ -819,7 +819,7 @@ namespace ivF1
             {
                 // Shared values are copied to the partner row of the same alarm, so both rows show
                 // the same alarm state.
-                case 1:
+                case 12:
                     if (mod_2 == 0)
                         GateAlarmsGrid[id + 1, 12] = GateAlarmsGrid[id, 12];
                     else
@@ -829,7 +829,7 @@ namespace ivF1
                     m_board.Program(ga);
                     m_electronic_system.OnAfterProgram();
                     break;
-                case 2:
+                case 11:
                     if (mod_2== 0)
                         GateAlarmsGrid[id + 1, 11] = GateAlarmsGrid[id, 11];
                     else
@@ -839,7 +839,7 @@ namespace ivF1
                     m_board.Program(ga);
                     m_electronic_system.OnAfterProgram();
                     break;
-                case 3:
+                case 2:
                     if (mod_2 == 0)
                         GateAlarmsGrid[id + 1, 2] = GateAlarmsGrid[id, 2];
                     else
@@ -849,17 +849,17 @@ namespace ivF1
                     m_board.Program(ga);
                     m_electronic_system.OnAfterProgram();
                     break;
-                case 4:
+                case 1:
                     break;
-                // The bit position is ColIndex - 5, so column 5 is bit 0 and column 12 is bit 7.
-                case 5: case 6: case 7: case 8: case 9: case 10: case 11: case 12: // mask columns
+                // The bit position is ColIndex - 3, so column 3 is bit 0 and column 10 is bit 7.
+                case 3: case 4: case 5: case 6: case 7: case 8: case 9: case 10: // mask columns
                         if (mod_2 == 0) //and
                         {
                             int val = (int)e.Column.DataColumn.Value;
-                            int shift = e.ColIndex - 5;
+                            int shift = e.ColIndex - 3;
                             uint mask = 0x01; ;
                             // 0 clears the mask bit and leaves the mode bit. 1 sets the mask bit
-                            // and clears the mode bit. 2 sets both. Example: value 2 in column 7
+                            // and clears the mode bit. 2 sets both. Example: value 2 in column 5
                             // sets bit 2 (0x04) in both masks.
                             switch (val)
                             {
@@ -882,7 +882,7 @@ namespace ivF1
                         else //or
                         {
                             int val = (int)e.Column.DataColumn.Value;
-                            int shift = e.ColIndex - 5;
+                            int shift = e.ColIndex - 3;
                             uint mask = 0x01; ;
                             switch (val)
                             {
@@ -983,9 +983,9 @@ namespace ivF1
             }
 
             //dispose when treee quits 
-            if (!InputsGrid.IsDisposed)
+            if (disposing && !InputsGrid.IsDisposed)
                 InputsGrid.Dispose();
-            if (!GateAlarmsGrid.IsDisposed)
+            if (disposing && !GateAlarmsGrid.IsDisposed)
                 GateAlarmsGrid.Dispose();
             base.Dispose(disposing);
         }
