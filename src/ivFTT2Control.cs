@@ -562,7 +562,7 @@ namespace ivF1 {
       int nRow2 = nRow / 2;
       ivGateAlarm GateAlarm = m_board.GateAlarms[nRow2];
       switch(e.ColIndex) {
-        case 1:
+        case 12:
           if(nType == 0) {
             // Both rows of an alarm show the same enable, setting and persistence values, so an
             // edit on one row is copied to its partner before the alarm is reprogrammed.
@@ -575,7 +575,7 @@ namespace ivF1 {
           m_board.Program(GateAlarm);
           m_electronic_system.OnAfterProgram();
           break;
-        case 2:
+        case 11:
           if(nType == 0) {
             GateAlarmsGrid[nRow + 1, 11] = GateAlarmsGrid[nRow, 11];
           } else {
@@ -586,7 +586,7 @@ namespace ivF1 {
           m_board.Program(GateAlarm);
           m_electronic_system.OnAfterProgram();
           break;
-        case 3:
+        case 2:
           if(nType == 0) {
             GateAlarmsGrid[nRow + 1, 2] = GateAlarmsGrid[nRow, 2];
           } else {
@@ -598,21 +598,21 @@ namespace ivF1 {
           m_board.Program(GateAlarm);
           m_electronic_system.OnAfterProgram();
           break;
+        case 3:
+        case 4:
         case 5:
         case 6:
         case 7:
         case 8:
         case 9:
         case 10:
-        case 11:
-        case 12:
          if(nType == 0) {
             // AND Mask
             int nValue = (int)e.Column.DataColumn.Value;
-            // The bit index is the column index minus 5, so column 5 edits bit 0. The cell value
+            // The bit index is the column index minus 3, so column 3 edits bit 0. The cell value
             // uses the same 0/1/2 encoding as RefreshValues. Value 0 clears only the mask bit and
             // leaves the mode bit as it was.
-            int nBit = e.ColIndex - 5;
+            int nBit = e.ColIndex - 3;
             uint Mask = 0x01;
             switch(nValue) {
               case 0: GateAlarm.AndMask &= ~(Mask << nBit);
@@ -632,7 +632,7 @@ namespace ivF1 {
           } else {
              // OR Mask
             int nValue = (int)e.Column.DataColumn.Value;
-            int nBit = e.ColIndex - 5;
+            int nBit = e.ColIndex - 3;
             uint Mask = 0x01;
             switch(nValue) {
               case 0: GateAlarm.OrMask &= ~(Mask << nBit);
