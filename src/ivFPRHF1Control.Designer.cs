@@ -17,9 +17,9 @@ namespace ivF1
             {
                 components.Dispose();
             }
-            if (!this.InputsGrid.IsDisposed) 
+            if (disposing && !this.InputsGrid.IsDisposed) 
                 this.InputsGrid.Dispose();
-            if (!this.GateAlarmsGrid.IsDisposed)
+            if (disposing && !this.GateAlarmsGrid.IsDisposed)
                 this.GateAlarmsGrid.Dispose();
             base.Dispose(disposing);
         }
