@@ -583,6 +583,7 @@ namespace ivF1
             ((ivF1Channel)(setting_FTT2.ChannelAT)).UpdateDAC();
 
             ((mutProject)focal_law.ProjectFW).MetaChannel.UpdateFrameDefinition(m_acquisition_manager.CalibrationMode);
+            ((mutProject)focal_law.ProjectAT).MetaChannel.UpdateFrameDefinition(m_acquisition_manager.CalibrationMode);
 
             ((mutProject)focal_law.ProjectAT).ReconstructerManager.SetMetaChannel(((mutProject)focal_law.ProjectAT).MetaChannel);
             ((mutProject)focal_law.ProjectFW).ReconstructerManager.SetMetaChannel(((mutProject)focal_law.ProjectFW).MetaChannel);
@@ -699,12 +700,12 @@ namespace ivF1
 
             mutGate RAW_high_level_gate = ((mutChannel)(focal_law.ChannelAT)).GatesHW(gate_programming);
 
-            mutGate FW_high_level_gate = ((mutChannel)(focal_law.ChannelFW)).GatesHW(gate_programming);
-
             // The high-level gates are rebuilt from the clamped and rounded values, so the display
-            // shows what the module actually uses.
-            gate_start = focal_law.ChannelAT.SampleToSoundPath(at_gate.Start);
-            gate_end = focal_law.ChannelAT.SampleToSoundPath(at_gate.End);
+            // shows what the module actually uses. The post-trigger shift taken off above (none
+            // with the interface gate on) is added back.
+            double post_trigger_shift = setting_FTT2.InterfaceGate.Enable ? 0 : setting_FTT2.PostTrigger * (focal_law.ChannelAT.DigitalizationFrequency / focal_law.ChannelRAW.DigitalizationFrequency);
+            gate_start = focal_law.ChannelAT.SampleToSoundPath(at_gate.Start + post_trigger_shift);
+            gate_end = focal_law.ChannelAT.SampleToSoundPath(at_gate.End + post_trigger_shift);
 
             RAW_high_level_gate.EnableHW = at_gate.Enable;
             RAW_high_level_gate.EchoesNumber = at_gate.NumberOfEchoes + 1;
@@ -734,14 +735,18 @@ namespace ivF1
             }
 
             // The FW gate mirrors the RAW gate field by field, so the two views never diverge.
-            FW_high_level_gate.EnableHW = RAW_high_level_gate.EnableHW;
-            FW_high_level_gate.EnableSW = RAW_high_level_gate.EnableSW;
-            FW_high_level_gate.EchoesNumber = RAW_high_level_gate.EchoesNumber;
-            FW_high_level_gate.Start = RAW_high_level_gate.Start;
-            FW_high_level_gate.End = RAW_high_level_gate.End;
-            FW_high_level_gate.UpperThreshold = RAW_high_level_gate.UpperThreshold;
-            FW_high_level_gate.LowerThreshold = RAW_high_level_gate.LowerThreshold;
-            FW_high_level_gate.Polarity = RAW_high_level_gate.Polarity;
+            if (focal_law.ChannelFW != null)
+            {
+                mutGate FW_high_level_gate = ((mutChannel)(focal_law.ChannelFW)).GatesHW(gate_programming);
+                FW_high_level_gate.EnableHW = RAW_high_level_gate.EnableHW;
+                FW_high_level_gate.EnableSW = RAW_high_level_gate.EnableSW;
+                FW_high_level_gate.EchoesNumber = RAW_high_level_gate.EchoesNumber;
+                FW_high_level_gate.Start = RAW_high_level_gate.Start;
+                FW_high_level_gate.End = RAW_high_level_gate.End;
+                FW_high_level_gate.UpperThreshold = RAW_high_level_gate.UpperThreshold;
+                FW_high_level_gate.LowerThreshold = RAW_high_level_gate.LowerThreshold;
+                FW_high_level_gate.Polarity = RAW_high_level_gate.Polarity;
+            }
         }
 
         public void ProgramSettingFTT2IterativeFilter(ivF1PhysicalChannel channel)
