@@ -108,11 +108,8 @@ namespace ivF1.SNS.Entities
         {
             if (Path == null)
             {
-                // Seeding with the current millisecond gives only 1000 seeds, so two files created
-                // within the same millisecond get the same temp name, and the second write goes to
-                // that same path.
-                Random random = new Random(DateTime.Now.Millisecond);
-                string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), string.Format("Name{0}.{1}", random.Next(), ivF1SNS.CalibrationInputFileExtension));
+                // A new GUID gives each created file its own temp name.
+                string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), string.Format("Name{0}.{1}", Guid.NewGuid().ToString("N"), ivF1SNS.CalibrationInputFileExtension));
 
                 try
                 {
