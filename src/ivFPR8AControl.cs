@@ -628,7 +628,7 @@ namespace ivF1
             ivGateAlarm alarm = m_board.GateAlarms[quo];
             switch (e.ColIndex)
             {
-                case 1:
+                case 12:
                     // The enable flag is shared by both rows of an alarm, so the partner row is
                     // updated before the value is read back into the alarm.
                     if (ischannel == 0) GateAlarmsGrid[r + 1, 12] = GateAlarmsGrid[r, 12];
@@ -638,7 +638,7 @@ namespace ivF1
                     m_board.Program(alarm);
                     m_electronic_system.OnAfterProgram();
                     break;
-                case 2:
+                case 11:
                     if (ischannel == 0) GateAlarmsGrid[r + 1, 11] = GateAlarmsGrid[r, 11];
                     else GateAlarmsGrid[r - 1, 11] = GateAlarmsGrid[r, 11];
                     this.GateAlarmsGrid.Refresh();
@@ -646,7 +646,7 @@ namespace ivF1
                     m_board.Program(alarm);
                     m_electronic_system.OnAfterProgram();
                     break;
-                case 3:
+                case 2:
                     if (ischannel == 0) GateAlarmsGrid[r + 1, 2] = GateAlarmsGrid[r, 2];
                     else GateAlarmsGrid[r - 1, 2] = GateAlarmsGrid[r, 2];
                     this.GateAlarmsGrid.Refresh();
@@ -654,21 +654,21 @@ namespace ivF1
                     m_board.Program(alarm);
                     m_electronic_system.OnAfterProgram();
                     break;
+                case 3:
+                case 4:
                 case 5:
                 case 6:
                 case 7:
                 case 8:
                 case 9:
                 case 10:
-                case 11:
-                case 12:
                     if (ischannel == 0)
                     {
                         int val = (int)e.Column.DataColumn.Value;
-                        // The column index maps straight to a mask bit, so column 7 gives bit 2
-                        // and column 12 gives bit 7. Cell value 0 clears the mask bit. Value 1
+                        // The column index maps straight to a mask bit, so column 5 gives bit 2
+                        // and column 10 gives bit 7. Cell value 0 clears the mask bit. Value 1
                         // sets it and clears the mode bit. Value 2 sets both.
-                        int bit = (e.ColIndex - 5);
+                        int bit = (e.ColIndex - 3);
                         uint mask = 1;                        
                         switch (val)
                         {
@@ -695,7 +695,7 @@ namespace ivF1
                     else
                     {
                         int val = (int)e.Column.DataColumn.Value;
-                        int bit = (e.ColIndex - 5);
+                        int bit = (e.ColIndex - 3);
                         uint mask = 1;
                         switch (val)
                         {
@@ -850,8 +850,8 @@ namespace ivF1
                 ctrl.ProbeRX = null;
                 ctrl.ProbeHolder = null;
             }
-            if (!InputsGrid.IsDisposed) this.InputsGrid.Dispose();
-            if (!GateAlarmsGrid.IsDisposed) this.GateAlarmsGrid.Dispose();
+            if (disposing && !InputsGrid.IsDisposed) this.InputsGrid.Dispose();
+            if (disposing && !GateAlarmsGrid.IsDisposed) this.GateAlarmsGrid.Dispose();
             base.Dispose(disposing);
         }
         
