@@ -417,7 +417,7 @@ namespace ivF1
                     channel_FW.SettingRX = setting;
                 }
                 setting.ChannelFW = channel_FW;
-                if((mode & CreateSettingMode.TX) == CreateSettingMode.TX)
+                if((mode & CreateSettingMode.TX) == CreateSettingMode.TX && channel_FW != null)
                 {
                     channel_FW.SettingTX = setting;
                 }
