@@ -843,7 +843,7 @@ namespace ivF1
         ivSettingFPR8 setting = (ivSettingFPR8)channel.SettingRX;
 
         BlockWriteFrames( ( (mutProject)focal.ProjectAT ).ReconstructerManager );
-        BlockWriteFrames( ( (mutProject)focal.ProjectFW ).ReconstructerManager );
+        BlockWriteFrames( ( (mutProject)focal.ProjectFW )?.ReconstructerManager );
 
         // Echoes are kept in 1..8, but the mirrored gate stores the value plus one. Example: 3
         // becomes 4.
@@ -893,9 +893,11 @@ namespace ivF1
           mutGate realGate = focal.ChannelAT.GatesHW(gate_index);
 
           // Gate limits are in samples on the hardware side. The display gates use sound-path
-          // units converted through the AT channel.
-          double start = focal.ChannelAT.SampleToSoundPath(gate.Start);
-          double end = focal.ChannelAT.SampleToSoundPath(gate.End);
+          // units converted through the AT channel, with the post-trigger shift the caller took
+          // off (none with the interface gate on) added back.
+          double post_trigger_shift = setting.InterfaceGate.Enable ? 0 : setting.PostTrigger * (2.0 / setting.FrequencyPreescaler);
+          double start = focal.ChannelAT.SampleToSoundPath(gate.Start + post_trigger_shift);
+          double end = focal.ChannelAT.SampleToSoundPath(gate.End + post_trigger_shift);
 
           realGate.EnableHW = gate.Enable;
           realGate.EchoesNumber = gate.NumberOfEchoes + 1;
@@ -926,23 +928,26 @@ namespace ivF1
               break;
           }
 
-          mutGate virtualGate = focal.ChannelFW.GatesHW(gate_index);
+          if (focal.ChannelFW != null)
+          {
+            mutGate virtualGate = focal.ChannelFW.GatesHW(gate_index);
 
-          virtualGate.EnableHW = realGate.EnableHW;
-          // EnableSW is copied from the AT gate as it stands, because it is not set from the
-          // hardware gate here.
-          virtualGate.EnableSW = realGate.EnableSW;
-          virtualGate.EchoesNumber = realGate.EchoesNumber;
-          virtualGate.Start = realGate.Start;
-          virtualGate.End = realGate.End;
-          virtualGate.UpperThreshold = realGate.UpperThreshold;
-          virtualGate.LowerThreshold = realGate.LowerThreshold;
-          virtualGate.Polarity = realGate.Polarity;
+            virtualGate.EnableHW = realGate.EnableHW;
+            // EnableSW is copied from the AT gate as it stands, because it is not set from the
+            // hardware gate here.
+            virtualGate.EnableSW = realGate.EnableSW;
+            virtualGate.EchoesNumber = realGate.EchoesNumber;
+            virtualGate.Start = realGate.Start;
+            virtualGate.End = realGate.End;
+            virtualGate.UpperThreshold = realGate.UpperThreshold;
+            virtualGate.LowerThreshold = realGate.LowerThreshold;
+            virtualGate.Polarity = realGate.Polarity;
+          }
 
           focal.ChannelAT.UpdateGatesField( true);
 
           ((mutProject)focal.ProjectAT).ReconstructerManager.SetMetaChannel(((mutProject)focal.ProjectAT).MetaChannel);
-          ((mutProject)focal.ProjectFW).ReconstructerManager.SetMetaChannel(((mutProject)focal.ProjectFW).MetaChannel);
+          ((mutProject)focal.ProjectFW)?.ReconstructerManager.SetMetaChannel(((mutProject)focal.ProjectFW).MetaChannel);
         }
 
         //-----------------------------------------------------------
@@ -950,7 +955,7 @@ namespace ivF1
           // Time slot durations are readjusted even when programming the gate fails.
           this.AutoAdjustTimeSlotsDuration( true);
         }
-        ReleaseWriteFrames( ( (mutProject)focal.ProjectFW ).ReconstructerManager );
+        ReleaseWriteFrames( ( (mutProject)focal.ProjectFW )?.ReconstructerManager );
         ReleaseWriteFrames( ( (mutProject)focal.ProjectAT ).ReconstructerManager );
 
         OnActivePhysicalChannelPropertiesChanged(channel, ivPhysicalChannel.Changes.Gates, 0);
