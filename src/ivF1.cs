@@ -490,7 +490,7 @@ namespace ivF1
             ivSettingFPR8A set = (ivSettingFPR8A)channel.SettingRX;
 
             this.BlockWriteFrames(focalLaw1.ProjectAT.ReconstructerManager);
-            this.BlockWriteFrames(focalLaw1.ProjectFW.ReconstructerManager);
+            this.BlockWriteFrames(focalLaw1.ProjectFW?.ReconstructerManager);
 
             // Correcion del Gate
             if (gate.NumberOfEchoes > 8)
@@ -530,10 +530,12 @@ namespace ivF1
                 // Actualizacion de la lógica
                 mutGate mutGateAT = channel.ActiveFocalLaw.ChannelAT.GatesHW(gate_index);
                 // Gate limits are held in samples on the hardware side and converted to sound path
-                // through the AT channel. The FW gate copies these AT values rather than
-                // converting them again.
-                double startSoundPath = channel.ActiveFocalLaw.ChannelAT.SampleToSoundPath((double)(gate.Start));
-                double endSoundPath = channel.ActiveFocalLaw.ChannelAT.SampleToSoundPath((double)(gate.End));
+                // through the AT channel, with the post-trigger shift the caller took off (none
+                // with the interface gate on) added back. The FW gate copies these AT values
+                // rather than converting them again.
+                double post_trigger_shift = set.InterfaceGate.Enable ? 0 : set.PostTrigger * (2.0 / set.FrequencyPreescaler);
+                double startSoundPath = channel.ActiveFocalLaw.ChannelAT.SampleToSoundPath((double)(gate.Start) + post_trigger_shift);
+                double endSoundPath = channel.ActiveFocalLaw.ChannelAT.SampleToSoundPath((double)(gate.End) + post_trigger_shift);
 
                 mutGateAT.EnableHW = gate.Enable;
                 // The display gate's echo count is one more than the hardware count. A hardware
@@ -562,27 +564,30 @@ namespace ivF1
                         mutGateAT.Polarity = mutGate.PolarityType.POSITIVE;
                         break;
                 }
-                mutGate mutGateFW = channel.ActiveFocalLaw.ChannelFW.GatesHW(gate_index);
-                // The FW gate is a copy of the AT gate, including EnableSW, which is never set in
-                // this method. Only the AT channel rebuilds its gate field here.
-                mutGateFW.EnableHW = mutGateAT.EnableHW;
-                mutGateFW.EnableSW = mutGateAT.EnableSW;
-                mutGateFW.EchoesNumber = mutGateAT.EchoesNumber;
-                mutGateFW.Start = mutGateAT.Start;
-                mutGateFW.End = mutGateAT.End;
-                mutGateFW.UpperThreshold = mutGateAT.UpperThreshold;
-                mutGateFW.LowerThreshold = mutGateAT.LowerThreshold;
-                mutGateFW.Polarity = mutGateAT.Polarity;
+                if (channel.ActiveFocalLaw.ChannelFW != null)
+                {
+                    mutGate mutGateFW = channel.ActiveFocalLaw.ChannelFW.GatesHW(gate_index);
+                    // The FW gate is a copy of the AT gate, including EnableSW, which is never set in
+                    // this method. Only the AT channel rebuilds its gate field here.
+                    mutGateFW.EnableHW = mutGateAT.EnableHW;
+                    mutGateFW.EnableSW = mutGateAT.EnableSW;
+                    mutGateFW.EchoesNumber = mutGateAT.EchoesNumber;
+                    mutGateFW.Start = mutGateAT.Start;
+                    mutGateFW.End = mutGateAT.End;
+                    mutGateFW.UpperThreshold = mutGateAT.UpperThreshold;
+                    mutGateFW.LowerThreshold = mutGateAT.LowerThreshold;
+                    mutGateFW.Polarity = mutGateAT.Polarity;
+                }
                 channel.ActiveFocalLaw.ChannelAT.UpdateGatesField(true);
                 focalLaw1.ProjectAT.ReconstructerManager.SetMetaChannel(focalLaw1.ProjectAT.MetaChannel);
-                focalLaw1.ProjectFW.ReconstructerManager.SetMetaChannel(focalLaw1.ProjectFW.MetaChannel);
+                focalLaw1.ProjectFW?.ReconstructerManager.SetMetaChannel(focalLaw1.ProjectFW.MetaChannel);
             }
 
             // Runs whether or not Program succeeded, since the clamped gate values have already
             // been written back into the gate object.
             AutoAdjustTimeSlotsDuration(true);
             
-            this.ReleaseWriteFrames(focalLaw1.ProjectFW.ReconstructerManager);             
+            this.ReleaseWriteFrames(focalLaw1.ProjectFW?.ReconstructerManager);             
             this.ReleaseWriteFrames(focalLaw1.ProjectAT.ReconstructerManager);
 
             this.OnActivePhysicalChannelPropertiesChanged(channel, ivPhysicalChannel.Changes.Scan | ivPhysicalChannel.Changes.Signal, 0);

@@ -123,26 +123,23 @@ namespace ivF1.Tests
                     Assert.Equal(delay.ToString("F1", System.Globalization.CultureInfo.InvariantCulture) + " mm", grid[0, 4].ToString());
                     Assert.InRange(double.Parse(grid[0, 7].ToString().Split(' ')[0], System.Globalization.CultureInfo.InvariantCulture), -6.5, -5.5);    // threshold set at -6 dB
                 }
-                // After a post-trigger, the gate reprogrammed from the channel gate sits at the
-                // same place on the AT and FW channels on every board (for the FPRHF1 also when
-                // set by command).
+                // After a post-trigger, the gate set by command and reprogrammed from the channel
+                // gate sits at the same place on the AT and FW channels on every board.
                 foreach (int c in new[] { 0, 1, 2, 3 })
                 {
                     Assert.Equal("0", SystemFixture.Command(system, "42", c.ToString(), "4"));
                     Assert.Equal("0", SystemFixture.Command(system, "68", c.ToString(), "0", "0", "40"));
                     ivF1FocalLaw law = ((ivF1PhysicalChannel)system.PhysicalChannels[c]).ActiveFocalLaw;
-                    if (c == 3)
-                        Assert.Equal(law.ChannelAT.GatesHW(0).Start, law.ChannelFW.GatesHW(0).Start, 6);
+                    Assert.Equal(law.ChannelAT.GatesHW(0).Start, law.ChannelFW.GatesHW(0).Start, 6);
                     system.ProgramGate(system.PhysicalChannels[c], 0, false, 0);
                     Assert.Equal(law.ChannelAT.GatesHW(0).Start, law.ChannelFW.GatesHW(0).Start, 6);
                 }
-                // A channel with AT but no A-scan, so with no FW channel, takes a gate too.
+                // A channel with AT but no A-scan, so with no FW channel, takes a gate too, also by command.
                 foreach (uint k in new[] { 0u, 8u, 16u, 18u })
                 {
                     system.CreateSerialSettings(new[] { new ivF1ChannelTable { TX = k, RX = k, Frequency = 125.0, PulseWidth = 100, AT = true, RawAscan = true } }.ToList());
                     Assert.Null(((ivF1PhysicalChannel)system.PhysicalChannels.Single()).ActiveFocalLaw.ChannelFW);
-                    if (k == 18)    // and by command (the other boards' gate commands still fail here)
-                        Assert.Equal("0", SystemFixture.Command(system, "68", "0", "0", "0", "7"));
+                    Assert.Equal("0", SystemFixture.Command(system, "68", "0", "0", "0", "7"));
                     system.ProgramGate(system.PhysicalChannels[0], 0, false, 0);
                 }
             }
