@@ -337,7 +337,7 @@ namespace ivF1
             if (refreshAllShots)
             {
                 BlockWriteFrames(rx_focal_law.ProjectAT.ReconstructerManager);
-                BlockWriteFrames(rx_focal_law.ProjectFW.ReconstructerManager);
+                BlockWriteFrames(rx_focal_law.ProjectFW?.ReconstructerManager);
             }
 
             // The echo count is held in 1..8, the start sample in 0..32766, the end sample in
@@ -426,16 +426,19 @@ namespace ivF1
                 }
 
                 // Update HW Gates FW
-                mutKernel.mutGate gFW = rx_focal_law.ChannelFW.GatesHW(gate_index);
-                // FW mirrors the AT gate field for field, so both views show identical gates.
-                gFW.EnableHW = gAT.EnableHW;
-                gFW.EnableSW = gAT.EnableSW;
-                gFW.EchoesNumber = gAT.EchoesNumber;
-                gFW.Start = gAT.Start;
-                gFW.End = gAT.End;
-                gFW.UpperThreshold = gAT.UpperThreshold;
-                gFW.LowerThreshold = gAT.LowerThreshold;
-                gFW.Polarity = gAT.Polarity;
+                if (rx_focal_law.ChannelFW != null)
+                {
+                    mutKernel.mutGate gFW = rx_focal_law.ChannelFW.GatesHW(gate_index);
+                    // FW mirrors the AT gate field for field, so both views show identical gates.
+                    gFW.EnableHW = gAT.EnableHW;
+                    gFW.EnableSW = gAT.EnableSW;
+                    gFW.EchoesNumber = gAT.EchoesNumber;
+                    gFW.Start = gAT.Start;
+                    gFW.End = gAT.End;
+                    gFW.UpperThreshold = gAT.UpperThreshold;
+                    gFW.LowerThreshold = gAT.LowerThreshold;
+                    gFW.Polarity = gAT.Polarity;
+                }
 
                 (rx_focal_law.ChannelAT as ivF1Channel).UpdateGatesField(true);
 
@@ -484,15 +487,18 @@ namespace ivF1
 
 
                                 // Update HW Gates FW
-                                gFW = _FocalLaw.ChannelFW.GatesHW(gate_index);
-                                gFW.EnableHW = gAT.EnableHW;
-                                gFW.EnableSW = gAT.EnableSW;
-                                gFW.EchoesNumber = gAT.EchoesNumber;
-                                gFW.Start = gAT.Start;
-                                gFW.End = gAT.End;
-                                gFW.UpperThreshold = gAT.UpperThreshold;
-                                gFW.LowerThreshold = gAT.LowerThreshold;
-                                gFW.Polarity = gAT.Polarity;
+                                if (_FocalLaw.ChannelFW != null)
+                                {
+                                    mutKernel.mutGate gFW = _FocalLaw.ChannelFW.GatesHW(gate_index);
+                                    gFW.EnableHW = gAT.EnableHW;
+                                    gFW.EnableSW = gAT.EnableSW;
+                                    gFW.EchoesNumber = gAT.EchoesNumber;
+                                    gFW.Start = gAT.Start;
+                                    gFW.End = gAT.End;
+                                    gFW.UpperThreshold = gAT.UpperThreshold;
+                                    gFW.LowerThreshold = gAT.LowerThreshold;
+                                    gFW.Polarity = gAT.Polarity;
+                                }
 
                                 (_FocalLaw.ChannelAT as ivF1Channel).UpdateGatesField(true);
                             }
@@ -506,14 +512,14 @@ namespace ivF1
                 if (refreshAllShots)
                 {
                     rx_focal_law.ProjectAT.ReconstructerManager.SetMetaChannel(rx_focal_law.ProjectAT.MetaChannel);
-                    rx_focal_law.ProjectFW.ReconstructerManager.SetMetaChannel(rx_focal_law.ProjectFW.MetaChannel);
+                    rx_focal_law.ProjectFW?.ReconstructerManager.SetMetaChannel(rx_focal_law.ProjectFW.MetaChannel);
                 }
             }
         
             if (refreshAllShots)
             {
                 AutoAdjustTimeSlotsDuration(true);
-                ReleaseWriteFrames(rx_focal_law.ProjectFW.ReconstructerManager);
+                ReleaseWriteFrames(rx_focal_law.ProjectFW?.ReconstructerManager);
                 ReleaseWriteFrames(rx_focal_law.ProjectAT.ReconstructerManager);
                 OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ivPhysicalChannel.Changes.GATE_OR_MARKER_MODIFIED, shot_id); // provider event so active chart gets updated
             }

@@ -164,8 +164,10 @@ namespace ivF1.Tests
                 // With AT but no A-scan, so with no FW channel, the array channel takes a gate too.
                 system.CreateSerialSettings(new[] { new ivF1ChannelTable { TX = uint.Parse(input), RX = uint.Parse(input), Frequency = 125.0, PulseWidth = 100, AT = true, RawAscan = true,
                     ScanId = channel.DataScan.ScanId.ToString(), RxProbe = fpa.Probes[0], TxProbe = fpa.Probes[0] } }.ToList());
-                Assert.Null(((ivF1PhysicalChannel)system.PhysicalChannels[0]).ActiveFocalLaw.ChannelFW);
-                system.ProgramGate(system.PhysicalChannels[0], 0, false, 0);
+                ivF1PhysicalChannel atOnly = (ivF1PhysicalChannel)system.PhysicalChannels[0];
+                Assert.Null(atOnly.ActiveFocalLaw.ChannelFW);
+                system.ProgramGate(atOnly, 0, false, 0);
+                system.ProgramFocalLawFPA128MGate(atOnly, 0, atOnly.ActiveFocalLaw.FocalLaw.Gates[0], 0);    // as the gates panel does
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }
