@@ -324,19 +324,19 @@ namespace ivF1
                         this.m_modules.Add(f);
                         break;
                     case WF1_MODULE_TYPE.WF1_MODULE_FPR8: //8925
-                        ivFPR8 g2 = new ivFPR8((WivF1.WivFPR8)current);
-                        g2.Equipment = m_equipment;
-                        this.m_modules.Add(g2);
+                        ivFPR8 fpr8 = new ivFPR8((WivF1.WivFPR8)current);
+                        fpr8.Equipment = m_equipment;
+                        this.m_modules.Add(fpr8);
                         break;           
                     case WF1_MODULE_TYPE.WF1_MODULE_FPR8A: //8931
-                        ivFPR8A g2a = new ivFPR8A((WivF1.WivFPR8A)current);
-                        g2a.Equipment = m_equipment;
-                        this.m_modules.Add(g2a);
+                        ivFPR8A fpr8a = new ivFPR8A((WivF1.WivFPR8A)current);
+                        fpr8a.Equipment = m_equipment;
+                        this.m_modules.Add(fpr8a);
                         break;
                     case WF1_MODULE_TYPE.WF1_MODULE_FTT2: //8931
-                        ivFTT2 g2a1 = new ivFTT2((WivF1.WivFTT2)current);
-                        g2a1.Equipment = m_equipment;
-                        this.m_modules.Add(g2a1);
+                        ivFTT2 ftt2 = new ivFTT2((WivF1.WivFTT2)current);
+                        ftt2.Equipment = m_equipment;
+                        this.m_modules.Add(ftt2);
                         break;
                     case WF1_MODULE_TYPE.WF1_MODULE_FPRHF1://8949
                         ivFPRHF1 g = new ivFPRHF1((WivF1.WivFPRHF1)current);
