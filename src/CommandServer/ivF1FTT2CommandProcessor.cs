@@ -1486,8 +1486,8 @@ namespace ivF1.CommandServer
             double maxAmplitude = 100;
             focalLaw.ChannelAT.GetAmplitudeLimits(ref minAmplitude, ref maxAmplitude, unit);
             ivF1Gate localGate = setting.Gates[gate];
-            double tmp = localGate.Threshold;
-            double amplitude = tmp;
+            double threshold = localGate.Threshold;
+            double amplitude = threshold;
 
             switch (setting.SignalMode)
             {
@@ -1497,7 +1497,7 @@ namespace ivF1.CommandServer
                     {
                         double diff = (maxAmplitude - minAmplitude) / 100;
                         // This is the inverse linear mapping for RF signal modes.
-                        amplitude = tmp * diff + minAmplitude;
+                        amplitude = threshold * diff + minAmplitude;
                     }
                     break;
                 
@@ -1509,11 +1509,11 @@ namespace ivF1.CommandServer
                         {
                             // This is the inverse dB conversion. The stored threshold is at least
                             // 1, so the logarithm argument is positive.
-                            amplitude = 20 * Math.Log10(tmp/100) + maxAmplitude;
+                            amplitude = 20 * Math.Log10(threshold/100) + maxAmplitude;
                         }
                         else if (unit.SubType == mutUnit.SubTypeUnit.UT_PERCENT_FULLDBSPAN)
                         {
-                            amplitude = 20 * Math.Log10(tmp/100);
+                            amplitude = 20 * Math.Log10(threshold/100);
                         }
                     }
 
