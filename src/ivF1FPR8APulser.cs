@@ -118,7 +118,7 @@ namespace ivF1
             // sent as 167 ns. As a result, the stored width may not map back to the exact
             // frequency that was entered.
             command_processor.SetPulseWidth((ivF1RequestObjectChannel) m_electronic_system.ActivePhysicalChannel, 
-                                                    (uint) Math.Ceiling((double) 1000.0/( 2 * e.NewValue)));
+                                                    (uint) Math.Ceiling(1000.0/( 2 * e.NewValue)));
 
         }
 

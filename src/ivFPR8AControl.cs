@@ -440,7 +440,7 @@ namespace ivF1
                 GateAlarmsGrid[j1 * 2, 0] = String.Format("Alarm{0}", j1 +1);
                 // Column 1 marks the row kind, 0 for the AND row and 1 for the OR row. The edit
                 // handler uses this same row pairing.
-                GateAlarmsGrid[j1 * 2, 1] = (int)0;
+                GateAlarmsGrid[j1 * 2, 1] = 0;
                 GateAlarmsGrid[j1 * 2, 2] = alarm.PersistenceFilter;
                 int u = 1;
                 for(int i=0;i<8;i++)
@@ -467,7 +467,7 @@ namespace ivF1
                 GateAlarmsGrid[j1*2, 12] = alarm.Enable;
 
                 GateAlarmsGrid[j1 * 2 + 1, 0] = String.Format("Alarm{0}", j1 + 1);
-                GateAlarmsGrid[j1 * 2 + 1, 1] = (int)1;
+                GateAlarmsGrid[j1 * 2 + 1, 1] = 1;
                 GateAlarmsGrid[j1 * 2 + 1, 2] = alarm.PersistenceFilter;
                 u = 1;
                 for (int i = 0; i < 8; i++)
