@@ -59,7 +59,7 @@ namespace ivF1.Tests
             return reply[1];
         }
 
-        /// <summary>Job 15: the FPA128M board tab shows the probe placed on the board, and the per-element calibration commands program the element.</summary>
+        /// <summary>The FPA128M board tab shows the probe placed on the board, and the per-element calibration commands program the element.</summary>
         [Fact]
         public void BoardTabAndElementCalibrationCommands()
         {
@@ -87,13 +87,13 @@ namespace ivF1.Tests
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }
 
-        /// <summary>Job 16: a scan created by command shows in the scan manager tree, a shot clicked there is charted with its elements, and the
+        /// <summary>A scan created by command shows in the scan manager tree, a shot clicked there is charted with its elements, and the
         /// scan programs the FPA128M channel (one RX law per shot with its aperture and apodizations); saved, deleted, loaded back.</summary>
         [Fact]
         public void ScanCreatedByCommandProgramsTheFPA128M()
         {
             ivF1 system = ConnectedWithArrayProbe();
-            string file = Path.Combine(Path.GetTempPath(), "jobE-scan.xml");
+            string file = Path.Combine(Path.GetTempPath(), "ivF1PhasedArrayScan.xml");
             try
             {
                 using (Form form = new Form())
@@ -172,12 +172,12 @@ namespace ivF1.Tests
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }
 
-        /// <summary>Job 17: the array calibration panel over the scan's shots: a gain correction of 2.5 dB programmed on each law, saved to a .scal file and read back; a time calibration past the 16 ms delay limit programs the lowered delays.</summary>
+        /// <summary>The array calibration panel over the scan's shots: a gain correction of 2.5 dB programmed on each law, saved to a .scal file and read back; a time calibration past the 16 ms delay limit programs the lowered delays.</summary>
         [Fact]
         public void ArrayCalibrationGainSavedToScalFile()
         {
             ivF1 system = ConnectedWithArrayProbe();
-            string file = Path.Combine(Path.GetTempPath(), "jobE.scal");
+            string file = Path.Combine(Path.GetTempPath(), "ivF1PhasedArray.scal");
             try
             {
                 ivF1PhysicalChannel channel = ProgramArrayChannel(system, CreateScan(system));
@@ -207,7 +207,7 @@ namespace ivF1.Tests
         }
 
         /// <summary>
-        /// Job 18: the probe placement frees pins for a second probe; then, from the FPA128M board tab outside calibration mode,
+        /// The probe placement frees pins for a second probe; then, from the FPA128M board tab outside calibration mode,
         /// an equalisation channel over the 128 elements (only half of them under the probe) shown (its RAW A-scan off), a gate,
         /// echoes taken and a gain correction; an element gain set afterwards is discarded back to the equalisation's baseline.
         /// </summary>
