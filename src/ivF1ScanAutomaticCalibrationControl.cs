@@ -511,10 +511,10 @@ namespace ivF1
                 if (checkBoxTimeCalibration.Checked == true)
                 {
                     double radius = textBoxRadius.Value;
-                    bool isSP = DepthRadioButton.Checked;
+                    bool depth = DepthRadioButton.Checked;
                     double position = PositionEchoTextBox.Value;
 
-                    m_calibration.ScanTimeCalibration(reflector.Value, radius, isSP, position, soundSpeed);
+                    m_calibration.ScanTimeCalibration(reflector.Value, radius, depth, position, soundSpeed);
 
                     //Update reconstruction
                     if ((m_calibration.Channel.SettingRX as ivSettingFPA128M).MetachannelFW != null)
