@@ -99,7 +99,7 @@ namespace ivF1
 
         private void MaximiseScanPrfArrayChannels(List<ivF1ChannelTable> channel_list)
         {
-            UInt32 prf, prf_max;
+            UInt32 prf_max;
             ivSettingFPA128M setting_array;
             foreach (ivF1ChannelTable channel in channel_list)
             {
@@ -112,7 +112,7 @@ namespace ivF1
                     // at zero, and a Shots of zero throws.
                     prf_max = setting_array.TimeSlot.Duration;
                     prf_max = prf_max / setting_array.Scan.Shots;
-                    prf_max = prf_max > 10 ? prf_max - 10 : 0;
+                    prf_max = prf_max > ivFPA128M.SCAN_PRF_SAFETY_WINDOW ? prf_max - ivFPA128M.SCAN_PRF_SAFETY_WINDOW : 0;
                     // The value is raised to the computed maximum only when it is at or below it.
                     // A PRF already above the maximum is left as it is.
                     if (setting_array.Scan.PRF <= prf_max)
@@ -138,7 +138,7 @@ namespace ivF1
         /// </summary>
         private void MaximiseScanPrfArrayChannels(ivF1Configuration cfg)
         {
-            UInt32 prf, prf_max;
+            UInt32 prf_max;
             ivSettingFPA128M setting_array;
             foreach (ivSetting setting in cfg.ElectronicConfiguration.Settings)
             {
@@ -147,7 +147,7 @@ namespace ivF1
                 {
                     prf_max = setting_array.TimeSlot.Duration;
                     prf_max = prf_max / setting_array.Scan.Shots;
-                    prf_max = prf_max > 10 ? prf_max - 10 : 0;
+                    prf_max = prf_max > ivFPA128M.SCAN_PRF_SAFETY_WINDOW ? prf_max - ivFPA128M.SCAN_PRF_SAFETY_WINDOW : 0;
                     if (setting_array.Scan.PRF < prf_max)
                     {
                         setting_array.Scan.PRF = prf_max;
