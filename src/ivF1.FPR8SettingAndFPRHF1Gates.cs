@@ -712,9 +712,7 @@ namespace ivF1
 
             // The AT gate is read back from the clamped sample positions. Any post-trigger shift
             // applied above is re-added here.
-            double post_trigger_shift = 0;
-            if (!setting_p.InterfaceGate.Enable)
-                post_trigger_shift = setting_p.PostTrigger * (focal_law.ChannelAT.DigitalizationFrequency / 2000);
+            double post_trigger_shift = setting_p.InterfaceGate.Enable ? 0 : setting_p.PostTrigger * (focal_law.ChannelAT.DigitalizationFrequency / 2000);
             start_ns = focal_law.ChannelAT.SampleToSoundPath(setting_gate.Start + post_trigger_shift);
             end_ns = focal_law.ChannelAT.SampleToSoundPath(setting_gate.End + post_trigger_shift);
 
