@@ -23,6 +23,8 @@ namespace ivF1.Tests
             ivF1 saved = SystemFixture.Connected(new ivF1KUKADriver());
             try
             {
+                Assert.True(saved.F1Configuration.SaveFile(file));   // no programming mode chosen yet: no timeslot association
+                Assert.True(saved.F1Configuration.LoadFile(file));
                 saved.AcquisitionManager.CalibrationMode = true;   // calibrations are edited and saved in calibration mode
                 Assert.Equal("0 0", SystemFixture.Command(saved, "1", "0", "0", ""));
                 Assert.Equal("0 1", SystemFixture.Command(saved, "1", "8", "8", ""));
