@@ -959,7 +959,7 @@ namespace ivF1.CommandServer
             ivFPA128MFocalLaw global_fpa128m_fl = default_focal_law.FocalLaw;
             global_fpa128m_fl.AcqASCAN.Mode8BitsOn = enable;
                 
-            m_electronic_system.ProgramFocalLawFPA128MACQ8BitsMode(phys_ch, 0);
+            m_electronic_system.ProgramFocalLawFPA128MACQ8BitsMode(phys_ch, shot.Value);
 
             return new ivCommandResult<ivF1CommandError>(ivF1CommandError.Ok);
         }
@@ -1001,7 +1001,7 @@ namespace ivF1.CommandServer
             ivF1FocalLaw default_focal_law = phys_ch.Scan.Shots[shot.Value].FocalLawRX as ivF1FocalLaw;
             ivFPA128MFocalLaw global_fpa128m_fl = default_focal_law.FocalLaw;
             global_fpa128m_fl.AcqASCAN.CompressionOn = enable;
-            m_electronic_system.ProgramFocalLawFPA128MACQCompressMode(phys_ch, 0);
+            m_electronic_system.ProgramFocalLawFPA128MACQCompressMode(phys_ch, shot.Value);
 
             return new ivCommandResult<ivF1CommandError>(ivF1CommandError.Ok);
         }
@@ -1049,7 +1049,7 @@ namespace ivF1.CommandServer
                 compression = 0;
 
             global_fpa128m_fl.AcqASCAN.Preescaler = (uint)Math.Ceiling(compression);
-            m_electronic_system.ProgramFocalLawFPA128MPreescalerACQ(phys_ch, 0);
+            m_electronic_system.ProgramFocalLawFPA128MPreescalerACQ(phys_ch, shot.Value);
 
             return new ivCommandResult<ivF1CommandError>(ivF1CommandError.Ok);
         }

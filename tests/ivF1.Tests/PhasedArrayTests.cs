@@ -123,6 +123,14 @@ namespace ivF1.Tests
                 Assert.Equal(4, rx.FocalLawsRX.Count);
                 Assert.All(rx.FocalLawsRX, law => Assert.Equal(0xFFFFu, law.ApertureMask));                       // 16 elements open
                 Assert.Equal(Enumerable.Repeat((ushort)32767, 16), rx.FocalLawsRX[0].RXApodizationFactors.Take(16));
+                // The A-scan acquisition commands of shot 1 act on shot 1: compression on it stays on, a prescaler
+                // of 100 is held to 64, and 8-bit on it turns its compression off.
+                Assert.Equal("0", SystemFixture.Command(system, "64", "0", "1", "true"));   // SetEnableCompressionMode
+                Assert.Equal("0 True", SystemFixture.Command(system, "65", "0", "1"));
+                Assert.Equal("0", SystemFixture.Command(system, "66", "0", "1", "100"));    // SetCompressionFactor
+                Assert.Equal("0 64", SystemFixture.Command(system, "67", "0", "1"));
+                Assert.Equal("0", SystemFixture.Command(system, "62", "0", "1", "true"));   // SetEnable8BitsMode
+                Assert.Equal("0 False", SystemFixture.Command(system, "65", "0", "1"));
                 Assert.Equal("0", SystemFixture.Command(system, "120", id, file, "false"));   // SaveScan
                 Assert.Equal("0", SystemFixture.Command(system, "118", id));                  // DeleteScan
                 Assert.Null(system.ScanManager.GetScanById(new Guid(id)));
