@@ -204,6 +204,12 @@ namespace ivF1.Tests
                     Assert.True(calibration.CopyDataFromScanCalibrationFile(new ivF1ScanCalibrationFile(file), ivF1ScanCalibrationFile.ivF1ScanCalibrationFileOptions.GAIN_CORRECTION));
                     Assert.All(calibration.Shots, s => Assert.Equal(2.5, s.GainCorrection));
 
+                    // This unsteered scan's shots all have base delay 0: the mixed extrapolations give each the reference correction.
+                    calibration.Shots[0].DelayCorrection = 300;
+                    Assert.True(calibration.MixedExtrapolation(0, 50.0));
+                    Assert.True(calibration.MixedExtrapolation(0, 100));
+                    Assert.All(calibration.Shots, s => Assert.Equal(300, s.DelayCorrection));
+
                     // A time calibration that would push the delays past the 16 ms limit programs the lowered delays.
                     uint baseDelay = 15999000;
                     calibration.PresetBaseDelay(ref baseDelay);
