@@ -542,6 +542,7 @@ namespace ivF1
 
                 case WivF1.WF1_MODULE_TYPE.WF1_MODULE_FTT2:
 
+                    HidesFPR8AGeneralPanels(true);
                     HidesFPR8GeneralPanels(true);
                     HidesFPRHF1GeneralPanels(true);
                     HidesFPA128MGeneralPanels(true);

@@ -391,6 +391,26 @@ namespace ivF1.Tests
         }
 
         [Fact]
+        public void GeneralPanelsShowTheReceiverPanelsOfTheActiveChannelsModuleOnly()
+        {
+            ivF1 system = ModulesTests.FourModuleChannels();
+            ivF1GeneralControl general = new ivF1GeneralControl();
+            general.ElectronicSystem = system;
+            general.CreateControl();
+            Control.ControlCollection ad = ((Panel)SystemFixture.Get(general, "m_panel_ad")).Controls;
+            system.ActivePhysicalChannel = 1;      // FPR8A
+            Assert.Contains((Control)SystemFixture.Get(general, "m_fpr8A_ad_ctrl"), ad.Cast<Control>());
+            system.ActivePhysicalChannel = 2;      // FTT2: the FPR8A receiver panels go
+            Assert.Contains((Control)SystemFixture.Get(general, "m_ftt2_ad_ctrl"), ad.Cast<Control>());
+            Assert.DoesNotContain((Control)SystemFixture.Get(general, "m_fpr8A_ad_ctrl"), ad.Cast<Control>());
+            general.ElectronicSystem = null;
+            general.Dispose();
+            system.Disconnect();
+            system.PhysicalDisconnected();
+            system.Dispose();
+        }
+
+        [Fact]
         public void SoftwareGatesTabEditsTheActiveFocalLawGatesAndDeletesRows()
         {
             ivF1 system = Programmed(SystemFixture.Connected());
