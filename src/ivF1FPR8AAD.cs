@@ -613,7 +613,7 @@ namespace ivF1
 
         private void OnSwitchPostRectifierStateChanged(object sender, ActionEventArgs e)
         {
-            if (e.Action != NationalInstruments.UI.Action.SetPropertyValue)
+            if ((e.Action != NationalInstruments.UI.Action.SetPropertyValue) && ((this.m_electronic_system.ActivePhysicalChannel >= 0) && (this.m_electronic_system.ActivePhysicalChannel < this.m_electronic_system.PhysicalChannels.Count)))
             {
                 ivF1PhysicalChannel objectToUpdate = (ivF1PhysicalChannel) this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
                 

@@ -411,6 +411,19 @@ namespace ivF1.Tests
         }
 
         [Fact]
+        public void PostRectifierSwitchDoesNothingWhileNoChannelIsActive()
+        {
+            ivF1 system = SystemFixture.Connected();
+            Assert.Equal(-1, system.ActivePhysicalChannel);
+            foreach (Control ad in new Control[] { new ivF1FPR8AD { ElectronicSystem = system }, new ivF1FPR8AAD { ElectronicSystem = system }, new ivF1FTT2AD { ElectronicSystem = system } })
+                using (ad)
+                    SystemFixture.Call(SystemFixture.Get(ad, "SwitchPostRectifier"), "OnClick", EventArgs.Empty);
+            system.Disconnect();
+            system.PhysicalDisconnected();
+            system.Dispose();
+        }
+
+        [Fact]
         public void SoftwareGatesTabEditsTheActiveFocalLawGatesAndDeletesRows()
         {
             ivF1 system = Programmed(SystemFixture.Connected());
