@@ -181,7 +181,7 @@ namespace ivF1
             m_electronic_system.BlockWriteFrames();
             foreach (ivF1PhysicalChannel pc in m_electronic_system.PhysicalChannels)
             {
-                if (pc.SettingRX.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
+                if (pc.SettingRX.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A || pc.SettingTX.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A)
                 {
                     if (pc.SettingTX.F1Module == m_board && ((ivSettingFPR8A)pc.SettingTX).TX == channel)
                     {

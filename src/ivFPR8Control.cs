@@ -198,9 +198,9 @@ namespace ivF1
             // loop. Keep every change between the two calls.
             foreach (ivF1PhysicalChannel ch in m_electronic_system.PhysicalChannels)
             {
-                // Only FPR8 channels carry an ivSettingFPR8, so this check must come before the
-                // casts below.
-                if (ch.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) continue;
+                // Only FPR8 settings are ivSettingFPR8; a channel may transmit on one module type
+                // and receive on another, and each branch below casts only a setting on this board.
+                if (ch.SettingTX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8 && ch.SettingRX.ModuleType != WF1_MODULE_TYPE.WF1_MODULE_FPR8) continue;
 
                 //check tx for transmitter stuff
                 if(ch.SettingTX.F1Module==m_board && ((ivSettingFPR8)ch.SettingTX).TX==id_ch)

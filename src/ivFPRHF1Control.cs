@@ -341,7 +341,7 @@ namespace ivF1
                         // Only channels of this board type whose TX or RX input matches the edited
                         // row are updated. TX and RX are checked separately because a channel may
                         // transmit and receive on different inputs.
-                        if(ch.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
+                        if(ch.SettingRX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPRHF1 || ch.SettingTX.ModuleType == WF1_MODULE_TYPE.WF1_MODULE_FPRHF1)
                         {
                             if (ch.SettingTX.F1Module == m_board && (ch.SettingTX as ivSettingFPRHF1).TX == InputsGrid.Row)
                                 ch.TXProbeId = value;

@@ -424,6 +424,42 @@ namespace ivF1.Tests
         }
 
         [Fact]
+        public void ATransmitProbePickedOnABoardReachesTheChannelsTransmittingThereWhateverModuleReceives()
+        {
+            ivF1 system = SystemFixture.Connected();     // channels: FPR8A -> FPR8, FPR8 -> FPR8A, FPRHF1 -> FPR8
+            system.CreateSerialSettings(new[] { new[] { 8u, 0u }, new[] { 0u, 8u }, new[] { 18u, 1u } }.Select(k => new ivF1ChannelTable { TX = k[0], RX = k[1], Frequency = 125.0, PulseWidth = 100, ACQAscan = true, AT = true, RawAscan = true }).ToList());
+            mutKernel.mutProbeModule probes = new mutKernel.mutProbeModule();
+            probes.AddProbe(new mutKernel.mutProbe { Id = 0, Name = "P0" });
+            system.ProbeHolder = new mutKernel.mutProbeHolder();
+            system.ProbeHolder.AddProbeModule(probes);
+            using (Form form = new Form())
+            {
+                ivFPR8AControl fpr8a = new ivFPR8AControl { ElectronicSystem = system, FPR8ABoardId = system.RXTX[8].Board.Id, ProbeHolder = system.ProbeHolder };
+                ivFPR8Control fpr8 = new ivFPR8Control { ElectronicSystem = system, FPR8BoardId = system.RXTX[0].Board.Id, ProbeHolder = system.ProbeHolder };
+                ivFPRHF1Control fprhf1 = new ivFPRHF1Control { ElectronicSystem = system, FPRHF1BoardId = system.RXTX[18].Board.Id, ProbeHolder = system.ProbeHolder };
+                form.Controls.AddRange(new Control[] { fpr8a, fpr8, fprhf1 });
+                form.Show();
+                fpr8a.RefreshValues();
+                fpr8.RefreshValues();
+                fprhf1.RefreshValues();
+                foreach (Control panel in new Control[] { fpr8a, fpr8 })      // right click on the TX image of input 1, then the probe
+                {
+                    Control input = (Control)((System.Collections.IList)SystemFixture.Get(panel, "m_channels_ctrl"))[0];
+                    SystemFixture.Call(input, "OnTXImageMouseClick", null, new MouseEventArgs(MouseButtons.Right, 1, 2, 2, 0));
+                    ((ContextMenuStrip)SystemFixture.Get(input, "ProbeContextMenuStrip")).Items.OfType<ToolStripButton>().Single(b => b.Text == "P0").PerformClick();
+                }
+                C1.Win.C1TrueDBGrid.C1TrueDBGrid grid = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)SystemFixture.Get(fprhf1, "InputsGrid");
+                grid.Row = 0;
+                grid[0, 2] = 0;
+                SystemFixture.Call(fprhf1, "InputsGrid_AfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(2, grid.Splits[0].DisplayColumns[2]));
+                Assert.Equal(new[] { 0, 0, 0 }, system.PhysicalChannels.Cast<ivF1PhysicalChannel>().Select(c => c.TXProbeId));
+            }
+            system.Disconnect();
+            system.PhysicalDisconnected();
+            system.Dispose();
+        }
+
+        [Fact]
         public void SoftwareGatesTabEditsTheActiveFocalLawGatesAndDeletesRows()
         {
             ivF1 system = Programmed(SystemFixture.Connected());
