@@ -40,6 +40,13 @@ namespace ivF1.Tests
                 system.UnexpectedDisconnectionDetected += delegate { disconnected = true; };
                 wrapper.SimulateUnexpectedDisconnection();
                 Assert.True(WrapperFixture.WaitFor(() => disconnected));
+
+                // Once the link is back, reception ended by the disconnection starts again.
+                system.Connect();
+                bool restarted = false;
+                Assert.True(WrapperFixture.WaitFor(() => restarted || (restarted = Messages(system).StartReceivingMessages())));
+                wrapper.PushStandardMessage(Message(F1.F1_STANDARD_MESSAGE_ID_T.F1_STM_ID_H2H_SCBUS_RESET));
+                Assert.True(WrapperFixture.WaitFor(() => Messages(system).GetAllReceptions().Count == 4));
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }

@@ -96,8 +96,9 @@ namespace ivF1.Messages.Implementations
 
         public bool StartReceivingMessages()
         {
-            // A second start is refused while a thread object exists.
-            if (m_thread != null)
+            // A second start is refused while the reception thread runs; one ended by a
+            // disconnection can be started again.
+            if (m_thread != null && m_thread.IsAlive)
                 return false;
 
             m_stop   = false;
@@ -126,7 +127,7 @@ namespace ivF1.Messages.Implementations
             while (!m_stop)
             {
                 // An unexpected disconnection is reported once and ends the loop; reception starts
-                // again after StopReceivingMessages and StartReceivingMessages.
+                // again after StartReceivingMessages.
                 if (m_equipment.IsUnexpectedDisconnectionDetected())
                 {
                     AddReception(new ivF1UnexpectedDisconnectionNotification(DateTime.Now));
