@@ -81,6 +81,12 @@ namespace ivF1.Tests
                 Assert.Equal("0", SystemFixture.Command(system, "3"));
                 Assert.True(system.Program());
                 Assert.Single(system.PhysicalChannels);
+
+                // Disconnect alone, then connect again: discovered again too.
+                Assert.True(system.Disconnect());
+                Assert.True(system.Connect());
+                Assert.True(system.PhysicalConnected());
+                Assert.NotEmpty(system.SignalManager.GetRegisteredTypes());
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); system.Dispose(); }
         }
