@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -61,6 +62,14 @@ namespace ivF1.Tests
                 system.PhysicalDisconnected();
             }
             Assert.Same(ivF1DriverApiSimulation.Instance, factory.GetDriverApi());
+        }
+
+        /// <summary>A read of the SNS calibration, a byte array, is marshalled and reaches the native driver (absent here).</summary>
+        [Fact]
+        public void TheSNSCalibrationBytesReachTheNativeDriver()
+        {
+            Assert.Throws<DllNotFoundException>(() => ivF1DriverApi.Instance.SendStructCommand(DRVF1_COMMAND_ACCESS_T.DRVF1_COMMAND_ACCESS_R,
+                DRVF1_COMMAND_T.DRVF1_COMMAND_SET_SNS_CALIBRATION, 0, 0, 4, new byte[4]));
         }
     }
 

@@ -374,9 +374,11 @@ namespace ivF1.DriverApi.Implementations
             }
 
             // The marshalled size is taken from the object itself, and this size is what goes to
-            // the driver as the length. Throws ArgumentException if the object has no marshallable
-            // layout.
-            int size = Marshal.SizeOf(structObject);
+            // the driver as the length. A byte array (the SNS data) has no marshallable layout, so
+            // its bytes go as they are. Throws ArgumentException if any other object has no
+            // marshallable layout.
+            byte[] bytes = structObject as byte[];
+            int size = bytes != null ? bytes.Length : Marshal.SizeOf(structObject);
             byte[] arr = new byte[size];
 
             // Unmanaged memory is needed because the native function receives a raw pointer. It
@@ -384,16 +386,22 @@ namespace ivF1.DriverApi.Implementations
             IntPtr ptr = Marshal.AllocHGlobal(size);
             // The last argument is false because freshly allocated memory holds no earlier
             // structure whose fields would need releasing.
-            Marshal.StructureToPtr(structObject, ptr, false);
+            if (bytes != null)
+                Marshal.Copy(bytes, 0, ptr, size);
+            else
+                Marshal.StructureToPtr(structObject, ptr, false);
             Marshal.Copy(ptr, arr, 0, size);
 
             DRVF1_ERROR_T error = (DRVF1_ERROR_T)W_DrvF1_StructCommand((uint)access, (uint)commandId, providerId, 
                 index, (uint)size, ptr, timeout);
-            // Copy what the driver wrote back into the caller's object; boxed value types cannot
-            // be updated in place and are left as they are.
-            if (!structObject.GetType().IsValueType)
+            // On a read, copy what the driver wrote back into the caller's object; boxed value
+            // types cannot be updated in place and are left as they are.
+            if (access == DRVF1_COMMAND_ACCESS_T.DRVF1_COMMAND_ACCESS_R)
             {
-                Marshal.PtrToStructure(ptr, structObject);
+                if (bytes != null)
+                    Marshal.Copy(ptr, bytes, 0, size);
+                else if (!structObject.GetType().IsValueType)
+                    Marshal.PtrToStructure(ptr, structObject);
             }
             // Freed only after the native call returns, so the driver never reads released memory.
             Marshal.FreeHGlobal(ptr);
