@@ -118,8 +118,8 @@ namespace ivF1
             // objects. UpdateDAC then pushes those copies.
             setting.Program(setting.DAC);
             // The FW and AT channels always get the same reference level.
-            law.ChannelFW.DACHW.ReferenceLevelLinear = setting.DAC.ReferenceLevel;
-            law.ChannelAT.DACHW.ReferenceLevelLinear = setting.DAC.ReferenceLevel;
+            if (law.ChannelFW != null) law.ChannelFW.DACHW.ReferenceLevelLinear = setting.DAC.ReferenceLevel;
+            if (law.ChannelAT != null) law.ChannelAT.DACHW.ReferenceLevelLinear = setting.DAC.ReferenceLevel;
             if (law.ChannelFW != null) law.ChannelFW.UpdateDAC();
             if (law.ChannelAT != null) law.ChannelAT.UpdateDAC();
 
@@ -139,8 +139,8 @@ namespace ivF1
 
             setting.Program(setting.DAC);
             // The FW and AT channels always get the same DAC mode.
-            law.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode;
-            law.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode;
+            if (law.ChannelFW != null) law.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode;
+            if (law.ChannelAT != null) law.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode;
             if (law.ChannelFW != null) law.ChannelFW.UpdateDAC();
             if (law.ChannelAT != null) law.ChannelAT.UpdateDAC();
 
@@ -165,8 +165,8 @@ namespace ivF1
             setting.Program(setting.DAC);
             // After a point is removed, only the mode is recopied to the hardware objects before
             // UpdateDAC.
-            law.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode;
-            law.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode;
+            if (law.ChannelFW != null) law.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode;
+            if (law.ChannelAT != null) law.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode;
             if (law.ChannelFW != null) law.ChannelFW.UpdateDAC();
             if (law.ChannelAT != null) law.ChannelAT.UpdateDAC();
 
