@@ -109,6 +109,15 @@ namespace ivF1.Tests
                 {
                     SetAndGetAmplitude(system, new[] { "72", c, "0", "0", c == "3" ? "30" : "-6" }, new[] { "73", c, "0", "0" });
                 }
+                // The MSE reads back in the channel's sound-path unit also when that is not the base unit (cm here).
+                foreach (int c in new[] { 0, 1, 3 })
+                {
+                    ivF1PhysicalChannel pc = (ivF1PhysicalChannel)system.PhysicalChannels[c];
+                    pc.SoundPathUnit = pc.SoundPathUnits.First(u => u.Label == "cm");
+                    Assert.Equal("0", SystemFixture.Command(system, "74", c.ToString(), "0", "0", "0.3"));
+                    Assert.InRange(double.Parse(SystemFixture.Command(system, "75", c.ToString(), "0", "0").Split(' ')[1], System.Globalization.CultureInfo.InvariantCulture), 0.29, 0.31);
+                    pc.SoundPathUnit = pc.SoundPathUnits.First(u => u.Label == "mm");
+                }
                 // With the interface gate off, the FPR8A gates panel shows the gate start with the
                 // post-trigger offset (post-trigger x 2 / prescaler), as the read-back command does.
                 SetAndGet(system, new[] { "49", "1", "4" }, new[] { "50", "1", "4" }, new[] { "42", "1", "8" }, new[] { "43", "1", "8" });
