@@ -257,6 +257,12 @@ namespace ivF1.Tests
                     new[] { "128", FTT2, "3" }, new[] { "129", FTT2, "3" }, new[] { "130", FTT2, "1", "2" }, new[] { "131", FTT2, "1", "2" },
                     new[] { "132", FTT2, "1", "true" }, new[] { "133", FTT2, "1", "True" });
                 Assert.True(((ivFPR8A)system.RXTX[8].Board).HighVoltageOff);
+                // A digital input filter above 15 goes to the board as 15; the input keeps its logical signal.
+                ivF1DigitalInput input = ((ivFTT2)system.RXTX[16].Board).GetDigitalInput(0);
+                input.LogicalSignalId = 7;
+                input.Filter = 20;
+                Assert.True(((ivFTT2)system.RXTX[16].Board).Program(input));
+                Assert.Equal(new[] { 7u, 15u }, new[] { input.LogicalSignalId, input.Filter });
 
                 mutKernel.mutProbeModule probes = new mutKernel.mutProbeModule();
                 probes.AddProbe(new mutKernel.mutProbe { Id = 7, Name = "P7", AngleLongWave = 90 });
