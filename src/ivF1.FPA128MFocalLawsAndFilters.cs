@@ -738,10 +738,10 @@ namespace ivF1
             foreach (mutShot shot in channel.Scan.Shots)
             {
                 ivF1FocalLaw focal_law = (shot.FocalLawRX as ivF1FocalLaw);
-                // These assignments dereference both channels before the null checks below, so
-                // each shot must have FW and AT channels.
-                focal_law.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode;
-                focal_law.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode;
+                if (focal_law.ChannelFW != null)
+                    focal_law.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode;
+                if (focal_law.ChannelAT != null)
+                    focal_law.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode;
                 if (focal_law.ChannelFW != null)
                     focal_law.ChannelFW.UpdateDAC();
                 if (focal_law.ChannelAT != null)

@@ -32,10 +32,10 @@ namespace ivF1
             foreach (mutShot shot in channel.Scan.Shots)
             {
                 ivF1FocalLaw shot_focallaw = shot.FocalLawRX as ivF1FocalLaw;
-                // ChannelFW and ChannelAT are dereferenced here before the null checks below.
-                // These lines therefore require both channels to exist on every shot.
-                shot_focallaw.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode;
-                shot_focallaw.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode;
+                if (shot_focallaw.ChannelFW!=null)
+                    shot_focallaw.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode;
+                if (shot_focallaw.ChannelAT!=null)
+                    shot_focallaw.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode;
                 if (shot_focallaw.ChannelFW!=null)
                     shot_focallaw.ChannelFW.UpdateDAC();
                 if (shot_focallaw.ChannelAT!=null)

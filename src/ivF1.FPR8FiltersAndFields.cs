@@ -48,8 +48,8 @@ namespace ivF1
 
             setting.Program(setting.DAC);
 
-            focalLaw.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode;
-            focalLaw.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode;
+            if (focalLaw.ChannelFW != null) { focalLaw.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode; }
+            if (focalLaw.ChannelAT != null) { focalLaw.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode; }
 
             if (focalLaw.ChannelFW != null) { focalLaw.ChannelFW.UpdateDAC(); }
             if (focalLaw.ChannelAT != null) { focalLaw.ChannelAT.UpdateDAC(); }
@@ -74,8 +74,8 @@ namespace ivF1
             setting.DAC.RemovePoint(p);
             setting.Program(setting.DAC);
 
-            focalLaw.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode;
-            focalLaw.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode;
+            if (focalLaw.ChannelFW != null) { focalLaw.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode; }
+            if (focalLaw.ChannelAT != null) { focalLaw.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode; }
 
             if (focalLaw.ChannelFW != null) { focalLaw.ChannelFW.UpdateDAC(); }
             if (focalLaw.ChannelAT != null) { focalLaw.ChannelAT.UpdateDAC(); }

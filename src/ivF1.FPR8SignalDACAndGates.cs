@@ -806,8 +806,8 @@ namespace ivF1
             // channel DACs so the displayed curves match the hardware.
             setting_rx.Program(setting_rx.DAC);
 
-            ((mutKernel.mutChannel)focal_law.ChannelFW).DACHW.ReferenceLevelLinear = setting_rx.DAC.ReferenceLevel;
-            ((mutKernel.mutChannel)focal_law.ChannelAT).DACHW.ReferenceLevelLinear = setting_rx.DAC.ReferenceLevel;
+            if (focal_law.ChannelFW != null) ((mutKernel.mutChannel)focal_law.ChannelFW).DACHW.ReferenceLevelLinear = setting_rx.DAC.ReferenceLevel;
+            if (focal_law.ChannelAT != null) ((mutKernel.mutChannel)focal_law.ChannelAT).DACHW.ReferenceLevelLinear = setting_rx.DAC.ReferenceLevel;
 
             if (focal_law.ChannelFW != null) focal_law.ChannelFW.UpdateDAC();
             if (focal_law.ChannelAT != null) focal_law.ChannelAT.UpdateDAC();

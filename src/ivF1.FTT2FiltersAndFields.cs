@@ -24,10 +24,10 @@ namespace ivF1
 
             // After a point is removed, both channels take the DAC mode from the setting and
             // rebuild their curves so the display matches the hardware.
-            focallaw.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode;
-            focallaw.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode;
-            focallaw.ChannelFW.UpdateDAC();
-            focallaw.ChannelAT.UpdateDAC();
+            if (focallaw.ChannelFW != null) focallaw.ChannelFW.DACHW.Mode = (uint)setting.DAC.Mode;
+            if (focallaw.ChannelAT != null) focallaw.ChannelAT.DACHW.Mode = (uint)setting.DAC.Mode;
+            if (focallaw.ChannelFW != null) focallaw.ChannelFW.UpdateDAC();
+            if (focallaw.ChannelAT != null) focallaw.ChannelAT.UpdateDAC();
             OnActivePhysicalChannelPropertiesChanged(channel, iv.ivPhysicalChannel.Changes.ChannelDAC, 0);
             return true;
         }

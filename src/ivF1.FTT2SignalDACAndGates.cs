@@ -856,8 +856,8 @@ namespace ivF1
             setting_FTT2.Program(setting_FTT2.DAC);
 
             // The reference level is copied into the FW and AT high-level DAC before they redraw.
-            focal_law.ChannelFW.DACHW.ReferenceLevelLinear = setting_FTT2.DAC.ReferenceLevel;
-            focal_law.ChannelAT.DACHW.ReferenceLevelLinear = setting_FTT2.DAC.ReferenceLevel;
+            if (focal_law.ChannelFW != null) focal_law.ChannelFW.DACHW.ReferenceLevelLinear = setting_FTT2.DAC.ReferenceLevel;
+            if (focal_law.ChannelAT != null) focal_law.ChannelAT.DACHW.ReferenceLevelLinear = setting_FTT2.DAC.ReferenceLevel;
 
             if (focal_law.ChannelFW != null)
             {
@@ -887,8 +887,8 @@ namespace ivF1
 
             // The DAC mode is copied into the FW and AT high-level DAC so they redraw with the
             // mode just programmed.
-            focal_law.ChannelFW.DACHW.Mode = (uint)setting_FTT2.DAC.Mode;
-            focal_law.ChannelAT.DACHW.Mode = (uint)setting_FTT2.DAC.Mode;
+            if (focal_law.ChannelFW != null) focal_law.ChannelFW.DACHW.Mode = (uint)setting_FTT2.DAC.Mode;
+            if (focal_law.ChannelAT != null) focal_law.ChannelAT.DACHW.Mode = (uint)setting_FTT2.DAC.Mode;
 
             if (focal_law.ChannelFW != null)
             {

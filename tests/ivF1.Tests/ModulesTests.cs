@@ -225,11 +225,14 @@ namespace ivF1.Tests
                     Assert.Equal("0", SystemFixture.Command(system, "102", c, "1"));
                     Assert.Equal("0 1", SystemFixture.Command(system, "105", c));
                 }
-                // An FPR8A channel with AT but no A-scan, so with no FW channel: mode with reference level, and a point removed.
-                system.CreateSerialSettings(new[] { new ivF1ChannelTable { TX = 8, RX = 8, Frequency = 125.0, PulseWidth = 100, AT = true, RawAscan = true } }.ToList());
-                SetAndGet(system, new[] { "99", "0", "1", "50" }, new[] { "100", "0", "1 50" });
-                Assert.Equal("0", SystemFixture.Command(system, "101", "0"));
-                Assert.Equal("0", SystemFixture.Command(system, "102", "0", "0"));
+                // An FPR8, FPR8A, FTT2 channel with AT but no A-scan, so with no FW channel: mode with reference level, and a point removed.
+                foreach (uint board in new[] { 0u, 8u, 16u })
+                {
+                    system.CreateSerialSettings(new[] { new ivF1ChannelTable { TX = board, RX = board, Frequency = 125.0, PulseWidth = 100, AT = true, RawAscan = true } }.ToList());
+                    SetAndGet(system, new[] { "99", "0", "1", "50" }, new[] { "100", "0", "1 50" });
+                    Assert.Equal("0", SystemFixture.Command(system, "101", "0"));
+                    Assert.Equal("0", SystemFixture.Command(system, "102", "0", "0"));
+                }
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }

@@ -176,6 +176,9 @@ namespace ivF1.Tests
                 Assert.Null(atOnly.ActiveFocalLaw.ChannelFW);
                 system.ProgramGate(atOnly, 0, false, 0);
                 system.ProgramFocalLawFPA128MGate(atOnly, 0, atOnly.ActiveFocalLaw.FocalLaw.Gates[0], 0);    // as the gates panel does
+                Assert.Equal("0", SystemFixture.Command(system, "99", "0", "1", "50"));    // TCG mode, and a point added and removed
+                Assert.Equal("0", SystemFixture.Command(system, "101", "0"));
+                Assert.Equal("0", SystemFixture.Command(system, "102", "0", "0"));
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }
