@@ -646,7 +646,7 @@ namespace ivF1.FPA128M
                         shot.DelayCorrection += adjustment;
                     else
                     {
-                        shot.DelayCorrection = Convert.ToInt32(Math.Round(absolutePercentage * correction / 100 + (shot.BaseDelay == referenceShot.BaseDelay ? 1.0 : (double)shot.BaseDelay / (double)referenceShot.BaseDelay) * ((100 - absolutePercentage) * correction / 100))) + adjustment;
+                        shot.DelayCorrection = Convert.ToInt32(Math.Round(absolutePercentage * correction / 100 + BaseDelayRatio(shot, referenceShot) * ((100 - absolutePercentage) * correction / 100))) + adjustment;
                     }
 
                     shot.ProgramPostTrigger();
@@ -703,7 +703,7 @@ namespace ivF1.FPA128M
                     shot.DelayCorrection += adjustment;
                 else
                 {
-                    shot.DelayCorrection = Convert.ToInt32(Math.Round(aboluteTimeNs + (shot.BaseDelay == referenceShot.BaseDelay ? 1.0 : (double)shot.BaseDelay / (double)referenceShot.BaseDelay) * (correction - aboluteTimeNs))) + adjustment;
+                    shot.DelayCorrection = Convert.ToInt32(Math.Round(aboluteTimeNs + BaseDelayRatio(shot, referenceShot) * (correction - aboluteTimeNs))) + adjustment;
                 }
 
                 shot.ProgramPostTrigger();
@@ -1421,9 +1421,8 @@ namespace ivF1.FPA128M
                     // Mixed split of the reference correction: absolutePercentage% applies
                     // unchanged, the rest scales by BaseDelay ratio. Example: correction 1000,
                     // 40%, BaseDelay 300 vs reference 200 gives 400 + 1.5*600 = 1300 ns, total
-                    // 1600. Equal base delays give ratio 1, also when both are 0; a reference
-                    // BaseDelay of 0 against a non-zero one makes the ratio infinite and throws.
-                    newDelayCorrection = (int)shot.BaseDelay + Convert.ToInt32(Math.Round(absolutePercentage * referenceShot.DelayCorrection / 100 + (shot.BaseDelay == referenceShot.BaseDelay ? 1.0 : (double)shot.BaseDelay / (double)referenceShot.BaseDelay) * ((100 - absolutePercentage) * referenceShot.DelayCorrection / 100)));
+                    // 1600.
+                    newDelayCorrection = (int)shot.BaseDelay + Convert.ToInt32(Math.Round(absolutePercentage * referenceShot.DelayCorrection / 100 + BaseDelayRatio(shot, referenceShot) * ((100 - absolutePercentage) * referenceShot.DelayCorrection / 100)));
                     if (newDelayCorrection < minTotalDelay) minTotalDelay = newDelayCorrection;
                     if (newDelayCorrection > maxTotalDelay) maxTotalDelay = newDelayCorrection;
                 }
@@ -1450,7 +1449,7 @@ namespace ivF1.FPA128M
                     // Same split by absolute time: aboluteTimeNs applies unchanged and the
                     // remainder scales by BaseDelay ratio. Example: correction 1000, 200 ns, ratio
                     // 1.5 gives 200 + 1.5*800 = 1400 ns.
-                    newDelayCorrection = (int)shot.BaseDelay + Convert.ToInt32(Math.Round(aboluteTimeNs + (shot.BaseDelay == referenceShot.BaseDelay ? 1.0 : (double)shot.BaseDelay / (double)referenceShot.BaseDelay) * (referenceShot.DelayCorrection - aboluteTimeNs)));
+                    newDelayCorrection = (int)shot.BaseDelay + Convert.ToInt32(Math.Round(aboluteTimeNs + BaseDelayRatio(shot, referenceShot) * (referenceShot.DelayCorrection - aboluteTimeNs)));
                     if (newDelayCorrection < minTotalDelay) minTotalDelay = newDelayCorrection;
                     if (newDelayCorrection > maxTotalDelay) maxTotalDelay = newDelayCorrection;
                 }
@@ -1481,6 +1480,15 @@ namespace ivF1.FPA128M
                 return Shots[shotIndex].DelayCorrection;
 
             return GetInterpolation(Shots[interpolationPoints[i]], Shots[interpolationPoints[i + 1]]).Invoke(Shots[shotIndex]);
+        }
+
+        /// <summary>
+        /// The shot's base delay over the reference's. Equal base delays give 1, also when both are 0;
+        /// a reference base delay of 0 against a non-zero one gives infinity, on which the callers' conversion throws.
+        /// </summary>
+        private static double BaseDelayRatio(ivF1ShotCalibration shot, ivF1ShotCalibration referenceShot)
+        {
+            return shot.BaseDelay == referenceShot.BaseDelay ? 1.0 : (double)shot.BaseDelay / (double)referenceShot.BaseDelay;
         }
 
         private static Func<ivF1ShotCalibration, int> GetInterpolation(ivF1ShotCalibration shot1, ivF1ShotCalibration shot2)
