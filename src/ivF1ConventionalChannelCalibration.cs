@@ -801,9 +801,9 @@ namespace ivF1
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
             ivF1FocalLaw law            = channel.ActiveFocalLaw;
 
-            // The sample is passed to ConvertUnitToSample as a value in the path unit. The raw
-            // sample is then stored separately in SoundPathCursor2Sample.
-            law.ChannelFW.SoundPathCursor2 = law.ChannelFW.ConvertUnitToSample(newValue, pathUnit, null);
+            // The cursor takes the sample's sound path in base units; the raw sample is stored
+            // separately in SoundPathCursor2Sample.
+            law.ChannelFW.SoundPathCursor2 = law.ChannelFW.SampleToSoundPath(newValue);
             law.ChannelFW.SoundPathCursor2Sample = newValue;
 
         
@@ -817,7 +817,7 @@ namespace ivF1
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
             ivF1FocalLaw law            = channel.ActiveFocalLaw;
 
-            law.ChannelFW.SoundPathCursor1 = law.ChannelFW.ConvertUnitToSample(newValue, pathUnit, null);
+            law.ChannelFW.SoundPathCursor1 = law.ChannelFW.SampleToSoundPath(newValue);
             law.ChannelFW.SoundPathCursor1Sample = newValue;
             m_electronic_system.OnActivePhysicalChannelPropertiesChanged(this.m_physical_channel, ivPhysicalChannel.Changes.Method, this.m_physical_channel.ActiveShot);
         }

@@ -57,6 +57,16 @@ namespace ivF1.Tests
                     Assert.Equal("0", SystemFixture.Command(system, "162", "0", "5920", "100", "10", "False"));   // CalibrateACQOneEcho, m/s
                     Assert.Equal(5920000 / fs, law.ChannelFW.CalSoundPathResolution, 9);
                     Assert.Equal(10 - 100 * 5920000 / fs, law.ChannelFW.SoundPathOrigin, 9);
+
+                    // Edited echo samples put the cursors at their sound paths: sample 100 at 10 mm, 300 two hundred resolutions on.
+                    SystemFixture.Find<ComboBox>(conventional, "CalibrationModeComboBox").SelectedIndex = 1;   // two echoes
+                    SystemFixture.Call(conventional, "OnCalibrationMode", null, System.EventArgs.Empty);
+                    SystemFixture.Find<NationalInstruments.UI.WindowsForms.NumericEdit>((Control)SystemFixture.Get(conventional, "m_echo1"), "SampleEchoNumericUpDown").Value = 100;
+                    SystemFixture.Find<NationalInstruments.UI.WindowsForms.NumericEdit>((Control)SystemFixture.Get(conventional, "m_echo2"), "SampleEchoNumericUpDown").Value = 300;
+                    Assert.Equal(10, law.ChannelFW.SoundPathCursor1, 9);
+                    Assert.Equal(10 + 200 * 5920000 / fs, law.ChannelFW.SoundPathCursor2, 9);
+                    SystemFixture.Find<ComboBox>(conventional, "CalibrationModeComboBox").SelectedIndex = 0;   // back to one echo
+                    SystemFixture.Call(conventional, "OnCalibrationMode", null, System.EventArgs.Empty);
                     Assert.Equal("0 12500", SystemFixture.Command(system, "163", "0", "100", "300", "10", "30", "False"));
                     Assert.Equal("0 0", SystemFixture.Command(system, "168", "0"));                             // GetACQSoundPathOrigin
                     Assert.Equal(0.1, law.ChannelAT.CalSoundPathResolution, 9);
