@@ -1217,6 +1217,10 @@ namespace ivF1.CommandServer
             ivF1FocalLaw focal_law = pc.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
             // Getting hardware gate
             ivF1Gate hw_gate = rx.Gates[gate];
+            if (focal_law.ChannelAT == null)
+            {
+                return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.ComponentNotFound, 0.0f);
+            }
             // Current Gate Position
             double value = hw_gate.Start + ((rx.InterfaceGate.Enable ? 0u : rx.PostTrigger) * (2.0 / rx.FrequencyPreescaler));
             // Getting delay in mm.
@@ -1253,6 +1257,10 @@ namespace ivF1.CommandServer
             ivF1FocalLaw focal_law = pc.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
             // Getting hardware gate
             ivF1Gate hw_gate = rx.Gates[gate];
+            if (focal_law.ChannelAT == null)
+            {
+                return new ivF1CommandResult(ivF1CommandError.ComponentNotFound);
+            }
             // Getting Gate width in samples.
             width /= focal_law.ChannelAT.SoundPathResolution;
             
@@ -1291,6 +1299,10 @@ namespace ivF1.CommandServer
             ivF1FocalLaw focal_law = pc.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
             // Getting hardware gate
             ivF1Gate hw_gate = rx.Gates[gate];
+            if (focal_law.ChannelAT == null)
+            {
+                return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.ComponentNotFound, 0.0f);
+            }
             // Current Gate width
             double value = hw_gate.End - hw_gate.Start;
             // Getting gate width in mm.

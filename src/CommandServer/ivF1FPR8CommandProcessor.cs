@@ -890,6 +890,9 @@ namespace ivF1.CommandServer
 
             ivF1FocalLaw focal_law = (physical_channel.Scan.Shots[0].FocalLawRX) as ivF1FocalLaw;
             ivF1Gate gate_current = setting.Gates[gate];
+            if (focal_law.ChannelAT == null)
+                return new ivCommands.Logic.Utils.ivCommandValueResult<ivF1Commands.Entities.ivF1CommandError, Double>(ivF1Commands.Entities.ivF1CommandError.AtMemberMissing, 0);
+
             // The read-back adds back the scaled post-trigger the setter took away (none when the
             // interface gate is enabled), and returns the result in sound-path resolution units
             // rather than through the channel's unit conversion.
@@ -913,6 +916,9 @@ namespace ivF1.CommandServer
 
             ivF1FocalLaw focal_law = (physical_channel.Scan.Shots[0].FocalLawRX) as ivF1FocalLaw;
             ivF1Gate current_gate = setting.Gates[gate];
+            if (focal_law.ChannelAT == null)
+                return new ivCommands.Logic.Utils.ivCommandResult<ivF1Commands.Entities.ivF1CommandError>(ivF1Commands.Entities.ivF1CommandError.AtMemberMissing);
+
             // Width is held in samples of the AT channel's sound-path resolution. A negative
             // result becomes one sample. A width of zero stays zero.
             width = width / focal_law.ChannelAT.SoundPathResolution;
@@ -941,6 +947,9 @@ namespace ivF1.CommandServer
 
             ivF1FocalLaw focal_law = (physical_channel.Scan.Shots[0].FocalLawRX) as ivF1FocalLaw;
             ivF1Gate gate_current = setting.Gates[gate];
+            if (focal_law.ChannelAT == null)
+                return new ivCommands.Logic.Utils.ivCommandValueResult<ivF1Commands.Entities.ivF1CommandError, Double>(ivF1Commands.Entities.ivF1CommandError.AtMemberMissing, 0);
+
             Double width = gate_current.End - gate_current.Start;
             width *= focal_law.ChannelAT.SoundPathResolution;
 

@@ -680,6 +680,9 @@ namespace ivF1.CommandServer
       ivF1FocalLaw focalLawRX = physical_channel.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
 
       ivF1Gate hwGate = setting.Gates[gate];
+      if (focalLawRX.ChannelAT == null)
+        return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.InvalidFocalLaw, 0.0);
+
       // The post-trigger offset the setter took away (none when the interface gate is enabled) is
       // added back, divided by the prescaler. Multiplying by SoundPathResolution then turns the
       // sample position into sound-path units.
@@ -707,6 +710,9 @@ namespace ivF1.CommandServer
       ivF1FocalLaw focalLawRX = physical_channel.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
 
       ivF1Gate hwGate = setting.Gates[gate];
+
+      if (focalLawRX.ChannelAT == null)
+        return new ivCommandResult<ivF1CommandError>(ivF1CommandError.InvalidFocalLaw);
 
       // Calc sample width
       width = width / focalLawRX.ChannelAT.SoundPathResolution;
@@ -740,6 +746,9 @@ namespace ivF1.CommandServer
       ivF1FocalLaw focalLawRX = physical_channel.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
 
       ivF1Gate hwGate = setting.Gates[gate];
+
+      if (focalLawRX.ChannelAT == null)
+        return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.InvalidFocalLaw, 0.0);
 
       double width = hwGate.End - hwGate.Start;
       width *= focalLawRX.ChannelAT.SoundPathResolution;

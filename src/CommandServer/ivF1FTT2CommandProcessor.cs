@@ -1266,6 +1266,11 @@ namespace ivF1.CommandServer
 
             ivF1FocalLaw focalLaw = physical_channel.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
             ivF1Gate localGate = setting.Gates[gate];
+            if (focalLaw.ChannelAT == null)
+            {
+                return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.ERR_PARSING, 0);
+            }
+
             // The post-trigger term the setter took away (none when the interface gate is enabled)
             // is added back with the same 2 / FrequencyPreescaler scaling, then multiplied by the
             // sound path resolution to return user units.
@@ -1306,6 +1311,11 @@ namespace ivF1.CommandServer
 
             ivF1FocalLaw focalLaw = physical_channel.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
             ivF1Gate localGate = setting.Gates[gate];
+
+            if (focalLaw.ChannelAT == null)
+            {
+                return new ivCommandResult<ivF1CommandError>(ivF1CommandError.ERR_PARSING);
+            }
 
             // The width is converted from user units to samples by dividing by the sound path
             // resolution. A negative result becomes a one-sample gate.
@@ -1356,6 +1366,11 @@ namespace ivF1.CommandServer
 
             ivF1FocalLaw focalLaw = physical_channel.Scan.Shots[0].FocalLawRX as ivF1FocalLaw;
             ivF1Gate localGate = setting.Gates[gate];
+            if (focalLaw.ChannelAT == null)
+            {
+                return new ivCommandValueResult<ivF1CommandError, double>(ivF1CommandError.ERR_PARSING, 0);
+            }
+
             double sample = localGate.End - localGate.Start;
             sample *= focalLaw.ChannelAT.SoundPathResolution;
 
