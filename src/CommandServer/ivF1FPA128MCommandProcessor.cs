@@ -2010,10 +2010,10 @@ namespace ivF1.CommandServer
             setting.IIRFilter.Order = order;
             
             // Change type of filter
+            setting.IIRFilter.FilterType = (ivIIRFilterFPR8.FILTER_TYPE)type;
             if (setting.IIRFilter.Order == 1)
                 setting.IIRFilter.FilterType = ivIIRFilterFPR8.FILTER_TYPE.BESSEL;
             setting.IIRFilter.PassBandRipple = (float)ripple;
-            setting.IIRFilter.FilterType = (ivIIRFilterFPR8.FILTER_TYPE)type;
 
             setting.IIRFilter.HighPass = active;
             if (active)
@@ -2046,10 +2046,10 @@ namespace ivF1.CommandServer
             setting.IIRFilter.Order = order;
             
             // Change type of filter
+            setting.IIRFilter.FilterType = (ivIIRFilterFPR8.FILTER_TYPE)type;
             if (setting.IIRFilter.Order == 1)
                 setting.IIRFilter.FilterType = ivIIRFilterFPR8.FILTER_TYPE.BESSEL;
             setting.IIRFilter.PassBandRipple = (float)ripple;
-            setting.IIRFilter.FilterType = (ivIIRFilterFPR8.FILTER_TYPE)type;
 
             setting.IIRFilter.LowPass = active;
             if (active)
@@ -2082,10 +2082,10 @@ namespace ivF1.CommandServer
             setting.IIRFilter.Order = order;
             
             // Change type of filter
+            setting.IIRFilter.FilterType = (ivIIRFilterFPR8.FILTER_TYPE)type;
             if (setting.IIRFilter.Order == 1)
                 setting.IIRFilter.FilterType = ivIIRFilterFPR8.FILTER_TYPE.BESSEL;
             setting.IIRFilter.PassBandRipple = (float)ripple;
-            setting.IIRFilter.FilterType = (ivIIRFilterFPR8.FILTER_TYPE)type;
             
             // Selector 1 gives a narrow band, and 0 a wide band.
             setting.IIRFilter.Narrow = (width == 1);

@@ -1977,14 +1977,14 @@ namespace ivF1.CommandServer
 
             rx.IIRFilter.Order = order;
 
-            // The Bessel assignment for order 1 is overwritten two lines later by the requested
-            // type, so the caller's type always wins.
+            rx.IIRFilter.FilterType = (ivIIRFilterFPR8.FILTER_TYPE)type;
+            // A first-order filter has no selectable family, so order 1 is Bessel whatever type
+            // is requested.
             if (rx.IIRFilter.Order == MIN_ORDER_IIR_FILTER)
             {
                 rx.IIRFilter.FilterType = ivIIRFilterFPR8.FILTER_TYPE.BESSEL;
             }
             rx.IIRFilter.PassBandRipple = (float)ripple;
-            rx.IIRFilter.FilterType = (ivIIRFilterFPR8.FILTER_TYPE)type;
             rx.IIRFilter.HighPass = active;
             // Turning on high-pass clears band-pass, so the two modes never end up active together
             // from this call.
@@ -2030,12 +2030,12 @@ namespace ivF1.CommandServer
             rx.IIRFilter.Order = order;
 
             rx.IIRFilter.Order = order;
+            rx.IIRFilter.FilterType = (ivIIRFilterFPR8.FILTER_TYPE)type;
             if (rx.IIRFilter.Order == MIN_ORDER_IIR_FILTER)
             {
                 rx.IIRFilter.FilterType = ivIIRFilterFPR8.FILTER_TYPE.BESSEL;
             }
             rx.IIRFilter.PassBandRipple = (float)ripple;
-            rx.IIRFilter.FilterType = (ivIIRFilterFPR8.FILTER_TYPE)type;
             rx.IIRFilter.LowPass = active;
             // Turning on low-pass clears band-pass, the same as for high-pass.
             if (active)
@@ -2083,12 +2083,12 @@ namespace ivF1.CommandServer
             rx.IIRFilter.CentralFrequency = (float)frequency;
 
             rx.IIRFilter.Order = order;
+            rx.IIRFilter.FilterType = (ivIIRFilterFPR8.FILTER_TYPE)type;
             if (rx.IIRFilter.Order == MIN_ORDER_IIR_FILTER)
             {
                 rx.IIRFilter.FilterType = ivIIRFilterFPR8.FILTER_TYPE.BESSEL;
             }
             rx.IIRFilter.PassBandRipple = (float)ripple;
-            rx.IIRFilter.FilterType = (ivIIRFilterFPR8.FILTER_TYPE)type;
             // Width 1 selects narrow band and 0 wide band; the range is already checked above.
             rx.IIRFilter.Narrow = (width == 1);
             // Turning on band-pass clears both low-pass and high-pass; turning it off leaves them

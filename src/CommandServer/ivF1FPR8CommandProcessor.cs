@@ -1385,11 +1385,11 @@ namespace ivF1.CommandServer
                 setting.IIRFilter.UpperFrequency = (Single)frequency;
             
             setting.IIRFilter.Order = order;
+            setting.IIRFilter.FilterType = (ivIIRFilterFPR8.FILTER_TYPE)type;
             if (setting.IIRFilter.Order == 1)
                 setting.IIRFilter.FilterType = ivIIRFilterFPR8.FILTER_TYPE.BESSEL;
 
             setting.IIRFilter.PassBandRipple = (Single)ripple;
-            setting.IIRFilter.FilterType = (ivIIRFilterFPR8.FILTER_TYPE)type;
             // Turning on high-pass turns off band-pass. Turning it off leaves the band-pass flag
             // as it is.
             setting.IIRFilter.HighPass = active;
@@ -1416,11 +1416,11 @@ namespace ivF1.CommandServer
 
             setting.IIRFilter.LowerFrequency = (Single)frequency;
             setting.IIRFilter.Order = order;
+            setting.IIRFilter.FilterType = (ivIIRFilterFPR8.FILTER_TYPE)type;
             if (setting.IIRFilter.Order == 1)
                 setting.IIRFilter.FilterType = ivIIRFilterFPR8.FILTER_TYPE.BESSEL;
 
             setting.IIRFilter.PassBandRipple = (Single)ripple;
-            setting.IIRFilter.FilterType = (ivIIRFilterFPR8.FILTER_TYPE)type;
             // Turning on low-pass turns off band-pass, the mirror of SetHighPassFilter.
             setting.IIRFilter.LowPass = active;
             if (active)
@@ -1445,11 +1445,11 @@ namespace ivF1.CommandServer
 
             setting.IIRFilter.CentralFrequency = (Single)frequency;
             setting.IIRFilter.Order = order;
+            setting.IIRFilter.FilterType = (ivIIRFilterFPR8.FILTER_TYPE)type;
             if (setting.IIRFilter.Order == 1)
                 setting.IIRFilter.FilterType = ivIIRFilterFPR8.FILTER_TYPE.BESSEL;
 
             setting.IIRFilter.PassBandRipple = (Single)ripple;
-            setting.IIRFilter.FilterType = (ivIIRFilterFPR8.FILTER_TYPE)type;
             // Width selector 1 chooses the narrow band. The check above allows only 0 or 1.
             setting.IIRFilter.Narrow = width == 1;
             // Band-pass shuts off both low-pass and high-pass when it is turned on. Turning it off

@@ -1947,13 +1947,13 @@ namespace ivF1.CommandServer
             }
 
             setting.IIRFilter.Order = order;
+            setting.IIRFilter.FilterType = (ivIIRFilterFTT2.FILTER_TYPE)type;
             if (setting.IIRFilter.Order == 1)
             {
                 setting.IIRFilter.FilterType = ivIIRFilterFTT2.FILTER_TYPE.BESSEL;
             }
 
             setting.IIRFilter.PassBandRipple = (float)ripple;
-            setting.IIRFilter.FilterType = (ivIIRFilterFTT2.FILTER_TYPE)type;
             setting.IIRFilter.HighPass = active;
 
             // Activating high-pass or low-pass turns band-pass off. SetBandPassFilter does the
@@ -2002,13 +2002,13 @@ namespace ivF1.CommandServer
             setting.IIRFilter.Order = order;
             setting.IIRFilter.Order = order;
 
+            setting.IIRFilter.FilterType = (ivIIRFilterFTT2.FILTER_TYPE)type;
             if (setting.IIRFilter.Order == 1)
             {
                 setting.IIRFilter.FilterType = ivIIRFilterFTT2.FILTER_TYPE.BESSEL;
             }
 
             setting.IIRFilter.PassBandRipple = (float)ripple;
-            setting.IIRFilter.FilterType = (ivIIRFilterFTT2.FILTER_TYPE)type;
             setting.IIRFilter.LowPass = active;
             if (active)
             {
@@ -2055,13 +2055,13 @@ namespace ivF1.CommandServer
 
             setting.IIRFilter.CentralFrequency = (float)frequency;
             setting.IIRFilter.Order = order;
+            setting.IIRFilter.FilterType = (ivIIRFilterFTT2.FILTER_TYPE)type;
             if (setting.IIRFilter.Order == 1)
             {
                 setting.IIRFilter.FilterType = ivIIRFilterFTT2.FILTER_TYPE.BESSEL;
             }
 
             setting.IIRFilter.PassBandRipple = (float)ripple;
-            setting.IIRFilter.FilterType = (ivIIRFilterFTT2.FILTER_TYPE)type;
             // Selector 1 (MAX_WIDTH_SELECTOR_BAND_PASS_FILTER) means narrow and 0 means wide.
             setting.IIRFilter.Narrow = (width == MAX_WIDTH_SELECTOR_BAND_PASS_FILTER);
 

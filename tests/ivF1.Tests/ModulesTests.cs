@@ -174,6 +174,12 @@ namespace ivF1.Tests
                     Assert.Equal("0", SystemFixture.Command(system, "94", c, "true", "2", "2", "1", "0"));     // high pass 2 MHz, order 2, Butterworth
                     int[] highPass = Coefficients(Setting(system, int.Parse(c)));
                     Assert.Contains(highPass, k => k != 0);
+                    // Order 2 keeps the requested type; order 1 has no family to choose and is Bessel.
+                    ivSetting s = Setting(system, int.Parse(c));
+                    System.Func<string> type = () => s is ivSettingFTT2 ? ((ivSettingFTT2)s).IIRFilter.FilterType.ToString() : (s is ivSettingFPR8 ? ((ivSettingFPR8)s).IIRFilter : ((ivSettingFPR8A)s).IIRFilter).FilterType.ToString();
+                    Assert.Equal("BUTTHERWORTH", type());
+                    Assert.Equal("0", SystemFixture.Command(system, "94", c, "true", "2", "1", "1", "0"));     // order 1, Butterworth
+                    Assert.Equal("BESSEL", type());
                     Assert.Equal("0", SystemFixture.Command(system, "96", c, "true", "5", "1", "2", "1", "0"));  // band pass 5 MHz, narrow
                     Assert.NotEqual(highPass, Coefficients(Setting(system, int.Parse(c))));
                 }
