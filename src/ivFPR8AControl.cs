@@ -200,9 +200,10 @@ namespace ivF1
                             m3d.Rotate(new Quaternion(new Vector3D(0, 1, 0), m_board.TXProbes[channel].AngleLongWave));
                             m3d.Rotate(new Quaternion(new Vector3D(0, 0, 1), m_board.TXProbes[channel].Skew));
                         }
-                        // Only the first shot's path orientation is set. This assumes Shots has at
-                        // least one entry.
-                        pc.Scan.Shots[0].UTPath.Orientation = m3d.Transform(vl);
+                        // Only the first shot's path orientation is set; a scan without shots
+                        // gets none, and its meta channels are still refreshed.
+                        if (pc.Scan.Shots.Count != 0)
+                            pc.Scan.Shots[0].UTPath.Orientation = m3d.Transform(vl);
                         (pc.SettingTX as ivSettingFPR8A).MetachannelFW.Project.ReconstructerManager.SetMetaChannel((pc.SettingTX as ivSettingFPR8A).MetachannelFW);
                         (pc.SettingTX as ivSettingFPR8A).MetachannelAT.Project.ReconstructerManager.SetMetaChannel((pc.SettingTX as ivSettingFPR8A).MetachannelAT);
                         (pc.SettingTX as ivSettingFPR8A).MetachannelRAW.Project.ReconstructerManager.SetMetaChannel((pc.SettingTX as ivSettingFPR8A).MetachannelRAW);
@@ -218,7 +219,8 @@ namespace ivF1
                             m3d.Rotate(new Quaternion(new Vector3D(0, 1, 0), m_board.RXProbes[channel].AngleLongWave));
                             m3d.Rotate(new Quaternion(new Vector3D(0, 0, 1), m_board.RXProbes[channel].Skew));
                         }
-                        pc.Scan.Shots[0].UTPath.Orientation = m3d.Transform(vl);
+                        if (pc.Scan.Shots.Count != 0)
+                            pc.Scan.Shots[0].UTPath.Orientation = m3d.Transform(vl);
                         (pc.SettingRX as ivSettingFPR8A).MetachannelFW.Project.ReconstructerManager.SetMetaChannel((pc.SettingRX as ivSettingFPR8A).MetachannelFW);
                         (pc.SettingRX as ivSettingFPR8A).MetachannelAT.Project.ReconstructerManager.SetMetaChannel((pc.SettingRX as ivSettingFPR8A).MetachannelAT);
                         (pc.SettingRX as ivSettingFPR8A).MetachannelRAW.Project.ReconstructerManager.SetMetaChannel((pc.SettingRX as ivSettingFPR8A).MetachannelRAW);
@@ -746,8 +748,8 @@ namespace ivF1
             m_board.TXProbes[InputsGrid.Row] = m_electronic_system.ProbeHolder.ProbesById(id_probe);
             foreach (ivF1PhysicalChannel pc in m_electronic_system.PhysicalChannels)
             {
-                // Only physical channels whose module type is WF1_MODULE_PR8B and whose board is
-                // this one are updated.
+                // Only physical channels whose TX setting is WF1_MODULE_FPR8A on this board and
+                // transmits from the selected input are updated.
                 if ((pc.SettingTX.ModuleType == WivF1.WF1_MODULE_TYPE.WF1_MODULE_FPR8A) && (pc.SettingTX.F1Module == m_board) &&
                     (((ivSettingFPR8A)pc.SettingTX).TX == InputsGrid.Row))
                 {

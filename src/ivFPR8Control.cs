@@ -222,9 +222,10 @@ namespace ivF1
                         m3D.Rotate(new System.Windows.Media.Media3D.Quaternion(new System.Windows.Media.Media3D.Vector3D(0, 1, 0), m_board.TXProbes[id_ch].AngleLongWave));
                         m3D.Rotate(new System.Windows.Media.Media3D.Quaternion(new System.Windows.Media.Media3D.Vector3D(0, 0, 1), m_board.TXProbes[id_ch].Skew));
                     }
-                    // Only the first shot gets the orientation, and this path does not check that
-                    // Shots is non-empty.
-                    ch.Scan.Shots[0].UTPath.Orientation = m3D.Transform(v3D);
+                    // Only the first shot gets the orientation. A scan without shots gets none, and
+                    // the meta channels are still refreshed below.
+                    if (ch.Scan.Shots.Count != 0)
+                        ch.Scan.Shots[0].UTPath.Orientation = m3D.Transform(v3D);
 
                     //metachannels depend on the probe, so, refresh on TX probe change
                     (ch.SettingTX as ivSettingFPR8).MetachannelFW.Project.ReconstructerManager.SetMetaChannel( (ch.SettingTX as ivSettingFPR8).MetachannelFW);
@@ -248,7 +249,8 @@ namespace ivF1
                     }
                     // If the same channel also matched as transmitter, this receive orientation
                     // overwrites the one set above.
-                    ch.Scan.Shots[0].UTPath.Orientation = m3D.Transform(v3D);
+                    if (ch.Scan.Shots.Count != 0)
+                        ch.Scan.Shots[0].UTPath.Orientation = m3D.Transform(v3D);
 
                     //metachannels depend on the probe, so, refresh on RX probe change
                     (ch.SettingRX as ivSettingFPR8).MetachannelFW.Project.ReconstructerManager.SetMetaChannel((ch.SettingRX as ivSettingFPR8).MetachannelFW);

@@ -426,12 +426,17 @@ namespace ivF1.Tests
         [Fact]
         public void ATransmitProbePickedOnABoardReachesTheChannelsTransmittingThereWhateverModuleReceives()
         {
-            ivF1 system = SystemFixture.Connected();     // channels: FPR8A -> FPR8, FPR8 -> FPR8A, FPRHF1 -> FPR8
-            system.CreateSerialSettings(new[] { new[] { 8u, 0u }, new[] { 0u, 8u }, new[] { 18u, 1u } }.Select(k => new ivF1ChannelTable { TX = k[0], RX = k[1], Frequency = 125.0, PulseWidth = 100, ACQAscan = true, AT = true, RawAscan = true }).ToList());
+            ivF1 system = SystemFixture.Connected();     // channels: FPR8A -> FPR8, FPR8 -> FPR8A, FPRHF1 -> FPR8, FPR8 -> FPR8, FPR8A -> FPR8A
+            system.CreateSerialSettings(new[] { new[] { 8u, 0u }, new[] { 0u, 8u }, new[] { 18u, 1u }, new[] { 0u, 0u }, new[] { 8u, 8u } }.Select(k => new ivF1ChannelTable { TX = k[0], RX = k[1], Frequency = 125.0, PulseWidth = 100, ACQAscan = true, AT = true, RawAscan = true }).ToList());
+            foreach (ivF1PhysicalChannel empty in system.PhysicalChannels.Skip(3))     // the last two scans lose their shots
+                empty.Scan.ShotClear();
             mutKernel.mutProbeModule probes = new mutKernel.mutProbeModule();
             probes.AddProbe(new mutKernel.mutProbe { Id = 0, Name = "P0" });
+            probes.AddProbe(new mutKernel.mutProbe { Id = 1, Name = "P1" });
             system.ProbeHolder = new mutKernel.mutProbeHolder();
             system.ProbeHolder.AddProbeModule(probes);
+            int probe_connexion_changes = 0;
+            system.ProbeConnexionChange += delegate { probe_connexion_changes++; };
             using (Form form = new Form())
             {
                 ivFPR8AControl fpr8a = new ivFPR8AControl { ElectronicSystem = system, FPR8ABoardId = system.RXTX[8].Board.Id, ProbeHolder = system.ProbeHolder };
@@ -452,7 +457,13 @@ namespace ivF1.Tests
                 grid.Row = 0;
                 grid[0, 2] = 0;
                 SystemFixture.Call(fprhf1, "InputsGrid_AfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(2, grid.Splits[0].DisplayColumns[2]));
-                Assert.Equal(new[] { 0, 0, 0 }, system.PhysicalChannels.Cast<ivF1PhysicalChannel>().Select(c => c.TXProbeId));
+                Assert.Equal(3, probe_connexion_changes);     // every pick ran on past its frame-write release
+                Assert.Equal(new[] { 0, 0, 0, 0, 0 }, system.PhysicalChannels.Cast<ivF1PhysicalChannel>().Select(c => c.TXProbeId));
+                grid = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)SystemFixture.Get(fpr8a, "InputsGrid");     // an RX probe picked in the FPR8A inputs grid reaches the channel receiving there
+                grid.Row = 0;
+                grid[0, 3] = 1;
+                SystemFixture.Call(fpr8a, "InputsGrid_AfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(3, grid.Splits[0].DisplayColumns[3]));
+                Assert.Equal(1, ((ivF1PhysicalChannel)system.PhysicalChannels[1]).RXProbeId);
             }
             system.Disconnect();
             system.PhysicalDisconnected();
