@@ -453,9 +453,9 @@ namespace ivF1
 
             // Block writings
             BlockWriteFrames(law.ProjectFW.ReconstructerManager);
-            // The FW, RAW and AT projects are all blocked, because the prescaler changes the
-            // timing of every one of them.
-            BlockWriteFrames(law.ProjectRAW.ReconstructerManager);
+            // The FW, RAW (where the law has one) and AT projects are all blocked, because the
+            // prescaler changes the timing of every one of them.
+            if (law.ProjectRAW != null) BlockWriteFrames(law.ProjectRAW.ReconstructerManager);
             BlockWriteFrames(law.ProjectAT.ReconstructerManager);
 
             // Application
@@ -485,7 +485,7 @@ namespace ivF1
             // Free writings
             ReleaseWriteFrames(law.ProjectFW.ReconstructerManager);
             // All three projects are released only after the slot durations are readjusted.
-            ReleaseWriteFrames(law.ProjectRAW.ReconstructerManager);
+            if (law.ProjectRAW != null) ReleaseWriteFrames(law.ProjectRAW.ReconstructerManager);
             ReleaseWriteFrames(law.ProjectAT.ReconstructerManager);
 
             // Listeners are notified only after every write has been released.

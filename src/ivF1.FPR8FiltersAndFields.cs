@@ -347,10 +347,10 @@ namespace ivF1
             if (setting.FrequencyPreescaler < 1) { setting.FrequencyPreescaler = 1; }
             if (setting.FrequencyPreescaler > 16) { setting.FrequencyPreescaler = 16; }
 
-            // All three projects pause frame writing here, because the prescaler change rebuilds
-            // the FW and AT frame definitions and reprograms RAW-related timing.
+            // All three projects (RAW only where the law has one) pause frame writing here, because
+            // the prescaler change rebuilds the FW and AT frame definitions and reprograms RAW-related timing.
             BlockWriteFrames(focalLaw.ProjectFW.ReconstructerManager);
-            BlockWriteFrames(focalLaw.ProjectRAW.ReconstructerManager);
+            if (focalLaw.ProjectRAW != null) { BlockWriteFrames(focalLaw.ProjectRAW.ReconstructerManager); }
             BlockWriteFrames(focalLaw.ProjectAT.ReconstructerManager);
 
             // The acquisition window, DAC and every gate are reprogrammed after the frequency
@@ -376,7 +376,7 @@ namespace ivF1
             // Writing is released only after the time slots have been adjusted to the new frame
             // definitions.
             ReleaseWriteFrames(focalLaw.ProjectFW.ReconstructerManager);
-            ReleaseWriteFrames(focalLaw.ProjectRAW.ReconstructerManager);
+            if (focalLaw.ProjectRAW != null) { ReleaseWriteFrames(focalLaw.ProjectRAW.ReconstructerManager); }
             ReleaseWriteFrames(focalLaw.ProjectAT.ReconstructerManager);
 
             OnActivePhysicalChannelPropertiesChanged(channel, ivPhysicalChannel.Changes.Shutter, 0);

@@ -787,7 +787,7 @@ namespace ivF1
         /// <summary>
         /// Reprograms the sampling prescaler, clamped to 1..16 as in CreateFPR8Setting. Changing it
         /// rescales the sample timing, so the A-scan window and every gate are reprogrammed
-        /// afterwards. All three reconstructers are blocked while this happens.
+        /// afterwards. All three reconstructers (RAW only where the law has one) are blocked while this happens.
         /// </summary>
         public void ProgramSettingFPRHF1FrequencyPreescaler(ivF1PhysicalChannel channel)
         {
@@ -808,7 +808,7 @@ namespace ivF1
 
 
             BlockWriteFrames(((mutAppProject)focal_law.ProjectFW).ReconstructerManager);
-            BlockWriteFrames(((mutAppProject)focal_law.ProjectRAW).ReconstructerManager);
+            if (focal_law.ProjectRAW != null) BlockWriteFrames(((mutAppProject)focal_law.ProjectRAW).ReconstructerManager);
             BlockWriteFrames(((mutAppProject)focal_law.ProjectAT).ReconstructerManager);
             
             setting_p.ProgramFrequencyPreescaler(setting_p.FrequencyPreescaler);
@@ -852,7 +852,7 @@ namespace ivF1
             AutoAdjustTimeSlotsDuration(true);
             
             ReleaseWriteFrames(((mutAppProject)focal_law.ProjectFW).ReconstructerManager);
-            ReleaseWriteFrames(((mutAppProject)focal_law.ProjectRAW).ReconstructerManager);
+            if (focal_law.ProjectRAW != null) ReleaseWriteFrames(((mutAppProject)focal_law.ProjectRAW).ReconstructerManager);
             ReleaseWriteFrames(((mutAppProject)focal_law.ProjectAT).ReconstructerManager);
 
             OnActivePhysicalChannelPropertiesChanged(channel, ivPhysicalChannel.Changes.NONE);

@@ -59,9 +59,12 @@ namespace ivF1.Tests
                 Assert.Equal(125, (int)((ivSettingFPR8A)Setting(system, 1)).Gain);       // tenths of dB
                 Assert.Equal(150u, ((ivSettingFTT2)Setting(system, 2)).PulseWidth);
                 Assert.Equal(2u, ((ivSettingFPRHF1)Setting(system, 3)).FrequencyPreescaler);
-                // The FTT2 divider also on a channel made without a RAW A-scan (no raw project).
-                system.CreateSerialSettings(new[] { new ivF1ChannelTable { TX = 16, RX = 16, Frequency = 125.0, PulseWidth = 100, ACQAscan = true, AT = true, RawAscan = false } }.ToList());
-                SetAndGet(system, new[] { "49", "0", "3" }, new[] { "50", "0", "3" });
+                // The divider also on a channel made without a RAW A-scan (no raw project), on each board.
+                foreach (uint board in new[] { 0u, 8u, 16u, 18u })
+                {
+                    system.CreateSerialSettings(new[] { new ivF1ChannelTable { TX = board, RX = board, Frequency = 125.0, PulseWidth = 100, ACQAscan = true, AT = true, RawAscan = false } }.ToList());
+                    SetAndGet(system, new[] { "49", "0", "3" }, new[] { "50", "0", "3" });
+                }
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }
