@@ -197,8 +197,8 @@ namespace ivF1
 
         /// <summary>
         /// Clamps the prescaler to 2..64 when compression is on and to 1..64 otherwise. Then it
-        /// programs the prescaler and refreshes the RAW, FW and AT channels together with their DAC
-        /// curves.
+        /// programs the prescaler and refreshes the RAW (where the law has one), FW and AT channels
+        /// together with their DAC curves.
         /// </summary>
         public void ProgramFocalLawFPA128MPreescalerACQ(ivF1PhysicalChannel channel, int shot_id)
         {
@@ -207,9 +207,9 @@ namespace ivF1
             ivFPA128MFocalLaw focal_law = rx_focal_law.FocalLaw as ivFPA128MFocalLaw;
             ivSettingFPA128M setting = channel.SettingRX as ivSettingFPA128M;
             
-            // RAW is blocked as well here, because a prescaler change alters the RAW channel's
-            // sampling too.
-            BlockWriteFrames(rx_focal_law.ProjectRAW.ReconstructerManager);
+            // RAW, where the law has one, is blocked as well here, because a prescaler change
+            // alters the RAW channel's sampling too.
+            if (rx_focal_law.ProjectRAW != null) BlockWriteFrames(rx_focal_law.ProjectRAW.ReconstructerManager);
             BlockWriteFrames(rx_focal_law.ProjectFW.ReconstructerManager);
             BlockWriteFrames(rx_focal_law.ProjectAT.ReconstructerManager);
 
@@ -240,7 +240,7 @@ namespace ivF1
             focal_law.Program(focal_law.AcqASCAN);
              
             ((ivF1Channel)focal_law.ChannelFW).UpateFieldFromSetting(true);
-            ((ivF1Channel)focal_law.ChannelRAW).UpateFieldFromSetting(true);
+            if (focal_law.ChannelRAW != null) ((ivF1Channel)focal_law.ChannelRAW).UpateFieldFromSetting(true);
             ((ivF1Channel)focal_law.ChannelAT).UpateFieldFromSetting(true);
             
             // A prescaler change moves the sample timing, so the DAC curves of FW and AT are
@@ -256,7 +256,7 @@ namespace ivF1
                     if (_FocalLaw != focal_law)
                     {
                         _FocalLaw.Program(_FocalLaw.AcqASCAN);
-                        ((ivF1Channel)_FocalLaw.ChannelRAW).UpateFieldFromSetting(true);
+                        if (_FocalLaw.ChannelRAW != null) ((ivF1Channel)_FocalLaw.ChannelRAW).UpateFieldFromSetting(true);
                         ((ivF1Channel)_FocalLaw.ChannelFW).UpateFieldFromSetting(true);
                         ((ivF1Channel)_FocalLaw.ChannelFW).UpdateDAC();
                         ((ivF1Channel)_FocalLaw.ChannelAT).UpateFieldFromSetting(true);
@@ -270,7 +270,7 @@ namespace ivF1
             // The time slot durations follow the new acquisition length before any of the three
             // reconstructers resume writing.
             AutoAdjustTimeSlotsDuration(true);
-            ReleaseWriteFrames(rx_focal_law.ProjectRAW.ReconstructerManager);
+            if (rx_focal_law.ProjectRAW != null) ReleaseWriteFrames(rx_focal_law.ProjectRAW.ReconstructerManager);
             ReleaseWriteFrames(rx_focal_law.ProjectFW.ReconstructerManager);
             ReleaseWriteFrames(rx_focal_law.ProjectAT.ReconstructerManager);
             OnActivePhysicalChannelPropertiesChanged(channel as ivPhysicalChannel, ivPhysicalChannel.Changes.NO_CHANGE, shot_id); // provider event so active chart gets updated

@@ -1002,10 +1002,11 @@ namespace ivF1
 			{
 				ivF1FocalLaw rx_focal_law_ivF1 = shot.FocalLawRX as ivF1FocalLaw;
 
-				// FW, RAW and AT are all blocked, because the change in sampling alters every
-				// frame.
+				// FW, RAW (where the law has one) and AT are all blocked, because the change in
+				// sampling alters every frame.
 				BlockWriteFrames(rx_focal_law_ivF1.ProjectFW.ReconstructerManager);
-				BlockWriteFrames(rx_focal_law_ivF1.ProjectRAW.ReconstructerManager);
+				if (rx_focal_law_ivF1.ProjectRAW != null)
+					BlockWriteFrames(rx_focal_law_ivF1.ProjectRAW.ReconstructerManager);
 				BlockWriteFrames(rx_focal_law_ivF1.ProjectAT.ReconstructerManager);
 			}
 
@@ -1048,7 +1049,8 @@ namespace ivF1
 				ivF1FocalLaw rx_focal_law_ivF1 = shot.FocalLawRX as ivF1FocalLaw;
 
 				ReleaseWriteFrames(rx_focal_law_ivF1.ProjectFW.ReconstructerManager);
-				ReleaseWriteFrames(rx_focal_law_ivF1.ProjectRAW.ReconstructerManager);
+				if (rx_focal_law_ivF1.ProjectRAW != null)
+					ReleaseWriteFrames(rx_focal_law_ivF1.ProjectRAW.ReconstructerManager);
 				ReleaseWriteFrames(rx_focal_law_ivF1.ProjectAT.ReconstructerManager);
 			}
 

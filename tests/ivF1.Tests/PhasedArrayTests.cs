@@ -158,6 +158,12 @@ namespace ivF1.Tests
                 using (ivF1FPA128MRAW raw = new ivF1FPA128MRAW { ElectronicSystem = system })
                     SystemFixture.Call(SystemFixture.Get(raw, "RawEnableSwitch"), "OnClick", EventArgs.Empty);
                 Assert.False(((ivSettingFPA128M)channel.SettingRX).RawSCAN.Enable);
+                Assert.Equal("0", SystemFixture.Command(system, "49", "0", "3"));          // with no RAW A-scan: the frequency prescaler, and the compression factor on every shot
+                Assert.Equal("0 3", SystemFixture.Command(system, "50", "0"));
+                system.AcquisitionManager.ApplyToAllShots = true;
+                Assert.Equal("0", SystemFixture.Command(system, "66", "0", "0", "4"));
+                system.AcquisitionManager.ApplyToAllShots = false;
+                Assert.Equal("0 4", SystemFixture.Command(system, "67", "0", "3"));
                 // A gate start typed in the gates panel in microseconds reads back as typed.
                 channel.SoundPathUnit = new mutUnit { Type = mutUnit.UnitsType.utSoundPath, SubType = mutUnit.SubTypeUnit.subUF2PathTime, ConversionFactorToBase = 0.000001, Label = "µs" };
                 using (ivF1FPA128MGates gates = new ivF1FPA128MGates { ElectronicSystem = system })
