@@ -431,7 +431,8 @@ namespace ivF1
             ((mutAppProject)prev_focallaw.ProjectFW).MetaChannel.UpdateFrameDefinition(m_acquisition_manager.CalibrationMode);
             ((mutAppProject)prev_focallaw.ProjectFW).ReconstructerManager.SetMetaChannel(((mutAppProject)prev_focallaw.ProjectFW).MetaChannel);
 
-            ((ivF1Channel)setting.ChannelRAW).UpateFieldFromSetting(true);
+            if (setting.ChannelRAW != null)
+                ((ivF1Channel)setting.ChannelRAW).UpateFieldFromSetting(true);
             ((ivF1Channel)setting.ChannelAT).UpateFieldFromSetting(true);
             ((ivF1Channel)setting.ChannelFW).UpdateDAC();
             ((ivF1Channel)setting.ChannelAT).UpdateDAC();

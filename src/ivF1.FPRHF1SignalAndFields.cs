@@ -188,7 +188,10 @@ namespace ivF1
 			}
 			((ivF1Channel)setting.ChannelRF).UpateFieldFromSetting(true);
 			activeFocalLaw.ProjectFW.ReconstructerManager.SetMetaChannel(activeFocalLaw.ProjectFW.MetaChannel);
-			((ivF1Channel)setting.ChannelRAW).UpateFieldFromSetting(true);
+			if (setting.ChannelRAW != null)
+			{
+				((ivF1Channel)setting.ChannelRAW).UpateFieldFromSetting(true);
+			}
 			((ivF1Channel)setting.ChannelAT).UpateFieldFromSetting(true);
 			setting.Program(setting.AcqASCAN);
 			if (channel.SettingRX != channel.SettingTX)

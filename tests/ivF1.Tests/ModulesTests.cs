@@ -64,6 +64,8 @@ namespace ivF1.Tests
                 {
                     system.CreateSerialSettings(new[] { new ivF1ChannelTable { TX = board, RX = board, Frequency = 125.0, PulseWidth = 100, ACQAscan = true, AT = true, RawAscan = false } }.ToList());
                     SetAndGet(system, new[] { "49", "0", "3" }, new[] { "50", "0", "3" });
+                    if (board >= 16)    // and the compression factor on the FTT2 and FPRHF1
+                        SetAndGet(system, new[] { "66", "0", "0", "4" }, new[] { "67", "0", "0", "4" });
                 }
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
