@@ -811,7 +811,7 @@ namespace ivF1
 
 
         //-----------------------------------------------------------
-        ((ivF1Channel)setting.ChannelRAW).UpateFieldFromSetting(true);
+        if (setting.ChannelRAW != null) ((ivF1Channel)setting.ChannelRAW).UpateFieldFromSetting(true);
         ((ivF1Channel)setting.ChannelAT).UpateFieldFromSetting(true);
 
         //-----------------------------------------------------------

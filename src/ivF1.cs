@@ -415,7 +415,7 @@ namespace ivF1
 
         /// <summary>
         /// Clamps the prescaler to 2..64 with compression on, or to 1..64 with it off, then
-        /// refreshes FW, RAW and AT fields and DACs before programming. A prescaler of 0 becomes 2
+        /// refreshes FW, RAW (where there is one) and AT fields and DACs before programming. A prescaler of 0 becomes 2
         /// with compression and 1 without.
         /// </summary>
         public void ProgramSettingFPR8APreescalerACQ(ivF1PhysicalChannel channel)
@@ -439,7 +439,8 @@ namespace ivF1
 
                 ((ivF1Channel)set.ChannelFW).UpateFieldFromSetting(true);
                 focalLaw1.ProjectFW.ReconstructerManager.SetMetaChannel(focalLaw1.ProjectFW.MetaChannel);
-                ((ivF1Channel)set.ChannelRAW).UpateFieldFromSetting(true);
+                if (set.ChannelRAW != null)
+                    ((ivF1Channel)set.ChannelRAW).UpateFieldFromSetting(true);
                 ((ivF1Channel)set.ChannelAT).UpateFieldFromSetting(true);
                 ((ivF1Channel)set.ChannelFW).UpdateDAC();
                 ((ivF1Channel)set.ChannelAT).UpdateDAC();
@@ -456,7 +457,8 @@ namespace ivF1
                 
                 ((ivF1Channel)set.ChannelFW).UpateFieldFromSetting(true);
                 focalLaw1.ProjectFW.ReconstructerManager.SetMetaChannel(focalLaw1.ProjectFW.MetaChannel);
-                ((ivF1Channel)set.ChannelRAW).UpateFieldFromSetting(true);
+                if (set.ChannelRAW != null)
+                    ((ivF1Channel)set.ChannelRAW).UpateFieldFromSetting(true);
                 ((ivF1Channel)set.ChannelAT).UpateFieldFromSetting(true);
                 ((ivF1Channel)set.ChannelFW).UpdateDAC();
                 ((ivF1Channel)set.ChannelAT).UpdateDAC();

@@ -63,9 +63,7 @@ namespace ivF1.Tests
                 foreach (uint board in new[] { 0u, 8u, 16u, 18u })
                 {
                     system.CreateSerialSettings(new[] { new ivF1ChannelTable { TX = board, RX = board, Frequency = 125.0, PulseWidth = 100, ACQAscan = true, AT = true, RawAscan = false } }.ToList());
-                    SetAndGet(system, new[] { "49", "0", "3" }, new[] { "50", "0", "3" });
-                    if (board >= 16)    // and the compression factor on the FTT2 and FPRHF1
-                        SetAndGet(system, new[] { "66", "0", "0", "4" }, new[] { "67", "0", "0", "4" });
+                    SetAndGet(system, new[] { "49", "0", "3" }, new[] { "50", "0", "3" }, new[] { "66", "0", "0", "4" }, new[] { "67", "0", "0", "4" });   // and the compression factor
                 }
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
