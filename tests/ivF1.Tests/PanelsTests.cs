@@ -426,9 +426,9 @@ namespace ivF1.Tests
         [Fact]
         public void ATransmitProbePickedOnABoardReachesTheChannelsTransmittingThereWhateverModuleReceives()
         {
-            ivF1 system = SystemFixture.Connected();     // channels: FPR8A -> FPR8, FPR8 -> FPR8A, FPRHF1 -> FPR8, FPR8 -> FPR8, FPR8A -> FPR8A
-            system.CreateSerialSettings(new[] { new[] { 8u, 0u }, new[] { 0u, 8u }, new[] { 18u, 1u }, new[] { 0u, 0u }, new[] { 8u, 8u } }.Select(k => new ivF1ChannelTable { TX = k[0], RX = k[1], Frequency = 125.0, PulseWidth = 100, ACQAscan = true, AT = true, RawAscan = true }).ToList());
-            foreach (ivF1PhysicalChannel empty in system.PhysicalChannels.Skip(3))     // the last two scans lose their shots
+            ivF1 system = SystemFixture.Connected();     // channels: FPR8A -> FPR8, FPR8 -> FPR8A, FPRHF1 -> FPR8, FPR8 -> FPR8, FPR8A -> FPR8A, FTT2 -> FPR8
+            system.CreateSerialSettings(new[] { new[] { 8u, 0u }, new[] { 0u, 8u }, new[] { 18u, 1u }, new[] { 0u, 0u }, new[] { 8u, 8u }, new[] { 16u, 2u } }.Select(k => new ivF1ChannelTable { TX = k[0], RX = k[1], Frequency = 125.0, PulseWidth = 100, ACQAscan = true, AT = true, RawAscan = true }).ToList());
+            foreach (ivF1PhysicalChannel empty in system.PhysicalChannels.Skip(3).Take(2))     // these two scans lose their shots
                 empty.Scan.ShotClear();
             mutKernel.mutProbeModule probes = new mutKernel.mutProbeModule();
             probes.AddProbe(new mutKernel.mutProbe { Id = 0, Name = "P0" });
@@ -447,6 +447,9 @@ namespace ivF1.Tests
                 fpr8a.RefreshValues();
                 fpr8.RefreshValues();
                 fprhf1.RefreshValues();
+                ivFTT2Control ftt2 = new ivFTT2Control { ElectronicSystem = system, FTT2BoardId = system.RXTX[16].Board.Id, ProbeHolder = system.ProbeHolder };
+                form.Controls.Add(ftt2);
+                ftt2.RefreshValues();
                 foreach (Control panel in new Control[] { fpr8a, fpr8 })      // right click on the TX image of input 1, then the probe
                 {
                     Control input = (Control)((System.Collections.IList)SystemFixture.Get(panel, "m_channels_ctrl"))[0];
@@ -457,8 +460,12 @@ namespace ivF1.Tests
                 grid.Row = 0;
                 grid[0, 2] = 0;
                 SystemFixture.Call(fprhf1, "InputsGrid_AfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(2, grid.Splits[0].DisplayColumns[2]));
-                Assert.Equal(3, probe_connexion_changes);     // every pick ran on past its frame-write release
-                Assert.Equal(new[] { 0, 0, 0, 0, 0 }, system.PhysicalChannels.Cast<ivF1PhysicalChannel>().Select(c => c.TXProbeId));
+                grid = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)SystemFixture.Get(ftt2, "InputsGrid");
+                grid.Row = 0;
+                grid[0, 2] = 0;
+                SystemFixture.Call(ftt2, "InputsGrid_AfterColEdit", null, new C1.Win.C1TrueDBGrid.ColEventArgs(2, grid.Splits[0].DisplayColumns[2]));
+                Assert.Equal(4, probe_connexion_changes);     // every pick ran on past its frame-write release
+                Assert.Equal(new[] { 0, 0, 0, 0, 0, 0 }, system.PhysicalChannels.Cast<ivF1PhysicalChannel>().Select(c => c.TXProbeId));
                 grid = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)SystemFixture.Get(fpr8a, "InputsGrid");     // an RX probe picked in the FPR8A inputs grid reaches the channel receiving there
                 grid.Row = 0;
                 grid[0, 3] = 1;

@@ -131,6 +131,11 @@ namespace ivF1.Tests
                 Assert.Equal("0 64", SystemFixture.Command(system, "67", "0", "1"));
                 Assert.Equal("0", SystemFixture.Command(system, "62", "0", "1", "true"));   // SetEnable8BitsMode
                 Assert.Equal("0 False", SystemFixture.Command(system, "65", "0", "1"));
+                // The hardware gate MSE of shot 1 reads back in the channel's sound-path unit (cm here), as it was set.
+                channel.SoundPathUnit = channel.SoundPathUnits.First(u => u.Label == "cm");
+                Assert.Equal("0", SystemFixture.Command(system, "74", "0", "1", "0", "0.1"));
+                Assert.InRange(double.Parse(SystemFixture.Command(system, "75", "0", "1", "0").Split(' ')[1], System.Globalization.CultureInfo.InvariantCulture), 0.09, 0.11);
+                channel.SoundPathUnit = channel.SoundPathUnits.First(u => u.Label == "mm");
                 Assert.Equal("0", SystemFixture.Command(system, "120", id, file, "false"));   // SaveScan
                 Assert.Equal("0", SystemFixture.Command(system, "118", id));                  // DeleteScan
                 Assert.Null(system.ScanManager.GetScanById(new Guid(id)));
@@ -185,6 +190,14 @@ namespace ivF1.Tests
                 Assert.Equal("0", SystemFixture.Command(system, "99", "0", "1", "50"));    // TCG mode, and a point added and removed
                 Assert.Equal("0", SystemFixture.Command(system, "101", "0"));
                 Assert.Equal("0", SystemFixture.Command(system, "102", "0", "0"));
+                // A TCG point edited on the array channel while an FPR8 channel is the active one goes to the array channel.
+                system.CreateSerialSettings(new[] { new ivF1ChannelTable { TX = 0, RX = 0, Frequency = 125.0, PulseWidth = 100, ACQAscan = true },
+                    new ivF1ChannelTable { TX = uint.Parse(input), RX = uint.Parse(input), Frequency = 125.0, PulseWidth = 100, ACQAscan = true,
+                    ScanId = channel.DataScan.ScanId.ToString(), RxProbe = fpa.Probes[0], TxProbe = fpa.Probes[0] } }.ToList());
+                Assert.Equal(0, system.ActivePhysicalChannel);
+                Assert.Equal("0", SystemFixture.Command(system, "101", "1"));
+                Assert.Equal("0", SystemFixture.Command(system, "103", "1", "0", "6", "60"));
+                Assert.StartsWith("0 6 60", SystemFixture.Command(system, "104", "1", "0"));   // 60 rounded to the DAC grid
             }
             finally { system.Disconnect(); system.PhysicalDisconnected(); }
         }
