@@ -797,7 +797,6 @@ namespace ivF1
         /// </summary>
         private void m_echo2_SampleEchoChanged(int newValue)
         {
-            mutUnit pathUnit            = this.m_physical_channel.SoundPathUnit;
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
             ivF1FocalLaw law            = channel.ActiveFocalLaw;
 
@@ -813,7 +812,6 @@ namespace ivF1
 
         private void m_echo1_SampleEchoChanged(int newValue)
         {
-            mutUnit pathUnit            = this.m_physical_channel.SoundPathUnit;
             ivF1PhysicalChannel channel = (ivF1PhysicalChannel)this.m_electronic_system.PhysicalChannels[this.m_electronic_system.ActivePhysicalChannel];
             ivF1FocalLaw law            = channel.ActiveFocalLaw;
 

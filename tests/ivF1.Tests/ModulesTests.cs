@@ -178,11 +178,9 @@ namespace ivF1.Tests
                     int[] highPass = Coefficients(Setting(system, int.Parse(c)));
                     Assert.Contains(highPass, k => k != 0);
                     // Order 2 keeps the requested type; order 1 has no family to choose and is Bessel.
-                    ivSetting s = Setting(system, int.Parse(c));
-                    System.Func<string> type = () => s is ivSettingFTT2 ? ((ivSettingFTT2)s).IIRFilter.FilterType.ToString() : (s is ivSettingFPR8 ? ((ivSettingFPR8)s).IIRFilter : ((ivSettingFPR8A)s).IIRFilter).FilterType.ToString();
-                    Assert.Equal("BUTTHERWORTH", type());
+                    Assert.Equal("BUTTHERWORTH", FilterType(Setting(system, int.Parse(c))));
                     Assert.Equal("0", SystemFixture.Command(system, "94", c, "true", "2", "1", "1", "0"));     // order 1, Butterworth
-                    Assert.Equal("BESSEL", type());
+                    Assert.Equal("BESSEL", FilterType(Setting(system, int.Parse(c))));
                     Assert.Equal("0", SystemFixture.Command(system, "96", c, "true", "5", "1", "2", "1", "0"));  // band pass 5 MHz, narrow
                     Assert.NotEqual(highPass, Coefficients(Setting(system, int.Parse(c))));
                 }
@@ -214,6 +212,13 @@ namespace ivF1.Tests
             if (setting is ivSettingFPR8) return (int[])((ivSettingFPR8)setting).IIRFilter.Coeficients.Clone();
             if (setting is ivSettingFPR8A) return (int[])((ivSettingFPR8A)setting).IIRFilter.Coeficients.Clone();
             return (int[])((ivSettingFTT2)setting).IIRFilter.Coeficients.Clone();
+        }
+
+        static string FilterType(ivSetting setting)
+        {
+            if (setting is ivSettingFPR8) return ((ivSettingFPR8)setting).IIRFilter.FilterType.ToString();
+            if (setting is ivSettingFPR8A) return ((ivSettingFPR8A)setting).IIRFilter.FilterType.ToString();
+            return ((ivSettingFTT2)setting).IIRFilter.FilterType.ToString();
         }
 
         /// <summary>TCG: enable, mode with reference level, add a point, edit it, remove it.</summary>
